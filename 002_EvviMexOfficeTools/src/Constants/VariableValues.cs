@@ -1,0 +1,10 @@
+namespace EvviMex.OfficeTools.Constants
+{
+  public class VariableValues
+  {
+    /// <summary>
+    /// Stored value, not a variable name, so it has no torrirex prefix.
+    /// </summary>
+    public const string TemplateToolDocument = "TT";
+  }
+}
