@@ -939,7 +939,7 @@ namespace EvviMex
 
             //  pfadteil
             if (Path.IsPathRooted(defaultFilename))    //  ist absoluter Pfadteil witten
-                path = StringTools.CutLR(defaultFilename, 0, file.Length);
+                path = StringTools.CutLR(defaultFilename, 0, file.Length + ext.Length);
             else
                 path = GetExePath();      
 
@@ -1090,6 +1090,18 @@ namespace EvviMex
             {
                 return false;
             }
+        }
+
+        /// <summary>
+        /// creates a directory (and its parents); with showError a failure is shown in a message box
+        /// </summary>
+        public static bool CreateDirectory(string path, bool showError)
+        {
+            if (CreateDirectory(path))
+                return true;
+            if (showError)
+                MessageBox.Show(Resources.msgErrorCreateFolder, Resources.MBoxTitleError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return false;
         }
 
         public static string GetDirectoryName(string fileName)

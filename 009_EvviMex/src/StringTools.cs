@@ -135,7 +135,7 @@ namespace EvviMex
     /// <param name="countCutLeft"></param>
     /// <param name="countCutRight"></param>
     /// <returns></returns>
-    public static string CutLR(this string s, int countCutLeft, int countCutRight)
+    public static string CutLR(this string s, int countCutLeft, int countCutRight = 0)
     {
       string ret = s;
 
@@ -1395,8 +1395,7 @@ namespace EvviMex
         des.IV = new byte[8];
 
         // Create CryptoStream
-        var pdb = new System.Security.Cryptography.PasswordDeriveBytes(password, new byte[0]);
-        des.Key = pdb.CryptDeriveKey("RC2", "MD5", 128, new byte[8]);
+        des.Key = DeriveMessageKey(password);
 
         var ms = new System.IO.MemoryStream(plainMessage.Length * 2);
         var encStream = new System.Security.Cryptography.CryptoStream(ms, des.CreateEncryptor(), System.Security.Cryptography.CryptoStreamMode.Write);
@@ -1419,6 +1418,24 @@ namespace EvviMex
       }
     }
 
+    /// <summary>
+    /// the 128 bit key of a password as CryptoAPI's CryptDeriveKey(MD5) gives it: the MD5 hash of the
+    /// password; computed directly where the runtime (mono) has no CryptoAPI
+    /// </summary>
+    private static byte[] DeriveMessageKey(string password)
+    {
+      try
+      {
+        var pdb = new System.Security.Cryptography.PasswordDeriveBytes(password, new byte[0]);
+        return pdb.CryptDeriveKey("RC2", "MD5", 128, new byte[8]);
+      }
+      catch (NotSupportedException)
+      {
+        using (var md5 = System.Security.Cryptography.MD5.Create())
+          return md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password));
+      }
+    }
+
     public static string DecryptMessage(string encryptedBase64, String password)
     {
       try
@@ -1428,8 +1445,7 @@ namespace EvviMex
         des.IV = new byte[8];
 
         // Create CryptoStream
-        var pdb = new System.Security.Cryptography.PasswordDeriveBytes(password, new byte[0]);
-        des.Key = pdb.CryptDeriveKey("RC2", "MD5", 128, new byte[8]);
+        des.Key = DeriveMessageKey(password);
 
         //read in encrypted Content
         var cryptBytes = System.Convert.FromBase64String(encryptedBase64);

@@ -103,7 +103,7 @@ namespace EvviMex
             }
             else
             {
-                string[] LookupPath = new string[] { @"HKCU\Software", @"HKLM\Software", @"HKLM\Software\WOW6432Node\Software" };
+                string[] LookupPath = new string[] { @"HKCU\Software", @"HKLM\Software", @"HKLM\Software\WOW6432Node" };
 
                 // The registry path is built by plain string concatenation, so RegPath must begin
                 // with a backslash; Path.Combine gets one argument and changes nothing. The first

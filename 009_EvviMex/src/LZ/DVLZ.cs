@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using EvviMex.Base.Properties;
-using EvviMex.Base.LZ;
-using EvviMex.Tools;
 using System.IO;
 using System.Reflection;
 using System.Management;

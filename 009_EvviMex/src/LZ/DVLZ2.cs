@@ -2,11 +2,7 @@ using System;
 using System.Text;
 using System.Reflection;
 using System.Windows.Forms;
-using EvviMex.Base.LZ;
 using EvviMex.Base.Properties;
-using EvviMex.Tools;
-using EvviMex.GUI.Tools;
-using EvviMex.DynProps;
 
 namespace EvviMex.LZ
 {

@@ -1,5 +1,4 @@
 using System;
-using EvviMex.Base.LZ;
 
 namespace EvviMex.LZ
 {

@@ -30,7 +30,7 @@ namespace EvviMex.Base.Tools
 
         public string DecodePW(string pw, string key = "PLACEHOLDER_KEY")
         {
-            return StringTools.EncryptMessage(pw, key);
+            return StringTools.DecryptMessage(pw, key);
         }
     }
 }
