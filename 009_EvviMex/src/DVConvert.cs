@@ -63,6 +63,14 @@ namespace EvviMex
         }
 
         /// <summary>
+        /// converts a text to double (invariant or current culture); unparsable text gives 0
+        /// </summary>
+        public static double ToDouble(string value)
+        {
+            return ToDouble(value, 0);
+        }
+
+        /// <summary>
         /// converts a text to double (invariant or current culture); unparsable text gives the default
         /// </summary>
         public static double ToDouble(string value, double defaultValue)

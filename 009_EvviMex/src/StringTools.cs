@@ -188,7 +188,7 @@ namespace EvviMex
     /// </summary>
     /// <param name="s"></param>
     /// <param name="startPos"> Startposition im String (0 = erstes Zeichen im String) </param>
-    /// <param name="count"> Anzahl der Zeichen </param>
+    /// <param name="count"> Anzahl der Zeichen (negativ = bis zum Ende) </param>
     /// <returns></returns>
     public static string Mid(this string s, int startPos, int count)
     {
@@ -198,7 +198,7 @@ namespace EvviMex
       }
       else
       {
-        if (startPos + count > s.Length)
+        if (count < 0 || startPos + count > s.Length)
         {
           return s.Substring(startPos);
         }
