@@ -11,7 +11,6 @@ namespace Microsoft.Office.Tools
     /// These embedded interop type declarations must keep their GUIDs and member order as they are,
     /// because COM matches on layout rather than on names.
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("881B42FD-484D-4494-8500-779DE4E4AAC1")]
     public interface CustomTaskPane : System.IDisposable
@@ -25,7 +24,6 @@ namespace Microsoft.Office.Tools
         event System.EventHandler VisibleChanged;
     }
 
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("C3A84BF1-E95B-4D23-952D-59E35673958E")]
     public interface CustomTaskPaneCollection : System.Collections.Generic.IEnumerable<Microsoft.Office.Tools.CustomTaskPane>, System.Collections.IEnumerable, System.IDisposable
@@ -52,7 +50,6 @@ namespace Microsoft.Office.Tools
     /// Declared InterfaceIsIUnknown, so calls go through the vtable and member order must match the
     /// host's own definition.
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("857D6117-1E7B-422B-A9E3-F907304C709A")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]

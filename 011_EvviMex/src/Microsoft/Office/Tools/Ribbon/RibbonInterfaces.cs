@@ -11,8 +11,8 @@ namespace Microsoft.Office.Tools.Ribbon
     /// <summary>
     /// RibbonControl interface from Microsoft.Office.Tools.Ribbon
     /// </summary>
-    [Guid("e1f5938e-6f34-4d93-901d-e7bd378c8c97"), TypeIdentifier, ComImport]
-    public interface RibbonControl : RibbonComponent, IComponent, IDisposable
+    [Guid("e1f5938e-6f34-4d93-901d-e7bd378c8c97"), ComImport]
+    public partial interface RibbonControl : RibbonComponent, IComponent, IDisposable
     {
     }
 
@@ -21,11 +21,8 @@ namespace Microsoft.Office.Tools.Ribbon
     /// <summary>
     /// RibbonButton interface from Microsoft.Office.Tools.Ribbon
     /// </summary>
-    [Guid("b57e6217-33f2-46bf-9625-c313526de60c"), TypeIdentifier, ComImport]
-    public interface RibbonButton : RibbonControl, RibbonComponent, IComponent, IDisposable
+    public partial interface RibbonButton : RibbonControl, RibbonComponent, IComponent, IDisposable
 	{
-		string Label { get; set; }
-
 		string ScreenTip { get; set; }
 
 		string SuperTip { get; set; }
@@ -36,7 +33,7 @@ namespace Microsoft.Office.Tools.Ribbon
     /// <summary>
     /// RibbonButtonGroup interface from Microsoft.Office.Tools.Ribbon
     /// </summary>
-    [Guid("06e951b9-5334-4b3f-b058-8c16aa59ea94"), TypeIdentifier, ComImport]
+    [Guid("06e951b9-5334-4b3f-b058-8c16aa59ea94"), ComImport]
 	public interface RibbonButtonGroup : RibbonControl, RibbonComponent, IComponent, IDisposable
 	{
 		/// <summary>
@@ -51,7 +48,7 @@ namespace Microsoft.Office.Tools.Ribbon
     /// <summary>
     /// RibbonCheckBox interface from Microsoft.Office.Tools.Ribbon
     /// </summary>
-    [Guid("2119eecb-0ee2-4a64-8b87-b76bd1fa395e"), TypeIdentifier, ComImport]
+    [Guid("2119eecb-0ee2-4a64-8b87-b76bd1fa395e"), ComImport]
     public interface RibbonCheckBox : RibbonControl, RibbonComponent, IComponent, IDisposable
 	{
 		string Label { get; set; }
@@ -59,25 +56,12 @@ namespace Microsoft.Office.Tools.Ribbon
 		string ScreenTip { get; set; }
 	}
 
-    /// <summary>
-    /// RibbonComponent interface from Microsoft.Office.Tools.Ribbon
-    /// </summary>
-    [Guid("09b06894-74de-44ff-9d48-9661ae639f41"), TypeIdentifier, ComImport]
-    public interface RibbonComponent : IComponent, IDisposable
-	{
-		/// <summary>
-		/// The name is the resource key for every control, and its first three characters choose
-		/// how the control is updated.
-		/// </summary>
-		string Name { get; set; }
-	}
-
 	#region RibbonDialogLauncher
 
 	/// <summary>
 	/// RibbonDialogLauncher interface from Microsoft.Office.Tools.Ribbon
 	/// </summary>
-	[Guid("e143d5e9-e844-4052-9793-2070185d351d"), TypeIdentifier, ComImport]
+	[Guid("e143d5e9-e844-4052-9793-2070185d351d"), ComImport]
     public interface RibbonDialogLauncher : IDisposable
     {
 		string ScreenTip { get; set; }
@@ -89,8 +73,8 @@ namespace Microsoft.Office.Tools.Ribbon
 	/// <summary>
 	/// RibbonGroup interface from Microsoft.Office.Tools.Ribbon
 	/// </summary>
-	[Guid("5d8ffee9-0105-497d-af15-6dcc5cc78310"), TypeIdentifier, ComImport]
-    public interface RibbonGroup : RibbonComponent, IComponent, IDisposable
+	[Guid("5d8ffee9-0105-497d-af15-6dcc5cc78310"), ComImport]
+    public partial interface RibbonGroup : RibbonComponent, IComponent, IDisposable
 	{
 		/// <summary>
 		/// The group helper writes only ScreenTip through this property.
@@ -106,8 +90,8 @@ namespace Microsoft.Office.Tools.Ribbon
 	/// <summary>
 	/// RibbonMenu interface from Microsoft.Office.Tools.Ribbon
 	/// </summary>
-	[Guid("59dc7f42-aca2-484a-9622-1ee34a6cfd7d"), TypeIdentifier, ComImport]
-    public interface RibbonMenu : RibbonControl, RibbonComponent, IComponent, IDisposable
+	[Guid("59dc7f42-aca2-484a-9622-1ee34a6cfd7d"), ComImport]
+    public partial interface RibbonMenu : RibbonControl, RibbonComponent, IComponent, IDisposable
 	{
 		/// <summary>
 		/// Items can include other menus, which makes the menu tree recursive.
@@ -123,7 +107,7 @@ namespace Microsoft.Office.Tools.Ribbon
     /// <summary>
     /// RibbonOfficeMenu interface from Microsoft.Office.Tools.Ribbon
     /// </summary>
-    [Guid("49cea6a9-3670-4ae0-9a36-9305e27f302b"), TypeIdentifier, ComImport]
+    [Guid("49cea6a9-3670-4ae0-9a36-9305e27f302b"), ComImport]
     public interface RibbonOfficeMenu : RibbonComponent, IComponent, IDisposable
 	{
 		/// <summary>
@@ -136,7 +120,7 @@ namespace Microsoft.Office.Tools.Ribbon
 	/// <summary>
 	/// RibbonSeparator interface from Microsoft.Office.Tools.Ribbon
 	/// </summary>
-	[Guid("79cda0e6-be5b-4889-a068-08a6ed0c54cc"), TypeIdentifier, ComImport]
+	[Guid("79cda0e6-be5b-4889-a068-08a6ed0c54cc"), ComImport]
     public interface RibbonSeparator : RibbonControl, RibbonComponent, IComponent, IDisposable
 	{
 		/// <summary>
@@ -150,8 +134,8 @@ namespace Microsoft.Office.Tools.Ribbon
 	/// <summary>
 	/// RibbonSplitButton interface from Microsoft.Office.Tools.Ribbon
 	/// </summary>
-	[Guid("9d4c5611-01e0-4ad2-9614-8b9edaf6fe2c"), TypeIdentifier, ComImport]
-    public interface RibbonSplitButton : RibbonControl, RibbonComponent, IComponent, IDisposable
+	[Guid("9d4c5611-01e0-4ad2-9614-8b9edaf6fe2c"), ComImport]
+    public partial interface RibbonSplitButton : RibbonControl, RibbonComponent, IComponent, IDisposable
 	{
 		IList<RibbonControl> Items { get; }
 
@@ -164,8 +148,8 @@ namespace Microsoft.Office.Tools.Ribbon
     /// <summary>
     /// RibbonTab interface from Microsoft.Office.Tools.Ribbon
     /// </summary>
-    [Guid("b2c81178-b119-41af-b358-46460ae005d9"), TypeIdentifier, ComImport]
-	public interface RibbonTab : RibbonComponent, IComponent, IDisposable
+    [Guid("b2c81178-b119-41af-b358-46460ae005d9"), ComImport]
+	public partial interface RibbonTab : RibbonComponent, IComponent, IDisposable
 	{
 		/// <summary>
 		/// Groups are read by index; a tab with no groups only has its label updated.
