@@ -1316,9 +1316,9 @@ namespace EvviMex.OfficeTools.Office
 				else
 				{
 					mode = OfficePropertiesCollectionMode.TransparentWithLenghCheck;
-					foreach (var item in vc)
+					foreach (KeyValuePair<String, object> item in vc)
 					{
-						if (item.GetType() == typeof(string) && item.ToString().Length > OfficeBase.MaxCustomPropertyLength)
+						if (item.Value is string && item.Value.ToString().Length > OfficeBase.MaxCustomPropertyLength)
 						{
 							mode = OfficePropertiesCollectionMode.Extended;
 							break;

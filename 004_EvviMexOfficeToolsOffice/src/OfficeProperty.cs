@@ -14,7 +14,9 @@ namespace EvviMex.OfficeTools.Office
         Transparent = 1,
         TransparentWithLenghCheck = 2,
         Simple = 3,
-        Extended = 4
+        Extended = 4,
+        CustomDocumentProperties = 5,
+        CustomPropertiesVariableString = 6
     };
 
     /// <summary>

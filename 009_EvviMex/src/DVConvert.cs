@@ -14,7 +14,7 @@ namespace EvviMex
         /// <summary>
         /// converts a value to int; a bool gives 0/1, anything unparsable gives 0
         /// </summary>
-        public static int ToInt(object value)
+        public static int ToInt(this object value)
         {
             return ToInt(value, 0);
         }
@@ -178,6 +178,23 @@ namespace EvviMex
         public static int RGB(int red, int green, int blue)
         {
             return red + green * 256 + blue * 65536;
+        }
+
+        /// <summary>
+        /// the office colour number as "RGB(red,green,blue)", the form StringTools.AnalyzeColorValue reads
+        /// </summary>
+        public static string OfficeColorToRGBString(int color)
+        {
+            return "RGB(" + (color & 0xFF) + "," + ((color >> 8) & 0xFF) + "," + ((color >> 16) & 0xFF) + ")";
+        }
+
+        /// <summary>
+        /// major and minor number of an office version text, e.g. "16.0.4266.1001" gives 16.0; unparsable text gives 0
+        /// </summary>
+        public static double OfficeVersionToDouble(string version)
+        {
+            string[] parts = (version ?? string.Empty).Split('.');
+            return ToDouble(parts.Length > 1 ? parts[0] + "." + parts[1] : parts[0], 0);
         }
     }
 }

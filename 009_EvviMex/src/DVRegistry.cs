@@ -138,6 +138,64 @@ namespace EvviMex
         }
 
         /// <summary>
+        /// reads a value as bool (DWORD 0/1 or text such as "true")
+        /// </summary>
+        public static bool ReadBoolValue(string path, string name, bool defaultValue)
+        {
+            return ReadValue(path, name, defaultValue);
+        }
+
+        /// <summary>
+        /// reads a value as int
+        /// </summary>
+        public static int ReadIntValue(string path, string name, int defaultValue)
+        {
+            return ReadValue(path, name, defaultValue);
+        }
+
+        /// <summary>
+        /// reads a value as double (stored as invariant text)
+        /// </summary>
+        public static double ReadDoubleValue(string path, string name, double defaultValue)
+        {
+            return ReadValue(path, name, defaultValue);
+        }
+
+        /// <summary>
+        /// the names of the sub keys of a key (empty if the key does not exist)
+        /// </summary>
+        public static string[] GetSubKeys(string path)
+        {
+            using (RegistryKey key = OpenKey(path, false))
+                return key == null ? new string[0] : key.GetSubKeyNames();
+        }
+
+        /// <summary>
+        /// the kind of a stored value; Unknown if the key or the value does not exist
+        /// </summary>
+        public static RegistryValueKind KeyType(string path, string name)
+        {
+            using (RegistryKey key = OpenKey(path, false))
+            {
+                if (key == null || key.GetValue(FindValueName(key, name)) == null)
+                    return RegistryValueKind.Unknown;
+                return key.GetValueKind(FindValueName(key, name));
+            }
+        }
+
+        /// <summary>
+        /// reads a binary value as UTF-16 text (trailing NULs are kept); the default if it does not exist or is not binary
+        /// </summary>
+        public static string ReadBinaryString(string path, string name, string defaultValue)
+        {
+            using (RegistryKey key = OpenKey(path, false))
+            {
+                byte[] value = key?.GetValue(FindValueName(key, name)) as byte[];
+                return value == null ? defaultValue : System.Text.Encoding.Unicode.GetString(value);
+            }
+        }
+
+        /// <summary>
         /// writes a value: numbers and bools as DWORD, dates as swiss date text, the rest as text.
         /// Returns false when the write fails.
         /// </summary>
@@ -213,5 +271,46 @@ namespace EvviMex
                 return false;
             }
         }
+        /// <summary>
+        /// Sets check boxes, radio buttons and text boxes from the values stored under the path
+        /// (value name = control name); a control without a stored value takes its entry in
+        /// defaults, if any. With recursive, controls inside containers are set too.
+        /// </summary>
+        public static void LoadFormDefaultValues(System.Windows.Forms.Control.ControlCollection controls, string path, bool recursive, EvviMex.Collections.IVariableCollection defaults = null)
+        {
+            foreach (System.Windows.Forms.Control c in controls)
+            {
+                System.Windows.Forms.CheckBox chk = c as System.Windows.Forms.CheckBox;
+                System.Windows.Forms.RadioButton opt = c as System.Windows.Forms.RadioButton;
+                if (chk != null)
+                    chk.Checked = ReadValue(path, c.Name, defaults != null ? defaults.GetVariable(c.Name, chk.Checked) : chk.Checked);
+                else if (opt != null)
+                    opt.Checked = ReadValue(path, c.Name, defaults != null ? defaults.GetVariable(c.Name, opt.Checked) : opt.Checked);
+                else if (c is System.Windows.Forms.TextBox)
+                    c.Text = ReadValue(path, c.Name, defaults != null ? defaults.GetVariable(c.Name, c.Text) : c.Text);
+                if (recursive && c.Controls.Count > 0)
+                    LoadFormDefaultValues(c.Controls, path, true, defaults);
+            }
+        }
+
+        /// <summary>
+        /// Stores the state of the check boxes, radio buttons and text boxes under the path (value
+        /// name = control name), the counterpart of LoadFormDefaultValues.
+        /// </summary>
+        public static void SaveFormDefaultValues(System.Windows.Forms.Control.ControlCollection controls, string path, bool recursive)
+        {
+            foreach (System.Windows.Forms.Control c in controls)
+            {
+                if (c is System.Windows.Forms.CheckBox)
+                    WriteValue(path, c.Name, ((System.Windows.Forms.CheckBox)c).Checked);
+                else if (c is System.Windows.Forms.RadioButton)
+                    WriteValue(path, c.Name, ((System.Windows.Forms.RadioButton)c).Checked);
+                else if (c is System.Windows.Forms.TextBox)
+                    WriteValue(path, c.Name, c.Text);
+                if (recursive && c.Controls.Count > 0)
+                    SaveFormDefaultValues(c.Controls, path, true);
+            }
+        }
+
     }
 }

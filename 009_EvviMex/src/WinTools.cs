@@ -10,7 +10,7 @@ namespace EvviMex
     /// <summary>
     /// Windows helpers: form controls, registered user, installation path, external programs.
     /// </summary>
-    public static class WinTools
+    public class WinTools
     {
         /// <summary>
         /// all controls of a form, nested ones included, by control name
@@ -30,6 +30,15 @@ namespace EvviMex
                     result.Add(c.Name, c);
                 AddControls(c.Controls, result);
             }
+        }
+
+        /// <summary>
+        /// shows an error with its message (and an optional text before it) in a message box
+        /// </summary>
+        public static void DisplayErrorMsg(Exception ex, string additionalInfo = "")
+        {
+            string text = string.IsNullOrEmpty(additionalInfo) ? ex.Message : additionalInfo + "\r\n\r\n" + ex.Message;
+            MessageBox.Show(text, ex.GetType().Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         /// <summary>
@@ -59,6 +68,14 @@ namespace EvviMex
         }
 
         /// <summary>
+        /// opens the file explorer on a folder
+        /// </summary>
+        public static void OpenWindowsExplorer(string path)
+        {
+            Process.Start(Environment.OSVersion.Platform == PlatformID.Unix ? "xdg-open" : "explorer.exe", "\"" + path + "\"");
+        }
+
+        /// <summary>
         /// opens the file explorer with the file selected
         /// </summary>
         public static void SelectFileInExplorer(string path)
@@ -68,5 +85,131 @@ namespace EvviMex
             else
                 Process.Start("explorer.exe", "/select,\"" + path + "\"");
         }
+        private static WinTools _instance;
+        private static Form _pleaseWaitForm;
+
+        private WinTools()
+        {
+        }
+
+        /// <summary>
+        /// the one instance, for the checks that work on a form's controls
+        /// </summary>
+        public static WinTools Instance()
+        {
+            if (_instance == null)
+                _instance = new WinTools();
+            return _instance;
+        }
+
+        /// <summary>
+        /// the control of that name anywhere in the form (nested ones included), or null
+        /// </summary>
+        public static Control GetFormControlByName(Form form, string name)
+        {
+            Control[] found = form.Controls.Find(name, true);
+            return found.Length > 0 ? found[0] : null;
+        }
+
+        /// <summary>
+        /// how often each value occurs in the list
+        /// </summary>
+        public static Dictionary<T, int> CreateStatisticFromListValues<T>(List<T> values)
+        {
+            Dictionary<T, int> result = new Dictionary<T, int>();
+            foreach (T value in values)
+            {
+                int count;
+                result.TryGetValue(value, out count);
+                result[value] = count + 1;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// the horizontal resolution of the screen in dots per inch (96 when it cannot be read)
+        /// </summary>
+        public static float GetSystemDPI()
+        {
+            try
+            {
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromHwnd(IntPtr.Zero))
+                    return g.DpiX;
+            }
+            catch (Exception)
+            {
+                return 96f;
+            }
+        }
+
+        /// <summary>
+        /// shows (show = true) or closes the "please wait" window; it is centred on the given
+        /// rectangle, else on the owner, else on the screen
+        /// </summary>
+        public static void ShowPleaseWaitDialog(bool show, string text, Form owner = null, System.Drawing.Rectangle? parentRect = null)
+        {
+            if (_pleaseWaitForm != null)
+            {
+                _pleaseWaitForm.Close();
+                _pleaseWaitForm = null;
+            }
+            if (!show)
+                return;
+            _pleaseWaitForm = new Form { FormBorderStyle = FormBorderStyle.FixedToolWindow, ControlBox = false, ShowInTaskbar = false, TopMost = true, Size = new System.Drawing.Size(300, 80), Text = string.Empty };
+            _pleaseWaitForm.Controls.Add(new Label { Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleCenter, Text = string.IsNullOrEmpty(text) ? "Bitte warten ..." : text });
+            System.Drawing.Rectangle r = parentRect ?? (owner != null ? owner.Bounds : Screen.PrimaryScreen.WorkingArea);
+            _pleaseWaitForm.StartPosition = FormStartPosition.Manual;
+            _pleaseWaitForm.Location = new System.Drawing.Point(r.X + (r.Width - _pleaseWaitForm.Width) / 2, r.Y + (r.Height - _pleaseWaitForm.Height) / 2);
+            _pleaseWaitForm.Show(owner);
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// asks for a text; returns the text entered, or empty when cancelled
+        /// </summary>
+        public static string ShowInputBox(string prompt, string title, string defaultValue)
+        {
+            using (Form form = new Form { Text = title, FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, StartPosition = FormStartPosition.CenterScreen, ClientSize = new System.Drawing.Size(360, 120) })
+            {
+                Label label = new Label { Text = prompt, Location = new System.Drawing.Point(10, 10), Size = new System.Drawing.Size(340, 36) };
+                TextBox textBox = new TextBox { Name = "txtInput", Text = defaultValue, Location = new System.Drawing.Point(10, 50), Width = 340 };
+                Button ok = new Button { Name = "cmdOk", Text = "OK", DialogResult = DialogResult.OK, Location = new System.Drawing.Point(194, 85) };
+                Button cancel = new Button { Name = "cmdCancel", Text = "Abbrechen", DialogResult = DialogResult.Cancel, Location = new System.Drawing.Point(275, 85) };
+                form.Controls.AddRange(new Control[] { label, textBox, ok, cancel });
+                form.AcceptButton = ok;
+                form.CancelButton = cancel;
+                return form.ShowDialog() == DialogResult.OK ? textBox.Text : string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Checks the text boxes of a form against the rule in their Tag and marks wrong entries
+        /// in the error provider. The rule is "type@max@min": type Z is a number (current
+        /// culture), "*" or an empty part means no limit, e.g. "Z@*@0.1" is a number of at
+        /// least 0.1. Returns true when all entries are valid.
+        /// </summary>
+        public bool CheckFormControlValues(Form form, ErrorProvider errorProvider)
+        {
+            bool result = true;
+            foreach (Control c in GetAllFormControls(form).Values)
+            {
+                string[] rule = (c.Tag as string ?? string.Empty).Split('@');
+                if (!(c is TextBox) || rule.Length < 2 || rule[0] != "Z")
+                    continue;
+                string error = string.Empty;
+                double value;
+                if (!double.TryParse(c.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out value))
+                    error = "Bitte eine Zahl eingeben.";
+                else if (rule[1] != "*" && rule[1] != string.Empty && value > DVConvert.ToDouble(rule[1], 0))
+                    error = "Der Wert darf höchstens " + rule[1] + " sein.";
+                else if (rule.Length > 2 && rule[2] != "*" && rule[2] != string.Empty && value < DVConvert.ToDouble(rule[2], 0))
+                    error = "Der Wert muss mindestens " + rule[2] + " sein.";
+                errorProvider.SetError(c, error);
+                if (error != string.Empty)
+                    result = false;
+            }
+            return result;
+        }
+
     }
 }
