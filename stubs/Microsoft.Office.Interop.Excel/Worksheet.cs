@@ -1,0 +1,617 @@
+// Stand-in for Excel's interop library (Microsoft.Office.Interop.Excel): Worksheet, its in-memory cells and sheet-level objects.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+
+namespace Microsoft.Office.Interop.Excel
+{
+    public delegate void DocEvents_SelectionChangeEventHandler(Range Target);
+    public delegate void DocEvents_ChangeEventHandler(Range Target);
+    public delegate void DocEvents_ActivateEventHandler();
+    public delegate void DocEvents_DeactivateEventHandler();
+    public delegate void DocEvents_BeforeDoubleClickEventHandler(Range Target, ref bool Cancel);
+    public delegate void DocEvents_BeforeRightClickEventHandler(Range Target, ref bool Cancel);
+
+    /// <summary>The events of a worksheet.</summary>
+    public interface DocEvents_Event
+    {
+        event DocEvents_SelectionChangeEventHandler SelectionChange;
+        event DocEvents_ChangeEventHandler Change;
+        event DocEvents_ActivateEventHandler Activate;
+        event DocEvents_DeactivateEventHandler Deactivate;
+        event DocEvents_BeforeDoubleClickEventHandler BeforeDoubleClick;
+        event DocEvents_BeforeRightClickEventHandler BeforeRightClick;
+    }
+
+    /// <summary>The worksheet's methods and properties as an interface (what code reaches through a cast to _Worksheet).</summary>
+    public interface _Worksheet
+    {
+        string Name { get; set; }
+        dynamic Parent { get; }
+        PageSetup PageSetup { get; }
+        void Activate();
+    }
+
+    /// <summary>One cell's content and its own format keys.</summary>
+    internal class Cell
+    {
+        public int Row, Col;
+        public object Value;
+        public string Formula;
+        public Bag P = new Bag();
+    }
+
+    /// <summary>A worksheet: cells kept in memory, with names, comments, page setup, protection and the other sheet objects.</summary>
+    public class Worksheet : _Worksheet, DocEvents_Event
+    {
+        internal Workbook Book;
+        internal readonly Dictionary<long, Cell> CellMap = new Dictionary<long, Cell>();
+        internal readonly Dictionary<int, Bag> RowP = new Dictionary<int, Bag>(), ColP = new Dictionary<int, Bag>();
+        internal readonly Dictionary<long, Comment> CommentMap = new Dictionary<long, Comment>();
+        internal readonly List<Area> Merged = new List<Area>();
+        internal readonly List<FormatCondition> Conditions = new List<FormatCondition>();
+        /// <summary>Sheet-level settings: page setup, window view, protection, tab.</summary>
+        internal readonly Bag Props = new Bag();
+        internal Range SelectionRange, ActiveCellRange;
+        string _name;
+
+        internal Worksheet(Workbook book, string name)
+        {
+            Book = book;
+            _name = name;
+            CodeName = name;
+            SelectionRange = ActiveCellRange = new Range(this, 1, 1, 1, 1);
+            ListObjects = new ListObjects(this);
+            Shapes = new Shapes(this);
+            HPageBreaks = new HPageBreaks(this);
+            VPageBreaks = new VPageBreaks(this);
+            Sort = new Sort(this);
+        }
+
+        internal static long Key(int r, int c) => (long)r << 16 | (uint)c;
+
+        #region Identity
+        public Application Application => Book.Application;
+        public object Creator => 1480803660;
+        public dynamic Parent => Book;
+        public XlSheetType Type => XlSheetType.xlWorksheet;
+
+        /// <summary>The tab name; renaming updates the references of names and formulas.</summary>
+        public string Name
+        {
+            get => _name;
+            set
+            {
+                if (value == _name) return;
+                if (string.IsNullOrEmpty(value) || value.Length > 31 || value.IndexOfAny(@"[]:*?/\".ToCharArray()) >= 0 || Book.Sheets.Cast<Worksheet>().Any(s => s != this && s.Name.Equals(value, StringComparison.OrdinalIgnoreCase)))
+                    throw Xl.Error("Cannot rename a sheet to the same name as another sheet or to an invalid name.");
+                foreach (var n in Book.AllNames) n.RefersToText = Xl.RenameRefs(n.RefersToText, _name, value);
+                foreach (var cell in Book.Sheets.Cast<Worksheet>().SelectMany(s => s.CellMap.Values).Where(c => c.Formula != null)) cell.Formula = Xl.RenameRefs(cell.Formula, _name, value);
+                _name = value;
+            }
+        }
+
+        public string CodeName { get; internal set; }
+        public string _CodeName { get => CodeName; set => CodeName = value; }
+        public XlSheetVisibility Visible
+        {
+            get => (XlSheetVisibility)Props.Get("Visible", XlSheetVisibility.xlSheetVisible);
+            set
+            {
+                if (value != XlSheetVisibility.xlSheetVisible && Book.Sheets.Cast<Worksheet>().Count(s => s.Visible == XlSheetVisibility.xlSheetVisible && s != this) == 0)
+                    throw Xl.Error("A workbook must contain at least one visible sheet.");
+                Props.Set("Visible", value);
+            }
+        }
+
+        public int Index => Book.SheetList.IndexOf(this) + 1;
+        public Worksheet Next => Index < Book.SheetList.Count ? Book.SheetList[Index] : null;
+        public Worksheet Previous => Index > 1 ? Book.SheetList[Index - 2] : null;
+        public Tab Tab => new Tab(Props, "Tab.");
+        public object CustomProperties => null;
+        #endregion
+
+        #region Ranges
+        public Range Cells => new Range(this, 1, 1, Xl.MaxRow, Xl.MaxCol);
+        public Range Rows => new Range(this, 1, 1, Xl.MaxRow, Xl.MaxCol, 1);
+        public Range Columns => new Range(this, 1, 1, Xl.MaxRow, Xl.MaxCol, 2);
+        public RangeAccessor Range => new RangeAccessor(get_Range);
+
+        public Range get_Range(object Cell1, object Cell2 = null)
+        {
+            var r1 = Cell1 as Range ?? Resolve(Cell1.ToString(), null);
+            return Xl.Missing(Cell2) ? r1 : Bounding(r1, Cell2 as Range ?? Resolve(Cell2.ToString(), null));
+        }
+
+        /// <summary>The range from the first to the last cell that holds a value, a formula or a format.</summary>
+        public Range UsedRange
+        {
+            get
+            {
+                var cells = CellMap.Values.Where(c => c.Value != null || c.Formula != null || c.P.Count > 0).ToList();
+                if (cells.Count == 0) return new Range(this, 1, 1, 1, 1);
+                return new Range(this, cells.Min(c => c.Row), cells.Min(c => c.Col), cells.Max(c => c.Row), cells.Max(c => c.Col));
+            }
+        }
+
+        /// <summary>Resolves an address ("A1:B2", "Sheet1!A1", "a,b") or a defined name to a range.</summary>
+        internal Range Resolve(string text, Range relativeTo)
+        {
+            var areas = new List<Area>();
+            Worksheet sheet = this;
+            foreach (var part in Xl.SplitUnion(text))
+            {
+                string sheetName = Xl.SplitSheet(part, out string address);
+                var target = sheetName == null ? this : Book.SheetList.FirstOrDefault(s => s.Name.Equals(sheetName, StringComparison.OrdinalIgnoreCase));
+                var area = target == null ? null : Xl.ParseArea(address);
+                if (area != null) { sheet = target; areas.Add(area.Value); continue; }
+                var name = Book.FindName(address.Trim(), target ?? this, sheetName != null);
+                var r = name?.RefersToRange as Range ?? throw Xl.Error("Method 'Range' failed: '" + text + "' is no range.");
+                sheet = r.Sheet;
+                areas.AddRange(r.A);
+            }
+            return new Range(sheet, areas);
+        }
+
+        internal Range Bounding(Range a, Range b) => a.Sheet != b.Sheet ? throw Xl.Error("Ranges on different sheets.")
+            : new Range(a.Sheet, Math.Min(a.A.Min(x => x.R1), b.A.Min(x => x.R1)), Math.Min(a.A.Min(x => x.C1), b.A.Min(x => x.C1)), Math.Max(a.A.Max(x => x.R2), b.A.Max(x => x.R2)), Math.Max(a.A.Max(x => x.C2), b.A.Max(x => x.C2)));
+
+        /// <summary>The block of filled cells around an area (CurrentRegion).</summary>
+        internal Range RegionAround(Area start)
+        {
+            var a = start;
+            bool Filled(int r, int c) => r >= 1 && c >= 1 && CellAt(r, c, false)?.Value != null;
+            for (bool grew = true; grew;)
+            {
+                grew = false;
+                if (a.R1 > 1 && Enumerable.Range(a.C1 - 1, a.Cols + 2).Any(c => Filled(a.R1 - 1, c))) { a.R1--; grew = true; }
+                if (a.R2 < Xl.MaxRow && Enumerable.Range(a.C1 - 1, a.Cols + 2).Any(c => Filled(a.R2 + 1, c))) { a.R2++; grew = true; }
+                if (a.C1 > 1 && Enumerable.Range(a.R1 - 1, a.Rows + 2).Any(r => Filled(r, a.C1 - 1))) { a.C1--; grew = true; }
+                if (a.C2 < Xl.MaxCol && Enumerable.Range(a.R1 - 1, a.Rows + 2).Any(r => Filled(r, a.C2 + 1))) { a.C2++; grew = true; }
+            }
+            return new Range(this, new[] { a });
+        }
+        #endregion
+
+        #region Cell storage
+        internal Cell CellAt(int r, int c, bool create)
+        {
+            if (CellMap.TryGetValue(Key(r, c), out var cell) || !create) return cell;
+            return CellMap[Key(r, c)] = new Cell { Row = r, Col = c };
+        }
+
+        internal Bag RowBag(int r, bool create) => RowP.TryGetValue(r, out var b) || !create ? b : RowP[r] = new Bag();
+        internal Bag ColBag(int c, bool create) => ColP.TryGetValue(c, out var b) || !create ? b : ColP[c] = new Bag();
+
+        /// <summary>A cell's format key: its own, else its row's, else its column's.</summary>
+        internal object Prop(int r, int c, string key, object def)
+        {
+            if (CellAt(r, c, false)?.P.TryGetValue(key, out var v) == true || RowBag(r, false)?.TryGetValue(key, out v) == true || ColBag(c, false)?.TryGetValue(key, out v) == true) return v;
+            return def;
+        }
+
+        /// <summary>Sets a format key on every cell of the areas; whole rows and columns keep it on the row or column.</summary>
+        internal void SetProp(IEnumerable<Area> areas, string key, object value)
+        {
+            foreach (var a in areas)
+            {
+                if (a.WholeRows || a.WholeCols)
+                {
+                    if (a.WholeCols) for (int c = a.C1; c <= a.C2; c++) ColBag(c, true).Set(key, value);
+                    else for (int r = a.R1; r <= a.R2; r++) RowBag(r, true).Set(key, value);
+                    foreach (var cell in CellMap.Values.Where(x => a.Contains(x.Row, x.Col))) cell.P.Remove(key);
+                    if (a.WholeCols) foreach (var row in RowP.Values) row.Remove(key);
+                }
+                else
+                    for (int r = a.R1; r <= a.R2; r++)
+                        for (int c = a.C1; c <= a.C2; c++) CellAt(r, c, true).P.Set(key, value);
+            }
+        }
+
+        /// <summary>Writes a value as Excel would take it: "=..." is a formula (kept as text, not calculated).</summary>
+        internal void SetValue(int r, int c, object value, IFormatProvider culture)
+        {
+            if (value == null && CellAt(r, c, false) == null) return;
+            var cell = CellAt(r, c, true);
+            if (value is string s && s.Length > 1 && s[0] == '=')
+            {
+                cell.Formula = s;
+                cell.Value = null;
+                return;
+            }
+            cell.Formula = null;
+            cell.Value = Xl.CellValue(value, Prop(r, c, "NumberFormat", "General") as string == "@", culture);
+            if (value is DateTime dt && Prop(r, c, "NumberFormat", "General") as string == "General")
+                cell.P["NumberFormat"] = dt.TimeOfDay == TimeSpan.Zero ? CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern.Replace("M", "m") : "m/d/yyyy h:mm";
+        }
+
+        internal string FormulaText(int r, int c, IFormatProvider culture)
+        {
+            var cell = CellAt(r, c, false);
+            if (cell == null) return "";
+            if (cell.Formula != null) return cell.Formula;
+            return cell.Value is bool b ? (b ? "TRUE" : "FALSE") : Convert.ToString(cell.Value, culture);
+        }
+
+        /// <summary>Inserts (count &gt; 0) or deletes rows or columns from <paramref name="at"/>; only within <paramref name="within"/> when given.</summary>
+        internal void Shift(bool rows, int at, int count, Area? within)
+        {
+            bool Moves(int r, int c) => within == null || (rows ? c >= within.Value.C1 && c <= within.Value.C2 : r >= within.Value.R1 && r <= within.Value.R2);
+            int Pos(int r, int c) => rows ? r : c;
+            var moved = new List<Cell>();
+            foreach (var cell in CellMap.Values.ToList())
+            {
+                if (!Moves(cell.Row, cell.Col) || Pos(cell.Row, cell.Col) < at) continue;
+                CellMap.Remove(Key(cell.Row, cell.Col));
+                if (count < 0 && Pos(cell.Row, cell.Col) < at - count) continue;
+                if (rows) cell.Row += count; else cell.Col += count;
+                moved.Add(cell);
+            }
+            foreach (var cell in moved) if (cell.Row <= Xl.MaxRow && cell.Col <= Xl.MaxCol) CellMap[Key(cell.Row, cell.Col)] = cell;
+            foreach (var kv in CommentMap.ToList())
+            {
+                int r = (int)(kv.Key >> 16), c = (int)(kv.Key & 0xFFFF);
+                if (!Moves(r, c) || Pos(r, c) < at) continue;
+                CommentMap.Remove(kv.Key);
+                if (count < 0 && Pos(r, c) < at - count) continue;
+                if (rows) r += count; else c += count;
+                CommentMap[Key(r, c)] = kv.Value;
+                kv.Value.Cell = new Range(this, r, c, r, c);
+            }
+            if (within != null) return;
+            var dims = rows ? RowP : ColP;
+            foreach (var k in dims.Keys.Where(k => k >= at).OrderBy(k => count > 0 ? -k : k).ToList())
+            {
+                var bag = dims[k];
+                dims.Remove(k);
+                if (count > 0 || k >= at - count) dims[k + count] = bag;
+            }
+            foreach (var n in Book.AllNames) n.RefersToText = Xl.ShiftRefs(n.RefersToText, Name, n.Sheet == this, rows, at, count);
+            foreach (var s in Book.SheetList)
+                foreach (var cell in s.CellMap.Values.Where(c => c.Formula != null)) cell.Formula = Xl.ShiftRefs(cell.Formula, Name, s == this, rows, at, count);
+        }
+
+        internal void CopyCells(Range from, Range to, XlPasteType what)
+        {
+            var src = from.A[0];
+            var copies = new List<(int, int, Cell)>();
+            for (int r = src.R1; r <= src.R2; r++)
+                for (int c = src.C1; c <= src.C2; c++) copies.Add((r - src.R1, c - src.C1, from.Sheet.CellAt(r, c, false)));
+            foreach (var (dr, dc, cell) in copies)
+            {
+                var target = to.Sheet.CellAt(to.Row + dr, to.Column + dc, cell != null);
+                if (target == null) continue;
+                if (what != XlPasteType.xlPasteFormats && what != XlPasteType.xlPasteComments)
+                {
+                    target.Value = cell?.Value;
+                    target.Formula = what == XlPasteType.xlPasteValues ? null : cell?.Formula;
+                }
+                if (what == XlPasteType.xlPasteAll || what == XlPasteType.xlPasteFormats)
+                {
+                    target.P.Clear();
+                    if (cell != null) foreach (var kv in cell.P) target.P[kv.Key] = kv.Value;
+                }
+            }
+            to.Sheet.Changed(new Range(to.Sheet, to.Row, to.Column, to.Row + src.Rows - 1, to.Column + src.Cols - 1));
+        }
+
+        internal void SortRows(Area a, List<(int col, bool desc)> keys)
+        {
+            var rows = Enumerable.Range(a.R1, a.Rows).Select(r => Enumerable.Range(a.C1, a.Cols).Select(c => CellAt(r, c, false)).ToArray()).ToList();
+            IOrderedEnumerable<Cell[]> sorted = null;
+            foreach (var (col, desc) in keys)
+            {
+                Func<Cell[], object> key = row => row[col - a.C1]?.Value;
+                var cmp = Comparer<object>.Create(CompareValues);
+                sorted = sorted == null ? (desc ? rows.OrderByDescending(key, cmp) : rows.OrderBy(key, cmp)) : (desc ? sorted.ThenByDescending(key, cmp) : sorted.ThenBy(key, cmp));
+            }
+            var result = (sorted ?? rows.AsEnumerable()).ToList();
+            for (int i = 0; i < result.Count; i++)
+                for (int j = 0; j < a.Cols; j++)
+                {
+                    CellMap.Remove(Key(a.R1 + i, a.C1 + j));
+                    var cell = result[i][j];
+                    if (cell != null) { cell.Row = a.R1 + i; cell.Col = a.C1 + j; }
+                }
+            foreach (var cell in result.SelectMany(x => x).Where(x => x != null)) CellMap[Key(cell.Row, cell.Col)] = cell;
+        }
+
+        /// <summary>Excel's sort order: numbers, then text, then booleans, blanks last.</summary>
+        static int CompareValues(object x, object y)
+        {
+            int Rank(object v) => v is double ? 0 : v is string ? 1 : v is bool ? 2 : 3;
+            int rx = Rank(x), ry = Rank(y);
+            if (rx != ry) return rx - ry;
+            return x is string sx ? string.Compare(sx, (string)y, StringComparison.CurrentCultureIgnoreCase) : Comparer<object>.Default.Compare(x, y);
+        }
+
+        internal void Merge(Area a)
+        {
+            Merged.RemoveAll(m => m.Intersects(a));
+            Merged.Add(a);
+        }
+
+        internal Area? MergeOf(int r, int c) => Merged.Cast<Area?>().FirstOrDefault(m => m.Value.Contains(r, c));
+
+        internal double StandardWidthValue => Convert.ToDouble(Props.Get("StandardWidth", 8.43));
+        internal double ColumnPoints(int c) => ColBag(c, false)?.Get("Hidden", false) is true ? 0 : Math.Round((Convert.ToDouble(ColBag(c, false)?.Get("ColumnWidth", null) ?? StandardWidthValue) * 7 + 5) * 0.75, 2);
+        internal double RowPoints(int r) => RowBag(r, false)?.Get("Hidden", false) is true ? 0 : Convert.ToDouble(RowBag(r, false)?.Get("RowHeight", null) ?? StandardHeight);
+        internal double RowsTop(int row) => (row - 1) * StandardHeight + RowP.Keys.Where(r => r < row).Sum(r => RowPoints(r) - StandardHeight);
+
+        /// <summary>Runs of visible rows (or columns) between two positions.</summary>
+        internal IEnumerable<(int, int)> VisibleRuns(int from, int to, bool rows)
+        {
+            var hidden = (rows ? RowP : ColP).Where(kv => kv.Key >= from && kv.Key <= to && kv.Value.Get("Hidden", false) is true).Select(kv => kv.Key).OrderBy(k => k);
+            int start = from;
+            foreach (int h in hidden)
+            {
+                if (h > start) yield return (start, h - 1);
+                start = h + 1;
+            }
+            if (start <= to) yield return (start, to);
+        }
+
+        public dynamic StandardWidth { get => StandardWidthValue; set => Props.Set("StandardWidth", Convert.ToDouble(value)); }
+        public double StandardHeight => 15;
+        #endregion
+
+        #region Activation, selection and events
+        event DocEvents_ActivateEventHandler _activate;
+        event DocEvents_ActivateEventHandler DocEvents_Event.Activate { add => _activate += value; remove => _activate -= value; }
+        public event DocEvents_DeactivateEventHandler Deactivate;
+        public event DocEvents_SelectionChangeEventHandler SelectionChange;
+        public event DocEvents_ChangeEventHandler Change;
+        public event DocEvents_BeforeDoubleClickEventHandler BeforeDoubleClick;
+        public event DocEvents_BeforeRightClickEventHandler BeforeRightClick;
+
+        /// <summary>Makes the sheet the active sheet of its workbook (and the workbook the active one); raises the activation events.</summary>
+        public void Activate()
+        {
+            Book.Activate();
+            var old = Book.ActiveSheetValue;
+            Book.SelectedSheets = new List<Worksheet> { this };
+            if (old == this) return;
+            Book.ActiveSheetValue = this;
+            if (old != null && Application.EnableEvents)
+            {
+                old.Deactivate?.Invoke();
+                Book.OnSheetDeactivate(old);
+            }
+            if (!Application.EnableEvents) return;
+            _activate?.Invoke();
+            Book.OnSheetActivate(this);
+        }
+
+        /// <summary>Selects the sheet; with Replace false it joins the selected (grouped) sheets.</summary>
+        public void Select(object Replace = null)
+        {
+            if (Xl.Or(Replace, true) || Book.ActiveSheetValue == null) Activate();
+            else if (!Book.SelectedSheets.Contains(this)) Book.SelectedSheets.Add(this);
+        }
+
+        internal void SelectRange(Range selection, Range activeCell)
+        {
+            SelectionRange = selection;
+            ActiveCellRange = activeCell;
+            if (!Application.EnableEvents) return;
+            SelectionChange?.Invoke(selection);
+            Book.OnSheetSelectionChange(this, selection);
+        }
+
+        /// <summary>Raises Change for cells written by code (as Excel does while events are on).</summary>
+        internal void Changed(Range target)
+        {
+            if (Book.Loading || !Application.EnableEvents) return;
+            Change?.Invoke(target);
+            Book.OnSheetChange(this, target);
+        }
+
+        /// <summary>Raises BeforeDoubleClick as a user's double click on <paramref name="target"/> would; true when not cancelled.</summary>
+        public bool RaiseBeforeDoubleClick(Range target)
+        {
+            bool cancel = false;
+            BeforeDoubleClick?.Invoke(target, ref cancel);
+            return !cancel;
+        }
+
+        /// <summary>Raises BeforeRightClick as a user's right click on <paramref name="target"/> would; true when not cancelled.</summary>
+        public bool RaiseBeforeRightClick(Range target)
+        {
+            bool cancel = false;
+            BeforeRightClick?.Invoke(target, ref cancel);
+            return !cancel;
+        }
+
+        public void Calculate() { }
+        #endregion
+
+        #region Sheet operations
+        public void Delete()
+        {
+            if (Book.SheetList.Count(s => s.Visible == XlSheetVisibility.xlSheetVisible && s != this) == 0) throw Xl.Error("A workbook must contain at least one visible worksheet.");
+            foreach (var n in Book.AllNames.Where(n => n.Sheet == this).ToList()) n.Delete();
+            Book.SheetList.Remove(this);
+            Book.SelectedSheets.Remove(this);
+            if (Book.ActiveSheetValue == this)
+            {
+                Book.ActiveSheetValue = null;
+                Book.SheetList.First(s => s.Visible == XlSheetVisibility.xlSheetVisible).Activate();
+            }
+        }
+
+        /// <summary>Copies the sheet (cells, formats, local names, settings) before or after a sheet; the copy becomes active.</summary>
+        public void Copy(object Before = null, object After = null)
+        {
+            var target = (Before as Worksheet ?? After as Worksheet)?.Book;
+            if (target == null) target = Application.Workbooks.Add();
+            var copy = new Worksheet(target, target.UniqueSheetName(Name));
+            var x = Workbook.SheetXml(this);
+            copy.LoadXml(x);
+            copy.CodeName = target.UniqueCodeName(CodeName);
+            target.SheetList.Insert(Before is Worksheet b ? b.Index - 1 : After is Worksheet a ? a.Index : target.SheetList.Count, copy);
+            foreach (var n in Book.AllNames.Where(n => n.Sheet == this).ToList()) target.Names.Add(copy, n.ShortName, Xl.RenameRefs(n.RefersToText, Name, copy.Name), n.Visible);
+            copy.Activate();
+        }
+
+        public void Move(object Before = null, object After = null)
+        {
+            Book.SheetList.Remove(this);
+            var anchor = Before as Worksheet ?? After as Worksheet;
+            if (anchor == null || anchor.Book != Book) { Book.SheetList.Add(this); return; }
+            Book.SheetList.Insert(Before != null ? anchor.Index - 1 : anchor.Index, this);
+        }
+
+        public void Paste(object Destination = null, object Link = null)
+        {
+            if (Application.Clipboard is Range src) CopyCells(src, Destination as Range ?? ActiveCellRange, XlPasteType.xlPasteAll);
+        }
+
+        public void PasteSpecial(object Format = null, object Link = null, object DisplayAsIcon = null, object IconFileName = null, object IconIndex = null, object IconLabel = null, object NoHTMLFormatting = null) => Paste();
+
+        /// <summary>Printing has no printer here: it raises BeforePrint; with PrintToFile it writes the pages to PrToFileName.</summary>
+        public dynamic PrintOut(object From = null, object To = null, object Copies = null, object Preview = null, object ActivePrinter = null, object PrintToFile = null, object Collate = null, object PrToFileName = null, object IgnorePrintAreas = null)
+        {
+            bool ok = Book.Print(new[] { this });
+            if (ok && Xl.Or(PrintToFile, false) && !Xl.Missing(PrToFileName)) Book.WriteFixedFormat(PrToFileName, new[] { PrintRange });
+            return ok;
+        }
+
+        public void PrintPreview(object EnableChanges = null) => Book.Print(new[] { this });
+
+        public void ExportAsFixedFormat(XlFixedFormatType Type, object Filename = null, object Quality = null, object IncludeDocProperties = null, object IgnorePrintAreas = null, object From = null, object To = null, object OpenAfterPublish = null, object FixedFormatExtClassPtr = null)
+            => Book.WriteFixedFormat(Filename, new[] { PrintRange });
+
+        /// <summary>The print area, or the used range.</summary>
+        internal Range PrintRange => PageSetup.PrintArea is string pa && pa.Length > 0 ? Resolve(pa, null) : UsedRange;
+        #endregion
+
+        #region Protection
+        public void Protect(object Password = null, object DrawingObjects = null, object Contents = null, object Scenarios = null, object UserInterfaceOnly = null, object AllowFormattingCells = null, object AllowFormattingColumns = null,
+            object AllowFormattingRows = null, object AllowInsertingColumns = null, object AllowInsertingRows = null, object AllowInsertingHyperlinks = null, object AllowDeletingColumns = null, object AllowDeletingRows = null,
+            object AllowSorting = null, object AllowFiltering = null, object AllowUsingPivotTables = null)
+        {
+            Props.Set("Protect.Password", Xl.Missing(Password) ? null : Password.ToString());
+            Props.Set("Protect.Contents", Xl.Or(Contents, true));
+            Props.Set("Protect.DrawingObjects", Xl.Or(DrawingObjects, true));
+            Props.Set("Protect.Scenarios", Xl.Or(Scenarios, true));
+            Props.Set("Protect.UserInterfaceOnly", Xl.Or(UserInterfaceOnly, false));
+            var names = new[] { "AllowFormattingCells", "AllowFormattingColumns", "AllowFormattingRows", "AllowInsertingColumns", "AllowInsertingRows", "AllowInsertingHyperlinks", "AllowDeletingColumns", "AllowDeletingRows", "AllowSorting", "AllowFiltering", "AllowUsingPivotTables" };
+            var values = new[] { AllowFormattingCells, AllowFormattingColumns, AllowFormattingRows, AllowInsertingColumns, AllowInsertingRows, AllowInsertingHyperlinks, AllowDeletingColumns, AllowDeletingRows, AllowSorting, AllowFiltering, AllowUsingPivotTables };
+            for (int i = 0; i < names.Length; i++) Props.Set("Protect." + names[i], Xl.Or(values[i], false));
+        }
+
+        /// <summary>Removes the protection; a wrong password throws as in Excel.</summary>
+        public void Unprotect(object Password = null)
+        {
+            if (!ProtectContents) return;
+            string pw = Props.Get("Protect.Password", null) as string;
+            if (pw != null && pw != (Xl.Missing(Password) ? null : Password.ToString())) throw Xl.Error("The password you supplied is not correct.");
+            foreach (var k in Props.Keys.Where(k => k.StartsWith("Protect.")).ToList()) Props.Remove(k);
+        }
+
+        public bool ProtectContents => Props.Get("Protect.Contents", false) is true;
+        public bool ProtectDrawingObjects => Props.Get("Protect.DrawingObjects", false) is true;
+        public bool ProtectScenarios => Props.Get("Protect.Scenarios", false) is true;
+        public bool ProtectionMode => Props.Get("Protect.UserInterfaceOnly", false) is true;
+        public Protection Protection => new Protection(Props, "Protect.");
+        public dynamic EnableSelection { get => Props.Get("EnableSelection", 0); set => Props.Set("EnableSelection", value); }
+        public bool EnableAutoFilter { get => Props.Get("EnableAutoFilter", false) is true; set => Props.Set("EnableAutoFilter", value); }
+        public bool EnableOutlining { get => Props.Get("EnableOutlining", false) is true; set => Props.Set("EnableOutlining", value); }
+        public string ScrollArea { get => Props.Get("ScrollArea", "") as string; set => Props.Set("ScrollArea", value); }
+        #endregion
+
+        #region Sheet objects
+        public PageSetup PageSetup => new PageSetup(Props, "PageSetup.");
+        public HPageBreaks HPageBreaks { get; }
+        public VPageBreaks VPageBreaks { get; }
+        public void ResetAllPageBreaks() { HPageBreaks.List.Clear(); VPageBreaks.List.Clear(); }
+        public bool DisplayPageBreaks { get => Props.Get("DisplayPageBreaks", false) is true; set => Props.Set("DisplayPageBreaks", value); }
+        public Names Names => new Names(Book, this);
+        public Comments Comments => new Comments(this);
+        public Shapes Shapes { get; }
+        public ListObjects ListObjects { get; }
+        public Sort Sort { get; }
+        public Hyperlinks Hyperlinks => new Hyperlinks(Cells);
+        public Outline Outline => new Outline(Props, "Outline.");
+        internal ChartObjects ChartObjectList;
+        public dynamic ChartObjects(object Index = null)
+        {
+            ChartObjectList = ChartObjectList ?? new ChartObjects(this);
+            return Xl.Missing(Index) ? ChartObjectList : (object)ChartObjectList.Item(Index);
+        }
+
+        /// <summary>The sheet's AutoFilter (null when the sheet has none).</summary>
+        public AutoFilter AutoFilter { get; internal set; }
+
+        public bool AutoFilterMode
+        {
+            get => AutoFilter != null;
+            set { if (!value) AutoFilter = null; }
+        }
+
+        public bool FilterMode => AutoFilter?.Filters.Cast<Filter>().Any(f => f.On) == true;
+        public void ShowAllData() { foreach (Filter f in AutoFilter?.Filters ?? (IEnumerable)new Filter[0]) f.Set(null, XlAutoFilterOperator.xlAnd, null); }
+        #endregion
+
+        #region Persistence
+        /// <summary>Reads the sheet's content from its element of the stand-in's file format.</summary>
+        internal void LoadXml(System.Xml.Linq.XElement x)
+        {
+            Props.FromXml(x);
+            foreach (var e in x.Elements("row")) RowBag((int)e.Attribute("i"), true).FromXml(e);
+            foreach (var e in x.Elements("col")) ColBag((int)e.Attribute("i"), true).FromXml(e);
+            foreach (var e in x.Elements("c"))
+            {
+                var cell = CellAt((int)e.Attribute("r"), (int)e.Attribute("c"), true);
+                cell.Formula = (string)e.Attribute("f");
+                if (e.Attribute("vt") != null) cell.Value = Xl.FromText((string)e.Attribute("vt"), (string)e.Attribute("v"));
+                cell.P.FromXml(e);
+            }
+            foreach (var e in x.Elements("comment"))
+            {
+                var c = new Range(this, (int)e.Attribute("r"), (int)e.Attribute("c"), (int)e.Attribute("r"), (int)e.Attribute("c")).AddComment(e.Value);
+                c.Props.FromXml(e);
+            }
+            foreach (var e in x.Elements("merge")) Merged.Add(Resolve((string)e.Attribute("ref"), null).A[0]);
+        }
+        #endregion
+    }
+
+    /// <summary>The sheet tab.</summary>
+    public class Tab : Part
+    {
+        internal Tab(IProps s, string p) : base(s, p) { }
+        public dynamic Color { get => G("Color", false); set => S("Color", value); }
+        public dynamic ColorIndex { get => G("ColorIndex", (int)XlColorIndex.xlColorIndexNone); set => S("ColorIndex", value); }
+        public dynamic ThemeColor { get => G("ThemeColor", 0); set => S("ThemeColor", value); }
+        public dynamic TintAndShade { get => G("TintAndShade", 0.0); set => S("TintAndShade", value); }
+    }
+
+    /// <summary>The options of a protected sheet.</summary>
+    public class Protection : Part
+    {
+        internal Protection(IProps s, string p) : base(s, p) { }
+        public bool AllowFormattingCells => G("AllowFormattingCells", false) is true;
+        public bool AllowFormattingColumns => G("AllowFormattingColumns", false) is true;
+        public bool AllowFormattingRows => G("AllowFormattingRows", false) is true;
+        public bool AllowInsertingColumns => G("AllowInsertingColumns", false) is true;
+        public bool AllowInsertingRows => G("AllowInsertingRows", false) is true;
+        public bool AllowInsertingHyperlinks => G("AllowInsertingHyperlinks", false) is true;
+        public bool AllowDeletingColumns => G("AllowDeletingColumns", false) is true;
+        public bool AllowDeletingRows => G("AllowDeletingRows", false) is true;
+        public bool AllowSorting => G("AllowSorting", false) is true;
+        public bool AllowFiltering => G("AllowFiltering", false) is true;
+        public bool AllowUsingPivotTables => G("AllowUsingPivotTables", false) is true;
+    }
+
+    /// <summary>Outline (grouping) settings of a sheet.</summary>
+    public class Outline : Part
+    {
+        internal Outline(IProps s, string p) : base(s, p) { }
+        public dynamic SummaryRow { get => G("SummaryRow", 1); set => S("SummaryRow", value); }
+        public dynamic SummaryColumn { get => G("SummaryColumn", 1); set => S("SummaryColumn", value); }
+        public dynamic ShowLevels(object RowLevels = null, object ColumnLevels = null) => true;
+    }
+}
