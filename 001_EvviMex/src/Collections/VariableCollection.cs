@@ -65,6 +65,9 @@ namespace EvviMex.Collections
 
         public TVariableType GetVariable<TVariableType>(string variableName)
         {
+            // a missing text reads as "", as in the office property collection
+            if (typeof(TVariableType) == typeof(string))
+                return GetVariable(variableName, (TVariableType)(object)string.Empty);
             return GetVariable(variableName, default(TVariableType));
         }
 
