@@ -53,7 +53,9 @@ namespace Microsoft.Office.Interop.Excel
     public class Application : ApplicationBase, AppEvents_Event
     {
         internal Workbook ActiveBook;
-        internal int BookCounter;
+        /// <summary>Numbers for new workbooks: Book1, Book2 ... and Template1, Template2 ... per template.</summary>
+        internal readonly Dictionary<string, int> BookCounters = new Dictionary<string, int>();
+        internal string NextBookName(string baseName) => baseName + (BookCounters[baseName] = (BookCounters.TryGetValue(baseName, out int n) ? n : 0) + 1);
 
         public Application()
         {
@@ -143,7 +145,13 @@ namespace Microsoft.Office.Interop.Excel
         public bool MoveAfterReturn { get; set; } = true;
         public bool UseSystemSeparators { get; set; } = true;
         public dynamic StatusBar { get; set; } = false;
-        public XlCalculation Calculation { get; set; } = XlCalculation.xlCalculationAutomatic;
+        /// <summary>The calculation mode; as in Excel it can be neither read nor set while no workbook is open.</summary>
+        public XlCalculation Calculation
+        {
+            get => Workbooks.Count == 0 ? throw Xl.Error("Unable to get the Calculation property: no workbook is open.") : _calculation;
+            set => _calculation = Workbooks.Count == 0 ? throw Xl.Error("Unable to set the Calculation property: no workbook is open.") : value;
+        }
+        XlCalculation _calculation = XlCalculation.xlCalculationAutomatic;
         public XlCommentDisplayMode DisplayCommentIndicator { get; set; } = XlCommentDisplayMode.xlCommentIndicatorOnly;
         public dynamic CutCopyMode { get => Clipboard == null ? (object)false : XlCutCopyMode.xlCopy; set { if (!(value is XlCutCopyMode m && m != 0 || value is true)) Clipboard = null; } }
         public XlWindowState WindowState { get; set; } = XlWindowState.xlMaximized;
@@ -264,12 +272,12 @@ namespace Microsoft.Office.Interop.Excel
             if (Template is string file && !string.IsNullOrEmpty(file))
             {
                 if (!File.Exists(file)) throw Xl.Error("'" + file + "' could not be found.");
-                wb = new Workbook(_app, System.IO.Path.GetFileNameWithoutExtension(file) + (++_app.BookCounter));
+                wb = new Workbook(_app, _app.NextBookName(System.IO.Path.GetFileNameWithoutExtension(file)));
                 wb.ReadFile(file);
             }
             else
             {
-                wb = new Workbook(_app, "Book" + (++_app.BookCounter));
+                wb = new Workbook(_app, _app.NextBookName("Book"));
                 for (int i = 1; i <= _app.SheetsInNewWorkbook; i++) wb.SheetList.Add(new Worksheet(wb, "Sheet" + i));
             }
             wb.Saved = true;

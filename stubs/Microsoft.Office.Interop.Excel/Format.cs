@@ -214,7 +214,7 @@ namespace Microsoft.Office.Interop.Excel
     public class FormatCondition
     {
         internal FormatCondition(Range r) { AppliesTo = r; }
-        readonly Bag _props = new Bag();
+        internal readonly Bag Props = new Bag();
         public Range AppliesTo { get; private set; }
         public int Type { get; internal set; }
         public dynamic Operator { get; internal set; }
@@ -222,10 +222,10 @@ namespace Microsoft.Office.Interop.Excel
         public string Formula2 { get; internal set; }
         public bool StopIfTrue { get; set; }
         public int Priority => AppliesTo.Sheet.Conditions.IndexOf(this) + 1;
-        public Interior Interior => new Interior(_props, "Interior.");
-        public Font Font => new Font(_props, "Font.");
-        public Borders Borders => new Borders(_props);
-        public dynamic NumberFormat { get => _props.Get("NumberFormat", null); set => _props.Set("NumberFormat", value); }
+        public Interior Interior => new Interior(Props, "Interior.");
+        public Font Font => new Font(Props, "Font.");
+        public Borders Borders => new Borders(Props);
+        public dynamic NumberFormat { get => Props.Get("NumberFormat", null); set => Props.Set("NumberFormat", value); }
         public Application Application => AppliesTo.Application;
         public void Delete() => AppliesTo.Sheet.Conditions.Remove(this);
         public void ModifyAppliesToRange(Range Range) => AppliesTo = Range;

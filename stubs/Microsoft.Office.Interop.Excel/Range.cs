@@ -226,9 +226,20 @@ namespace Microsoft.Office.Interop.Excel
 
         public void set_Value(object RangeValueDataType, object value) => Value2 = value;
 
-        public dynamic Formula { get => Read((r, c) => Sheet.FormulaText(r, c, CultureInfo.InvariantCulture)); set => Write((object)value, (r, c, v) => Sheet.SetValue(r, c, v, CultureInfo.InvariantCulture)); }
+        /// <summary>A1 formulas; one written to several cells is moved along for each cell, as relative references are.</summary>
+        public dynamic Formula
+        {
+            get => Read((r, c) => Sheet.FormulaText(r, c, CultureInfo.InvariantCulture));
+            set => Write((object)value, (r, c, v) => Sheet.SetValue(r, c, v is string s && !(value is Array) ? Xl.R1C1ToA1(Xl.A1ToR1C1(s, Row, Column), r, c) : v, CultureInfo.InvariantCulture));
+        }
+
+        public dynamic FormulaR1C1
+        {
+            get => Read((r, c) => Xl.A1ToR1C1(Sheet.FormulaText(r, c, CultureInfo.InvariantCulture), r, c));
+            set => Write((object)value, (r, c, v) => Sheet.SetValue(r, c, v is string s ? Xl.R1C1ToA1(s, r, c) : v, CultureInfo.InvariantCulture));
+        }
+
         public dynamic FormulaLocal { get => Read((r, c) => Sheet.FormulaText(r, c, CultureInfo.CurrentCulture)); set => Value2 = value; }
-        public dynamic FormulaR1C1 { get => Formula; set => Formula = value; }
         public dynamic FormulaArray { get => Formula; set => Formula = value; }
         public dynamic HasFormula => UsedCells.Any(x => x.cell.Formula != null);
         public dynamic Text => Sheet.CellAt(Row, Column, false) is Cell cell ? Xl.Display(cell.Value, Sheet.Prop(Row, Column, "NumberFormat", "General") as string) : "";
@@ -309,9 +320,12 @@ namespace Microsoft.Office.Interop.Excel
             get => OnRows ? Sheet.RowBag(Row, false)?.Get("Hidden", false) ?? false : Sheet.ColBag(Column, false)?.Get("Hidden", false) ?? false;
             set
             {
+                bool hide = (bool)value;
+                var dims = OnRows ? Sheet.RowP : Sheet.ColP;
                 foreach (var a in A)
-                    if (OnRows) for (int r = a.R1; r <= a.R2; r++) Sheet.RowBag(r, true).Set("Hidden", (bool)value ? (object)true : null);
-                    else for (int c = a.C1; c <= a.C2; c++) Sheet.ColBag(c, true).Set("Hidden", (bool)value ? (object)true : null);
+                    if (!hide) foreach (var kv in dims.Where(kv => OnRows ? kv.Key >= a.R1 && kv.Key <= a.R2 : kv.Key >= a.C1 && kv.Key <= a.C2)) kv.Value.Remove("Hidden");
+                    else if (OnRows) for (int r = a.R1; r <= a.R2; r++) Sheet.RowBag(r, true)["Hidden"] = true;
+                    else for (int c = a.C1; c <= a.C2; c++) Sheet.ColBag(c, true)["Hidden"] = true;
             }
         }
 

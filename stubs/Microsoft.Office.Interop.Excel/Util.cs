@@ -261,34 +261,64 @@ namespace Microsoft.Office.Interop.Excel
         public static string ShiftRefs(string formula, string sheet, bool formulaOnSheet, bool rows, int at, int count)
         {
             if (string.IsNullOrEmpty(formula) || !formula.StartsWith("=")) return formula;
-            var parts = formula.Split('"');
-            for (int p = 0; p < parts.Length; p += 2)
-                parts[p] = RefInFormula.Replace(parts[p], m =>
+            return OutsideStrings(formula, t => RefInFormula.Replace(t, m =>
                 {
                     string sh = m.Groups["sheet"].Success ? SplitSheet(m.Groups["sheet"].Value + "A1", out _) : null;
                     if (sh == null ? !formulaOnSheet : !sh.Equals(sheet, StringComparison.OrdinalIgnoreCase)) return m.Value;
-                    string Move(string part, bool isRow)
-                    {
-                        if (isRow != rows) return part;
-                        string digits = part.TrimStart('$'), prefix = part.Substring(0, part.Length - digits.Length);
-                        int n = isRow ? int.Parse(digits) : ColNumber(digits);
-                        if (n >= at) n = count < 0 && n < at - count ? at : n + count;
-                        n = Math.Max(1, n);
-                        return prefix + (isRow ? n.ToString() : ColName(n));
-                    }
-                    var sb = new StringBuilder(m.Groups["sheet"].Value);
-                    sb.Append(Move(m.Groups["c1"].Value, false)).Append(Move(m.Groups["r1"].Value, true));
-                    if (m.Groups["c2"].Success) sb.Append(':').Append(Move(m.Groups["c2"].Value, false)).Append(Move(m.Groups["r2"].Value, true));
-                    return sb.ToString();
-                });
+                    // A reference wholly inside deleted rows (columns) turns into #REF!; one that overlaps them shrinks.
+                    string c1 = m.Groups["c1"].Value, r1 = m.Groups["r1"].Value, c2 = m.Groups["c2"].Success ? m.Groups["c2"].Value : c1, r2 = m.Groups["r2"].Success ? m.Groups["r2"].Value : r1;
+                    string first = rows ? r1 : c1, last = rows ? r2 : c2;
+                    int Num(string part) => rows ? int.Parse(part.TrimStart('$')) : ColNumber(part.TrimStart('$'));
+                    string Part(string old, int n) => (old.StartsWith("$") ? "$" : "") + (rows ? n.ToString() : ColName(n));
+                    int n1 = Num(first), n2 = Num(last), end = at - count;
+                    if (count < 0 && n1 >= at && n2 < end) return m.Groups["sheet"].Value + "#REF!";
+                    n1 = n1 < at ? n1 : count < 0 && n1 < end ? at : n1 + count;
+                    n2 = n2 < at ? n2 : count < 0 && n2 < end ? at - 1 : n2 + count;
+                    if (rows) { r1 = Part(r1, n1); r2 = Part(r2, n2); } else { c1 = Part(c1, n1); c2 = Part(c2, n2); }
+                    return m.Groups["sheet"].Value + c1 + r1 + (m.Groups["c2"].Success ? ":" + c2 + r2 : "");
+                }));
+        }
+
+        /// <summary>Runs a replacement on the parts of a formula outside string literals.</summary>
+        static string OutsideStrings(string formula, Func<string, string> change)
+        {
+            var parts = formula.Split('"');
+            for (int p = 0; p < parts.Length; p += 2) parts[p] = change(parts[p]);
             return string.Join("\"", parts);
         }
 
-        /// <summary>Replaces a sheet name in the references of a formula (after a rename).</summary>
+        static readonly Regex R1C1InFormula = new Regex(@"(?<![\w$.])R(\[-?\d+\]|\d*)C(\[-?\d+\]|\d*)(?![\w(])", RegexOptions.IgnoreCase);
+
+        /// <summary>An R1C1 formula as A1 text, seen from the cell at <paramref name="row"/>, <paramref name="col"/>.</summary>
+        public static string R1C1ToA1(string formula, int row, int col)
+        {
+            if (string.IsNullOrEmpty(formula) || !formula.StartsWith("=")) return formula;
+            string Part(string g, int self, bool isRow)
+            {
+                if (g.StartsWith("[")) { int n = self + int.Parse(g.Trim('[', ']')); return isRow ? n.ToString() : ColName(n); }
+                return g.Length == 0 ? (isRow ? self.ToString() : ColName(self)) : "$" + (isRow ? g : ColName(int.Parse(g)));
+            }
+            return OutsideStrings(formula, t => R1C1InFormula.Replace(t, m => Part(m.Groups[2].Value, col, false) + Part(m.Groups[1].Value, row, true)));
+        }
+
+        /// <summary>An A1 formula as R1C1 text, seen from the cell at <paramref name="row"/>, <paramref name="col"/>.</summary>
+        public static string A1ToR1C1(string formula, int row, int col)
+        {
+            if (string.IsNullOrEmpty(formula) || !formula.StartsWith("=")) return formula;
+            string Part(string g, int self, bool isRow)
+            {
+                int n = isRow ? int.Parse(g.TrimStart('$')) : ColNumber(g.TrimStart('$'));
+                return (isRow ? "R" : "C") + (g.StartsWith("$") ? n.ToString() : n == self ? "" : "[" + (n - self) + "]");
+            }
+            return OutsideStrings(formula, t => RefInFormula.Replace(t, m => m.Groups["sheet"].Value + Part(m.Groups["r1"].Value, row, true) + Part(m.Groups["c1"].Value, col, false)
+                + (m.Groups["c2"].Success ? ":" + Part(m.Groups["r2"].Value, row, true) + Part(m.Groups["c2"].Value, col, false) : "")));
+        }
+
+        /// <summary>Replaces a sheet name in the references of a formula (after a rename; null: the sheet was deleted, giving #REF!).</summary>
         public static string RenameRefs(string formula, string oldName, string newName)
         {
             if (string.IsNullOrEmpty(formula) || !formula.StartsWith("=")) return formula;
-            return Regex.Replace(formula, "(?<![\\w'])(" + Regex.Escape(QuoteSheet(oldName)) + "|" + Regex.Escape("'" + oldName.Replace("'", "''") + "'") + ")!", QuoteSheet(newName) + "!");
+            return Regex.Replace(formula, "(?<![\\w'])(" + Regex.Escape(QuoteSheet(oldName)) + "|" + Regex.Escape("'" + oldName.Replace("'", "''") + "'") + ")!", newName == null ? "#REF!" : QuoteSheet(newName) + "!");
         }
     }
 }

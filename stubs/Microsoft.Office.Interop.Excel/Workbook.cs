@@ -169,8 +169,12 @@ namespace Microsoft.Office.Interop.Excel
                 c.Formula == null ? null : new XAttribute("f", c.Formula),
                 c.Value == null ? null : new XAttribute("vt", Xl.TypeAttr(c.Value).Value),
                 c.Value == null ? null : new XAttribute("v", Xl.ToText(c.Value)), c.P.ToXml())),
-            s.CommentMap.Values.Select(c => new XElement("comment", new XAttribute("r", c.Cell.Row), new XAttribute("c", c.Cell.Column), c.Props.ToXml(), c.Text())),
-            s.Merged.Select(m => new XElement("merge", new XAttribute("ref", Xl.AreaAddress(m)))));
+            s.CommentMap.Values.Select(c => new XElement("comment", new XAttribute("r", c.Cell.Row), new XAttribute("c", c.Cell.Column), c.Props.ToXml())),
+            s.Merged.Select(m => new XElement("merge", new XAttribute("ref", Xl.AreaAddress(m)))),
+            s.Conditions.Select(f => new XElement("fc", new XAttribute("ref", f.AppliesTo.get_Address()), new XAttribute("type", f.Type), f.Operator == null ? null : new XAttribute("op", (int)f.Operator),
+                new XAttribute("f1", f.Formula1 ?? ""), f.Formula2 == null ? null : new XAttribute("f2", f.Formula2), new XAttribute("stop", f.StopIfTrue), f.Props.ToXml())),
+            s.AutoFilter == null ? null : new XElement("autofilter", new XAttribute("ref", s.AutoFilter.Range.get_Address()), s.AutoFilter.Filters.Cast<Filter>().Select((f, i) => !f.On || f.Criteria1 is Array ? null
+                : new XElement("f", new XAttribute("i", i + 1), new XAttribute("op", (int)f.Operator), f.Criteria1 == null ? null : new XAttribute("c1", (string)Convert.ToString(f.Criteria1)), f.Criteria2 == null ? null : new XAttribute("c2", (string)Convert.ToString(f.Criteria2))))));
 
         /// <summary>Reads a workbook file written by the stand-in.</summary>
         internal void ReadFile(string file)

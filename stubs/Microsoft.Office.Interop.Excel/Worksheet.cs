@@ -188,16 +188,22 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>A cell's format key: its own, else its row's, else its column's.</summary>
         internal object Prop(int r, int c, string key, object def)
         {
-            if (CellAt(r, c, false)?.P.TryGetValue(key, out var v) == true || RowBag(r, false)?.TryGetValue(key, out v) == true || ColBag(c, false)?.TryGetValue(key, out v) == true) return v;
+            if (CellAt(r, c, false)?.P.TryGetValue(key, out var v) == true || RowBag(r, false)?.TryGetValue(key, out v) == true || ColBag(c, false)?.TryGetValue(key, out v) == true
+                || Props.TryGetValue("Cells." + key, out v)) return v;
             return def;
         }
 
-        /// <summary>Sets a format key on every cell of the areas; whole rows and columns keep it on the row or column.</summary>
+        /// <summary>Sets a format key on every cell of the areas; whole rows, columns or the whole sheet keep it there.</summary>
         internal void SetProp(IEnumerable<Area> areas, string key, object value)
         {
             foreach (var a in areas)
             {
-                if (a.WholeRows || a.WholeCols)
+                if (a.WholeRows && a.WholeCols)
+                {
+                    Props.Set("Cells." + key, value);
+                    foreach (var bag in CellMap.Values.Select(x => x.P).Concat(RowP.Values).Concat(ColP.Values)) bag.Remove(key);
+                }
+                else if (a.WholeRows || a.WholeCols)
                 {
                     if (a.WholeCols) for (int c = a.C1; c <= a.C2; c++) ColBag(c, true).Set(key, value);
                     else for (int r = a.R1; r <= a.R2; r++) RowBag(r, true).Set(key, value);
@@ -268,6 +274,23 @@ namespace Microsoft.Office.Interop.Excel
                 dims.Remove(k);
                 if (count > 0 || k >= at - count) dims[k + count] = bag;
             }
+            Area? Move(Area a)
+            {
+                int p1 = rows ? a.R1 : a.C1, p2 = rows ? a.R2 : a.C2, end = at - count;
+                if (count < 0 && p1 >= at && p2 < end) return null;
+                p1 = p1 < at ? p1 : count < 0 && p1 < end ? at : p1 + count;
+                p2 = p2 < at ? p2 : count < 0 && p2 < end ? at - 1 : p2 + count;
+                return rows ? new Area(p1, a.C1, p2, a.C2) : new Area(a.R1, p1, a.R2, p2);
+            }
+            var merged = Merged.Select(Move).Where(m => m != null).Select(m => m.Value).ToList();
+            Merged.Clear(); Merged.AddRange(merged);
+            foreach (var lo in ListObjects.List.ToList()) if (Move(lo.Area) is Area la) lo.Area = la; else ListObjects.List.Remove(lo);
+            foreach (var fc in Conditions.ToList())
+            {
+                var areas = fc.AppliesTo.A.Select(Move).Where(m => m != null).Select(m => m.Value).ToList();
+                if (areas.Count == 0) Conditions.Remove(fc); else fc.ModifyAppliesToRange(new Range(this, areas));
+            }
+            if (AutoFilter != null) AutoFilter = Move(AutoFilter.Range.A[0]) is Area fa ? new AutoFilter(new Range(this, new[] { fa }), AutoFilter.Filters) : null;
             foreach (var n in Book.AllNames) n.RefersToText = Xl.ShiftRefs(n.RefersToText, Name, n.Sheet == this, rows, at, count);
             foreach (var s in Book.SheetList)
                 foreach (var cell in s.CellMap.Values.Where(c => c.Formula != null)) cell.Formula = Xl.ShiftRefs(cell.Formula, Name, s == this, rows, at, count);
@@ -432,6 +455,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             if (Book.SheetList.Count(s => s.Visible == XlSheetVisibility.xlSheetVisible && s != this) == 0) throw Xl.Error("A workbook must contain at least one visible worksheet.");
             foreach (var n in Book.AllNames.Where(n => n.Sheet == this).ToList()) n.Delete();
+            foreach (var n in Book.AllNames) n.RefersToText = Xl.RenameRefs(n.RefersToText, Name, null);
             Book.SheetList.Remove(this);
             Book.SelectedSheets.Remove(this);
             if (Book.ActiveSheetValue == this)
@@ -571,10 +595,20 @@ namespace Microsoft.Office.Interop.Excel
             }
             foreach (var e in x.Elements("comment"))
             {
-                var c = new Range(this, (int)e.Attribute("r"), (int)e.Attribute("c"), (int)e.Attribute("r"), (int)e.Attribute("c")).AddComment(e.Value);
-                c.Props.FromXml(e);
+                new Range(this, (int)e.Attribute("r"), (int)e.Attribute("c"), (int)e.Attribute("r"), (int)e.Attribute("c")).AddComment().Props.FromXml(e);
             }
             foreach (var e in x.Elements("merge")) Merged.Add(Resolve((string)e.Attribute("ref"), null).A[0]);
+            foreach (var e in x.Elements("fc"))
+            {
+                var f = Resolve((string)e.Attribute("ref"), null).FormatConditions.Add((XlFormatConditionType)(int)e.Attribute("type"), (int?)e.Attribute("op"), (string)e.Attribute("f1"), (string)e.Attribute("f2"));
+                f.StopIfTrue = (bool)e.Attribute("stop");
+                f.Props.FromXml(e);
+            }
+            if (x.Element("autofilter") is System.Xml.Linq.XElement af)
+            {
+                AutoFilter = new AutoFilter(Resolve((string)af.Attribute("ref"), null));
+                foreach (var e in af.Elements("f")) AutoFilter.Filters[(int)e.Attribute("i")].Set((string)e.Attribute("c1"), (XlAutoFilterOperator)(int)e.Attribute("op"), (string)e.Attribute("c2"));
+            }
         }
         #endregion
     }
