@@ -500,11 +500,11 @@ namespace EvviMex.OfficeTools.Excel
                         break;
                     case "Axis":
                         ChartHelper.FormatAxisFont(this._excelApp.Selection as Axis,
-                                                   sNewFontName: string.Empty,
-                                                   fNewFontSize: 0,
-                                                   bNewBold: null,
-                                                   bNewItalic: null,
-                                                   iRGBColor: rgbColor);
+                                                   fontName: string.Empty,
+                                                   fontSize: 0,
+                                                   bold: null,
+                                                   italic: null,
+                                                   rgbColor: rgbColor);
                         break;
                     case "DataLabel":
                     case "AxisTitle":
@@ -513,11 +513,11 @@ namespace EvviMex.OfficeTools.Excel
                     case "LegendEntry":
                     case "Legend":
                         ChartHelper.FormatChartTitleFont(this._excelApp.Selection,
-                                                         sNewFontName: string.Empty,
-                                                         iNewFontSize: 0,
-                                                         bNewBold: null,
-                                                         bNewItalic: null,
-                                                         iRGBColor: rgbColor);
+                                                         fontName: string.Empty,
+                                                         fontSize: 0,
+                                                         bold: null,
+                                                         italic: null,
+                                                         rgbColor: rgbColor);
 
                         break;
                     case "ChartArea":
@@ -529,40 +529,40 @@ namespace EvviMex.OfficeTools.Excel
                         if (ActiveChart.HasLegend)
                         {
                             ChartHelper.FormatChartTitleFont(ActiveChart.Legend,
-                                                               sNewFontName: string.Empty,
-                                                               bNewBold: null,
-                                                               bNewItalic: null,
-                                                               iNewFontSize: 0,
-                                                               iRGBColor: rgbColor);
+                                                               fontName: string.Empty,
+                                                               bold: null,
+                                                               italic: null,
+                                                               fontSize: 0,
+                                                               rgbColor: rgbColor);
                         }
 
                         // titles
                         if (ActiveChart.HasTitle)
                         {
                             ChartHelper.FormatChartTitleFont(ActiveChart.ChartTitle,
-                                                               sNewFontName: string.Empty,
-                                                               bNewBold: null,
-                                                               bNewItalic: null,
-                                                               iNewFontSize: 0,
-                                                               iRGBColor: rgbColor);
+                                                               fontName: string.Empty,
+                                                               bold: null,
+                                                               italic: null,
+                                                               fontSize: 0,
+                                                               rgbColor: rgbColor);
                         }
 
 
                         // axis
                         ChartHelper.FormatAllChartAxis(ActiveChart,
-                                                         sNewFontName: string.Empty,
-                                                         fNewFontSize: 0,
-                                                         bNewBold: null,
-                                                         bNewItalic: null,
-                                                         iRGBColor: rgbColor);
+                                                         fontName: string.Empty,
+                                                         fontSize: 0,
+                                                         bold: null,
+                                                         italic: null,
+                                                         rgbColor: rgbColor);
 
                         // data labels
                         ChartHelper.FormatAllDataLabels(ActiveChart,
-                                                        sNewFontName: string.Empty,
-                                                        fNewFontSize: 0,
-                                                        bNewBold: null,
-                                                        bNewItalic: null,
-                                                        iRGBColor: rgbColor);
+                                                        fontName: string.Empty,
+                                                        fontSize: 0,
+                                                        bold: null,
+                                                        italic: null,
+                                                        rgbColor: rgbColor);
 
                         break;
 

@@ -1,9 +1,6 @@
 using System;
-using EvviMex.OfficeTools.Excel.CommandBars;
-using EvviMex.OfficeTools.Excel.Enums;
 using EvviMex.OfficeTools.Excel.Helper;
 using Microsoft.Office.Interop.Excel;
-using EvviMex.OfficeTools.Excel.Helper.WindowState;
 
 namespace EvviMex.OfficeTools.Excel
 {

@@ -359,7 +359,7 @@ namespace EvviMex.OfficeTools.Excel
             // A single cell's Value is a scalar, not an object[,], so it needs its own branch.
             if (rowCount == 1 && colCount == 1)
             {
-                if (myRange.Value != null && DateTime.TryParse(myRange.Value.ToString(), out d) == true)
+                if ((object)myRange.Value != null && DateTime.TryParse((string)myRange.Value.ToString(), out d) == true)
                 {
                     myRange.Value = d;
                     return;
@@ -1122,7 +1122,7 @@ namespace EvviMex.OfficeTools.Excel
         /// <returns></returns>
         public static string ConvertAddressAbsolutRelativ(string cellAddress, AbsolutRelativType changeColumn, AbsolutRelativType changeRow)
         {
-            if (changeColumn == AbsolutRelativType.noChanges && changeRow == AbsolutRelativType.noChanges)
+            if (changeColumn == AbsolutRelativType.undefined && changeRow == AbsolutRelativType.undefined)
             {
                 return cellAddress;
             }

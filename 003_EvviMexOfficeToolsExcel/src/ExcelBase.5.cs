@@ -4,7 +4,7 @@ using Microsoft.Office.Interop.Excel;
 using System.Linq;
 using EvviMex.Base;
 using EvviMex.OfficeTools.Office;
-using DVConvert = EvviMex.OfficeTools.Office.DVConvert;
+using DVConvert = EvviMex.DVConvert;
 
 
 namespace EvviMex.OfficeTools.Excel

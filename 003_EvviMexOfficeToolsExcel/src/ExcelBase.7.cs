@@ -12,7 +12,6 @@ using EvviMex.OfficeTools.Excel.Properties;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.VisualBasic;
 using Application = Microsoft.Office.Interop.Excel.Application;
-using Outlook = Microsoft.Office.Interop.Outlook;
 using OfficeCore = Microsoft.Office.Core;
 
 

@@ -106,7 +106,7 @@ namespace EvviMex.OfficeTools.Excel
             // recomputes them.
             int iCount = 0;
 
-            if (pageBreak == PageBreak.Both || pageBreak == PageBreak.HPageBreaks)
+            if (pageBreak == PageBreak.All || pageBreak == PageBreak.HPageBreaks)
             {
                 //Zeilenumbrüche im Excel-Dokument löschen
                 for (int Z = ws.HPageBreaks.Count; Z >= 1; Z--)
@@ -119,7 +119,7 @@ namespace EvviMex.OfficeTools.Excel
                 }
             }
 
-            if (pageBreak == PageBreak.Both || pageBreak == PageBreak.VPageBreaks)
+            if (pageBreak == PageBreak.All || pageBreak == PageBreak.VPageBreaks)
             {
                 //Spaltenumbrüche im Excel-Dokument löschen
                 for (int Z = ws.VPageBreaks.Count; Z >= 1; Z--)
@@ -143,7 +143,7 @@ namespace EvviMex.OfficeTools.Excel
         public static void CopyPageBreaks(Worksheet wsSource, Worksheet wsDest, PageBreak pageBreak)
         {
 
-            if (pageBreak == PageBreak.Both || pageBreak == PageBreak.HPageBreaks)
+            if (pageBreak == PageBreak.All || pageBreak == PageBreak.HPageBreaks)
             {
                 // Only manual breaks are added to wsDest. Existing breaks on wsDest are left in
                 // place, so calling this twice can add the same breaks again. The reverse order
@@ -159,7 +159,7 @@ namespace EvviMex.OfficeTools.Excel
                 }
             }
 
-            if (pageBreak == PageBreak.Both || pageBreak == PageBreak.VPageBreaks)
+            if (pageBreak == PageBreak.All || pageBreak == PageBreak.VPageBreaks)
             {
                 //Spaltenumbrüche in das Ziel-Arbeitsblatt kopieren
                 for (int Z = wsSource.VPageBreaks.Count; Z >= 1; Z--)

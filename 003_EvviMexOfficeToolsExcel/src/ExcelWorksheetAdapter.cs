@@ -1899,9 +1899,8 @@ namespace EvviMex.OfficeTools.Excel
             }
 
             //Daten werden nun konvertiert
-            DVConvert dvc = new DVConvert();
             // The conversion is done in parallel, with 8 passed as the thread count.
-            return dvc.ConvertDataArrayToListParallel<T>(valueArray, PropertyNameToColumnNrMapping, 8);
+            return DVConvert.ConvertDataArrayToListParallel<T>(valueArray, PropertyNameToColumnNrMapping, 8);
         }
 
         #endregion Datenblock <--> Liste
@@ -2136,9 +2135,9 @@ namespace EvviMex.OfficeTools.Excel
             if (show)
                 MStatus = MsoTriState.msoTrue;
 
-            Microsoft.Office.Core.MsoPictureColorType mColor = MsoPictureColorType.msoPictureColorTypeAutomatic;
+            Microsoft.Office.Core.MsoPictureColorType mColor = MsoPictureColorType.msoPictureAutomatic;
             if (!color)
-                mColor = MsoPictureColorType.msoPictureColorTypeGrayscale;
+                mColor = MsoPictureColorType.msoPictureGrayscale;
 
             bool bLeftHeader = false;
             bool bCenterHeader = false;

@@ -59,13 +59,13 @@ namespace EvviMex.OfficeTools.Excel
         endCell = address;
       }
       // A missing row number means the whole column height: "A:C" gives rows 1 to 1048576.
-      this.TopRow = BelveRo.ToInt(StringTools.OnlyNumbers(startCell), 1);
+      this.TopRow = DVConvert.ToInt(StringTools.OnlyNumbers(startCell), 1);
       string leftLetters = StringTools.NoNumbers(startCell);
       // Missing letters mean the whole sheet width: "3:5" gives columns A to XFD.
       if (leftLetters == string.Empty)
         leftLetters = "A";
       this.LeftCol = ExcelBase.CharToColumn(leftLetters);
-      this.BottomRow = BelveRo.ToInt(StringTools.OnlyNumbers(endCell), 1048576);
+      this.BottomRow = DVConvert.ToInt(StringTools.OnlyNumbers(endCell), 1048576);
       string rightLetters = StringTools.NoNumbers(endCell);
       if (rightLetters == string.Empty)
         rightLetters = "XFD";

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using EvviMex.Collections;
-using EvviMex.Windows;
 using EvviMex.OfficeTools.Excel.Helper;
 using EvviMex.OfficeTools.Excel.Properties;
 

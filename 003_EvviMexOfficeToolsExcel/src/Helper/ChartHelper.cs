@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using EvviMex.Base;
 using EvviMex.OfficeTools.Excel;
-using EvviMex.OfficeTools.Excel.Shape;
 using Microsoft.Office.Core;
 
 namespace EvviMex.OfficeTools.Excel.Helper
@@ -66,11 +65,11 @@ namespace EvviMex.OfficeTools.Excel.Helper
                 @out.Add(myChart.Axes(Excel.XlAxisType.xlCategory, Excel.XlAxisGroup.xlPrimary) as Excel.Axis);
 
             }
-            if (DVConvert.ToBoolean(myChart.HasAxis[Excel.XlAxisType.xlSeries, Excel.XlAxisGroup.xlPrimary]))
+            if (DVConvert.ToBoolean(myChart.HasAxis[Excel.XlAxisType.xlSeriesAxis, Excel.XlAxisGroup.xlPrimary]))
             {
 
 
-                @out.Add(myChart.Axes(Excel.XlAxisType.xlSeries, Excel.XlAxisGroup.xlPrimary) as Excel.Axis);
+                @out.Add(myChart.Axes(Excel.XlAxisType.xlSeriesAxis, Excel.XlAxisGroup.xlPrimary) as Excel.Axis);
 
             }
             if (DVConvert.ToBoolean(myChart.HasAxis[Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary]))
@@ -87,11 +86,11 @@ namespace EvviMex.OfficeTools.Excel.Helper
                 @out.Add(myChart.Axes(Excel.XlAxisType.xlCategory, Excel.XlAxisGroup.xlSecondary) as Excel.Axis);
 
             }
-            if (DVConvert.ToBoolean(myChart.HasAxis[Excel.XlAxisType.xlSeries, Excel.XlAxisGroup.xlSecondary]))
+            if (DVConvert.ToBoolean(myChart.HasAxis[Excel.XlAxisType.xlSeriesAxis, Excel.XlAxisGroup.xlSecondary]))
             {
 
 
-                @out.Add(myChart.Axes(Excel.XlAxisType.xlSeries, Excel.XlAxisGroup.xlSecondary) as Excel.Axis);
+                @out.Add(myChart.Axes(Excel.XlAxisType.xlSeriesAxis, Excel.XlAxisGroup.xlSecondary) as Excel.Axis);
 
             }
             if (DVConvert.ToBoolean(myChart.HasAxis[Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlSecondary]))
@@ -179,6 +178,26 @@ namespace EvviMex.OfficeTools.Excel.Helper
                 myTitle.Format.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = rgbColor;
                 myTitle.Format.TextFrame2.TextRange.Font.Fill.Transparency = 0;
                 myTitle.Format.TextFrame2.TextRange.Font.Fill.Solid();
+            }
+        }
+
+        /// <summary>
+        /// Formats the shown data labels of all series of the chart, like FormatChartTitleFont
+        /// </summary>
+        public static void FormatAllDataLabels(Excel.Chart myChart, string fontName = "", float fontSize = 0, bool? bold = null, bool? italic = null, int rgbColor = -1)
+        {
+            Excel.SeriesCollection allSeries = myChart.SeriesCollection() as Excel.SeriesCollection;
+            for (int i = 1; i <= allSeries.Count; i++)
+            {
+                Excel.Series mySeries = allSeries.Item(i);
+                Excel.Points myPoints = mySeries.Points() as Excel.Points;
+                for (int j = 1; j <= myPoints.Count; j++)
+                {
+                    if (mySeries.HasDataLabels || myPoints.Item(j).HasDataLabel)
+                    {
+                        ChartHelper.FormatChartTitleFont(myPoints.Item(j).DataLabel, fontName, fontSize, bold, italic, rgbColor);
+                    }
+                }
             }
         }
 

@@ -1,6 +1,5 @@
 using Microsoft.Office.Interop.Excel;
 using EvviMex.OfficeTools.Excel.Forms;
-using EvviMex.OfficeTools.Excel.Trace;
 
 namespace EvviMex.OfficeTools.Excel.Helper {
     /// <summary>

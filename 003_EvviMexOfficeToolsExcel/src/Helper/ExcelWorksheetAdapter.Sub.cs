@@ -1,6 +1,4 @@
-using EvviMex.OfficeTools.Excel.Enums;
 using EvviMex.OfficeTools.Excel.Forms;
-using EvviMex.OfficeTools.Excel.Helpers;
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;

@@ -546,7 +546,7 @@ namespace EvviMex.OfficeTools.Excel.Helper
 
             vc = new VariableCollection(false, 30);
 
-            vc = (IVariableCollection)new DVConvert().ConvertFromObject((object)info, vc);
+            vc = (IVariableCollection)DVConvert.ConvertFromObject((object)info, vc);
 
             for (int i = 0; i <= columnNameList.Count - 1; i++)
             {
@@ -713,7 +713,7 @@ namespace EvviMex.OfficeTools.Excel.Helper
 
 
 
-            return new DVConvert().ConvertListToDataArray<T>(myList, tmpPropertyNameList);
+            return DVConvert.ConvertListToDataArray<T>(myList, tmpPropertyNameList);
 
         }
 
