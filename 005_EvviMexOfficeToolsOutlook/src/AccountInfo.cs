@@ -1,5 +1,3 @@
-using EvviMex.Base.Outlook;
-
 namespace EvviMex.OfficeTools.Outlook
 {
     public class AccountInfo

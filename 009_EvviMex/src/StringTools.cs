@@ -348,7 +348,46 @@ namespace EvviMex
       return StringToStringList(s, StringTools.NewLine, StringSplitOptions.RemoveEmptyEntries);
     }
 
-    public static List<string> StringToStringList(string s, string delimiter, StringSplitOptions options)
+    /// <summary>
+    /// Teilt einen String an delimiter in eine Liste (leere Einträge entfallen)
+    /// </summary>
+    public static List<string> StringToStringList(this string s, string delimiter)
+    {
+      return StringToStringList(s, delimiter, StringSplitOptions.RemoveEmptyEntries);
+    }
+
+    /// <summary>
+    /// Zählt Buchstaben wie Excel-Spalten hoch: "A" -> "B", "Z" -> "AA", "az" -> "ba"
+    /// </summary>
+    public static string IncrementChar(string s)
+    {
+      char[] chars = s.ToCharArray();
+      for (int i = chars.Length - 1; i >= 0; i--)
+      {
+        if (chars[i] != 'Z' && chars[i] != 'z')
+        {
+          chars[i]++;
+          return new string(chars);
+        }
+        chars[i] = chars[i] == 'Z' ? 'A' : 'a';
+      }
+      return (s.Length > 0 && char.IsLower(s[0]) ? "a" : "A") + new string(chars);
+    }
+
+    /// <summary>
+    /// Zahlenformat (z.B. "0.00") mit so vielen Kommastellen, wie die Grösse von referenceValue
+    /// verlangt: ab level0Value minKommastellen, je Faktor 10 darunter eine Stelle mehr, höchstens
+    /// maxKommastellen
+    /// </summary>
+    public static string GetNumberFormatAdaptiv(double referenceValue, long level0Value, int minKommastellen = 0, int maxKommastellen = 3)
+    {
+      int digits = minKommastellen;
+      for (double limit = level0Value; Math.Abs(referenceValue) < limit && digits < maxKommastellen && limit > 0; limit /= 10)
+        digits++;
+      return digits > 0 ? "0." + new string('0', digits) : "0";
+    }
+
+    public static List<string> StringToStringList(this string s, string delimiter, StringSplitOptions options)
     {
       string[] aValues = s.Split(new string[] { delimiter }, options);
       List<string> list = new List<string>(aValues.Length);
@@ -357,7 +396,7 @@ namespace EvviMex
       return list;
     }
 
-    public static List<string> StringToStringList(string s, string delimiter, StringSplitOptions options, bool applyTrim)
+    public static List<string> StringToStringList(this string s, string delimiter, StringSplitOptions options, bool applyTrim)
     {
       string[] aValues = s.Split(new string[] { delimiter }, options);
 
@@ -656,7 +695,7 @@ namespace EvviMex
       return string.Empty;
     }
 
-    public static List<string> CompressStringArray(string[] myArray)
+    public static List<string> CompressStringArray(this string[] myArray)
     {
       List<string> l = new List<string>(myArray.Length);
       for (int i = 0; i < myArray.Length; i++)
@@ -701,13 +740,43 @@ namespace EvviMex
       }
     }
 
+    /// <summary>
+    /// Searches left of pos (at most maxIter characters) for one of the stop strings and returns
+    /// its index. The start of the text counts as a stop before index 0, so -1 means either that
+    /// the start was reached or that nothing was found within maxIter characters.
+    /// </summary>
+    public static int SearchLeft(string s, int pos, List<string> stopChars, int maxIter)
+    {
+      for (int i = pos - 1; i >= 0 && pos - i <= maxIter; i--)
+      {
+        if (stopChars.Contains(s.Substring(i, 1)))
+          return i;
+      }
+      return -1;
+    }
+
+    /// <summary>
+    /// Searches right of pos (at most maxIter characters) for one of the stop strings and returns
+    /// its index; the end of the text counts as a stop at s.Length. -1 if nothing is found within
+    /// maxIter characters.
+    /// </summary>
+    public static int SearchRight(string s, int pos, List<string> stopChars, int maxIter)
+    {
+      for (int i = pos + 1; i - pos <= maxIter; i++)
+      {
+        if (i >= s.Length || stopChars.Contains(s.Substring(i, 1)))
+          return i;
+      }
+      return -1;
+    }
+
     public static bool IsValidEmail(string text)
     {
       Regex regex = new Regex(@"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*");
       return regex.IsMatch(text);
     }
 
-    public static bool MatchSearchString(string s, string searchpattern, bool casesensitiv = true)
+    public static bool MatchSearchString(this string s, string searchpattern, bool casesensitiv = true)
     {
       if (string.IsNullOrEmpty(searchpattern))
       {
@@ -779,7 +848,7 @@ namespace EvviMex
     /// <param name="searchpattern"></param>
     /// <param name="casesensitiv"></param>
     /// <returns></returns>
-    public static bool MatchSearchStringEx(string s, string searchpattern, bool casesensitiv = true)
+    public static bool MatchSearchStringEx(this string s, string searchpattern, bool casesensitiv = true)
     {
       if (searchpattern == "*")
       {
