@@ -1,0 +1,62 @@
+namespace OfficeTextExpress.Common.Caches.CacheElements
+{
+    /// <summary>
+    /// Base of every element in the repository cache. The key is the element's full path (or
+    /// "Root" for the root), the display text is what the tree shows.
+    /// </summary>
+    public abstract class CacheItem
+    {
+        #region Private member variables
+        private string _keyName;
+        private string _displayName;
+        private CacheItem _parent;
+        private CacheItemType _type;
+        #endregion Private member variables
+
+        #region Constructor
+        protected CacheItem(string keyName, string displayName, CacheItem parent, CacheItemType type)
+        {
+            _keyName = keyName;
+            _displayName = displayName;
+            _parent = parent;
+            _type = type;
+        }
+        #endregion Constructor
+
+        #region Public methods
+        public string GetDisplayName()
+        {
+            return _displayName;
+        }
+
+        /// <summary>
+        /// Full path of the folder or file; "Root" for the root.
+        /// </summary>
+        public string GetKeyName()
+        {
+            return _keyName;
+        }
+
+        public CacheItemType GetRepositoryType()
+        {
+            return _type;
+        }
+
+        public CacheItem GetParent()
+        {
+            return _parent;
+        }
+        #endregion Public methods
+
+        #region Protected methods
+        /// <summary>
+        /// Sets key and display text together, as a rename or a move of the parent changes both.
+        /// </summary>
+        protected internal virtual void SetNames(string keyName, string displayName)
+        {
+            _keyName = keyName;
+            _displayName = displayName;
+        }
+        #endregion Protected methods
+    }
+}

@@ -1,0 +1,81 @@
+namespace OfficeTextExpress.Common.Properties {
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Resources {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        internal Resources() {
+        }
+        
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("OfficeTextExpress.Common.Properties.Resources", typeof(Resources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   Overrides the current thread's CurrentUICulture property for all
+        ///   resource lookups using this strongly typed resource class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        internal static string txtAccessError {
+            get {
+                return ResourceManager.GetString("txtAccessError", resourceCulture);
+            }
+        }
+        
+        internal static string txtFileLimitMessage {
+            get {
+                return ResourceManager.GetString("txtFileLimitMessage", resourceCulture);
+            }
+        }
+        
+        internal static string txtFolderLimitMessage {
+            get {
+                return ResourceManager.GetString("txtFolderLimitMessage", resourceCulture);
+            }
+        }
+        
+        internal static string txtNoAccessOnThisFolder {
+            get {
+                return ResourceManager.GetString("txtNoAccessOnThisFolder", resourceCulture);
+            }
+        }
+        
+        internal static string txtOTEerror {
+            get {
+                return ResourceManager.GetString("txtOTEerror", resourceCulture);
+            }
+        }
+        
+        internal static string txtRootNodeText {
+            get {
+                return ResourceManager.GetString("txtRootNodeText", resourceCulture);
+            }
+        }
+    }
+}
