@@ -1,5 +1,4 @@
 using EvviMex.Collections;
-using EvviMex.Collections.Extensions;
 
 namespace EvviMex.OfficeTools.Word {
     public class ConditionalStyleInfo {

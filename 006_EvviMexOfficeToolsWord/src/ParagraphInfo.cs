@@ -44,6 +44,39 @@ namespace EvviMex.OfficeTools.Word
         public ParagraphInfo() { }
 
         /// <summary>
+        /// Reads all values of the given format, the counterpart of Apply: shading and borders only
+        /// when the format belongs to a Style, and the tab stops replace the ones held so far.
+        /// </summary>
+        public void Fill(ParagraphFormat myStyle)
+        {
+            this.SpaceBefore = myStyle.SpaceBefore;
+            this.SpaceAfter = myStyle.SpaceAfter;
+            this.Alignment = (int)myStyle.Alignment;
+            this.OutlineLevel = (int)myStyle.OutlineLevel;
+            this.LineSpacing = myStyle.LineSpacing;
+            this.LineSpacingRule = (int)myStyle.LineSpacingRule;
+            this.LeftIndent = myStyle.LeftIndent;
+            this.RightIndent = myStyle.RightIndent;
+            this.FirstLineIndent = myStyle.FirstLineIndent;
+            this.WidowControl = myStyle.WidowControl;
+            this.KeepTogether = myStyle.KeepTogether;
+            this.KeepWithNext = myStyle.KeepWithNext;
+            this.PageBreakBefore = myStyle.PageBreakBefore;
+            Microsoft.Office.Interop.Word.Style myWordStyle = myStyle.Parent as Microsoft.Office.Interop.Word.Style;
+            if (myWordStyle != null)
+                this.BackgroundPatternColor = (int)myStyle.Shading.BackgroundPatternColor;
+
+            this.TabStops.Clear();
+            for (int tabindex = 1; tabindex <= myStyle.TabStops.Count; tabindex++)
+            {
+                TabStop ts = myStyle.TabStops[tabindex];
+                this.TabStops.Add(new TabInfo(ts.Position, ts.Alignment, ts.Leader));
+            }
+
+            if (myWordStyle != null) Borders.Fill(myStyle.Borders, false);
+        }
+
+        /// <summary>
         /// Copies only the fields that are set onto the given format; unset fields keep the
         /// target's current value.
         /// </summary>

@@ -4,8 +4,6 @@ using Microsoft.Office.Interop.Word;
 using EvviMex.Tools;
 using EvviMex.OfficeTools;
 using EvviMex.Collections;
-using EvviMex.OfficeTools.Word.Tools;
-using EvviMex.OfficeTools.Word.Interfaces;
 
 namespace EvviMex.OfficeTools.Word 
 {

@@ -209,6 +209,66 @@ namespace EvviMex.OfficeTools.Word
 		}
 
 		/// <summary>
+		/// Writes this object's values to the given style, the counterpart of Fill: base and next
+		/// style when named ("-" counts as none), language and proofing when set, then the parts
+		/// that belong to the style's type. Unset values leave the style as it is.
+		/// </summary>
+		/// <param name="myStyle">The style object which will get the values.</param>
+		public void Apply(wo.Style myStyle)
+		{
+			if (!string.IsNullOrEmpty(BaseStyle) && BaseStyle != "-")
+			{
+				myStyle.BaseStyle = BaseStyle;
+			}
+			switch (myStyle.Type)
+			{
+				case wo.WdStyleType.wdStyleTypeCharacter:
+					ApplyLanguage(myStyle);
+					Font.Apply(myStyle.Font);
+					break;
+				// Linked styles carry only their name and type, as in Fill.
+				case wo.WdStyleType.wdStyleTypeLinkedStyle:
+					break;
+				case wo.WdStyleType.wdStyleTypeList:
+					if (ListTemplate != null)
+					{
+						ListTemplate.Apply(myStyle.ListTemplate.ListLevels);
+					}
+					break;
+				case wo.WdStyleType.wdStyleTypeParagraph:
+				case wo.WdStyleType.wdStyleTypeParagraphOnly:
+					if (!string.IsNullOrEmpty(NextParagraphStyle))
+					{
+						myStyle.NextParagraphStyle = NextParagraphStyle;
+					}
+					ApplyLanguage(myStyle);
+					Font.Apply(myStyle.Font);
+					ParagraphFormat.Apply(myStyle.ParagraphFormat);
+					break;
+				case wo.WdStyleType.wdStyleTypeTable:
+					Font.Apply(myStyle.Font);
+					ParagraphFormat.Apply(myStyle.ParagraphFormat);
+					if (Table != null)
+					{
+						Table.Apply(myStyle.Table);
+					}
+					break;
+			}
+		}
+
+		private void ApplyLanguage(wo.Style myStyle)
+		{
+			if (LanguageID != undefined)
+			{
+				myStyle.LanguageID = (wo.WdLanguageID)LanguageID;
+			}
+			if (NoProofing != undefined)
+			{
+				myStyle.NoProofing = NoProofing;
+			}
+		}
+
+		/// <summary>
 		/// Resets the given style with the values of this object.
 		/// </summary>
 		/// <param name="myStyle">The style object which will get the values.</param>

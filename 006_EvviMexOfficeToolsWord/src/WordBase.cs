@@ -8,7 +8,6 @@ using EvviMex.Collections;
 using Microsoft.Office.Interop.Word;
 using System.Xml.Serialization;
 using System.Linq;
-using EvviMex.OfficeTools.Word.Interfaces;
 
 namespace EvviMex.OfficeTools.Word {
     /// <summary>
@@ -215,6 +214,37 @@ namespace EvviMex.OfficeTools.Word {
                 Document doc = WordBase.GetDocument(_wordApp, fileName);
                 return getWrapedDocument(doc);
             }
+        }
+
+        /// <summary>
+        /// The document at this 1-based position of the open documents.
+        /// </summary>
+        public ITextDocument this[int index] {
+            get {
+                return getWrapedDocument(_wordApp.Documents[index]);
+            }
+        }
+
+        /// <summary>
+        /// Closes all open documents without saving them; with askToSave the user is asked first
+        /// and can cancel. Returns the number of documents closed.
+        /// </summary>
+        public int CloseAllFiles(bool askToSave = true) {
+            int count = _wordApp.Documents.Count;
+            if (count == 0) {
+                return 0;
+            }
+            if (askToSave && MessageBox.Show(Properties.Resources.msgCloseAllOpenDocumentsWithoutSaving, Properties.Resources.titCloseAllOpenDocuments,
+                    MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK) {
+                return 0;
+            }
+            object saveChanges = false;
+            for (int i = count; i >= 1; i--) {
+                Document doc = _wordApp.Documents[i];
+                _wordDocs.Remove(doc);
+                doc.Close(ref saveChanges, ref mis, ref mis);
+            }
+            return count;
         }
 
         public ITextDocument Open(string fileName, bool readOnly) {

@@ -567,7 +567,7 @@ namespace EvviMex.OfficeTools.Word
             {
                 // The document is always protected again for form fields only, whatever protection
                 // type it had before.
-                this.ProtectDocument(DocumentProtectionType.EditingOnlyFormFields, true);
+                this.ProtectDocument(DocumentProtectionType.AllowOnlyFormFields, true);
             }
 
             return iCount;

@@ -68,7 +68,7 @@ namespace EvviMex.OfficeTools.Word
                     {
                         // Reached only when both entries match, including when both are empty.
                         _wda.Password = txtPassword.Text;
-                        _wda.ProtectDocument(DocumentProtectionType.wdAllowOnlyFormFields, true);
+                        _wda.ProtectDocument(DocumentProtectionType.AllowOnlyFormFields, true);
                     }
                     else
                     {
@@ -84,7 +84,7 @@ namespace EvviMex.OfficeTools.Word
                     {
                         try
                         {
-                            _wda.ProtectDocument(DocumentProtectionType.wdNoProtection, true);
+                            _wda.ProtectDocument(DocumentProtectionType.NoProtection, true);
                             // Cleared only after unprotecting succeeded, so a failed attempt keeps
                             // the stored password.
                             _wda.Password = string.Empty;

@@ -108,7 +108,7 @@ namespace EvviMex.OfficeTools.Word.TableHelper
                 for (int iCol = 1; iCol <= myTable.Columns.Count; iCol++)
                 {
                     this.ColumnWidth[iCol - 1] = myTable.Columns[iCol].Width;
-                    this.ColumnHAlignment[iCol - 1] = myTable.Cell(1, iCol).Range.ParagraphFormat.Alignment;
+                    this.ColumnHAlignment[iCol - 1] = (EParagraphAlignment)myTable.Cell(1, iCol).Range.ParagraphFormat.Alignment;
                 }
             }
 
@@ -117,7 +117,7 @@ namespace EvviMex.OfficeTools.Word.TableHelper
                 for (int iRow = 1; iRow <= myTable.Rows.Count; iRow++)
                 {
                     this.RowHeight[iRow - 1] = myTable.Rows[iRow].Height;
-                    this.RowVAlignment[iRow - 1] = myTable.Cell(iRow, 1).VerticalAlignment;
+                    this.RowVAlignment[iRow - 1] = (EVerticalAlignment)myTable.Cell(iRow, 1).VerticalAlignment;
                 }
             }
             // Spacing is kept only if all inner padding in row 1 is uniform. Column 1's right
