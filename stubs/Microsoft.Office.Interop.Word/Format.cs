@@ -74,9 +74,18 @@ namespace Microsoft.Office.Interop.Word
         public int Position { get => b.G(0); set => b.S(value); }
         public int Scaling { get => b.G(100); set => b.S(value); }
         public float Kerning { get => b.G(0f); set => b.S(value); }
+        public ColorFormat TextColor => new ColorFormat(this);
         public Shading Shading => new Shading(b.Sub("Shading."));
         public Borders Borders => new Borders(b.Sub("Borders."));
         public void Reset() => b.Reset();
+    }
+
+    /// <summary>A font's colour as an RGB value (the font's Color).</summary>
+    public class ColorFormat
+    {
+        readonly Font f;
+        internal ColorFormat(Font f) { this.f = f; }
+        public int RGB { get => (int)f.Color; set => f.Color = (WdColor)value; }
     }
 
     public class ParagraphFormat
