@@ -41,7 +41,7 @@ namespace EvviMex
         /// <summary>
         /// converts a value to bool; unparsable text gives false
         /// </summary>
-        public static bool ToBoolean(object value)
+        public static bool ToBoolean(this object value)
         {
             return ToBoolean(value?.ToString(), false);
         }

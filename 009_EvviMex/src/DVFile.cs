@@ -18,7 +18,7 @@ using static EvviMex.DVFile;
 
 namespace EvviMex
 {
-    public class DVFile
+    public static class DVFile
     {
         public static readonly DateTime DefaultDate0 = new DateTime(1899, 12, 31);
 
@@ -138,7 +138,7 @@ namespace EvviMex
             return b;
         }
 
-        public static bool FileExistsEx(string path)
+        public static bool FileExistsEx(this string path)
         {
             //  Liefert True wenn das File im Dateisystem existiert.
             //  Path kann ein lokaler Pfad oder eine http-URL sein.
@@ -546,7 +546,7 @@ namespace EvviMex
             return Path.Combine(GetExePath(), "config.ini");
         }
 
-        public static string RemoveInvalidCharsInFilename(string filename)
+        public static string RemoveInvalidCharsInFilename(this string filename)
         {
             var sInvalidChars = new string(Path.GetInvalidFileNameChars());
             for (var i = 0; i <= sInvalidChars.Length - 1; i++)
@@ -554,6 +554,17 @@ namespace EvviMex
                 var c = sInvalidChars[i];
                 filename = filename.Replace(c.ToString(), "");
             }
+            return filename;
+        }
+
+        /// <summary>
+        /// removes the characters that are not allowed in a file name; with replaceWithUnderscore
+        /// each of them becomes "_" instead
+        /// </summary>
+        public static string RemoveInvalidCharsInFilename(this string filename, bool replaceWithUnderscore)
+        {
+            foreach (char c in Path.GetInvalidFileNameChars())
+                filename = filename.Replace(c.ToString(), replaceWithUnderscore ? "_" : string.Empty);
             return filename;
         }
 
@@ -632,7 +643,19 @@ namespace EvviMex
             return strBld.ToString();
         }
 
-        public static bool DeleteFile(string filename)
+        /// <summary>
+        /// deletes a file like DeleteFile(filename); with showError a failed delete is shown in a
+        /// message box
+        /// </summary>
+        public static bool DeleteFile(string filename, bool showError)
+        {
+            bool deleted = DeleteFile(filename);
+            if (!deleted && showError)
+                MessageBox.Show(filename, "DeleteFile", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return deleted;
+        }
+
+        public static bool DeleteFile(this string filename)
         {
             if (string.IsNullOrEmpty(filename)) return false;
 
@@ -875,6 +898,23 @@ namespace EvviMex
                 fsFile?.Close();
             }
             return retEnc;
+        }
+
+        /// <summary>
+        /// writes the text to the file (replacing it) in the given encoding
+        /// </summary>
+        /// <returns>empty string on success, else the error message</returns>
+        public static string WriteTextFileEx(string filename, string text, Encoding encoding)
+        {
+            try
+            {
+                File.WriteAllText(filename, text, encoding);
+                return string.Empty;
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
         }
 
         public static string ReadTextFile(string filename)
@@ -1154,7 +1194,7 @@ namespace EvviMex
             return path + "\\";
         }
 
-        public static string PathAddBackslashEx(string path)
+        public static string PathAddBackslashEx(this string path)
         {
             if (!string.IsNullOrEmpty(path))
             {

@@ -97,6 +97,14 @@ namespace EvviMex
         }
 
         /// <summary>
+        /// reads a value; a missing key or value, or one that does not convert, gives default(T)
+        /// </summary>
+        public static TVariableType ReadValue<TVariableType>(string path, string name)
+        {
+            return ReadValue(path, name, default(TVariableType));
+        }
+
+        /// <summary>
         /// reads a value; a missing key or value, or one that does not convert, gives the default
         /// </summary>
         public static TVariableType ReadValue<TVariableType>(string path, string name, TVariableType defaultValue)

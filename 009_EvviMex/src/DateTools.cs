@@ -10,7 +10,7 @@ namespace EvviMex
 	{						
 		/// <summary>Liefert den ersten Tag im Monat des übereben Datums</summary>
 		/// <param name="date">Datum</param>
-		public static DateTime FirstDayOfMonth(DateTime date)
+		public static DateTime FirstDayOfMonth(this DateTime date)
 		{
 			// The time of day is dropped, so the result is always midnight of the first day.
 			return new DateTime(date.Year, date.Month, 1);
@@ -18,7 +18,7 @@ namespace EvviMex
 		
 		/// <summary>Liefert den letzten Tag im Monat des übereben Datums</summary>
 		/// <param name="date">Datum</param>
-		public static DateTime LastDayOfMonth(DateTime date)
+		public static DateTime LastDayOfMonth(this DateTime date)
 		{
 			// DaysInMonth handles leap years, so February yields the 29th in leap years and the
 			// 28th otherwise.
@@ -498,6 +498,91 @@ namespace EvviMex
 			}
 		}
 		
+        /// <summary>
+        /// Gibt den Nationalfeiertag der aktuellen Region mit englischem und lokalem Namen zurück
+        /// </summary>
+        /// <param name="jahr">Jahr des Feiertages</param>
+        /// <param name="nameEnglish">Übergabe Output: englischer Name</param>
+        /// <param name="localName">Übergabe Output: Name in der Landessprache</param>
+        /// <returns>Datum Feiertag (wie GetNationalfeiertagDate(jahr, out country))</returns>
+        public static DateTime GetNationalfeiertagDate(int jahr, out string nameEnglish, out string localName)
+        {
+            DateTime result = GetNationalfeiertagDate(jahr, out string country);
+            switch (RegionInfo.CurrentRegion.TwoLetterISORegionName)
+            {
+                case "DE": nameEnglish = "German Unity Day"; localName = "Tag der Deutschen Einheit"; break;
+                case "AT": nameEnglish = "National Day"; localName = "Nationalfeiertag"; break;
+                case "LI": nameEnglish = "National Day"; localName = "Staatsfeiertag"; break;
+                case "FR": nameEnglish = "Bastille Day"; localName = "Fête nationale"; break;
+                case "IT": nameEnglish = "Republic Day"; localName = "Festa della Repubblica"; break;
+                default: nameEnglish = "Swiss National Day"; localName = "Nationalfeiertag"; break;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Gibt den Tag der Arbeit der Region zurück (1. Mai; GB/IE erster Montag im Mai, US/CA
+        /// erster Montag im September)
+        /// </summary>
+        /// <param name="twoLetterISORegionName">Region nach ISO 3166-1 alpha-2</param>
+        /// <returns>Datum, oder 1.1.0001 wenn die Region keinen solchen Feiertag kennt</returns>
+        public static DateTime GetTagDerArbeit(int year, string twoLetterISORegionName)
+        {
+            switch (twoLetterISORegionName)
+            {
+                case "CH": case "LI": case "DE": case "AT": case "IT": case "FR":
+                    return new DateTime(year, 5, 1);
+                case "GB": case "IE":
+                    return GetFirstMondayInMonth(year, 5);
+                case "US": case "CA":
+                    return GetFirstMondayInMonth(year, 9);
+                default:
+                    return new DateTime(1, 1, 1);
+            }
+        }
+
+        private static DateTime GetFirstMondayInMonth(int year, int month)
+        {
+            DateTime day = new DateTime(year, month, 1);
+            return day.AddDays(((int)DayOfWeek.Monday - (int)day.DayOfWeek + 7) % 7);
+        }
+
+        /// <summary>
+        /// Gibt Allerheiligen (1. November) der Region zurück
+        /// </summary>
+        /// <param name="twoLetterISORegionName">Region nach ISO 3166-1 alpha-2</param>
+        /// <param name="localName">Übergabe Output: Name in der Landessprache, leer wenn kein Feiertag</param>
+        /// <returns>Datum, oder 1.1.0001 wenn Allerheiligen in der Region kein Feiertag ist</returns>
+        public static DateTime GetAllerheiligenDate(int year, string twoLetterISORegionName, out string localName)
+        {
+            switch (twoLetterISORegionName)
+            {
+                case "CH": case "LI": case "DE": case "AT": localName = "Allerheiligen"; break;
+                case "IT": localName = "Ognissanti"; break;
+                case "FR": localName = "Toussaint"; break;
+                default: localName = string.Empty; return new DateTime(1, 1, 1);
+            }
+            return new DateTime(year, 11, 1);
+        }
+
+        /// <summary>
+        /// Bestimmt den Exportzeitraum von countDays Tagen ab heute (startToday) oder bis heute,
+        /// beschränkt auf den Kalender von calendarStart bis calendarEnd
+        /// </summary>
+        /// <returns>false (und null-Daten), wenn der Zeitraum ganz ausserhalb des Kalenders liegt</returns>
+        public static bool FindExportDate(DateTime calendarStart, DateTime calendarEnd, DateTime today, int countDays, bool startToday, out DateTime? fromDate, out DateTime? toDate)
+        {
+            DateTime from = startToday ? today.Date : today.Date.AddDays(1 - countDays);
+            DateTime to = from.AddDays(countDays - 1);
+            fromDate = null;
+            toDate = null;
+            if (countDays < 1 || to < calendarStart.Date || from > calendarEnd.Date)
+                return false;
+            fromDate = from < calendarStart.Date ? calendarStart.Date : from;
+            toDate = to > calendarEnd.Date ? calendarEnd.Date : to;
+            return true;
+        }
+
 		/// <summary>Liefert die ermittelten markanten Zeiten in einem menschenlesbaren String (HH:MM:SS)
 		/// </summary>
 		/// <param name="startTime">Beginn des Zeitraumes</param>

@@ -171,5 +171,15 @@ namespace EvviMex
             return (1234).ToString("#,##0").Substring(1, 1);
         }
 
+        /// <summary>
+        /// Ganzzahl-Division, die aufrundet (z.B. 10 / 4 = 3); ein Teiler kleiner 1 gibt 0
+        /// </summary>
+        public static int DivideAndRoundUp(this int value, int divisor)
+        {
+            if (divisor < 1)
+                return 0;
+            return (value + divisor - 1) / divisor;
+        }
+
     }
 }

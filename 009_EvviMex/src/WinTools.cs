@@ -146,7 +146,7 @@ namespace EvviMex
         /// shows (show = true) or closes the "please wait" window; it is centred on the given
         /// rectangle, else on the owner, else on the screen
         /// </summary>
-        public static void ShowPleaseWaitDialog(bool show, string text, Form owner = null, System.Drawing.Rectangle? parentRect = null)
+        public static void ShowPleaseWaitDialog(bool show, string text = "", Form owner = null, System.Drawing.Rectangle? parentRect = null)
         {
             if (_pleaseWaitForm != null)
             {
@@ -180,6 +180,129 @@ namespace EvviMex
                 form.CancelButton = cancel;
                 return form.ShowDialog() == DialogResult.OK ? textBox.Text : string.Empty;
             }
+        }
+
+        /// <summary>
+        /// asks for the password; OK only when the entered text equals it (a wrong entry is
+        /// reported and the dialog stays open), else Cancel
+        /// </summary>
+        public static DialogResult ShowLoginDialog(string password)
+        {
+            using (Form form = CreatePasswordForm("Login", "Passwort:"))
+            {
+                form.FormClosing += (s, e) =>
+                {
+                    if (form.DialogResult == DialogResult.OK && form.Controls["txt0"].Text != password)
+                    {
+                        MessageBox.Show("Das Passwort ist falsch.", form.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        e.Cancel = true;
+                    }
+                };
+                return form.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// asks for the old password and twice for the new one; on OK the old one matched
+        /// pw.OldPassword, both new entries agree and pw.NewPassword holds the new one
+        /// </summary>
+        public static DialogResult ShowPasswordDialogEx(EvviMex.Base.Tools.PasswordClass pw)
+        {
+            using (Form form = CreatePasswordForm("Passwort ändern", "Altes Passwort:", "Neues Passwort:", "Neues Passwort wiederholen:"))
+            {
+                form.FormClosing += (s, e) =>
+                {
+                    if (form.DialogResult != DialogResult.OK)
+                        return;
+                    string error = string.Empty;
+                    if (form.Controls["txt0"].Text != pw.OldPassword)
+                        error = "Das alte Passwort ist falsch.";
+                    else if (form.Controls["txt1"].Text != form.Controls["txt2"].Text)
+                        error = "Die neuen Passwörter stimmen nicht überein.";
+                    if (error != string.Empty)
+                    {
+                        MessageBox.Show(error, form.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        e.Cancel = true;
+                    }
+                };
+                DialogResult result = form.ShowDialog();
+                if (result == DialogResult.OK)
+                    pw.NewPassword = form.Controls["txt1"].Text;
+                return result;
+            }
+        }
+
+        private static Form CreatePasswordForm(string title, params string[] labels)
+        {
+            Form form = new Form { Text = title, FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, StartPosition = FormStartPosition.CenterScreen, ClientSize = new System.Drawing.Size(360, 45 + labels.Length * 30) };
+            for (int i = 0; i < labels.Length; i++)
+            {
+                form.Controls.Add(new Label { Text = labels[i], Location = new System.Drawing.Point(10, 13 + i * 30), Size = new System.Drawing.Size(160, 20) });
+                form.Controls.Add(new TextBox { Name = "txt" + i, UseSystemPasswordChar = true, Location = new System.Drawing.Point(175, 10 + i * 30), Width = 175 });
+            }
+            Button ok = new Button { Name = "cmdOk", Text = "OK", DialogResult = DialogResult.OK, Location = new System.Drawing.Point(194, 10 + labels.Length * 30) };
+            Button cancel = new Button { Name = "cmdCancel", Text = "Abbrechen", DialogResult = DialogResult.Cancel, Location = new System.Drawing.Point(275, 10 + labels.Length * 30) };
+            form.Controls.AddRange(new Control[] { ok, cancel });
+            form.AcceptButton = ok;
+            form.CancelButton = cancel;
+            return form;
+        }
+
+        /// <summary>
+        /// shows product, version, company and copyright of the assembly and the additional text,
+        /// with a debug mode check box that starts as debugMode
+        /// </summary>
+        /// <returns>Yes when the debug mode box is checked on closing, else OK</returns>
+        public static DialogResult ShowAboutDlg(Assembly assembly, Form owner, bool debugMode, string additionalText)
+        {
+            AssemblyName name = assembly.GetName();
+            string text = name.Name + "\r\nVersion " + name.Version
+                + "\r\n" + (assembly.GetCustomAttribute<AssemblyCompanyAttribute>()?.Company ?? string.Empty)
+                + "\r\n" + (assembly.GetCustomAttribute<AssemblyCopyrightAttribute>()?.Copyright ?? string.Empty)
+                + (string.IsNullOrEmpty(additionalText) ? string.Empty : "\r\n\r\n" + additionalText);
+            using (Form form = new Form { Text = "Info " + name.Name, FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, StartPosition = FormStartPosition.CenterScreen, ClientSize = new System.Drawing.Size(360, 190) })
+            {
+                CheckBox debug = new CheckBox { Name = "chkDebugMode", Text = "Debug-Modus", Checked = debugMode, Location = new System.Drawing.Point(10, 155), AutoSize = true };
+                Button ok = new Button { Name = "cmdOk", Text = "OK", DialogResult = DialogResult.OK, Location = new System.Drawing.Point(275, 152) };
+                form.Controls.AddRange(new Control[] { new Label { Text = text, Location = new System.Drawing.Point(10, 10), Size = new System.Drawing.Size(340, 135) }, debug, ok });
+                form.AcceptButton = ok;
+                form.CancelButton = ok;
+                form.ShowDialog(owner);
+                return debug.Checked ? DialogResult.Yes : DialogResult.OK;
+            }
+        }
+
+        /// <summary>
+        /// tells the installed version of the assembly; updates come with a new installation
+        /// </summary>
+        public static void ShowClickOnceUpdateDlg(Assembly assembly)
+        {
+            MessageBox.Show(assembly.GetName().Name + " " + assembly.GetName().Version + "\r\n\r\nUpdates werden mit einer neuen Installation verteilt.", "Update", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        /// <summary>
+        /// the help file "name_language.*" (else "name.*") in the program folder, empty if none
+        /// </summary>
+        public static string GetHelpFile(string name, string language)
+        {
+            string path = DVFile.GetExePath();
+            if (!Directory.Exists(path))
+                return string.Empty;
+            string[] found = Directory.GetFiles(path, name + "_" + language + ".*");
+            if (found.Length == 0)
+                found = Directory.GetFiles(path, name + ".*");
+            return found.Length > 0 ? found[0] : string.Empty;
+        }
+
+        /// <summary>
+        /// opens a web address (or a document) with the program the system has for it
+        /// </summary>
+        public static void OpenURL(string url)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + url + "\"");
+            else
+                Process.Start(url);
         }
 
         /// <summary>

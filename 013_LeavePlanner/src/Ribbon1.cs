@@ -443,7 +443,7 @@ namespace LeavePlanner {
                     	if (_mainHelper.CheckIsCalendarAdmin() == false) {
 	                        break;
 	                    }                    	
-                    	new LegendHelper().DeleteAllLegends(_mainHelper.EWSKalender, showConfirmDialog:true);
+                    	new LegendHelper().DeleteAllLegends(_mainHelper.EWSKalender, askUser:true);
                         break;
 
                     case "cmdLegendSettings":
@@ -525,7 +525,7 @@ namespace LeavePlanner {
 
                     case "cmdShowHideResourceFormulaRows":
                     case "cmdShowHideResourceFormulaRows2":
-                        _mainHelper.ShowHideResourceFormulaRows();
+                        _mainHelper.ShowHideResourceFormulaRows(null, true);
                         break;
 
                     case "cmdShowLZ2":

@@ -282,7 +282,7 @@ namespace LeavePlanner
                 if (rTarget != null)
                     rTarget.EntireRow.Delete();
                 //add rows
-                _mainHelper.AddUser(_mainHelper.GetEmpDataRange().Offset[1, 0].Resize(iEmpCount, 1));
+                _mainHelper.AddUser(_mainHelper.GetEmpDataRange().Offset[1, 0].Resize[iEmpCount, 1]);
 
                 rTarget = _mainHelper.GetEmpDataRange();
                 this.CopySourceRangeToTargetRange(rSource, rTarget, "field_OE", this.sourceVersion);

@@ -480,7 +480,7 @@ namespace LeavePlanner
             {
                 if (string.IsNullOrEmpty(rangeName))
                 {
-                    rangeName = myEWS.GetNextFreeRangeName("range_Legend");
+                    rangeName = myEWS.GetNextFreeRangeName("range_Legend", "_");
                 }
 
                 int iteration = 0;
@@ -621,7 +621,7 @@ namespace LeavePlanner
 
             // Only the initial cell gets the text colour, and the second cell of the box only
             // shows the fill.
-            myRange.Resize[1, 2].FormatGridLines(Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous, Microsoft.Office.Interop.Excel.XlBorderWeight.xlThin);
+            ExcelBase.FormatGridLines(myRange.Resize[1, 2], Microsoft.Office.Interop.Excel.XlLineStyle.xlContinuous, Microsoft.Office.Interop.Excel.XlBorderWeight.xlThin, -1);
 
             myRange.Font.Color = myAction.FGColor;
 
@@ -770,7 +770,7 @@ namespace LeavePlanner
                 if (legendRange != null)
                 {
                     // Returns true when nothing is hidden.
-                    if (legendRange.HasRangeHiddenRows() == false)
+                    if (ExcelBase.HasRangeHiddenRows(legendRange) == false)
                     {
                         return (true);
                     }

@@ -306,6 +306,22 @@ namespace LeavePlanner
             _superUser = IsSuperUser();
         }
 
+        /// <summary>
+        /// Adds (add = true) or removes the workbook's event handlers: the licence footer before
+        /// printing and the selection guard of the calendar sheet. They are removed first, so
+        /// adding twice still wires each handler once.
+        /// </summary>
+        public void AddWorkbookEvents(bool add)
+        {
+            _ewa.WB.BeforePrint -= WB_BeforePrint;
+            _ewsKalender.WS.SelectionChange -= WSCalendar_SelectionChange;
+            if (add)
+            {
+                _ewa.WB.BeforePrint += WB_BeforePrint;
+                _ewsKalender.WS.SelectionChange += WSCalendar_SelectionChange;
+            }
+        }
+
         private void WB_BeforePrint(ref bool Cancel)
         {
 
@@ -403,10 +419,10 @@ namespace LeavePlanner
                     if (string.IsNullOrEmpty(trialkey))
                     {
                         EvviMex.LZ.DVLZ3 LZ = new EvviMex.LZ.DVLZ3();
-                        trialkey = LZ.CodeLZKey(lzCompanyID, (int)EvviMex.LZ.PID.LeaveCalendarTemplate, 1, EvviMex.LZ.ETrialDays.TRIAL_365, 30, "Testuser", "Testuser", string.Empty, false, true, false, DateTime.Now);
-                        _ewsAdmin.GetRangeByName("LZ_Key", acceptLabels: false).Value2 = trialkey;
-                        _ewsAdmin.GetRangeByName("LZ_LicenseForLine1", acceptLabels: false).Value2 = "Testuser";
-                        _ewsAdmin.GetRangeByName("LZ_LicenseForLine2", acceptLabels: false).Value2 = "Testuser";
+                        trialkey = LZ.CodeLZKey(lzCompanyID, (int)EvviMex.LZ.PID.LeaveCalendarTemplate, 1, EvviMex.LZ.ETrialDays.Trial360Day, 30, "Testuser", "Testuser", string.Empty, false, true, false, DateTime.Now);
+                        _ewsAdmin.GetRangeByName("LZ_Key").Value2 = trialkey;
+                        _ewsAdmin.GetRangeByName("LZ_LicenseForLine1").Value2 = "Testuser";
+                        _ewsAdmin.GetRangeByName("LZ_LicenseForLine2").Value2 = "Testuser";
 
                         _ewa.CustomDocProperties.SetProperty("PRG_Info", 1);
                         MyGlobals.Instance.MySettings.VC.SetVariable<string>("TrialLicense", trialkey);
@@ -414,9 +430,9 @@ namespace LeavePlanner
                     }
                     else
                     {
-                        _ewsAdmin.GetRangeByName("LZ_Key", acceptLabels: false).Value2 = trialkey;
-                        _ewsAdmin.GetRangeByName("LZ_LicenseForLine1", acceptLabels: false).Value2 = "Testuser";
-                        _ewsAdmin.GetRangeByName("LZ_LicenseForLine2", acceptLabels: false).Value2 = "Testuser";
+                        _ewsAdmin.GetRangeByName("LZ_Key").Value2 = trialkey;
+                        _ewsAdmin.GetRangeByName("LZ_LicenseForLine1").Value2 = "Testuser";
+                        _ewsAdmin.GetRangeByName("LZ_LicenseForLine2").Value2 = "Testuser";
                         _ewa.CustomDocProperties.SetProperty("PRG_Info", 1);
                     }
                 }
@@ -428,7 +444,7 @@ namespace LeavePlanner
                 if (string.IsNullOrEmpty(MyGlobals.Instance.MySettings.VC.GetVariable<string>("TrialLicense", string.Empty)))
                 {
                     EvviMex.LZ.DVLZ3 LZ = new EvviMex.LZ.DVLZ3();
-                    string trialkey = LZ.CodeLZKey(lzCompanyID, (int)EvviMex.LZ.PID.LeaveCalendarTemplate, 1, EvviMex.LZ.ETrialDays.TRIAL_365, 30, "Testuser", "Testuser", string.Empty, false, true, false, DateTime.Now);
+                    string trialkey = LZ.CodeLZKey(lzCompanyID, (int)EvviMex.LZ.PID.LeaveCalendarTemplate, 1, EvviMex.LZ.ETrialDays.Trial360Day, 30, "Testuser", "Testuser", string.Empty, false, true, false, DateTime.Now);
                     MyGlobals.Instance.MySettings.VC.SetVariable<string>("TrialLicense", trialkey);
                     MyGlobals.Instance.MySettings.Save();
                 }
@@ -457,11 +473,11 @@ namespace LeavePlanner
 
             if (LZ.DecodeLZKey() == true)
             {
-                if (LZ.Info.LZStatus == EvviMex.LZ.LZStatus.Licensed)
+                if (LZ.Info.LZStatus == EvviMex.LZ.LZStatus.Full)
                 {
                     result = true;
                 }
-                if (LZ.Info.LZStatus == EvviMex.LZ.LZStatus.Trial)
+                if (LZ.Info.LZStatus == EvviMex.LZ.LZStatus.TrialOK)
                 {
                     result = true;
                     if (LZ.Info.forceTrialInfo == true)
@@ -469,7 +485,7 @@ namespace LeavePlanner
                         forceShowMode = true;
                     }
                 }
-                if (LZ.Info.LZStatus == EvviMex.LZ.LZStatus.TimeExpired)
+                if (LZ.Info.LZStatus == EvviMex.LZ.LZStatus.TrialEnd || LZ.Info.LZStatus == EvviMex.LZ.LZStatus.FullEnd)
                 {
                     // For an expired key the dialog gets today's date instead of the calendar end.
                     checkDate = DateTime.Today;
@@ -478,38 +494,38 @@ namespace LeavePlanner
 
             if ((result == false || forceShowMode == true) && LZ.ShowLZFormular(lzCompanyID, LeavePlanner.Properties.Resources.LZProductName, (int)EvviMex.LZ.PID.LeaveCalendarTemplate, key, line1, line2, forceShowMode, checkDate) == true)
             {
-                _ewsAdmin.GetRangeByName("LZ_Key", acceptLabels: true).Value2 = LZ.Info.key;
-                _ewsAdmin.GetRangeByName("LZ_LicenseForLine1", acceptLabels: true).Value2 = LZ.Info.LicenseForLine1;
-                _ewsAdmin.GetRangeByName("LZ_LicenseForLine2", acceptLabels: true).Value2 = LZ.Info.LicenseForLine2;
-                _ewsAdmin.GetRangeByName("LZ_LicenseCount", acceptLabels: true).Value2 = LZ.Info.CountUser;
-                _ewsAdmin.GetRangeByName("LZ_ProductLevel", acceptLabels: true).Value2 = LZ.Info.ProductLevel;
-                _ewsAdmin.GetRangeByName("LZ_WarningCount", acceptLabels: true).Value2 = 0;
+                _ewsAdmin.GetRangeByName("LZ_Key").Value2 = LZ.Info.key;
+                _ewsAdmin.GetRangeByName("LZ_LicenseForLine1").Value2 = LZ.Info.LicenseForLine1;
+                _ewsAdmin.GetRangeByName("LZ_LicenseForLine2").Value2 = LZ.Info.LicenseForLine2;
+                _ewsAdmin.GetRangeByName("LZ_LicenseCount").Value2 = LZ.Info.CountUser;
+                _ewsAdmin.GetRangeByName("LZ_ProductLevel").Value2 = LZ.Info.ProductLevel;
+                _ewsAdmin.GetRangeByName("LZ_WarningCount").Value2 = 0;
 
             }
 
             switch (LZ.Info.LZStatus)
             {
-                case EvviMex.LZ.LZStatus.Licensed:
+                case EvviMex.LZ.LZStatus.Full:
                     {
                         result = true;
                         _LZ_TrialMode = false;
                         break;
                     }
-                case EvviMex.LZ.LZStatus.Trial:
+                case EvviMex.LZ.LZStatus.TrialOK:
                     {
                         _LZ_TrialMode = true;
                         result = true;
                         break;
                     }
-                case EvviMex.LZ.LZStatus.UnlicensedNew:
+                case EvviMex.LZ.LZStatus.NoKey:
                     {
                         // check ob es nicht bei der trail-version der erste start ist
                         if (_ewa.CustomDocProperties.GetProperty<string>("PRG_Info", string.Empty) == string.Empty)
                         {
-                            key = LZ.CodeLZKey(lzCompanyID, (int)EvviMex.LZ.PID.LeaveCalendarTemplate, 1, EvviMex.LZ.ETrialDays.TRIAL_365, 30, string.Empty, string.Empty, string.Empty, true, true, false, DateTime.Now);
-                            _ewsAdmin.GetRangeByName("LZ_Key", acceptLabels: true).Value2 = key;
-                            _ewsAdmin.GetRangeByName("LZ_LicenseCount", acceptLabels: true).Value2 = LZ.Info.CountUser;
-                            _ewsAdmin.GetRangeByName("LZ_ProductLevel", acceptLabels: true).Value2 = LZ.Info.ProductLevel;
+                            key = LZ.CodeLZKey(lzCompanyID, (int)EvviMex.LZ.PID.LeaveCalendarTemplate, 1, EvviMex.LZ.ETrialDays.Trial360Day, 30, string.Empty, string.Empty, string.Empty, true, true, false, DateTime.Now);
+                            _ewsAdmin.GetRangeByName("LZ_Key").Value2 = key;
+                            _ewsAdmin.GetRangeByName("LZ_LicenseCount").Value2 = LZ.Info.CountUser;
+                            _ewsAdmin.GetRangeByName("LZ_ProductLevel").Value2 = LZ.Info.ProductLevel;
                             result = true;
                             _ewa.CustomDocProperties.SetProperty("PRG_Info", "1");
                         }
@@ -519,9 +535,9 @@ namespace LeavePlanner
 
             // LZ_Valid and the count are written back every time, so the admin sheet always
             // matches the last check.
-            _ewsAdmin.GetRangeByName("LZ_Valid", acceptLabels: true).Value2 = result;
-            _ewsAdmin.GetRangeByName("LZ_LicenseCount", acceptLabels: true).Value2 = LZ.Info.CountUser;
-            _ewsAdmin.GetRangeByName("LZ_ProductLevel", acceptLabels: true).Value2 = LZ.Info.ProductLevel;
+            _ewsAdmin.GetRangeByName("LZ_Valid").Value2 = result;
+            _ewsAdmin.GetRangeByName("LZ_LicenseCount").Value2 = LZ.Info.CountUser;
+            _ewsAdmin.GetRangeByName("LZ_ProductLevel").Value2 = LZ.Info.ProductLevel;
             _LZ_Valid = result;
 
             _LZ_LicenseCount = LZ.Info.CountUser;
@@ -546,10 +562,10 @@ namespace LeavePlanner
             int warningCount = _ewsAdmin.GetCellValue<int>("LZ_WarningCount") + 1;
             if (warningCount > 15)
             {
-                _ewsAdmin.GetRangeByName("LZ_Valid", acceptLabels: false).Value2 = false;
+                _ewsAdmin.GetRangeByName("LZ_Valid").Value2 = false;
                 _LZ_Valid = false;
             }
-            _ewsAdmin.GetRangeByName("LZ_WarningCount", acceptLabels: false).Value2 = warningCount;
+            _ewsAdmin.GetRangeByName("LZ_WarningCount").Value2 = warningCount;
             EvviMex.LZ.DVLZ3 LZ = new EvviMex.LZ.DVLZ3();
             string URLPrice = LZ.ReadURLBuyLZ((int)EvviMex.LZ.PID.LeaveCalendarTemplate, MyGlobals.Instance.UILanguage);
             MessageBox.Show(String.Format(LeavePlanner.Properties.Resources.msgErrorTooMuchLicenses, dataRows, licensedRows, URLPrice), String.Format(LeavePlanner.Properties.Resources.titErrorTooMuchLicenses, warningCount), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -570,7 +586,7 @@ namespace LeavePlanner
             LZ.Info.CompanyID = lzCompanyID;
             LZ.Info.checkDate = this.GetLastCalendarDate(null);
             bool keyValid = LZ.DecodeLZKey() == true
-                && (LZ.Info.LZStatus == EvviMex.LZ.LZStatus.Licensed || LZ.Info.LZStatus == EvviMex.LZ.LZStatus.Trial);
+                && (LZ.Info.LZStatus == EvviMex.LZ.LZStatus.Full || LZ.Info.LZStatus == EvviMex.LZ.LZStatus.TrialOK);
             _LZ_Valid = keyValid && _ewsAdmin.GetCellValue<bool>("LZ_Valid");
             _LZ_LicenseCount = keyValid ? LZ.Info.CountUser : 0;
         }
@@ -2038,10 +2054,10 @@ namespace LeavePlanner
             // always set to midnight (0:0)
             startDate = new DateTime(startDate.Year, startDate.Month, startDate.Day);
             ResetCacheValues();
-            EWSKalender.GetRangeByName("field_FirstDay", acceptLabels: false).set_Value(Type.Missing, startDate);
+            EWSKalender.GetRangeByName("field_FirstDay").set_Value(Type.Missing, startDate);
             if (MyTemplateType == TemplateType.Day)
             {
-                EWSKalender.GetRangeByName("field_FirstDay", acceptLabels: false).Offset[0, 1].set_Value(Type.Missing, startDate);
+                EWSKalender.GetRangeByName("field_FirstDay").Offset[0, 1].set_Value(Type.Missing, startDate);
             }
         }
         /// <summary>
@@ -2561,7 +2577,7 @@ namespace LeavePlanner
                 }
                 return false;
             }
-            oexcel.Range r = EWSKalender.GetRangeByName("field_Admin", acceptLabels: true);
+            oexcel.Range r = EWSKalender.GetRangeByName("field_Admin");
             if (string.IsNullOrEmpty(EWSKalender.GetCellValue<string>(userRowNr, r.Column)))
             {
                 if (showWarning == true)
@@ -2893,7 +2909,7 @@ namespace LeavePlanner
 
         public oexcel.Range GetHolidayRange()
         {
-            return this.EWSKalender.GetRangeByName("range_Feiertage", acceptLabels: false);
+            return this.EWSKalender.GetRangeByName("range_Feiertage");
         }
 
         public int GetHeaderRow()
@@ -2972,12 +2988,12 @@ namespace LeavePlanner
 
         public int GetFirstEmpCol()
         {
-            return this._ewsKalender.GetRangeByName("field_StartHeader", acceptLabels: false).Column;
+            return this._ewsKalender.GetRangeByName("field_StartHeader").Column;
         }
 
         public int GetLastEmpCol()
         {
-            return this._ewsKalender.GetRangeByName("field_StopHeader", acceptLabels: false).Column;
+            return this._ewsKalender.GetRangeByName("field_StopHeader").Column;
         }
 
         public int GetFirstStatCol()
@@ -3026,7 +3042,7 @@ namespace LeavePlanner
         /// </summary>
         private int GetEmpColumnNrByName(string colName)
         {
-            oexcel.Range rName = _ewsKalender.GetRangeByName(colName, acceptLabels: false);
+            oexcel.Range rName = _ewsKalender.GetRangeByName(colName);
             if (rName == null)
             {
                 return -1;
@@ -3217,8 +3233,8 @@ namespace LeavePlanner
 
             if (rowRange.Rows.Count == 1)
             {
-                int firstname = this._ewsKalender.GetRangeByName("field_Firstname", acceptLabels: false).Column;
-                int lastname = this._ewsKalender.GetRangeByName("field_Lastname", acceptLabels: false).Column;
+                int firstname = this._ewsKalender.GetRangeByName("field_Firstname").Column;
+                int lastname = this._ewsKalender.GetRangeByName("field_Lastname").Column;
                 string vorname = this._ewsKalender.GetCellValue<string>(rowRange.Row, firstname);
                 string nachname = this._ewsKalender.GetCellValue<string>(rowRange.Row, lastname);
                 if (MessageBox.Show(String.Format(LeavePlanner.Properties.Resources.msgDeleteEmployee, vorname, nachname), LeavePlanner.Properties.Resources.titDeleteEmployee, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) != DialogResult.Yes)
@@ -3332,20 +3348,20 @@ namespace LeavePlanner
                 _ewsKalender.SetBorder(rModify, oexcel.XlLineStyle.xlContinuous, oexcel.XlBorderWeight.xlHairline, 0, true, true);
 
                 // Rang setzen
-                int RankCol = this._ewsKalender.GetRangeByName("field_Rank", acceptLabels: false).Column;
+                int RankCol = this._ewsKalender.GetRangeByName("field_Rank").Column;
                 if (RankCol > 0)
                 {
                     _ewsKalender.GetRange(firstLoginRow, RankCol, lastLoginRow, RankCol).Value2 = 0;
                 }
 
                 // Pensum setzen
-                int LKZCol = this._ewsKalender.GetRangeByName("field_Pensum", acceptLabels: false).Column;
+                int LKZCol = this._ewsKalender.GetRangeByName("field_Pensum").Column;
                 if (LKZCol > 0)
                 {
                     _ewsKalender.GetRange(firstLoginRow, LKZCol, lastLoginRow, LKZCol).Value2 = "100%";
                 }
 
-                int AdminCol = this._ewsKalender.GetRangeByName("field_Admin", acceptLabels: true).Column;
+                int AdminCol = this._ewsKalender.GetRangeByName("field_Admin").Column;
                 _ewsKalender.GetRange(firstLoginRow, AdminCol, lastLoginRow, AdminCol).HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
 
 
@@ -3649,7 +3665,7 @@ namespace LeavePlanner
                     Forms.frmHoliday h = new Forms.frmHoliday(this, sph);
                     h.ShowDialog();
 
-                    r = this.EWSKalender.GetRangeByName("field_Title", acceptLabels: false);
+                    r = this.EWSKalender.GetRangeByName("field_Title");
                     if (r != null)
                     {
                         string newtitle = String.Format(LeavePlanner.Properties.Resources.colLabel_Title, startDate.Year);
@@ -4285,7 +4301,7 @@ namespace LeavePlanner
             // + 8 = 9 (I).
             string Col1Letter = ExcelBase.ColumnToChar(1 + (storeNr * 4));
             Microsoft.Office.Interop.Excel.Range r = EWSStore.WS.Range[Col1Letter + "1", Type.Missing];
-            this.EWSStore.WriteVCToSheet(vc, r, false);
+            this.EWSStore.WriteVCToSheet(vc, r, false, string.Empty);
         }
 
         public EvviMex.Collections.IVariableCollection LoadSettingsFromStore(int storeNr)

@@ -1,6 +1,5 @@
 using EvviMex.OfficeTools.Excel;
 using EvviMex.OfficeTools.Office;
-using LeavePlannerCommon;
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;

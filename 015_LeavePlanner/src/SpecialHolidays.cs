@@ -75,6 +75,14 @@ namespace LeavePlanner
         private List<SpecialHolidayItem> myList = new List<SpecialHolidayItem>(20);
 
         /// <summary>
+        /// The holidays of the window in the order they were added (read by the holiday dialog).
+        /// </summary>
+        public IReadOnlyList<SpecialHolidayItem> Items
+        {
+            get { return myList; }
+        }
+
+        /// <summary>
         /// Builds the holiday list for startDate up to one day before the same date a year later. A
         /// date earlier than startDate is moved into the following year. Example: startDate 1 April
         /// 2024 gives 1 January 2025 and 25 December 2024. An empty region code falls back to the

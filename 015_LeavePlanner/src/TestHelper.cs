@@ -1,8 +1,6 @@
 using EvviMex;
 using EvviMex.Base;
 using EvviMex.Testing;
-using LeavePlanner.Base;
-using LeavePlanner.Data;
 using LeavePlanner.Forms;
 using System;
 using System.Linq;

@@ -20,6 +20,14 @@ namespace EvviMex.LZ
     }
 
     /// <summary>
+    /// Product IDs of the licensed programs (the number a key carries).
+    /// </summary>
+    public enum PID
+    {
+        LeaveCalendarTemplate = 450
+    }
+
+    /// <summary>
     /// Duration code of an LZ3 key. The numbers are stored in the key, so they must not change.
     /// </summary>
     public enum ETrialDays

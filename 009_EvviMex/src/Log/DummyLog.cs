@@ -13,6 +13,10 @@ namespace EvviMex.Log
         {
         }
 
+        public void WriteError(System.Exception ex)
+        {
+        }
+
         public void WriteLogEntry(string text, LogEntryType type)
         {
         }

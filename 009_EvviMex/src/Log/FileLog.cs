@@ -60,6 +60,14 @@ namespace EvviMex.Log
         }
 
         /// <summary>
+        /// writes the exception's type and message as an error entry
+        /// </summary>
+        public void WriteError(Exception ex)
+        {
+            WriteLogEntry(ex.GetType().Name + ": " + ex.Message, LogEntryType.Error);
+        }
+
+        /// <summary>
         /// writes a line with date, time and type when the type reaches the level
         /// </summary>
         public void WriteLogEntry(string text, LogEntryType type)

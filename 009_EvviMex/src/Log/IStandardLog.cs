@@ -17,6 +17,7 @@ namespace EvviMex.Log
     {
         void WriteInfo(string text);
         void WriteError(string text);
+        void WriteError(System.Exception ex);
         void WriteLogEntry(string text, LogEntryType type);
     }
 }

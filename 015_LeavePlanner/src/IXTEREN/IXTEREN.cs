@@ -620,7 +620,7 @@ namespace LeavePlanner.IXTEREN
             // and the password is ignored.
             if (!string.IsNullOrEmpty(privateKey))
             {
-                sftpClient = new DVSFTPClient(host, port, user, privateKey, fingerPrint);
+                sftpClient = new DVSFTPClient(host, port, user, true, privateKey, string.Empty);
             }
             else
             {

@@ -1,0 +1,13 @@
+namespace LeavePlanner.Forms
+{
+    partial class frmDeleteSerieAbsences
+    {
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            this.Name = "frmDeleteSerieAbsences";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}
