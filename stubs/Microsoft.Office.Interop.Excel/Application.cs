@@ -16,13 +16,9 @@ namespace Microsoft.Office.Interop.Excel
     public delegate void AppEvents_WorkbookBeforeCloseEventHandler(Workbook Wb, ref bool Cancel);
     public delegate void AppEvents_WorkbookBeforeSaveEventHandler(Workbook Wb, bool SaveAsUI, ref bool Cancel);
     public delegate void AppEvents_WorkbookBeforePrintEventHandler(Workbook Wb, ref bool Cancel);
-    public delegate void AppEvents_WorkbookNewSheetEventHandler(Workbook Wb, object Sh);
     public delegate void AppEvents_SheetActivateEventHandler(object Sh);
     public delegate void AppEvents_SheetDeactivateEventHandler(object Sh);
     public delegate void AppEvents_SheetSelectionChangeEventHandler(object Sh, Range Target);
-    public delegate void AppEvents_SheetChangeEventHandler(object Sh, Range Target);
-    public delegate void AppEvents_WindowActivateEventHandler(Workbook Wb, Window Wn);
-    public delegate void AppEvents_WindowDeactivateEventHandler(Workbook Wb, Window Wn);
 
     /// <summary>The events of the application.</summary>
     public interface AppEvents_Event
@@ -34,13 +30,9 @@ namespace Microsoft.Office.Interop.Excel
         event AppEvents_WorkbookBeforeCloseEventHandler WorkbookBeforeClose;
         event AppEvents_WorkbookBeforeSaveEventHandler WorkbookBeforeSave;
         event AppEvents_WorkbookBeforePrintEventHandler WorkbookBeforePrint;
-        event AppEvents_WorkbookNewSheetEventHandler WorkbookNewSheet;
         event AppEvents_SheetActivateEventHandler SheetActivate;
         event AppEvents_SheetDeactivateEventHandler SheetDeactivate;
         event AppEvents_SheetSelectionChangeEventHandler SheetSelectionChange;
-        event AppEvents_SheetChangeEventHandler SheetChange;
-        event AppEvents_WindowActivateEventHandler WindowActivate;
-        event AppEvents_WindowDeactivateEventHandler WindowDeactivate;
     }
 
     /// <summary>Holds Application.Application (a C# class cannot have a member named like itself).</summary>
@@ -62,7 +54,7 @@ namespace Microsoft.Office.Interop.Excel
             Xl.App = this;
             Workbooks = new Workbooks(this);
             WorksheetFunction = new WorksheetFunction(this);
-            AddIns = AddIns2 = new AddIns(this);
+            AddIns2 = new AddIns(this);
             foreach (Microsoft.Office.Core.MsoAppLanguageID id in Enum.GetValues(typeof(Microsoft.Office.Core.MsoAppLanguageID))) LanguageSettings.LanguageID[id] = CultureInfo.CurrentUICulture.LCID;
         }
 
@@ -73,18 +65,9 @@ namespace Microsoft.Office.Interop.Excel
         public Range ActiveCell => ActiveBook?.ActiveSheetValue?.ActiveCellRange;
         public dynamic Selection => ActiveBook?.ActiveSheetValue?.SelectionRange;
         public Window ActiveWindow => ActiveBook?.Windows[1];
-        public Windows Windows => new Windows(this, null);
-        public Sheets Worksheets => ActiveBook?.Worksheets;
-        public Sheets Sheets => ActiveBook?.Sheets;
-        public Range Cells => ActiveBook?.ActiveSheetValue?.Cells;
-        public Range Rows => ActiveBook?.ActiveSheetValue?.Rows;
-        public Range Columns => ActiveBook?.ActiveSheetValue?.Columns;
         public RangeAccessor Range => new RangeAccessor(get_Range);
         public Range get_Range(object Cell1, object Cell2 = null) => ActiveBook.ActiveSheetValue.get_Range(Cell1, Cell2);
-        public Names Names => ActiveBook?.Names;
-        public dynamic ActiveChart => null;
         public WorksheetFunction WorksheetFunction { get; }
-        public AddIns AddIns { get; }
         public AddIns AddIns2 { get; }
         public Dialogs Dialogs => new Dialogs();
         public Microsoft.Office.Core.CommandBars CommandBars { get; } = new Microsoft.Office.Core.CommandBars();
@@ -99,9 +82,8 @@ namespace Microsoft.Office.Interop.Excel
             else if (fileDialogType == Microsoft.Office.Core.MsoFileDialogType.msoFileDialogOpen) foreach (string f in d.SelectedItems) Workbooks.Open(f);
         });
         public dynamic Parent => this;
-        public object Creator => 1480803660;
 
-        /// <summary>What Copy or Cut without destination put aside, for PasteSpecial.</summary>
+        /// <summary>What Copy without destination put aside, for Paste.</summary>
         internal Range Clipboard;
 
         public Range Union(Range Arg1, Range Arg2, params object[] more)
@@ -121,29 +103,18 @@ namespace Microsoft.Office.Interop.Excel
             r?.Select();
         }
 
-        public void Calculate() { }
-        public void CalculateFull() { }
-        public void Quit() { foreach (Workbook wb in Workbooks.List.ToList()) Workbooks.Remove(wb); }
-        public dynamic Run(object Macro, params object[] args) => throw Xl.Error("The macro '" + Macro + "' cannot be run: there are no macros here.");
         public void OnKey(string Key, object Procedure = null) { if (Xl.Missing(Procedure)) KeyAssignments.Remove(Key); else KeyAssignments[Key] = Procedure.ToString(); }
         internal readonly Dictionary<string, string> KeyAssignments = new Dictionary<string, string>();
         public double CentimetersToPoints(double Centimeters) => Centimeters / 2.54 * 72;
-        public double InchesToPoints(double Inches) => Inches * 72;
-        public bool RegisterXLL(string Filename) => File.Exists(Filename);
         #endregion
 
         #region Settings
         public bool ScreenUpdating { get; set; } = true;
         public bool EnableEvents { get; set; } = true;
         public bool DisplayAlerts { get; set; } = true;
-        public bool Interactive { get; set; } = true;
         public bool Visible { get; set; } = true;
         public bool PrintCommunication { get; set; } = true;
         public bool CellDragAndDrop { get; set; } = true;
-        public bool DisplayFormulaBar { get; set; } = true;
-        public bool DisplayStatusBar { get; set; } = true;
-        public bool MoveAfterReturn { get; set; } = true;
-        public bool UseSystemSeparators { get; set; } = true;
         public dynamic StatusBar { get; set; } = false;
         /// <summary>The calculation mode; as in Excel it can be neither read nor set while no workbook is open.</summary>
         public XlCalculation Calculation
@@ -154,30 +125,15 @@ namespace Microsoft.Office.Interop.Excel
         XlCalculation _calculation = XlCalculation.xlCalculationAutomatic;
         public XlCommentDisplayMode DisplayCommentIndicator { get; set; } = XlCommentDisplayMode.xlCommentIndicatorOnly;
         public dynamic CutCopyMode { get => Clipboard == null ? (object)false : XlCutCopyMode.xlCopy; set { if (!(value is XlCutCopyMode m && m != 0 || value is true)) Clipboard = null; } }
-        public XlWindowState WindowState { get; set; } = XlWindowState.xlMaximized;
-        public dynamic Cursor { get; set; } = -4143;
         public string ActivePrinter { get; set; } = "";
-        public string Caption { get; set; } = "Microsoft Excel";
-        public string UserName { get; set; } = Environment.UserName;
-        public string DecimalSeparator { get; set; } = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
-        public string ThousandsSeparator { get; set; } = CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator;
-        public int SheetsInNewWorkbook { get; set; } = 1;
         public double Width { get; set; } = 1024;
         public double Height { get; set; } = 768;
         public double Left { get; set; }
         public double Top { get; set; }
         public string Name => "Microsoft Excel";
         public string Version => "16.0";
-        public string Build => "16.0";
-        public string OperatingSystem => Environment.OSVersion.ToString();
         public string ProductCode => "{90160000-000F-0000-1000-0000000FF1CE}";
-        public int Hwnd => 0;
-        public string Path => AppDomain.CurrentDomain.BaseDirectory;
         public string StartupPath => System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Microsoft", "Excel", "XLSTART");
-        public string TemplatesPath => System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Microsoft", "Templates") + System.IO.Path.DirectorySeparatorChar;
-        public string UserLibraryPath => System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Microsoft", "AddIns") + System.IO.Path.DirectorySeparatorChar;
-        public string LibraryPath => System.IO.Path.Combine(Path, "Library");
-        public string DefaultFilePath { get; set; } = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 
         /// <summary>International[...]: the separators of the current culture.</summary>
         public InternationalAccessor International => new InternationalAccessor();
@@ -192,26 +148,20 @@ namespace Microsoft.Office.Interop.Excel
         public event AppEvents_WorkbookBeforeCloseEventHandler WorkbookBeforeClose;
         public event AppEvents_WorkbookBeforeSaveEventHandler WorkbookBeforeSave;
         public event AppEvents_WorkbookBeforePrintEventHandler WorkbookBeforePrint;
-        public event AppEvents_WorkbookNewSheetEventHandler WorkbookNewSheet;
         public event AppEvents_SheetActivateEventHandler SheetActivate;
         public event AppEvents_SheetDeactivateEventHandler SheetDeactivate;
         public event AppEvents_SheetSelectionChangeEventHandler SheetSelectionChange;
-        public event AppEvents_SheetChangeEventHandler SheetChange;
-        public event AppEvents_WindowActivateEventHandler WindowActivate;
-        public event AppEvents_WindowDeactivateEventHandler WindowDeactivate;
 
         internal void OnNewWorkbook(Workbook wb) { if (EnableEvents) NewWorkbook?.Invoke(wb); }
         internal void OnWorkbookOpen(Workbook wb) { if (EnableEvents) WorkbookOpen?.Invoke(wb); }
-        internal void OnWorkbookActivate(Workbook wb) { WorkbookActivate?.Invoke(wb); WindowActivate?.Invoke(wb, wb.Windows[1]); }
-        internal void OnWorkbookDeactivate(Workbook wb) { WorkbookDeactivate?.Invoke(wb); WindowDeactivate?.Invoke(wb, wb.Windows[1]); }
+        internal void OnWorkbookActivate(Workbook wb) => WorkbookActivate?.Invoke(wb);
+        internal void OnWorkbookDeactivate(Workbook wb) => WorkbookDeactivate?.Invoke(wb);
         internal void OnWorkbookBeforeClose(Workbook wb, ref bool cancel) => WorkbookBeforeClose?.Invoke(wb, ref cancel);
         internal void OnWorkbookBeforeSave(Workbook wb, bool ui, ref bool cancel) => WorkbookBeforeSave?.Invoke(wb, ui, ref cancel);
         internal void OnWorkbookBeforePrint(Workbook wb, ref bool cancel) => WorkbookBeforePrint?.Invoke(wb, ref cancel);
-        internal void OnWorkbookNewSheet(Workbook wb, Worksheet s) => WorkbookNewSheet?.Invoke(wb, s);
         internal void OnSheetActivate(Worksheet s) => SheetActivate?.Invoke(s);
         internal void OnSheetDeactivate(Worksheet s) => SheetDeactivate?.Invoke(s);
         internal void OnSheetSelectionChange(Worksheet s, Range r) => SheetSelectionChange?.Invoke(s, r);
-        internal void OnSheetChange(Worksheet s, Range r) => SheetChange?.Invoke(s, r);
         #endregion
     }
 
@@ -278,7 +228,7 @@ namespace Microsoft.Office.Interop.Excel
             else
             {
                 wb = new Workbook(_app, _app.NextBookName("Book"));
-                for (int i = 1; i <= _app.SheetsInNewWorkbook; i++) wb.SheetList.Add(new Worksheet(wb, "Sheet" + i));
+                wb.SheetList.Add(new Worksheet(wb, "Sheet1"));
             }
             wb.Saved = true;
             List.Add(wb);
@@ -297,7 +247,7 @@ namespace Microsoft.Office.Interop.Excel
             if (!File.Exists(full)) throw Xl.Error("'" + Filename + "' could not be found.");
             var wb = new Workbook(_app, full);
             wb.ReadFile(full);
-            if (wb.HasPassword && (Xl.Missing(Password) || Password.ToString() != (string)wb.Props.Get("Password", null))) throw Xl.Error("The password you supplied is not correct.");
+            if (wb.Props.ContainsKey("Password") && (Xl.Missing(Password) || Password.ToString() != (string)wb.Props.Get("Password", null))) throw Xl.Error("The password you supplied is not correct.");
             wb.ReadOnly = Xl.Or(ReadOnly, false);
             List.Add(wb);
             wb.OnOpen();
@@ -322,24 +272,18 @@ namespace Microsoft.Office.Interop.Excel
             List.LastOrDefault()?.Activate();
         }
 
-        public void Close() { foreach (var wb in List.ToList()) wb.Close(); }
         public IEnumerator GetEnumerator() => List.ToList().GetEnumerator();
     }
 
-    /// <summary>The windows of the application or of one workbook (one window per workbook here).</summary>
+    /// <summary>The windows of a workbook (one here).</summary>
     public class Windows : IEnumerable
     {
-        readonly Application _app;
-        readonly Workbook _wb;
-        Window _own;
-        internal Windows(Application app, Workbook wb) { _app = app; _wb = wb; }
-        IEnumerable<Window> List => _wb != null ? new[] { _own = _own ?? new Window(_wb) } : _app.Workbooks.List.Select(w => w.Windows[1]);
-
-        public int Count => List.Count();
+        readonly Window[] _list;
+        internal Windows(Workbook wb) { _list = new[] { new Window(wb) }; }
+        public int Count => _list.Length;
         [System.Runtime.CompilerServices.IndexerName("_Default")]
-        public Window this[object Index] => Index is string s ? List.First(w => w.Caption == s) : List.ElementAt(Convert.ToInt32(Index) - 1);
-        public Window get_Item(object Index) => this[Index];
-        public IEnumerator GetEnumerator() => List.ToList().GetEnumerator();
+        public Window this[object Index] => _list[Convert.ToInt32(Index) - 1];
+        public IEnumerator GetEnumerator() => _list.GetEnumerator();
     }
 
     /// <summary>A workbook window; its view settings belong to the active sheet, as in Excel.</summary>
@@ -353,40 +297,16 @@ namespace Microsoft.Office.Interop.Excel
 
         public Application Application => _wb.Application;
         public dynamic Parent => _wb;
-        public dynamic ActiveSheet => _wb.ActiveSheetValue;
-        public Range ActiveCell => _wb.ActiveSheetValue?.ActiveCellRange;
-        public dynamic Selection => _wb.ActiveSheetValue?.SelectionRange;
-        public Range RangeSelection => _wb.ActiveSheetValue?.SelectionRange;
         public Sheets SelectedSheets => new Sheets(_wb, _wb.SelectedSheets.ToList());
-        public Range VisibleRange => new Range(_wb.ActiveSheetValue, ScrollRow, ScrollColumn, ScrollRow + 40, ScrollColumn + 15);
-        public dynamic Caption { get => _wb.Props.Get("Window.Caption", _wb.Name); set => _wb.Props.Set("Window.Caption", value); }
         public bool Visible { get => _wb.Props.Get("Window.Visible", true) is true; set => _wb.Props.Set("Window.Visible", value); }
         public XlWindowState WindowState { get => (XlWindowState)_wb.Props.Get("Window.WindowState", XlWindowState.xlMaximized); set => _wb.Props.Set("Window.WindowState", value); }
-        public bool DisplayWorkbookTabs { get => _wb.Props.Get("Window.DisplayWorkbookTabs", true) is true; set => _wb.Props.Set("Window.DisplayWorkbookTabs", value); }
-        public bool DisplayHorizontalScrollBar { get => _wb.Props.Get("Window.DisplayHorizontalScrollBar", true) is true; set => _wb.Props.Set("Window.DisplayHorizontalScrollBar", value); }
-        public bool DisplayVerticalScrollBar { get => _wb.Props.Get("Window.DisplayVerticalScrollBar", true) is true; set => _wb.Props.Set("Window.DisplayVerticalScrollBar", value); }
-        public double Width { get; set; } = 800;
-        public double Height { get; set; } = 600;
-        public double Left { get; set; }
-        public double Top { get; set; }
-        public double UsableWidth => Width - 20;
-        public double UsableHeight => Height - 40;
-        public int Index => 1;
-
         public bool FreezePanes { get => G("FreezePanes", false) is true; set => S("FreezePanes", value ? (object)true : null); }
         public int SplitRow { get => (int)G("SplitRow", 0); set => S("SplitRow", value); }
-        public int SplitColumn { get => (int)G("SplitColumn", 0); set => S("SplitColumn", value); }
-        public bool Split { get => SplitRow > 0 || SplitColumn > 0; set { if (!value) { SplitRow = 0; SplitColumn = 0; } } }
         public int ScrollRow { get => (int)G("ScrollRow", 1); set => S("ScrollRow", value); }
         public int ScrollColumn { get => (int)G("ScrollColumn", 1); set => S("ScrollColumn", value); }
         public dynamic Zoom { get => G("Zoom", 100.0); set => S("Zoom", value is bool ? value : Convert.ToDouble(value)); }
         public bool DisplayGridlines { get => G("DisplayGridlines", true) is true; set => S("DisplayGridlines", value); }
-        public bool DisplayHeadings { get => G("DisplayHeadings", true) is true; set => S("DisplayHeadings", value); }
-        public bool DisplayFormulas { get => G("DisplayFormulas", false) is true; set => S("DisplayFormulas", value); }
-        public bool DisplayZeros { get => G("DisplayZeros", true) is true; set => S("DisplayZeros", value); }
-        public bool DisplayRuler { get => G("DisplayRuler", true) is true; set => S("DisplayRuler", value); }
         public XlWindowView View { get => (XlWindowView)G("View", XlWindowView.xlNormalView); set => S("View", value); }
-        public dynamic GridlineColor { get => G("GridlineColor", 0.0); set => S("GridlineColor", value); }
 
         public dynamic Activate() { _wb.Activate(); return true; }
         public dynamic LargeScroll(object Down = null, object Up = null, object ToRight = null, object ToLeft = null)
@@ -395,15 +315,6 @@ namespace Microsoft.Office.Interop.Excel
             ScrollColumn = Math.Max(1, ScrollColumn + 15 * (Xl.Or(ToRight, 0) - Xl.Or(ToLeft, 0)));
             return true;
         }
-
-        public dynamic SmallScroll(object Down = null, object Up = null, object ToRight = null, object ToLeft = null)
-        {
-            ScrollRow = Math.Max(1, ScrollRow + Xl.Or(Down, 0) - Xl.Or(Up, 0));
-            ScrollColumn = Math.Max(1, ScrollColumn + Xl.Or(ToRight, 0) - Xl.Or(ToLeft, 0));
-            return true;
-        }
-
-        public dynamic Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null) { _wb.Close(SaveChanges, Filename); return true; }
     }
 
     /// <summary>The worksheet functions the code calls, computed for real.</summary>
@@ -459,8 +370,6 @@ namespace Microsoft.Office.Interop.Excel
             return CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(d, CalendarWeekRule.FirstDay, first);
         }
 
-        public double CountA(params object[] args) => args.SelectMany(Values).Count(v => v != null);
-        public double Sum(params object[] args) => args.SelectMany(Values).Where(v => v is double || v is int || v is DateTime).Sum(Num);
     }
 
     /// <summary>Built-in dialogs: there is no user to answer them, so Show reports them as cancelled.</summary>
@@ -486,8 +395,7 @@ namespace Microsoft.Office.Interop.Excel
         internal AddIns(Application app) { _app = app; }
         public int Count => List.Count;
         [System.Runtime.CompilerServices.IndexerName("_Default")]
-        public AddIn this[object Index] => Index is string s ? List.First(a => a.Name.Equals(s, StringComparison.OrdinalIgnoreCase) || a.Title.Equals(s, StringComparison.OrdinalIgnoreCase)) : List[Convert.ToInt32(Index) - 1];
-        public AddIn get_Item(object Index) => this[Index];
+        public AddIn this[object Index] => Index is string s ? List.First(a => a.Name.Equals(s, StringComparison.OrdinalIgnoreCase)) : List[Convert.ToInt32(Index) - 1];
 
         /// <summary>Adds an add-in file to the list (not installed yet).</summary>
         public AddIn Add(string Filename, object CopyFile = null)
@@ -507,11 +415,7 @@ namespace Microsoft.Office.Interop.Excel
         public Application Application { get; }
         public string FullName { get; }
         public string Name => System.IO.Path.GetFileName(FullName);
-        public string Path => System.IO.Path.GetDirectoryName(FullName);
-        public string Title => System.IO.Path.GetFileNameWithoutExtension(FullName);
         public bool Installed { get; set; }
         public bool IsOpen => Installed;
-        public string progID => "";
-        public string CLSID => "";
     }
 }

@@ -22,30 +22,23 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlDynamicFilterCriteria { xlFilterToday = 1, xlFilterYesterday = 2, xlFilterTomorrow = 3, xlFilterThisWeek = 4, xlFilterLastWeek = 5, xlFilterNextWeek = 6, xlFilterThisMonth = 7, xlFilterLastMonth = 8, xlFilterNextMonth = 9, xlFilterThisQuarter = 10, xlFilterLastQuarter = 11, xlFilterNextQuarter = 12, xlFilterThisYear = 13, xlFilterLastYear = 14, xlFilterNextYear = 15, xlFilterYearToDate = 16, xlFilterAboveAverage = 33, xlFilterBelowAverage = 34 }
     public enum XlErrorChecks { xlEvaluateToError = 1, xlTextDate = 2, xlNumberAsText = 3, xlInconsistentFormula = 4, xlOmittedCells = 5, xlUnlockedFormulaCells = 6, xlEmptyCellReferences = 7, xlListDataValidation = 8, xlInconsistentListFormula = 9 }
     public enum XlFileFormat { xlCSV = 6, xlTemplate = 17, xlAddIn = 18, xlOpenXMLWorkbook = 51, xlOpenXMLWorkbookMacroEnabled = 52, xlOpenXMLTemplateMacroEnabled = 53, xlOpenXMLTemplate = 54, xlOpenXMLAddIn = 55, xlExcel8 = 56, xlWorkbookNormal = -4143 }
-    public enum XlFindLookIn { xlFormulas = -4123, xlComments = -4144, xlValues = -4163 }
     public enum XlFixedFormatQuality { xlQualityStandard = 0, xlQualityMinimum = 1 }
     public enum XlFixedFormatType { xlTypePDF = 0, xlTypeXPS = 1 }
     public enum XlFormatConditionOperator { xlBetween = 1, xlNotBetween = 2, xlEqual = 3, xlNotEqual = 4, xlGreater = 5, xlLess = 6, xlGreaterEqual = 7, xlLessEqual = 8 }
     public enum XlFormatConditionType { xlCellValue = 1, xlExpression = 2, xlColorScale = 3, xlDatabar = 4, xlTop10 = 5, xlIconSets = 6, xlUniqueValues = 8, xlTextString = 9, xlBlanksCondition = 10 }
     public enum XlHAlign { xlHAlignGeneral = 1, xlHAlignFill = 5, xlHAlignCenterAcrossSelection = 7, xlHAlignCenter = -4108, xlHAlignDistributed = -4117, xlHAlignJustify = -4130, xlHAlignLeft = -4131, xlHAlignRight = -4152 }
     public enum XlHtmlType { xlHtmlStatic = 0, xlHtmlCalc = 1, xlHtmlList = 2, xlHtmlChart = 3 }
-    public enum XlInsertFormatOrigin { xlFormatFromLeftOrAbove = 0, xlFormatFromRightOrBelow = 1 }
     public enum XlInsertShiftDirection { xlShiftDown = -4121, xlShiftToRight = -4161 }
     public enum XlLineStyle { xlContinuous = 1, xlDashDot = 4, xlDashDotDot = 5, xlSlantDashDot = 13, xlDash = -4115, xlDot = -4118, xlDouble = -4119, xlLineStyleNone = -4142 }
     public enum XlListObjectSourceType { xlSrcExternal = 0, xlSrcRange = 1, xlSrcXml = 2, xlSrcQuery = 3, xlSrcModel = 4 }
-    public enum XlLookAt { xlWhole = 1, xlPart = 2 }
     public enum XlMarkerStyle { xlMarkerStyleAutomatic = -4105, xlMarkerStyleNone = -4142, xlMarkerStyleSquare = 1, xlMarkerStyleDiamond = 2, xlMarkerStyleTriangle = 3, xlMarkerStyleCircle = 8 }
     public enum XlOrientation { xlDownward = -4170, xlHorizontal = -4128, xlUpward = -4171, xlVertical = -4166 }
     public enum XlPageBreak { xlPageBreakAutomatic = -4105, xlPageBreakManual = -4135, xlPageBreakNone = -4142 }
     public enum XlPageOrientation { xlPortrait = 1, xlLandscape = 2 }
-    public enum XlPasteSpecialOperation { xlPasteSpecialOperationNone = -4142, xlPasteSpecialOperationAdd = 2, xlPasteSpecialOperationSubtract = 3, xlPasteSpecialOperationMultiply = 4, xlPasteSpecialOperationDivide = 5 }
-    public enum XlPasteType { xlPasteAll = -4104, xlPasteFormats = -4122, xlPasteFormulas = -4123, xlPasteComments = -4144, xlPasteValues = -4163, xlPasteColumnWidths = 8, xlPasteValidation = 6 }
     public enum XlPattern { xlPatternSolid = 1, xlPatternAutomatic = -4105, xlPatternNone = -4142 }
     public enum XlReferenceStyle { xlA1 = 1, xlR1C1 = -4150 }
     public enum XlRunAutoMacro { xlAutoOpen = 1, xlAutoClose = 2, xlAutoActivate = 3, xlAutoDeactivate = 4 }
     public enum XlSaveAsAccessMode { xlNoChange = 1, xlShared = 2, xlExclusive = 3 }
-    public enum XlSearchDirection { xlNext = 1, xlPrevious = 2 }
-    public enum XlSearchOrder { xlByRows = 1, xlByColumns = 2 }
     public enum XlSheetType { xlWorksheet = -4167, xlChart = -4109 }
     public enum XlSheetVisibility { xlSheetHidden = 0, xlSheetVeryHidden = 2, xlSheetVisible = -1 }
     public enum XlSortDataOption { xlSortNormal = 0, xlSortTextAsNumbers = 1 }
@@ -53,9 +46,7 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlSortOn { xlSortOnValues = 0, xlSortOnCellColor = 1, xlSortOnFontColor = 2, xlSortOnIcon = 3 }
     public enum XlSortOrder { xlAscending = 1, xlDescending = 2 }
     public enum XlSortOrientation { xlSortColumns = 1, xlSortRows = 2 }
-    public enum XlSortType { xlSortValues = 1, xlSortLabels = 2 }
     public enum XlSourceType { xlSourceWorkbook = 0, xlSourceSheet = 1, xlSourcePrintArea = 2, xlSourceAutoFilter = 3, xlSourceRange = 4, xlSourceChart = 5, xlSourcePivotTable = 6, xlSourceQuery = 7 }
-    public enum XlUnderlineStyle { xlUnderlineStyleNone = -4142, xlUnderlineStyleSingle = 2, xlUnderlineStyleDouble = -4119 }
     public enum XlVAlign { xlVAlignBottom = -4107, xlVAlignCenter = -4108, xlVAlignDistributed = -4117, xlVAlignJustify = -4130, xlVAlignTop = -4160 }
     public enum XlWindowState { xlMaximized = -4137, xlMinimized = -4140, xlNormal = -4143 }
     public enum XlWindowView { xlNormalView = 1, xlPageBreakPreview = 2, xlPageLayoutView = 3 }

@@ -13,9 +13,6 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Color { get => G("Color", 16777215.0); set { S("Color", Convert.ToDouble(value)); S("ColorIndex", null); S("Pattern", null); } }
         public dynamic ColorIndex { get => G("ColorIndex", (int)XlColorIndex.xlColorIndexNone); set { S("ColorIndex", Convert.ToInt32(value)); S("Color", Convert.ToInt32(value) == (int)XlColorIndex.xlColorIndexNone ? null : G("Color", null)); } }
         public dynamic Pattern { get => G("Pattern", G("Color", null) == null && G("ColorIndex", null) == null ? (int)XlPattern.xlPatternNone : (int)XlPattern.xlPatternSolid); set => S("Pattern", Convert.ToInt32(value)); }
-        public dynamic PatternColor { get => G("PatternColor", 0.0); set => S("PatternColor", Convert.ToDouble(value)); }
-        public dynamic PatternColorIndex { get => G("PatternColorIndex", (int)XlColorIndex.xlColorIndexAutomatic); set => S("PatternColorIndex", Convert.ToInt32(value)); }
-        public dynamic ThemeColor { get => G("ThemeColor", 0); set => S("ThemeColor", Convert.ToInt32(value)); }
         public dynamic TintAndShade { get => G("TintAndShade", 0.0); set => S("TintAndShade", Convert.ToDouble(value)); }
     }
 
@@ -26,15 +23,8 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Size { get => G("Size", 11.0); set => S("Size", Convert.ToDouble(value)); }
         public dynamic Bold { get => G("Bold", false); set => S("Bold", Convert.ToBoolean(value)); }
         public dynamic Italic { get => G("Italic", false); set => S("Italic", Convert.ToBoolean(value)); }
-        public dynamic Strikethrough { get => G("Strikethrough", false); set => S("Strikethrough", Convert.ToBoolean(value)); }
-        public dynamic Subscript { get => G("Subscript", false); set => S("Subscript", Convert.ToBoolean(value)); }
-        public dynamic Superscript { get => G("Superscript", false); set => S("Superscript", Convert.ToBoolean(value)); }
-        public dynamic Underline { get => G("Underline", (int)XlUnderlineStyle.xlUnderlineStyleNone); set => S("Underline", value is bool b ? (b ? 2 : -4142) : Convert.ToInt32(value)); }
         public dynamic Color { get => G("Color", 0.0); set { S("Color", Convert.ToDouble(value)); S("ColorIndex", null); } }
-        public dynamic ColorIndex { get => G("ColorIndex", (int)XlColorIndex.xlColorIndexAutomatic); set => S("ColorIndex", Convert.ToInt32(value)); }
-        public dynamic ThemeColor { get => G("ThemeColor", 0); set => S("ThemeColor", Convert.ToInt32(value)); }
         public dynamic TintAndShade { get => G("TintAndShade", 0.0); set => S("TintAndShade", Convert.ToDouble(value)); }
-        public dynamic FontStyle { get => (Bold ? "Bold" : "Regular") + (Italic ? " Italic" : ""); set { string s = value.ToString(); Bold = s.Contains("Bold"); Italic = s.Contains("Italic"); } }
     }
 
     public class Border : Part
@@ -44,8 +34,6 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Weight { get => G("Weight", (int)XlBorderWeight.xlThin); set { S("Weight", Convert.ToInt32(value)); if (G("LineStyle", null) == null) S("LineStyle", (int)XlLineStyle.xlContinuous); } }
         public dynamic Color { get => G("Color", 0.0); set { S("Color", Convert.ToDouble(value)); if (G("LineStyle", null) == null) S("LineStyle", (int)XlLineStyle.xlContinuous); } }
         public dynamic ColorIndex { get => G("ColorIndex", (int)XlColorIndex.xlColorIndexAutomatic); set => S("ColorIndex", Convert.ToInt32(value)); }
-        public dynamic ThemeColor { get => G("ThemeColor", 0); set => S("ThemeColor", Convert.ToInt32(value)); }
-        public dynamic TintAndShade { get => G("TintAndShade", 0.0); set => S("TintAndShade", Convert.ToDouble(value)); }
     }
 
     /// <summary>The borders of a range: edges of the whole range, inside lines between its cells (kept on the cells they touch).</summary>
@@ -83,11 +71,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public int Count => 6;
         public Application Application => Xl.App;
-        public dynamic LineStyle { get => this[XlBordersIndex.xlEdgeTop].LineStyle; set { foreach (var i in All) this[i].LineStyle = value; } }
-        public dynamic Weight { get => this[XlBordersIndex.xlEdgeTop].Weight; set { foreach (var i in All) this[i].Weight = value; } }
-        public dynamic Color { get => this[XlBordersIndex.xlEdgeTop].Color; set { foreach (var i in All) this[i].Color = value; } }
         public dynamic ColorIndex { get => this[XlBordersIndex.xlEdgeTop].ColorIndex; set { foreach (var i in All) this[i].ColorIndex = value; } }
-        public dynamic Value { get => LineStyle; set => LineStyle = value; }
         public IEnumerator GetEnumerator() => All.Select(i => this[i]).GetEnumerator();
     }
 
@@ -96,28 +80,20 @@ namespace Microsoft.Office.Interop.Excel
     {
         internal Style(IProps s, string name) : base(s, "Style." + name + ".") { Name = name; }
         public string Name { get; }
-        public string NameLocal => Name;
-        public bool BuiltIn => Name == "Normal";
         public Interior Interior => new Interior(Store, Prefix + "Interior.");
         public Font Font => new Font(Store, Prefix + "Font.");
         public Borders Borders => new Borders(new PrefixedProps(Store, Prefix));
         public dynamic NumberFormat { get => G("NumberFormat", "General"); set => S("NumberFormat", value); }
-        public dynamic NumberFormatLocal { get => NumberFormat; set => NumberFormat = value; }
         public dynamic HorizontalAlignment { get => G("HorizontalAlignment", (int)XlHAlign.xlHAlignGeneral); set => S("HorizontalAlignment", Convert.ToInt32(value)); }
         public dynamic VerticalAlignment { get => G("VerticalAlignment", (int)XlVAlign.xlVAlignBottom); set => S("VerticalAlignment", Convert.ToInt32(value)); }
         public dynamic Orientation { get => G("Orientation", (int)XlOrientation.xlHorizontal); set => S("Orientation", Convert.ToInt32(value)); }
-        public dynamic WrapText { get => G("WrapText", false); set => S("WrapText", value); }
-        public dynamic IndentLevel { get => G("IndentLevel", 0); set => S("IndentLevel", value); }
         public dynamic Locked { get => G("Locked", true); set => S("Locked", value); }
-        public dynamic FormulaHidden { get => G("FormulaHidden", false); set => S("FormulaHidden", value); }
-        public dynamic ShrinkToFit { get => G("ShrinkToFit", false); set => S("ShrinkToFit", value); }
         public dynamic IncludeAlignment { get => G("IncludeAlignment", true); set => S("IncludeAlignment", value); }
         public dynamic IncludeBorder { get => G("IncludeBorder", true); set => S("IncludeBorder", value); }
         public dynamic IncludeFont { get => G("IncludeFont", true); set => S("IncludeFont", value); }
         public dynamic IncludeNumber { get => G("IncludeNumber", true); set => S("IncludeNumber", value); }
         public dynamic IncludePatterns { get => G("IncludePatterns", true); set => S("IncludePatterns", value); }
         public dynamic IncludeProtection { get => G("IncludeProtection", true); set => S("IncludeProtection", value); }
-        public dynamic Delete() { foreach (var k in ((Bag)Store).Keys.Where(k => k.StartsWith(Prefix)).ToList()) ((Bag)Store).Remove(k); ((Bag)Store).Remove("Styles." + Name); return true; }
     }
 
     /// <summary>Keys under a prefix of another store.</summary>
@@ -154,29 +130,17 @@ namespace Microsoft.Office.Interop.Excel
         readonly Range _range;
         internal Validation(Range r) : base(r, "Validation.") { _range = r; }
         public dynamic Type => G("Type", null) ?? throw Xl.Error("The range has no validation.");
-        public dynamic AlertStyle { get => G("AlertStyle", 1); set => S("AlertStyle", value); }
-        public dynamic Operator { get => G("Operator", 1); set => S("Operator", value); }
-        public string Formula1 => G("Formula1", "") as string;
-        public string Formula2 => G("Formula2", "") as string;
+        public string Formula1 => G("Formula1", "");
         public bool IgnoreBlank { get => G("IgnoreBlank", true) is true; set => S("IgnoreBlank", value); }
-        public bool InCellDropdown { get => G("InCellDropdown", true) is true; set => S("InCellDropdown", value); }
         public bool ShowError { get => G("ShowError", true) is true; set => S("ShowError", value); }
-        public bool ShowInput { get => G("ShowInput", true) is true; set => S("ShowInput", value); }
         public string ErrorTitle { get => G("ErrorTitle", "") as string; set => S("ErrorTitle", value); }
         public string ErrorMessage { get => G("ErrorMessage", "") as string; set => S("ErrorMessage", value); }
-        public string InputTitle { get => G("InputTitle", "") as string; set => S("InputTitle", value); }
-        public string InputMessage { get => G("InputMessage", "") as string; set => S("InputMessage", value); }
         public bool Value => true;
 
         public void Add(XlDVType Type, object AlertStyle = null, object Operator = null, object Formula1 = null, object Formula2 = null)
         {
             if (G("Type", null) != null) throw Xl.Error("The range has a validation already.");
-            Modify(Type, AlertStyle, Operator, Formula1, Formula2);
-        }
-
-        public void Modify(object Type = null, object AlertStyle = null, object Operator = null, object Formula1 = null, object Formula2 = null)
-        {
-            if (!Xl.Missing(Type)) S("Type", Convert.ToInt32(Type));
+            S("Type", (int)Type);
             if (!Xl.Missing(AlertStyle)) S("AlertStyle", Convert.ToInt32(AlertStyle));
             if (!Xl.Missing(Operator)) S("Operator", Convert.ToInt32(Operator));
             if (!Xl.Missing(Formula1)) S("Formula1", Formula1.ToString());
@@ -217,46 +181,16 @@ namespace Microsoft.Office.Interop.Excel
         internal readonly Bag Props = new Bag();
         public Range AppliesTo { get; private set; }
         public int Type { get; internal set; }
-        public dynamic Operator { get; internal set; }
-        public string Formula1 { get; internal set; }
-        public string Formula2 { get; internal set; }
+        internal object Operator;
+        internal string Formula1, Formula2;
         public bool StopIfTrue { get; set; }
-        public int Priority => AppliesTo.Sheet.Conditions.IndexOf(this) + 1;
         public Interior Interior => new Interior(Props, "Interior.");
         public Font Font => new Font(Props, "Font.");
         public Borders Borders => new Borders(Props);
-        public dynamic NumberFormat { get => Props.Get("NumberFormat", null); set => Props.Set("NumberFormat", value); }
         public Application Application => AppliesTo.Application;
-        public void Delete() => AppliesTo.Sheet.Conditions.Remove(this);
-        public void ModifyAppliesToRange(Range Range) => AppliesTo = Range;
+        internal void ModifyAppliesToRange(Range Range) => AppliesTo = Range;
         public void SetFirstPriority() { var l = AppliesTo.Sheet.Conditions; l.Remove(this); l.Insert(0, this); }
         public void SetLastPriority() { var l = AppliesTo.Sheet.Conditions; l.Remove(this); l.Add(this); }
-        public void Modify(XlFormatConditionType Type, object Operator = null, object Formula1 = null, object Formula2 = null)
-        {
-            this.Type = (int)Type; this.Operator = Operator; this.Formula1 = Formula1?.ToString(); this.Formula2 = Formula2?.ToString();
-        }
-    }
-
-    /// <summary>Part of a cell's text; its font is the cell's.</summary>
-    public class Characters
-    {
-        readonly Range _r; readonly int _start, _length;
-        internal Characters(Range r, int start, int length) { _r = r; _start = start; _length = length; }
-        string All => (string)_r.Text;
-        public string Text
-        {
-            get => _length < 0 ? All.Substring(Math.Min(All.Length, _start - 1)) : All.Substring(Math.Min(All.Length, _start - 1), Math.Max(0, Math.Min(_length, All.Length - _start + 1)));
-            set => Insert(value);
-        }
-        public int Count => Text.Length;
-        public Font Font => new Font(_r, "Font.");
-        public dynamic Insert(string String)
-        {
-            string all = All;
-            int s = Math.Min(all.Length, _start - 1), l = _length < 0 ? all.Length - s : Math.Min(_length, all.Length - s);
-            _r.Value2 = all.Substring(0, s) + String + all.Substring(s + l);
-            return true;
-        }
     }
 
     /// <summary>The error-checking flags of a cell (Errors[XlErrorChecks]).</summary>
@@ -284,7 +218,6 @@ namespace Microsoft.Office.Interop.Excel
         internal Comment(Range cell) { Cell = cell; Shape = new Shape(cell.Sheet, "Comment " + cell.get_Address(false, false), Props) { Left = (float)(cell.Left + cell.Width + 10), Top = (float)Math.Max(0, cell.Top - 7), Width = 96, Height = 55 }; }
         public Application Application => Cell.Application;
         public dynamic Parent => Cell;
-        public string Author { get => Props.Get("Author", Environment.UserName) as string; set => Props.Set("Author", value); }
         public bool Visible { get => Props.Get("Visible", false) is true; set => Props.Set("Visible", value); }
         public Shape Shape { get; }
 
@@ -304,8 +237,6 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public void Delete() => Cell.Sheet.CommentMap.Remove(Worksheet.Key(Cell.Row, Cell.Column));
-        public Comment Next() => Cell.Sheet.Comments.Cast<Comment>().SkipWhile(c => c != this).Skip(1).FirstOrDefault();
-        public Comment Previous() => Cell.Sheet.Comments.Cast<Comment>().TakeWhile(c => c != this).LastOrDefault();
     }
 
     public class Comments : IEnumerable
@@ -314,8 +245,6 @@ namespace Microsoft.Office.Interop.Excel
         internal Comments(Worksheet ws) { _ws = ws; }
         List<Comment> List => _ws.CommentMap.OrderBy(kv => kv.Key).Select(kv => kv.Value).ToList();
         public int Count => List.Count;
-        [System.Runtime.CompilerServices.IndexerName("_Default")]
-        public Comment this[int Index] => Item(Index);
         public Comment Item(int Index) => List[Index - 1];
         public IEnumerator GetEnumerator() => List.GetEnumerator();
     }
@@ -361,8 +290,6 @@ namespace Microsoft.Office.Interop.Excel
         public XlPrintLocation PrintComments { get => G("PrintComments", XlPrintLocation.xlPrintNoComments); set => S("PrintComments", value); }
         public bool ScaleWithDocHeaderFooter { get => G("ScaleWithDocHeaderFooter", true); set => S("ScaleWithDocHeaderFooter", value); }
         public bool AlignMarginsHeaderFooter { get => G("AlignMarginsHeaderFooter", true); set => S("AlignMarginsHeaderFooter", value); }
-        public bool DifferentFirstPageHeaderFooter { get => G("DifferentFirstPageHeaderFooter", false); set => S("DifferentFirstPageHeaderFooter", value); }
-        public bool OddAndEvenPagesHeaderFooter { get => G("OddAndEvenPagesHeaderFooter", false); set => S("OddAndEvenPagesHeaderFooter", value); }
     }
 
     public enum XlPaperSize { xlPaperLetter = 1, xlPaperLegal = 5, xlPaperA3 = 8, xlPaperA4 = 9, xlPaperA5 = 11 }
@@ -377,13 +304,6 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Height { get => G("Height", 0.0); set => S("Height", Convert.ToDouble(value)); }
         public dynamic Width { get => G("Width", 0.0); set => S("Width", Convert.ToDouble(value)); }
         public dynamic LockAspectRatio { get => G("LockAspectRatio", -1); set => S("LockAspectRatio", Convert.ToInt32(value)); }
-        public dynamic Brightness { get => G("Brightness", 0.5f); set => S("Brightness", Convert.ToSingle(value)); }
-        public dynamic Contrast { get => G("Contrast", 0.5f); set => S("Contrast", Convert.ToSingle(value)); }
-        public dynamic ColorType { get => G("ColorType", 1); set => S("ColorType", Convert.ToInt32(value)); }
-        public dynamic CropBottom { get => G("CropBottom", 0f); set => S("CropBottom", Convert.ToSingle(value)); }
-        public dynamic CropTop { get => G("CropTop", 0f); set => S("CropTop", Convert.ToSingle(value)); }
-        public dynamic CropLeft { get => G("CropLeft", 0f); set => S("CropLeft", Convert.ToSingle(value)); }
-        public dynamic CropRight { get => G("CropRight", 0f); set => S("CropRight", Convert.ToSingle(value)); }
     }
 
     /// <summary>Manual page breaks of a sheet.</summary>
@@ -431,12 +351,9 @@ namespace Microsoft.Office.Interop.Excel
         internal PageBreak(IList owner, Range location) { Owner = owner; Location = location; }
         public Range Location { get; set; }
         public XlPageBreak Type { get; set; } = XlPageBreak.xlPageBreakManual;
-        public XlPageBreakExtent Extent => XlPageBreakExtent.xlPageBreakFull;
         public void Delete() => Owner.Remove(this);
-        public void DragOff(XlDirection Direction, int RegionIndex) => Delete();
     }
 
-    public enum XlPageBreakExtent { xlPageBreakFull = 1, xlPageBreakPartial = 2 }
     public class HPageBreak : PageBreak { internal HPageBreak(HPageBreaks o, Range l) : base(o.List, l) { } }
     public class VPageBreak : PageBreak { internal VPageBreak(VPageBreaks o, Range l) : base(o.List, l) { } }
 }

@@ -76,7 +76,6 @@ namespace Microsoft.Office.Interop.Excel
 
         #region Parents
         public Application Application => Sheet.Application;
-        public object Creator => 1480803660;
         public dynamic Parent => Sheet;
         public Worksheet Worksheet => Sheet;
         #endregion
@@ -175,9 +174,6 @@ namespace Microsoft.Office.Interop.Excel
             return Xl.Or(External, false) ? "[" + Sheet.Book.Name + "]" + Xl.QuoteSheet(Sheet.Name) + "!" + text : text;
         }
 
-        public string get_AddressLocal(object RowAbsolute = null, object ColumnAbsolute = null, XlReferenceStyle ReferenceStyle = XlReferenceStyle.xlA1, object External = null, object RelativeTo = null)
-            => get_Address(RowAbsolute, ColumnAbsolute, ReferenceStyle, External, RelativeTo);
-
         public dynamic Width => Enumerable.Range(First.C1, First.Cols).Sum(c => Sheet.ColumnPoints(c));
         public dynamic Height => Enumerable.Range(First.R1, First.Rows).Sum(r => Sheet.RowPoints(r));
         public dynamic Left => Enumerable.Range(1, First.C1 - 1).Sum(c => Sheet.ColumnPoints(c));
@@ -211,7 +207,6 @@ namespace Microsoft.Office.Interop.Excel
                 foreach (var x in UsedCells) cell(x.r, x.c, null);
             else
                 foreach (var p in CellPositions) cell(p.r, p.c, value);
-            Sheet.Changed(this);
         }
 
         public dynamic Value2 { get => Read((r, c) => Sheet.CellAt(r, c, false)?.Value); set => Write((object)value, (r, c, v) => Sheet.SetValue(r, c, v, CultureInfo.CurrentCulture)); }
@@ -240,7 +235,6 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public dynamic FormulaLocal { get => Read((r, c) => Sheet.FormulaText(r, c, CultureInfo.CurrentCulture)); set => Value2 = value; }
-        public dynamic FormulaArray { get => Formula; set => Formula = value; }
         public dynamic HasFormula => UsedCells.Any(x => x.cell.Formula != null);
         public dynamic Text => Sheet.CellAt(Row, Column, false) is Cell cell ? Xl.Display(cell.Value, Sheet.Prop(Row, Column, "NumberFormat", "General") as string) : "";
 
@@ -260,7 +254,6 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public void ClearComments() { foreach (var p in Sheet.CommentMap.Keys.ToList()) if (A.Any(a => a.Contains((int)(p >> 16), (int)(p & 0xFFFF)))) Sheet.CommentMap.Remove(p); }
-        public dynamic ClearNotes() { ClearComments(); return true; }
         #endregion
 
         #region Formats
@@ -268,7 +261,6 @@ namespace Microsoft.Office.Interop.Excel
         void IProps.Set(string key, object value) => Sheet.SetProp(A, key, value);
 
         public dynamic NumberFormat { get => Sheet.Prop(Row, Column, "NumberFormat", "General"); set => Sheet.SetProp(A, "NumberFormat", value?.ToString()); }
-        public dynamic NumberFormatLocal { get => NumberFormat; set => NumberFormat = value; }
         public Interior Interior => new Interior(this, "Interior.");
         public Font Font => new Font(this, "Font.");
         public Borders Borders => new Borders(this);
@@ -277,17 +269,14 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic VerticalAlignment { get => Sheet.Prop(Row, Column, "VerticalAlignment", (int)XlVAlign.xlVAlignBottom); set => Sheet.SetProp(A, "VerticalAlignment", Convert.ToInt32(value)); }
         public dynamic WrapText { get => Sheet.Prop(Row, Column, "WrapText", false); set => Sheet.SetProp(A, "WrapText", (bool)value); }
         public dynamic ShrinkToFit { get => Sheet.Prop(Row, Column, "ShrinkToFit", false); set => Sheet.SetProp(A, "ShrinkToFit", (bool)value); }
-        public dynamic Orientation { get => Sheet.Prop(Row, Column, "Orientation", (int)XlOrientation.xlHorizontal); set => Sheet.SetProp(A, "Orientation", Convert.ToInt32(value)); }
-        public dynamic IndentLevel { get => Sheet.Prop(Row, Column, "IndentLevel", 0); set => Sheet.SetProp(A, "IndentLevel", Convert.ToInt32(value)); }
         public dynamic Locked { get => Sheet.Prop(Row, Column, "Locked", true); set => Sheet.SetProp(A, "Locked", (bool)value); }
-        public dynamic FormulaHidden { get => Sheet.Prop(Row, Column, "FormulaHidden", false); set => Sheet.SetProp(A, "FormulaHidden", (bool)value); }
         public dynamic Style { get => Sheet.Book.Styles[Sheet.Prop(Row, Column, "Style", "Normal")]; set => Sheet.SetProp(A, "Style", value is Style st ? st.Name : value?.ToString()); }
 
         public FormatConditions FormatConditions => new FormatConditions(this);
         public Errors Errors => new Errors(this);
 
         /// <summary>Draws the outer edges of the range.</summary>
-        public dynamic BorderAround(object LineStyle = null, XlBorderWeight Weight = XlBorderWeight.xlThin, XlColorIndex ColorIndex = XlColorIndex.xlColorIndexAutomatic, object Color = null)
+        public dynamic BorderAround2(object LineStyle = null, XlBorderWeight Weight = XlBorderWeight.xlThin, XlColorIndex ColorIndex = XlColorIndex.xlColorIndexAutomatic, object Color = null, object ThemeColor = null)
         {
             foreach (var i in new[] { XlBordersIndex.xlEdgeLeft, XlBordersIndex.xlEdgeTop, XlBordersIndex.xlEdgeBottom, XlBordersIndex.xlEdgeRight })
             {
@@ -299,16 +288,10 @@ namespace Microsoft.Office.Interop.Excel
             return true;
         }
 
-        public dynamic BorderAround2(object LineStyle = null, XlBorderWeight Weight = XlBorderWeight.xlThin, XlColorIndex ColorIndex = XlColorIndex.xlColorIndexAutomatic, object Color = null, object ThemeColor = null)
-            => BorderAround(LineStyle, Weight, ColorIndex, Color);
-
         /// <summary>There is no spelling checker here: every text counts as correctly spelled.</summary>
         public dynamic CheckSpelling(object CustomDictionary = null, object IgnoreUppercase = null, object AlwaysSuggest = null, object SpellLang = null) => true;
-        public Characters get_Characters(object Start = null, object Length = null) => new Characters(this, Xl.Or(Start, 1), Xl.Or(Length, -1));
-        public Characters Characters => get_Characters();
 
         public dynamic AutoFit() { return true; }
-        public dynamic Calculate() { return true; }
         #endregion
 
         #region Rows and columns
@@ -331,7 +314,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public dynamic ColumnWidth
         {
-            get => Sheet.ColBag(Column, false)?.Get("ColumnWidth", null) ?? Sheet.StandardWidth;
+            get => Sheet.ColBag(Column, false)?.Get("ColumnWidth", null) ?? Sheet.StandardWidthValue;
             set { foreach (var a in A) for (int c = a.C1; c <= a.C2; c++) Sheet.ColBag(c, true).Set("ColumnWidth", Convert.ToDouble(value)); }
         }
 
@@ -341,15 +324,18 @@ namespace Microsoft.Office.Interop.Excel
             set { foreach (var a in A) for (int r = a.R1; r <= a.R2; r++) Sheet.RowBag(r, true).Set("RowHeight", Convert.ToDouble(value)); }
         }
 
-        public dynamic UseStandardHeight => RowHeight == Sheet.StandardHeight;
-        public dynamic UseStandardWidth => ColumnWidth == Sheet.StandardWidth;
 
+        /// <summary>Inserts cells, moving the others down or right; with copied cells on the clipboard it inserts those (as Excel's "Insert Copied Cells").</summary>
         public dynamic Insert(object Shift = null, object CopyOrigin = null)
         {
             var a = First;
             bool down = Xl.Missing(Shift) ? OnRows || a.Cols >= a.Rows : Convert.ToInt32(Shift) == (int)XlInsertShiftDirection.xlShiftDown;
-            if (down) Sheet.Shift(true, a.R1, a.Rows, a.WholeRows ? (Area?)null : a);
-            else Sheet.Shift(false, a.C1, a.Cols, a.WholeCols ? (Area?)null : a);
+            var clip = Application.Clipboard;
+            var copied = clip == null ? null : Worksheet.Snapshot(clip);
+            int rows = clip?.A[0].Rows ?? a.Rows, cols = clip?.A[0].Cols ?? a.Cols;
+            if (down) Sheet.Shift(true, a.R1, rows, a.WholeRows ? (Area?)null : new Area(a.R1, a.C1, a.R2, a.C1 + cols - 1));
+            else Sheet.Shift(false, a.C1, cols, a.WholeCols ? (Area?)null : new Area(a.R1, a.C1, a.R1 + rows - 1, a.C2));
+            if (copied != null) Sheet.Paste(copied, a.R1, a.C1);
             return true;
         }
 
@@ -364,11 +350,9 @@ namespace Microsoft.Office.Interop.Excel
             return true;
         }
 
-        public dynamic Group(object Start = null, object End = null, object By = null, object Periods = null) { Sheet.SetProp(A, "OutlineLevel", 2); return true; }
-        public dynamic Ungroup() { Sheet.SetProp(A, "OutlineLevel", null); return true; }
         #endregion
 
-        #region Merge, select, copy
+        #region Merge, select, copy, special cells
         public void Merge(object Across = null)
         {
             foreach (var a in A)
@@ -376,12 +360,10 @@ namespace Microsoft.Office.Interop.Excel
                 else Sheet.Merge(a);
         }
 
-        public void UnMerge() { foreach (var a in A) Sheet.Merged.RemoveAll(m => m.Intersects(a)); }
-
         public dynamic MergeCells
         {
             get => Sheet.MergeOf(Row, Column) is Area m && A.All(a => m.Contains(a.R1, a.C1) && m.Contains(a.R2, a.C2));
-            set { if ((bool)value) Merge(); else UnMerge(); }
+            set { if ((bool)value) Merge(); else foreach (var a in A) Sheet.Merged.RemoveAll(m => m.Intersects(a)); }
         }
 
         /// <summary>Selects the range (and activates its sheet); raises the selection events.</summary>
@@ -392,118 +374,21 @@ namespace Microsoft.Office.Interop.Excel
             return true;
         }
 
-        /// <summary>Makes a cell of the selection the active cell, or selects the range.</summary>
-        public dynamic Activate()
-        {
-            var sel = Sheet.SelectionRange;
-            if (Sheet.Application.ActiveSheet == Sheet && Mode == 0 && CountLarge == 1 && sel.A.Any(a => a.Contains(Row, Column))) Sheet.ActiveCellRange = this;
-            else Select();
-            return true;
-        }
-
-        public dynamic Show() => true;
-
-        /// <summary>Copies values, formulas and formats to <paramref name="Destination"/>, or keeps the range for PasteSpecial.</summary>
+        /// <summary>Copies values, formulas and formats to <paramref name="Destination"/>, or keeps the range for Paste.</summary>
         public dynamic Copy(object Destination = null)
         {
-            if (Destination is Range d) Sheet.CopyCells(this, d, XlPasteType.xlPasteAll);
+            if (Destination is Range d) d.Sheet.Paste(Worksheet.Snapshot(this), d.Row, d.Column);
             else Application.Clipboard = this;
             return true;
         }
 
-        public dynamic Cut(object Destination = null)
-        {
-            if (Destination is Range d) { Sheet.CopyCells(this, d, XlPasteType.xlPasteAll); if (!d.A.Any(a => a.Intersects(First))) Clear(); }
-            else Application.Clipboard = this;
-            return true;
-        }
-
-        public dynamic PasteSpecial(XlPasteType Paste = XlPasteType.xlPasteAll, XlPasteSpecialOperation Operation = XlPasteSpecialOperation.xlPasteSpecialOperationNone, object SkipBlanks = null, object Transpose = null)
-        {
-            if (Application.Clipboard is Range src) Sheet.CopyCells(src, this, Paste);
-            return true;
-        }
-
-        public dynamic Replace(object What, object Replacement, object LookAt = null, object SearchOrder = null, object MatchCase = null, object MatchByte = null, object SearchFormat = null, object ReplaceFormat = null)
-        {
-            var cmp = Xl.Or(MatchCase, false) ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
-            string what = What.ToString(), with = Replacement?.ToString() ?? "";
-            foreach (var x in UsedCells)
-            {
-                string text = x.cell.Formula ?? Sheet.FormulaText(x.r, x.c, CultureInfo.CurrentCulture);
-                if (Xl.Or(LookAt, (int)XlLookAt.xlPart) == (int)XlLookAt.xlWhole ? !text.Equals(what, cmp) : text.IndexOf(what, cmp) < 0) continue;
-                string result = System.Text.RegularExpressions.Regex.Replace(text, System.Text.RegularExpressions.Regex.Escape(what), with.Replace("$", "$$"), cmp == StringComparison.Ordinal ? 0 : System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                Sheet.SetValue(x.r, x.c, result, CultureInfo.CurrentCulture);
-            }
-            return true;
-        }
-        #endregion
-
-        #region Find and special cells
-        object _what, _lookAt, _lookIn, _matchCase;
-
-        /// <summary>Finds the next cell after <paramref name="After"/> whose value (or formula) matches.</summary>
-        public Range Find(object What, object After = null, object LookIn = null, object LookAt = null, object SearchOrder = null, object SearchDirection = null, object MatchCase = null, object MatchByte = null, object SearchFormat = null)
-        {
-            _what = What; _lookIn = LookIn; _lookAt = LookAt; _matchCase = MatchCase;
-            bool byCols = Xl.Or(SearchOrder, (int)XlSearchOrder.xlByRows) == (int)XlSearchOrder.xlByColumns;
-            bool back = Xl.Or(SearchDirection, (int)XlSearchDirection.xlNext) == (int)XlSearchDirection.xlPrevious;
-            var cmp = Xl.Or(MatchCase, false) ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
-            bool whole = Xl.Or(LookAt, (int)XlLookAt.xlPart) == (int)XlLookAt.xlWhole;
-            int lookIn = Xl.Or(LookIn, (int)XlFindLookIn.xlFormulas);
-            string what = What is DateTime dt ? dt.ToOADate().ToString(CultureInfo.InvariantCulture) : Convert.ToString(What, CultureInfo.CurrentCulture);
-            var hits = (lookIn == (int)XlFindLookIn.xlComments
-                    ? Sheet.CommentMap.Select(kv => ((int)(kv.Key >> 16), (int)(kv.Key & 0xFFFF), kv.Value.Text())).Where(x => A.Any(a => a.Contains(x.Item1, x.Item2)))
-                    : UsedCells.Select(x => (x.r, x.c, lookIn == (int)XlFindLookIn.xlValues ? Xl.Display(x.cell.Value, "General") : x.cell.Formula ?? Xl.Display(x.cell.Value, "General"))))
-                .Where(x => x.Item3 != null && (whole ? x.Item3.Equals(what, cmp) : x.Item3.IndexOf(what, cmp) >= 0))
-                .Select(x => (r: x.Item1, c: x.Item2))
-                .OrderBy(x => byCols ? x.c : x.r).ThenBy(x => byCols ? x.r : x.c).ToList();
-            if (hits.Count == 0) return null;
-            if (back) hits.Reverse();
-            var start = After as Range ?? (back ? this[1, 1] : new Range(Sheet, First.R2, First.C2, First.R2, First.C2));
-            bool IsAfter((int r, int c) x)
-            {
-                long k = byCols ? (long)x.c << 24 | (uint)x.r : (long)x.r << 24 | (uint)x.c;
-                long s = byCols ? (long)start.Column << 24 | (uint)start.Row : (long)start.Row << 24 | (uint)start.Column;
-                return back ? k < s : k > s;
-            }
-            var hit = hits.Cast<(int r, int c)?>().FirstOrDefault(x => IsAfter(x.Value)) ?? hits[0];
-            return new Range(Sheet, hit.r, hit.c, hit.r, hit.c);
-        }
-
-        public Range FindNext(object After = null) => Find(_what, After, _lookIn, _lookAt, null, null, _matchCase);
-        public Range FindPrevious(object After = null) => Find(_what, After, _lookIn, _lookAt, null, XlSearchDirection.xlPrevious, _matchCase);
-
-        /// <summary>Cells of a kind (formulas, constants, blanks, comments, visible, last cell); throws as Excel when there are none.</summary>
+        /// <summary>The cells with comments, with formulas or (other types) with constants; throws as Excel when there are none.</summary>
         public Range SpecialCells(XlCellType Type, object Value = null)
         {
             var within = CountLarge == 1 ? Sheet.UsedRange.A : A;
-            IEnumerable<Area> found;
-            switch (Type)
-            {
-                case XlCellType.xlCellTypeLastCell:
-                    var u = Sheet.UsedRange.First;
-                    found = new[] { new Area(u.R2, u.C2, u.R2, u.C2) };
-                    break;
-                case XlCellType.xlCellTypeVisible:
-                    found = A.SelectMany(a => Sheet.VisibleRuns(a.R1, a.R2, true).SelectMany(rr => Sheet.VisibleRuns(a.C1, a.C2, false).Select(cc => new Area(rr.Item1, cc.Item1, rr.Item2, cc.Item2)))).ToList();
-                    break;
-                case XlCellType.xlCellTypeComments:
-                    found = Sheet.CommentMap.Keys.Select(k => ((int)(k >> 16), (int)(k & 0xFFFF))).Where(p => within.Any(a => a.Contains(p.Item1, p.Item2))).OrderBy(p => p.Item1).ThenBy(p => p.Item2).Select(p => new Area(p.Item1, p.Item2, p.Item1, p.Item2)).ToList();
-                    break;
-                case XlCellType.xlCellTypeBlanks:
-                    var used = Sheet.UsedRange.First;
-                    found = within.Where(a => a.Intersects(used)).Select(a => a.Intersect(used)).SelectMany(a => new Range(Sheet, new[] { a }).CellPositions)
-                        .Where(p => Sheet.CellAt(p.r, p.c, false)?.Value == null && Sheet.CellAt(p.r, p.c, false)?.Formula == null).Select(p => new Area(p.r, p.c, p.r, p.c)).ToList();
-                    break;
-                case XlCellType.xlCellTypeAllValidation:
-                    found = new Range(Sheet, within).UsedCells.Where(x => x.cell.P.ContainsKey("Validation.Type")).Select(x => new Area(x.r, x.c, x.r, x.c)).ToList();
-                    break;
-                default:
-                    bool formulas = Type == XlCellType.xlCellTypeFormulas;
-                    found = new Range(Sheet, within).UsedCells.Where(x => formulas ? x.cell.Formula != null : x.cell.Formula == null && x.cell.Value != null).Select(x => new Area(x.r, x.c, x.r, x.c)).ToList();
-                    break;
-            }
+            var found = Type == XlCellType.xlCellTypeComments
+                ? Sheet.CommentMap.Keys.Select(k => ((int)(k >> 16), (int)(k & 0xFFFF))).Where(p => within.Any(a => a.Contains(p.Item1, p.Item2))).OrderBy(p => p.Item1).ThenBy(p => p.Item2).Select(p => new Area(p.Item1, p.Item2, p.Item1, p.Item2)).ToList()
+                : new Range(Sheet, within).UsedCells.Where(x => Type == XlCellType.xlCellTypeFormulas ? x.cell.Formula != null : x.cell.Formula == null && x.cell.Value != null).Select(x => new Area(x.r, x.c, x.r, x.c)).ToList();
             if (!found.Any()) throw Xl.Error("No cells were found.");
             return new Range(Sheet, found);
         }
@@ -521,6 +406,7 @@ namespace Microsoft.Office.Interop.Excel
             set => Sheet.Book.Names.Add(value.ToString(), this);
         }
 
+        public ListObject ListObject => Sheet.ListObjects.Cast<ListObject>().FirstOrDefault(l => l.Range.A[0].Contains(Row, Column));
         public Comment Comment => Sheet.CommentMap.TryGetValue(Worksheet.Key(Row, Column), out var c) ? c : null;
 
         public Comment AddComment(object Text = null)
@@ -531,8 +417,6 @@ namespace Microsoft.Office.Interop.Excel
             if (!Xl.Missing(Text)) c.Text(Text);
             return c;
         }
-
-        public dynamic NoteText(object Text = null, object Start = null, object Length = null) => Comment == null && Xl.Missing(Text) ? "" : (Comment ?? AddComment()).Text(Text);
 
         /// <summary>Sets a filter on a column of the range (AutoFilter with no arguments switches the filter off).</summary>
         public dynamic AutoFilter(object Field = null, object Criteria1 = null, XlAutoFilterOperator Operator = XlAutoFilterOperator.xlAnd, object Criteria2 = null, object VisibleDropDown = null)
@@ -551,36 +435,11 @@ namespace Microsoft.Office.Interop.Excel
             return true;
         }
 
-        public dynamic AdvancedFilter(object Action, object CriteriaRange = null, object CopyToRange = null, object Unique = null) => true;
-
-        public ListObject ListObject => Sheet.ListObjects.Cast<ListObject>().FirstOrDefault(l => l.Range.A[0].Contains(Row, Column));
-
-        /// <summary>Sorts the rows of the range by up to three key columns.</summary>
-        public dynamic Sort(object Key1 = null, XlSortOrder Order1 = XlSortOrder.xlAscending, object Key2 = null, object Type = null, XlSortOrder Order2 = XlSortOrder.xlAscending, object Key3 = null, XlSortOrder Order3 = XlSortOrder.xlAscending,
-            XlYesNoGuess Header = XlYesNoGuess.xlNo, object OrderCustom = null, object MatchCase = null, XlSortOrientation Orientation = XlSortOrientation.xlSortColumns, XlSortMethod SortMethod = XlSortMethod.xlPinYin,
-            XlSortDataOption DataOption1 = XlSortDataOption.xlSortNormal, XlSortDataOption DataOption2 = XlSortDataOption.xlSortNormal, XlSortDataOption DataOption3 = XlSortDataOption.xlSortNormal)
-        {
-            var keys = new List<(int, bool)>();
-            foreach (var (k, o) in new[] { (Key1, Order1), (Key2, Order2), (Key3, Order3) })
-                if (!Xl.Missing(k)) keys.Add(((k as Range ?? Sheet.Resolve(k.ToString(), null)).Column, o == XlSortOrder.xlDescending));
-            Sheet.SortRows(Header == XlYesNoGuess.xlYes ? get_Offset(1, 0).get_Resize(First.Rows - 1, First.Cols).First : First, keys);
-            return true;
-        }
         #endregion
 
         #region Misc
-        public dynamic PrintOut(object From = null, object To = null, object Copies = null, object Preview = null, object ActivePrinter = null, object PrintToFile = null, object Collate = null, object PrToFileName = null)
-            => Sheet.PrintOut(From, To, Copies, Preview, ActivePrinter, PrintToFile, Collate, PrToFileName);
-
         public void ExportAsFixedFormat(XlFixedFormatType Type, object Filename = null, object Quality = null, object IncludeDocProperties = null, object IgnorePrintAreas = null, object From = null, object To = null, object OpenAfterPublish = null, object FixedFormatExtClassPtr = null)
             => Sheet.Book.WriteFixedFormat(Filename, new[] { this });
-
-        public Range Next => get_Offset(0, 1);
-        public Range Previous => get_Offset(0, -1);
-        public dynamic PrefixCharacter => "";
-        public Hyperlinks Hyperlinks => new Hyperlinks(this);
-        public dynamic Dependents => throw Xl.Error("No cells were found.");
-        public dynamic Precedents => throw Xl.Error("No cells were found.");
 
         public IEnumerator GetEnumerator()
         {

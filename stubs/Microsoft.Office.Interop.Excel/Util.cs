@@ -43,7 +43,6 @@ namespace Microsoft.Office.Interop.Excel
         internal void S(string key, object value) => Store.Set(Prefix + key, value);
         internal T G<T>(string key, T def) { var v = Store.Get(Prefix + key, null); return v == null ? def : (T)Xl.To(v, typeof(T)); }
         public Application Application => Xl.App;
-        public object Creator => 1480803660;
     }
 
     /// <summary>A rectangle of cells, 1-based and inclusive.</summary>

@@ -17,13 +17,10 @@ namespace Microsoft.Office.Interop.Excel
     public delegate void WorkbookEvents_DeactivateEventHandler();
     public delegate void WorkbookEvents_BeforeCloseEventHandler(ref bool Cancel);
     public delegate void WorkbookEvents_BeforeSaveEventHandler(bool SaveAsUI, ref bool Cancel);
-    public delegate void WorkbookEvents_AfterSaveEventHandler(bool Success);
     public delegate void WorkbookEvents_BeforePrintEventHandler(ref bool Cancel);
-    public delegate void WorkbookEvents_NewSheetEventHandler(object Sh);
     public delegate void WorkbookEvents_SheetActivateEventHandler(object Sh);
     public delegate void WorkbookEvents_SheetDeactivateEventHandler(object Sh);
     public delegate void WorkbookEvents_SheetSelectionChangeEventHandler(object Sh, Range Target);
-    public delegate void WorkbookEvents_SheetChangeEventHandler(object Sh, Range Target);
 
     /// <summary>The events of a workbook.</summary>
     public interface WorkbookEvents_Event
@@ -33,26 +30,17 @@ namespace Microsoft.Office.Interop.Excel
         event WorkbookEvents_DeactivateEventHandler Deactivate;
         event WorkbookEvents_BeforeCloseEventHandler BeforeClose;
         event WorkbookEvents_BeforeSaveEventHandler BeforeSave;
-        event WorkbookEvents_AfterSaveEventHandler AfterSave;
         event WorkbookEvents_BeforePrintEventHandler BeforePrint;
-        event WorkbookEvents_NewSheetEventHandler NewSheet;
         event WorkbookEvents_SheetActivateEventHandler SheetActivate;
         event WorkbookEvents_SheetDeactivateEventHandler SheetDeactivate;
         event WorkbookEvents_SheetSelectionChangeEventHandler SheetSelectionChange;
-        event WorkbookEvents_SheetChangeEventHandler SheetChange;
     }
 
     /// <summary>The workbook's methods and properties as an interface (what code reaches through a cast to _Workbook).</summary>
     public interface _Workbook
     {
         string Name { get; }
-        string FullName { get; }
-        string Path { get; }
-        Sheets Worksheets { get; }
-        dynamic ActiveSheet { get; }
         void Activate();
-        void Save();
-        void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null);
     }
 
     /// <summary>An in-memory workbook; Save and SaveAs write it in the stand-in's XML file format.</summary>
@@ -73,25 +61,17 @@ namespace Microsoft.Office.Interop.Excel
             _fullName = name;
             Styles = new Styles(this);
             PublishObjects = new PublishObjects(this);
-            Windows = new Windows(app, this);
+            Windows = new Windows(this);
         }
 
         #region Identity and file
         public Application Application { get; }
-        public object Creator => 1480803660;
         public dynamic Parent => Application;
         public string FullName => _fullName;
         public string Name => System.IO.Path.GetFileName(_fullName);
         public string Path => System.IO.Path.GetDirectoryName(_fullName) ?? "";
-        public string CodeName => Props.Get("CodeName", "ThisWorkbook") as string;
-        public string _CodeName { get => CodeName; set => Props.Set("CodeName", value); }
         public bool Saved { get; set; } = true;
         public bool ReadOnly { get; internal set; }
-        public bool IsAddin { get; set; }
-        public bool IsInplace => false;
-        public XlFileFormat FileFormat => (XlFileFormat)Props.Get("FileFormat", XlFileFormat.xlOpenXMLWorkbook);
-        public string Password { get => Props.Get("Password", null) == null ? "" : "********"; set => Props.Set("Password", string.IsNullOrEmpty(value) ? null : value); }
-        public bool HasPassword => Props.ContainsKey("Password");
 
         /// <summary>Saves to the workbook's file (raises BeforeSave and AfterSave).</summary>
         public void Save()
@@ -100,7 +80,6 @@ namespace Microsoft.Office.Interop.Excel
             if (!RaiseBeforeSave(false)) return;
             WriteFile(_fullName);
             Saved = true;
-            if (Application.EnableEvents) AfterSave?.Invoke(true);
         }
 
         public void SaveAs(object Filename = null, object FileFormat = null, object Password = null, object WriteResPassword = null, object ReadOnlyRecommended = null, object CreateBackup = null,
@@ -108,16 +87,12 @@ namespace Microsoft.Office.Interop.Excel
         {
             if (!RaiseBeforeSave(true)) return;
             string file = System.IO.Path.GetFullPath(Xl.Missing(Filename) ? Name : Filename.ToString());
-            if (!Xl.Missing(FileFormat)) Props.Set("FileFormat", (XlFileFormat)Convert.ToInt32(FileFormat));
-            if (!Xl.Missing(Password)) this.Password = Password.ToString();
+            if (!Xl.Missing(Password)) Props.Set("Password", Password.ToString());
             WriteFile(file);
             _fullName = file;
             Saved = true;
             ReadOnly = false;
-            if (Application.EnableEvents) AfterSave?.Invoke(true);
         }
-
-        public void SaveCopyAs(object Filename = null) => WriteFile(System.IO.Path.GetFullPath(Filename.ToString()));
 
         /// <summary>Closes the workbook (raises BeforeClose, which may cancel); SaveChanges true saves it first.</summary>
         public void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null)
@@ -155,7 +130,7 @@ namespace Microsoft.Office.Interop.Excel
                     p.Value == null ? null : Xl.TypeAttr(p.Value), new XAttribute("v", p.Value == null ? "" : Xl.ToText(p.Value))))),
                 CustomXMLParts.Cast<CustomXMLPart>().Select(p => new XElement("xmlPart", p.XML)),
                 AllNames.Select(n => new XElement("name", new XAttribute("n", n.ShortName), new XAttribute("refersTo", n.RefersToText), new XAttribute("visible", n.Visible),
-                    n.Sheet == null ? null : new XAttribute("sheet", n.Sheet.Name), string.IsNullOrEmpty(n.Comment) ? null : new XAttribute("comment", n.Comment))),
+                    n.Sheet == null ? null : new XAttribute("sheet", n.Sheet.Name))),
                 SheetList.Select(SheetXml));
             Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
             doc.Save(file);
@@ -195,7 +170,7 @@ namespace Microsoft.Office.Interop.Excel
             }
             foreach (var e in doc.Elements("name"))
                 AllNames.Add(new Name(this, SheetList.FirstOrDefault(s => s.Name == (string)e.Attribute("sheet")), (string)e.Attribute("n"), (string)e.Attribute("refersTo"))
-                { Visible = (bool)e.Attribute("visible"), Comment = (string)e.Attribute("comment") ?? "" });
+                { Visible = (bool)e.Attribute("visible") });
             foreach (var e in doc.Elements("sheet")) SheetList.First(s => s.Name == (string)e.Attribute("name")).LoadXml(e);
             Loading = false;
         }
@@ -245,13 +220,8 @@ namespace Microsoft.Office.Interop.Excel
             return !cancel;
         }
 
-        public dynamic PrintOut(object From = null, object To = null, object Copies = null, object Preview = null, object ActivePrinter = null, object PrintToFile = null, object Collate = null, object PrToFileName = null, object IgnorePrintAreas = null)
-            => Print(SheetList);
-
+        /// <summary>There is no macro code to run here (auto macros come from VBA).</summary>
         public void RunAutoMacros(XlRunAutoMacro Which) { }
-        public dynamic LinkSources(object Type = null) => null;
-        public void ChangeLink(string Name, string NewName, XlLinkType Type = XlLinkType.xlLinkTypeExcelLinks) { }
-        public void BreakLink(string Name, XlLinkType Type) { }
         #endregion
 
         #region Sheets, names, windows
@@ -286,23 +256,6 @@ namespace Microsoft.Office.Interop.Excel
             => AllNames.FirstOrDefault(n => n.Sheet == sheet && n.ShortName.Equals(name, StringComparison.OrdinalIgnoreCase))
                ?? (localOnly ? null : AllNames.FirstOrDefault(n => n.Sheet == null && n.ShortName.Equals(name, StringComparison.OrdinalIgnoreCase)));
 
-        public void Protect(object Password = null, object Structure = null, object Windows = null)
-        {
-            Props.Set("ProtectPassword", Xl.Missing(Password) ? null : Password.ToString());
-            Props.Set("ProtectStructure", Xl.Or(Structure, true));
-            Props.Set("ProtectWindows", Xl.Or(Windows, false));
-        }
-
-        public void Unprotect(object Password = null)
-        {
-            string pw = Props.Get("ProtectPassword", null) as string;
-            if (pw != null && pw != (Xl.Missing(Password) ? null : Password.ToString())) throw Xl.Error("The password you supplied is not correct.");
-            Props.Remove("ProtectPassword"); Props.Remove("ProtectStructure"); Props.Remove("ProtectWindows");
-        }
-
-        public bool ProtectStructure => Props.Get("ProtectStructure", false) is true;
-        public bool ProtectWindows => Props.Get("ProtectWindows", false) is true;
-
         /// <summary>The custom document properties (a DocumentProperties collection).</summary>
         public dynamic CustomDocumentProperties => CustomProps;
         public CustomXMLParts CustomXMLParts { get; } = new CustomXMLParts();
@@ -316,13 +269,10 @@ namespace Microsoft.Office.Interop.Excel
         public event WorkbookEvents_DeactivateEventHandler Deactivate;
         public event WorkbookEvents_BeforeCloseEventHandler BeforeClose;
         public event WorkbookEvents_BeforeSaveEventHandler BeforeSave;
-        public event WorkbookEvents_AfterSaveEventHandler AfterSave;
         public event WorkbookEvents_BeforePrintEventHandler BeforePrint;
-        public event WorkbookEvents_NewSheetEventHandler NewSheet;
         public event WorkbookEvents_SheetActivateEventHandler SheetActivate;
         public event WorkbookEvents_SheetDeactivateEventHandler SheetDeactivate;
         public event WorkbookEvents_SheetSelectionChangeEventHandler SheetSelectionChange;
-        public event WorkbookEvents_SheetChangeEventHandler SheetChange;
 
         /// <summary>Makes the workbook the active one; raises Deactivate on the previous one and Activate on this one.</summary>
         public void Activate()
@@ -341,15 +291,11 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         internal void OnOpen() { if (Application.EnableEvents) Open?.Invoke(); }
-        internal void OnNewSheet(Worksheet s) { if (!Application.EnableEvents) return; NewSheet?.Invoke(s); Application.OnWorkbookNewSheet(this, s); }
         internal void OnSheetActivate(Worksheet s) { SheetActivate?.Invoke(s); Application.OnSheetActivate(s); }
         internal void OnSheetDeactivate(Worksheet s) { SheetDeactivate?.Invoke(s); Application.OnSheetDeactivate(s); }
         internal void OnSheetSelectionChange(Worksheet s, Range r) { SheetSelectionChange?.Invoke(s, r); Application.OnSheetSelectionChange(s, r); }
-        internal void OnSheetChange(Worksheet s, Range r) { Saved = false; SheetChange?.Invoke(s, r); Application.OnSheetChange(s, r); }
         #endregion
     }
-
-    public enum XlLinkType { xlLinkTypeExcelLinks = 1, xlLinkTypeOLELinks = 2 }
 
     /// <summary>The sheets of a workbook (or a chosen group of them).</summary>
     public class Sheets : IEnumerable
@@ -374,6 +320,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public Worksheet Item(object Index) => get_Item(Index);
 
+
         /// <summary>Adds new empty worksheets before or after a sheet (default: before the active sheet); the last one added becomes active.</summary>
         public Worksheet Add(object Before = null, object After = null, object Count = null, object Type = null)
         {
@@ -386,27 +333,12 @@ namespace Microsoft.Office.Interop.Excel
                 var anchor = Before as Worksheet ?? After as Worksheet ?? _wb.ActiveSheetValue;
                 int pos = anchor == null ? _wb.SheetList.Count : After is Worksheet ? anchor.Index : anchor.Index - 1;
                 _wb.SheetList.Insert(pos, added);
-                _wb.OnNewSheet(added);
             }
             added?.Activate();
             return added;
         }
 
-        public void Select(object Replace = null)
-        {
-            foreach (var s in List.ToList()) s.Select(s == List[0] ? Replace : false);
-        }
-
-        public void Delete() { foreach (var s in List.ToList()) s.Delete(); }
-        public void Copy(object Before = null, object After = null) { foreach (var s in List.ToList()) s.Copy(Before, After); }
         public dynamic Visible { get => List.All(s => s.Visible == XlSheetVisibility.xlSheetVisible); set { foreach (var s in List) s.Visible = (XlSheetVisibility)Convert.ToInt32(value); } }
-
-        public dynamic PrintOut(object From = null, object To = null, object Copies = null, object Preview = null, object ActivePrinter = null, object PrintToFile = null, object Collate = null, object PrToFileName = null, object IgnorePrintAreas = null)
-        {
-            bool ok = _wb.Print(List);
-            if (ok && Xl.Or(PrintToFile, false) && !Xl.Missing(PrToFileName)) _wb.WriteFixedFormat(PrToFileName, List.Select(s => s.PrintRange));
-            return ok;
-        }
 
         public IEnumerator GetEnumerator() => List.ToList().GetEnumerator();
     }
@@ -454,17 +386,9 @@ namespace Microsoft.Office.Interop.Excel
 
         public Application Application => _wb.Application;
         public dynamic Parent => (object)Sheet ?? _wb;
-        public int Index => _wb.AllNames.IndexOf(this) + 1;
-        public string NameLocal { get => Name; set => Name = value; }
         public dynamic RefersTo { get => RefersToText; set => RefersToText = Formula(value); }
-        public dynamic RefersToLocal { get => RefersToText; set => RefersToText = Formula(value); }
-        public dynamic RefersToR1C1 { get => RefersToText; set => RefersToText = Formula(value); }
         public string Value { get => RefersToText; set => RefersToText = Formula(value); }
         public bool Visible { get; set; } = true;
-        public string Comment { get; set; } = "";
-        public dynamic Category { get; set; }
-        public dynamic ShortcutKey { get; set; }
-        public dynamic MacroType { get; set; }
 
         /// <summary>The range the name refers to; throws when it is a constant.</summary>
         public Range RefersToRange
@@ -491,8 +415,6 @@ namespace Microsoft.Office.Interop.Excel
         public Application Application => _wb.Application;
         public dynamic Parent => (object)_sheet ?? _wb;
         public int Count => List.Count();
-        [System.Runtime.CompilerServices.IndexerName("_Default")]
-        public Name this[object Index] => Item(Index);
 
         /// <summary>A name by position or by name ("name" or "Sheet1!name"); throws when there is none.</summary>
         public Name Item(object Index = null, object IndexLocal = null, object RefersTo = null)

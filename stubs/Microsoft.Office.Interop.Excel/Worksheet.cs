@@ -8,21 +8,15 @@ using System.Linq;
 namespace Microsoft.Office.Interop.Excel
 {
     public delegate void DocEvents_SelectionChangeEventHandler(Range Target);
-    public delegate void DocEvents_ChangeEventHandler(Range Target);
     public delegate void DocEvents_ActivateEventHandler();
     public delegate void DocEvents_DeactivateEventHandler();
-    public delegate void DocEvents_BeforeDoubleClickEventHandler(Range Target, ref bool Cancel);
-    public delegate void DocEvents_BeforeRightClickEventHandler(Range Target, ref bool Cancel);
 
     /// <summary>The events of a worksheet.</summary>
     public interface DocEvents_Event
     {
         event DocEvents_SelectionChangeEventHandler SelectionChange;
-        event DocEvents_ChangeEventHandler Change;
         event DocEvents_ActivateEventHandler Activate;
         event DocEvents_DeactivateEventHandler Deactivate;
-        event DocEvents_BeforeDoubleClickEventHandler BeforeDoubleClick;
-        event DocEvents_BeforeRightClickEventHandler BeforeRightClick;
     }
 
     /// <summary>The worksheet's methods and properties as an interface (what code reaches through a cast to _Worksheet).</summary>
@@ -67,14 +61,13 @@ namespace Microsoft.Office.Interop.Excel
             Shapes = new Shapes(this);
             HPageBreaks = new HPageBreaks(this);
             VPageBreaks = new VPageBreaks(this);
-            Sort = new Sort(this);
+            Sort = new Sort();
         }
 
         internal static long Key(int r, int c) => (long)r << 16 | (uint)c;
 
         #region Identity
         public Application Application => Book.Application;
-        public object Creator => 1480803660;
         public dynamic Parent => Book;
         public XlSheetType Type => XlSheetType.xlWorksheet;
 
@@ -107,10 +100,6 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public int Index => Book.SheetList.IndexOf(this) + 1;
-        public Worksheet Next => Index < Book.SheetList.Count ? Book.SheetList[Index] : null;
-        public Worksheet Previous => Index > 1 ? Book.SheetList[Index - 2] : null;
-        public Tab Tab => new Tab(Props, "Tab.");
-        public object CustomProperties => null;
         #endregion
 
         #region Ranges
@@ -296,58 +285,34 @@ namespace Microsoft.Office.Interop.Excel
                 foreach (var cell in s.CellMap.Values.Where(c => c.Formula != null)) cell.Formula = Xl.ShiftRefs(cell.Formula, Name, s == this, rows, at, count);
         }
 
-        internal void CopyCells(Range from, Range to, XlPasteType what)
+        /// <summary>The cells of a range as copies (content, formula as R1C1, format), for pasting elsewhere.</summary>
+        internal static List<(int dr, int dc, object value, string formula, Bag format)> Snapshot(Range from)
         {
             var src = from.A[0];
-            var copies = new List<(int, int, Cell)>();
+            var list = new List<(int, int, object, string, Bag)>();
             for (int r = src.R1; r <= src.R2; r++)
-                for (int c = src.C1; c <= src.C2; c++) copies.Add((r - src.R1, c - src.C1, from.Sheet.CellAt(r, c, false)));
-            foreach (var (dr, dc, cell) in copies)
+                for (int c = src.C1; c <= src.C2; c++)
+                {
+                    var cell = from.Sheet.CellAt(r, c, false);
+                    var bag = new Bag();
+                    if (cell != null) foreach (var kv in cell.P) bag[kv.Key] = kv.Value;
+                    list.Add((r - src.R1, c - src.C1, cell?.Value, Xl.A1ToR1C1(cell?.Formula, r, c), bag));
+                }
+            return list;
+        }
+
+        /// <summary>Writes copied cells from <paramref name="row"/>, <paramref name="col"/> on; relative references move along.</summary>
+        internal void Paste(List<(int dr, int dc, object value, string formula, Bag format)> cells, int row, int col)
+        {
+            foreach (var x in cells)
             {
-                var target = to.Sheet.CellAt(to.Row + dr, to.Column + dc, cell != null);
+                var target = CellAt(row + x.dr, col + x.dc, x.value != null || x.formula != null || x.format.Count > 0 || CellAt(row + x.dr, col + x.dc, false) != null);
                 if (target == null) continue;
-                if (what != XlPasteType.xlPasteFormats && what != XlPasteType.xlPasteComments)
-                {
-                    target.Value = cell?.Value;
-                    target.Formula = what == XlPasteType.xlPasteValues ? null : cell?.Formula;
-                }
-                if (what == XlPasteType.xlPasteAll || what == XlPasteType.xlPasteFormats)
-                {
-                    target.P.Clear();
-                    if (cell != null) foreach (var kv in cell.P) target.P[kv.Key] = kv.Value;
-                }
+                target.Value = x.value;
+                target.Formula = Xl.R1C1ToA1(x.formula, row + x.dr, col + x.dc);
+                target.P.Clear();
+                foreach (var kv in x.format) target.P[kv.Key] = kv.Value;
             }
-            to.Sheet.Changed(new Range(to.Sheet, to.Row, to.Column, to.Row + src.Rows - 1, to.Column + src.Cols - 1));
-        }
-
-        internal void SortRows(Area a, List<(int col, bool desc)> keys)
-        {
-            var rows = Enumerable.Range(a.R1, a.Rows).Select(r => Enumerable.Range(a.C1, a.Cols).Select(c => CellAt(r, c, false)).ToArray()).ToList();
-            IOrderedEnumerable<Cell[]> sorted = null;
-            foreach (var (col, desc) in keys)
-            {
-                Func<Cell[], object> key = row => row[col - a.C1]?.Value;
-                var cmp = Comparer<object>.Create(CompareValues);
-                sorted = sorted == null ? (desc ? rows.OrderByDescending(key, cmp) : rows.OrderBy(key, cmp)) : (desc ? sorted.ThenByDescending(key, cmp) : sorted.ThenBy(key, cmp));
-            }
-            var result = (sorted ?? rows.AsEnumerable()).ToList();
-            for (int i = 0; i < result.Count; i++)
-                for (int j = 0; j < a.Cols; j++)
-                {
-                    CellMap.Remove(Key(a.R1 + i, a.C1 + j));
-                    var cell = result[i][j];
-                    if (cell != null) { cell.Row = a.R1 + i; cell.Col = a.C1 + j; }
-                }
-            foreach (var cell in result.SelectMany(x => x).Where(x => x != null)) CellMap[Key(cell.Row, cell.Col)] = cell;
-        }
-
-        /// <summary>Excel's sort order: numbers, then text, then booleans, blanks last.</summary>
-        static int CompareValues(object x, object y)
-        {
-            int Rank(object v) => v is double ? 0 : v is string ? 1 : v is bool ? 2 : 3;
-            int rx = Rank(x), ry = Rank(y);
-            if (rx != ry) return rx - ry;
-            return x is string sx ? string.Compare(sx, (string)y, StringComparison.CurrentCultureIgnoreCase) : Comparer<object>.Default.Compare(x, y);
         }
 
         internal void Merge(Area a)
@@ -363,21 +328,7 @@ namespace Microsoft.Office.Interop.Excel
         internal double RowPoints(int r) => RowBag(r, false)?.Get("Hidden", false) is true ? 0 : Convert.ToDouble(RowBag(r, false)?.Get("RowHeight", null) ?? StandardHeight);
         internal double RowsTop(int row) => (row - 1) * StandardHeight + RowP.Keys.Where(r => r < row).Sum(r => RowPoints(r) - StandardHeight);
 
-        /// <summary>Runs of visible rows (or columns) between two positions.</summary>
-        internal IEnumerable<(int, int)> VisibleRuns(int from, int to, bool rows)
-        {
-            var hidden = (rows ? RowP : ColP).Where(kv => kv.Key >= from && kv.Key <= to && kv.Value.Get("Hidden", false) is true).Select(kv => kv.Key).OrderBy(k => k);
-            int start = from;
-            foreach (int h in hidden)
-            {
-                if (h > start) yield return (start, h - 1);
-                start = h + 1;
-            }
-            if (start <= to) yield return (start, to);
-        }
-
-        public dynamic StandardWidth { get => StandardWidthValue; set => Props.Set("StandardWidth", Convert.ToDouble(value)); }
-        public double StandardHeight => 15;
+        internal double StandardHeight => 15;
         #endregion
 
         #region Activation, selection and events
@@ -385,9 +336,6 @@ namespace Microsoft.Office.Interop.Excel
         event DocEvents_ActivateEventHandler DocEvents_Event.Activate { add => _activate += value; remove => _activate -= value; }
         public event DocEvents_DeactivateEventHandler Deactivate;
         public event DocEvents_SelectionChangeEventHandler SelectionChange;
-        public event DocEvents_ChangeEventHandler Change;
-        public event DocEvents_BeforeDoubleClickEventHandler BeforeDoubleClick;
-        public event DocEvents_BeforeRightClickEventHandler BeforeRightClick;
 
         /// <summary>Makes the sheet the active sheet of its workbook (and the workbook the active one); raises the activation events.</summary>
         public void Activate()
@@ -423,30 +371,6 @@ namespace Microsoft.Office.Interop.Excel
             Book.OnSheetSelectionChange(this, selection);
         }
 
-        /// <summary>Raises Change for cells written by code (as Excel does while events are on).</summary>
-        internal void Changed(Range target)
-        {
-            if (Book.Loading || !Application.EnableEvents) return;
-            Change?.Invoke(target);
-            Book.OnSheetChange(this, target);
-        }
-
-        /// <summary>Raises BeforeDoubleClick as a user's double click on <paramref name="target"/> would; true when not cancelled.</summary>
-        public bool RaiseBeforeDoubleClick(Range target)
-        {
-            bool cancel = false;
-            BeforeDoubleClick?.Invoke(target, ref cancel);
-            return !cancel;
-        }
-
-        /// <summary>Raises BeforeRightClick as a user's right click on <paramref name="target"/> would; true when not cancelled.</summary>
-        public bool RaiseBeforeRightClick(Range target)
-        {
-            bool cancel = false;
-            BeforeRightClick?.Invoke(target, ref cancel);
-            return !cancel;
-        }
-
         public void Calculate() { }
         #endregion
 
@@ -465,34 +389,11 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        /// <summary>Copies the sheet (cells, formats, local names, settings) before or after a sheet; the copy becomes active.</summary>
-        public void Copy(object Before = null, object After = null)
-        {
-            var target = (Before as Worksheet ?? After as Worksheet)?.Book;
-            if (target == null) target = Application.Workbooks.Add();
-            var copy = new Worksheet(target, target.UniqueSheetName(Name));
-            var x = Workbook.SheetXml(this);
-            copy.LoadXml(x);
-            copy.CodeName = target.UniqueCodeName(CodeName);
-            target.SheetList.Insert(Before is Worksheet b ? b.Index - 1 : After is Worksheet a ? a.Index : target.SheetList.Count, copy);
-            foreach (var n in Book.AllNames.Where(n => n.Sheet == this).ToList()) target.Names.Add(copy, n.ShortName, Xl.RenameRefs(n.RefersToText, Name, copy.Name), n.Visible);
-            copy.Activate();
-        }
-
-        public void Move(object Before = null, object After = null)
-        {
-            Book.SheetList.Remove(this);
-            var anchor = Before as Worksheet ?? After as Worksheet;
-            if (anchor == null || anchor.Book != Book) { Book.SheetList.Add(this); return; }
-            Book.SheetList.Insert(Before != null ? anchor.Index - 1 : anchor.Index, this);
-        }
-
         public void Paste(object Destination = null, object Link = null)
         {
-            if (Application.Clipboard is Range src) CopyCells(src, Destination as Range ?? ActiveCellRange, XlPasteType.xlPasteAll);
+            var to = Destination as Range ?? ActiveCellRange;
+            if (Application.Clipboard is Range src) Paste(Snapshot(src), to.Row, to.Column);
         }
-
-        public void PasteSpecial(object Format = null, object Link = null, object DisplayAsIcon = null, object IconFileName = null, object IconIndex = null, object IconLabel = null, object NoHTMLFormatting = null) => Paste();
 
         /// <summary>Printing has no printer here: it raises BeforePrint; with PrintToFile it writes the pages to PrToFileName.</summary>
         public dynamic PrintOut(object From = null, object To = null, object Copies = null, object Preview = null, object ActivePrinter = null, object PrintToFile = null, object Collate = null, object PrToFileName = null, object IgnorePrintAreas = null)
@@ -501,8 +402,6 @@ namespace Microsoft.Office.Interop.Excel
             if (ok && Xl.Or(PrintToFile, false) && !Xl.Missing(PrToFileName)) Book.WriteFixedFormat(PrToFileName, new[] { PrintRange });
             return ok;
         }
-
-        public void PrintPreview(object EnableChanges = null) => Book.Print(new[] { this });
 
         public void ExportAsFixedFormat(XlFixedFormatType Type, object Filename = null, object Quality = null, object IncludeDocProperties = null, object IgnorePrintAreas = null, object From = null, object To = null, object OpenAfterPublish = null, object FixedFormatExtClassPtr = null)
             => Book.WriteFixedFormat(Filename, new[] { PrintRange });
@@ -540,10 +439,6 @@ namespace Microsoft.Office.Interop.Excel
         public bool ProtectScenarios => Props.Get("Protect.Scenarios", false) is true;
         public bool ProtectionMode => Props.Get("Protect.UserInterfaceOnly", false) is true;
         public Protection Protection => new Protection(Props, "Protect.");
-        public dynamic EnableSelection { get => Props.Get("EnableSelection", 0); set => Props.Set("EnableSelection", value); }
-        public bool EnableAutoFilter { get => Props.Get("EnableAutoFilter", false) is true; set => Props.Set("EnableAutoFilter", value); }
-        public bool EnableOutlining { get => Props.Get("EnableOutlining", false) is true; set => Props.Set("EnableOutlining", value); }
-        public string ScrollArea { get => Props.Get("ScrollArea", "") as string; set => Props.Set("ScrollArea", value); }
         #endregion
 
         #region Sheet objects
@@ -551,14 +446,11 @@ namespace Microsoft.Office.Interop.Excel
         public HPageBreaks HPageBreaks { get; }
         public VPageBreaks VPageBreaks { get; }
         public void ResetAllPageBreaks() { HPageBreaks.List.Clear(); VPageBreaks.List.Clear(); }
-        public bool DisplayPageBreaks { get => Props.Get("DisplayPageBreaks", false) is true; set => Props.Set("DisplayPageBreaks", value); }
         public Names Names => new Names(Book, this);
         public Comments Comments => new Comments(this);
         public Shapes Shapes { get; }
         public ListObjects ListObjects { get; }
         public Sort Sort { get; }
-        public Hyperlinks Hyperlinks => new Hyperlinks(Cells);
-        public Outline Outline => new Outline(Props, "Outline.");
         internal ChartObjects ChartObjectList;
         public dynamic ChartObjects(object Index = null)
         {
@@ -613,16 +505,6 @@ namespace Microsoft.Office.Interop.Excel
         #endregion
     }
 
-    /// <summary>The sheet tab.</summary>
-    public class Tab : Part
-    {
-        internal Tab(IProps s, string p) : base(s, p) { }
-        public dynamic Color { get => G("Color", false); set => S("Color", value); }
-        public dynamic ColorIndex { get => G("ColorIndex", (int)XlColorIndex.xlColorIndexNone); set => S("ColorIndex", value); }
-        public dynamic ThemeColor { get => G("ThemeColor", 0); set => S("ThemeColor", value); }
-        public dynamic TintAndShade { get => G("TintAndShade", 0.0); set => S("TintAndShade", value); }
-    }
-
     /// <summary>The options of a protected sheet.</summary>
     public class Protection : Part
     {
@@ -638,14 +520,5 @@ namespace Microsoft.Office.Interop.Excel
         public bool AllowSorting => G("AllowSorting", false) is true;
         public bool AllowFiltering => G("AllowFiltering", false) is true;
         public bool AllowUsingPivotTables => G("AllowUsingPivotTables", false) is true;
-    }
-
-    /// <summary>Outline (grouping) settings of a sheet.</summary>
-    public class Outline : Part
-    {
-        internal Outline(IProps s, string p) : base(s, p) { }
-        public dynamic SummaryRow { get => G("SummaryRow", 1); set => S("SummaryRow", value); }
-        public dynamic SummaryColumn { get => G("SummaryColumn", 1); set => S("SummaryColumn", value); }
-        public dynamic ShowLevels(object RowLevels = null, object ColumnLevels = null) => true;
     }
 }
