@@ -1861,6 +1861,10 @@ namespace EvviMex
             var sysName = new StringBuilder(256);
             string root;
 
+            // Unix has no volume serial number; the machine id stands in, in the same hex form.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                return File.Exists("/etc/machine-id") ? StringTools.Left(File.ReadAllText("/etc/machine-id").Trim(), 8).ToUpper() : string.Empty;
+
             // A UNC path's root must end in "\" for GetVolumeInformation. The serial number is
             // returned in hex.
             if (filePath[0].ToString() == @"\")

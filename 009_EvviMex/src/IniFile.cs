@@ -33,7 +33,11 @@ namespace EvviMex
             /// <summary>
             /// linebreaks will be saved as CR = 03h and LF = 02h.
             /// </summary>
-            mlSpecial = 2
+            mlSpecial = 2,
+            /// <summary>
+            /// linebreaks will be removed (handled as mlNone).
+            /// </summary>
+            ML_DELETE = mlNone
         }
 
         /// <summary>

@@ -74,7 +74,7 @@ namespace OutlookExplorer.Helpers
 				_lz.Info.CompanyID = "deltav";
 				_lz.Info.CountUser = 1;
 				_lz.Info.ProductIDSoll = PID;
-				_lz.Info.TrialDays = ETrialDays.d14;
+				_lz.Info.TrialDays = ETrialDays.Trial10Day;
 				_lz.Info.ProductLevel = 3;
 				_lz.Info.LicenseForLine1 = string.Empty;
 				_lz.Info.LicenseForLine2 = string.Empty;
@@ -96,7 +96,7 @@ namespace OutlookExplorer.Helpers
 
 			// Only TRIAL and LIZENZ count as valid; every other status falls to the zero limits
 			// below.
-			_isLicenceValid = (_lz.Info.LZStatus == LZStatus.TRIAL || _lz.Info.LZStatus == LZStatus.LIZENZ);
+			_isLicenceValid = (_lz.Info.LZStatus == LZStatus.TrialOK || _lz.Info.LZStatus == LZStatus.Full);
 
 			if (_isLicenceValid)
 			{
@@ -168,10 +168,10 @@ namespace OutlookExplorer.Helpers
 
 			// Falls back to the undefined-status text; FALSE1 and INCORRECT still get the edition
 			// and licensee lines so the about box can show what is registered.
-			info = lz.GetLZStatusAsUserText(LZStatus.LZ_UNDEF);
+			info = lz.GetLZStatusAsUserText(LZStatus.Error);
 			ExpressEdition edition = GetEditionByProductLevel(lz.Info.ProductLevel);
 
-			if ((lz.Info.LZStatus == LZStatus.TRIAL) || (lz.Info.LZStatus == LZStatus.FALSE1) || (lz.Info.LZStatus == LZStatus.LIZENZ) || (lz.Info.LZStatus == LZStatus.INCORRECT))
+			if ((lz.Info.LZStatus == LZStatus.TrialOK) || (lz.Info.LZStatus == LZStatus.TrialEnd) || (lz.Info.LZStatus == LZStatus.Full) || (lz.Info.LZStatus == LZStatus.FullEnd))
 			{
 				info = lz.GetLZStatusAsUserText(lz.Info.LZStatus);
 				info += ", " + GetEditionText(edition);

@@ -103,17 +103,17 @@ namespace OutlookExplorer.Helpers
 
         private int GetImageIndex(CacheItem repoItem)
         {
-            if (repoItem.GetRepositoryType() == CacheItemType.CompanyFolder)
+            if (repoItem.GetRepositoryType() == CacheItemType.Company)
             {
                 return 0;
             }
 
-            if (repoItem.GetRepositoryType() == CacheItemType.OeFolder)
+            if (repoItem.GetRepositoryType() == CacheItemType.OE)
             {
                 return 1;
             }
 
-            if (repoItem.GetRepositoryType() == CacheItemType.PersonalFolder)
+            if (repoItem.GetRepositoryType() == CacheItemType.Private)
             {
                 return 2;
             }

@@ -1,5 +1,3 @@
-using EvviMex.Base.Command;
-
 namespace OutlookExplorer.Messages
 {
     /// <summary>

@@ -1,6 +1,4 @@
 using OfficeTextExpress.Common.MVP;
-using EvviMex.Base.Command;
-using EvviMex.Base.ObjectStructs;
 using OutlookExplorer.Common;
 
 namespace OutlookExplorer.Model
