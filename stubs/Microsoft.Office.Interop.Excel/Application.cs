@@ -99,7 +99,7 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Selects a range or a named range (activating its sheet).</summary>
         public void Goto(object Reference = null, object Scroll = null)
         {
-            var r = Reference as Range ?? (Reference is string s ? ActiveBook.ActiveSheetValue.Resolve(s.TrimStart('='), null) : null);
+            var r = Reference as Range ?? (Reference is string s ? ActiveBook.ActiveSheetValue.Resolve(s.TrimStart('=')) : null);
             r?.Select();
         }
 
@@ -249,6 +249,7 @@ namespace Microsoft.Office.Interop.Excel
             wb.ReadFile(full);
             if (wb.Props.ContainsKey("Password") && (Xl.Missing(Password) || Password.ToString() != (string)wb.Props.Get("Password", null))) throw Xl.Error("The password you supplied is not correct.");
             wb.ReadOnly = Xl.Or(ReadOnly, false);
+            wb.Saved = true;
             List.Add(wb);
             wb.OnOpen();
             _app.OnWorkbookOpen(wb);

@@ -1,5 +1,5 @@
 // Stand-in for Excel's interop library (Microsoft.Office.Interop.Excel): cell formats (Interior, Font, Borders, Style,
-// Validation, FormatConditions, Characters), comments and page setup. Setting a property stores it, reading gives it back.
+// Validation, FormatConditions), comments and page setup. Setting a property stores it, reading gives it back.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -49,7 +49,6 @@ namespace Microsoft.Office.Interop.Excel
         static int Normal(int i) => i == (int)Constants.xlTop ? 8 : i == (int)Constants.xlBottom ? 9 : i == (int)Constants.xlLeft ? 7 : i == (int)Constants.xlRight ? 10 : i;
 
         [System.Runtime.CompilerServices.IndexerName("_Default")]
-
         public Border this[XlBordersIndex Index] => get_Item(Index);
         public Border get_Item(XlBordersIndex Index)
         {
@@ -131,10 +130,10 @@ namespace Microsoft.Office.Interop.Excel
         internal Validation(Range r) : base(r, "Validation.") { _range = r; }
         public dynamic Type => G("Type", null) ?? throw Xl.Error("The range has no validation.");
         public string Formula1 => G("Formula1", "");
-        public bool IgnoreBlank { get => G("IgnoreBlank", true) is true; set => S("IgnoreBlank", value); }
-        public bool ShowError { get => G("ShowError", true) is true; set => S("ShowError", value); }
-        public string ErrorTitle { get => G("ErrorTitle", "") as string; set => S("ErrorTitle", value); }
-        public string ErrorMessage { get => G("ErrorMessage", "") as string; set => S("ErrorMessage", value); }
+        public bool IgnoreBlank { get => G("IgnoreBlank", true); set => S("IgnoreBlank", value); }
+        public bool ShowError { get => G("ShowError", true); set => S("ShowError", value); }
+        public string ErrorTitle { get => G("ErrorTitle", ""); set => S("ErrorTitle", value); }
+        public string ErrorMessage { get => G("ErrorMessage", ""); set => S("ErrorMessage", value); }
         public bool Value => true;
 
         public void Add(XlDVType Type, object AlertStyle = null, object Operator = null, object Formula1 = null, object Formula2 = null)

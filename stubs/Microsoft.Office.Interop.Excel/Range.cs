@@ -103,7 +103,7 @@ namespace Microsoft.Office.Interop.Excel
             var a = First;
             if (RowIndex is string s)
             {
-                var r = Sheet.Resolve(s, this);
+                var r = Sheet.Resolve(s);
                 return Mode == 2 && Xl.Missing(ColumnIndex) ? new Range(r.Sheet, r.A, 2) : Mode == 1 ? new Range(r.Sheet, r.A, 1) : r;
             }
             int i = Convert.ToInt32(RowIndex);
@@ -141,7 +141,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             Range Rel(object c)
             {
-                var r = c as Range ?? Sheet.Resolve(c.ToString(), null);
+                var r = c as Range ?? Sheet.Resolve(c.ToString());
                 return r.Sheet == Sheet && !(c is Range) ? r.get_Offset(Row - 1, Column - 1) : r;
             }
             var r1 = Rel(Cell1);
@@ -171,7 +171,9 @@ namespace Microsoft.Office.Interop.Excel
             var rel = RelativeTo as Range;
             string text = string.Join(",", A.Select(a => ReferenceStyle == XlReferenceStyle.xlR1C1
                 ? Xl.AreaAddressR1C1(a, ra, ca, rel?.Row ?? 1, rel?.Column ?? 1) : Xl.AreaAddress(a, ra, ca)));
-            return Xl.Or(External, false) ? "[" + Sheet.Book.Name + "]" + Xl.QuoteSheet(Sheet.Name) + "!" + text : text;
+            if (!Xl.Or(External, false)) return text;
+            string book = "[" + Sheet.Book.Name + "]" + Sheet.Name;
+            return (System.Text.RegularExpressions.Regex.IsMatch(book, @"^[\w\[\].]+$") ? book : "'" + book.Replace("'", "''") + "'") + "!" + text;
         }
 
         public dynamic Width => Enumerable.Range(First.C1, First.Cols).Sum(c => Sheet.ColumnPoints(c));
@@ -324,7 +326,6 @@ namespace Microsoft.Office.Interop.Excel
             set { foreach (var a in A) for (int r = a.R1; r <= a.R2; r++) Sheet.RowBag(r, true).Set("RowHeight", Convert.ToDouble(value)); }
         }
 
-
         /// <summary>Inserts cells, moving the others down or right; with copied cells on the clipboard it inserts those (as Excel's "Insert Copied Cells").</summary>
         public dynamic Insert(object Shift = null, object CopyOrigin = null)
         {
@@ -401,7 +402,7 @@ namespace Microsoft.Office.Interop.Excel
             get
             {
                 string me = get_Address(External: true);
-                return Sheet.Book.AllNames.FirstOrDefault(n => n.RefersToRange is Range r && r.get_Address(External: true) == me) ?? throw Xl.Error("The range has no name.");
+                return Sheet.Book.AllNames.FirstOrDefault(n => n.RangeOrNull?.get_Address(External: true) == me) ?? throw Xl.Error("The range has no name.");
             }
             set => Sheet.Book.Names.Add(value.ToString(), this);
         }
@@ -449,8 +450,6 @@ namespace Microsoft.Office.Interop.Excel
                 else for (int r = a.R1; r <= a.R2; r++) for (int c = a.C1; c <= a.C2; c++) yield return new Range(Sheet, r, c, r, c);
         }
 
-        public override bool Equals(object obj) => obj is Range r && r.Sheet == Sheet && r.A.SequenceEqual(A) && r.Mode == Mode;
-        public override int GetHashCode() => A[0].R1 * 31 + A[0].C1;
         #endregion
     }
 

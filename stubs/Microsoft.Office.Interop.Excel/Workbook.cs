@@ -52,7 +52,6 @@ namespace Microsoft.Office.Interop.Excel
         internal Worksheet ActiveSheetValue;
         internal readonly Bag Props = new Bag();
         internal readonly DocumentProperties CustomProps = new DocumentProperties();
-        internal bool Loading;
         string _fullName;
 
         internal Workbook(Application app, string name)
@@ -158,7 +157,6 @@ namespace Microsoft.Office.Interop.Excel
             try { doc = XElement.Load(file); }
             catch (Exception e) when (e is System.Xml.XmlException || e is InvalidDataException) { throw Xl.Error("The file format or file extension of '" + file + "' is not valid."); }
             if (doc.Name != "workbook") throw Xl.Error("The file format or file extension of '" + file + "' is not valid.");
-            Loading = true;
             Props.FromXml(doc);
             foreach (var p in doc.Element("custom")?.Elements("prop") ?? Enumerable.Empty<XElement>())
                 CustomProps.Add((string)p.Attribute("n"), false, (MsoDocProperties)(int)p.Attribute("type"), p.Attribute("t") == null ? null : Xl.FromText((string)p.Attribute("t"), (string)p.Attribute("v")));
@@ -172,7 +170,6 @@ namespace Microsoft.Office.Interop.Excel
                 AllNames.Add(new Name(this, SheetList.FirstOrDefault(s => s.Name == (string)e.Attribute("sheet")), (string)e.Attribute("n"), (string)e.Attribute("refersTo"))
                 { Visible = (bool)e.Attribute("visible") });
             foreach (var e in doc.Elements("sheet")) SheetList.First(s => s.Name == (string)e.Attribute("name")).LoadXml(e);
-            Loading = false;
         }
 
         /// <summary>Writes ranges as a plain PDF document (one page each, the cells' text line by line).</summary>
@@ -236,20 +233,6 @@ namespace Microsoft.Office.Interop.Excel
         public PublishObjects PublishObjects { get; }
         /// <summary>Chart sheets (workbooks here hold worksheets only).</summary>
         public Charts Charts => new Charts();
-
-        internal string UniqueSheetName(string baseName)
-        {
-            if (SheetList.All(s => !s.Name.Equals(baseName, StringComparison.OrdinalIgnoreCase))) return baseName;
-            for (int i = 2; ; i++)
-                if (SheetList.All(s => !s.Name.Equals(baseName + " (" + i + ")", StringComparison.OrdinalIgnoreCase))) return baseName + " (" + i + ")";
-        }
-
-        internal string UniqueCodeName(string baseName)
-        {
-            string b = baseName.TrimEnd("0123456789".ToCharArray());
-            for (int i = 1; ; i++)
-                if (SheetList.All(s => s.CodeName != b + i)) return b + i;
-        }
 
         /// <summary>A name in the sheet's scope, else (unless <paramref name="localOnly"/>) in the workbook's.</summary>
         internal Name FindName(string name, Worksheet sheet, bool localOnly)
@@ -391,13 +374,14 @@ namespace Microsoft.Office.Interop.Excel
         public bool Visible { get; set; } = true;
 
         /// <summary>The range the name refers to; throws when it is a constant.</summary>
-        public Range RefersToRange
+        public Range RefersToRange => RangeOrNull ?? throw Xl.Error("The name '" + Name + "' does not refer to a range.");
+
+        internal Range RangeOrNull
         {
             get
             {
-                var ws = Sheet ?? _wb.ActiveSheetValue ?? _wb.SheetList[0];
-                try { return ws.Resolve(RefersToText.TrimStart('='), null); }
-                catch (Exception) { throw Xl.Error("The name '" + Name + "' does not refer to a range."); }
+                try { return (Sheet ?? _wb.ActiveSheetValue ?? _wb.SheetList[0]).Resolve(RefersToText.TrimStart('=')); }
+                catch (Exception) { return null; }
             }
         }
 

@@ -110,8 +110,8 @@ namespace Microsoft.Office.Interop.Excel
 
         public Range get_Range(object Cell1, object Cell2 = null)
         {
-            var r1 = Cell1 as Range ?? Resolve(Cell1.ToString(), null);
-            return Xl.Missing(Cell2) ? r1 : Bounding(r1, Cell2 as Range ?? Resolve(Cell2.ToString(), null));
+            var r1 = Cell1 as Range ?? Resolve(Cell1.ToString());
+            return Xl.Missing(Cell2) ? r1 : Bounding(r1, Cell2 as Range ?? Resolve(Cell2.ToString()));
         }
 
         /// <summary>The range from the first to the last cell that holds a value, a formula or a format.</summary>
@@ -126,7 +126,7 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>Resolves an address ("A1:B2", "Sheet1!A1", "a,b") or a defined name to a range.</summary>
-        internal Range Resolve(string text, Range relativeTo)
+        internal Range Resolve(string text)
         {
             var areas = new List<Area>();
             Worksheet sheet = this;
@@ -174,17 +174,18 @@ namespace Microsoft.Office.Interop.Excel
         internal Bag RowBag(int r, bool create) => RowP.TryGetValue(r, out var b) || !create ? b : RowP[r] = new Bag();
         internal Bag ColBag(int c, bool create) => ColP.TryGetValue(c, out var b) || !create ? b : ColP[c] = new Bag();
 
-        /// <summary>A cell's format key: its own, else its row's, else its column's.</summary>
+        /// <summary>A cell's format key: its own, else its row's, its column's, the whole sheet's or its cell style's.</summary>
         internal object Prop(int r, int c, string key, object def)
         {
             if (CellAt(r, c, false)?.P.TryGetValue(key, out var v) == true || RowBag(r, false)?.TryGetValue(key, out v) == true || ColBag(c, false)?.TryGetValue(key, out v) == true
                 || Props.TryGetValue("Cells." + key, out v)) return v;
-            return def;
+            return key == "Style" ? def : Book.Props.Get("Style." + Prop(r, c, "Style", "Normal") + "." + key, def);
         }
 
         /// <summary>Sets a format key on every cell of the areas; whole rows, columns or the whole sheet keep it there.</summary>
         internal void SetProp(IEnumerable<Area> areas, string key, object value)
         {
+            Book.Saved = false;
             foreach (var a in areas)
             {
                 if (a.WholeRows && a.WholeCols)
@@ -209,6 +210,7 @@ namespace Microsoft.Office.Interop.Excel
         internal void SetValue(int r, int c, object value, IFormatProvider culture)
         {
             if (value == null && CellAt(r, c, false) == null) return;
+            Book.Saved = false;
             var cell = CellAt(r, c, true);
             if (value is string s && s.Length > 1 && s[0] == '=')
             {
@@ -235,6 +237,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             bool Moves(int r, int c) => within == null || (rows ? c >= within.Value.C1 && c <= within.Value.C2 : r >= within.Value.R1 && r <= within.Value.R2);
             int Pos(int r, int c) => rows ? r : c;
+            Book.Saved = false;
             var moved = new List<Cell>();
             foreach (var cell in CellMap.Values.ToList())
             {
@@ -407,7 +410,7 @@ namespace Microsoft.Office.Interop.Excel
             => Book.WriteFixedFormat(Filename, new[] { PrintRange });
 
         /// <summary>The print area, or the used range.</summary>
-        internal Range PrintRange => PageSetup.PrintArea is string pa && pa.Length > 0 ? Resolve(pa, null) : UsedRange;
+        internal Range PrintRange => PageSetup.PrintArea is string pa && pa.Length > 0 ? Resolve(pa) : UsedRange;
         #endregion
 
         #region Protection
@@ -489,16 +492,16 @@ namespace Microsoft.Office.Interop.Excel
             {
                 new Range(this, (int)e.Attribute("r"), (int)e.Attribute("c"), (int)e.Attribute("r"), (int)e.Attribute("c")).AddComment().Props.FromXml(e);
             }
-            foreach (var e in x.Elements("merge")) Merged.Add(Resolve((string)e.Attribute("ref"), null).A[0]);
+            foreach (var e in x.Elements("merge")) Merged.Add(Resolve((string)e.Attribute("ref")).A[0]);
             foreach (var e in x.Elements("fc"))
             {
-                var f = Resolve((string)e.Attribute("ref"), null).FormatConditions.Add((XlFormatConditionType)(int)e.Attribute("type"), (int?)e.Attribute("op"), (string)e.Attribute("f1"), (string)e.Attribute("f2"));
+                var f = Resolve((string)e.Attribute("ref")).FormatConditions.Add((XlFormatConditionType)(int)e.Attribute("type"), (int?)e.Attribute("op"), (string)e.Attribute("f1"), (string)e.Attribute("f2"));
                 f.StopIfTrue = (bool)e.Attribute("stop");
                 f.Props.FromXml(e);
             }
             if (x.Element("autofilter") is System.Xml.Linq.XElement af)
             {
-                AutoFilter = new AutoFilter(Resolve((string)af.Attribute("ref"), null));
+                AutoFilter = new AutoFilter(Resolve((string)af.Attribute("ref")));
                 foreach (var e in af.Elements("f")) AutoFilter.Filters[(int)e.Attribute("i")].Set((string)e.Attribute("c1"), (XlAutoFilterOperator)(int)e.Attribute("op"), (string)e.Attribute("c2"));
             }
         }
@@ -509,16 +512,16 @@ namespace Microsoft.Office.Interop.Excel
     public class Protection : Part
     {
         internal Protection(IProps s, string p) : base(s, p) { }
-        public bool AllowFormattingCells => G("AllowFormattingCells", false) is true;
-        public bool AllowFormattingColumns => G("AllowFormattingColumns", false) is true;
-        public bool AllowFormattingRows => G("AllowFormattingRows", false) is true;
-        public bool AllowInsertingColumns => G("AllowInsertingColumns", false) is true;
-        public bool AllowInsertingRows => G("AllowInsertingRows", false) is true;
-        public bool AllowInsertingHyperlinks => G("AllowInsertingHyperlinks", false) is true;
-        public bool AllowDeletingColumns => G("AllowDeletingColumns", false) is true;
-        public bool AllowDeletingRows => G("AllowDeletingRows", false) is true;
-        public bool AllowSorting => G("AllowSorting", false) is true;
-        public bool AllowFiltering => G("AllowFiltering", false) is true;
-        public bool AllowUsingPivotTables => G("AllowUsingPivotTables", false) is true;
+        public bool AllowFormattingCells => G("AllowFormattingCells", false);
+        public bool AllowFormattingColumns => G("AllowFormattingColumns", false);
+        public bool AllowFormattingRows => G("AllowFormattingRows", false);
+        public bool AllowInsertingColumns => G("AllowInsertingColumns", false);
+        public bool AllowInsertingRows => G("AllowInsertingRows", false);
+        public bool AllowInsertingHyperlinks => G("AllowInsertingHyperlinks", false);
+        public bool AllowDeletingColumns => G("AllowDeletingColumns", false);
+        public bool AllowDeletingRows => G("AllowDeletingRows", false);
+        public bool AllowSorting => G("AllowSorting", false);
+        public bool AllowFiltering => G("AllowFiltering", false);
+        public bool AllowUsingPivotTables => G("AllowUsingPivotTables", false);
     }
 }
