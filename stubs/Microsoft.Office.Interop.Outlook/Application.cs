@@ -12,12 +12,8 @@ using Word = Microsoft.Office.Interop.Word;
 
 namespace Microsoft.Office.Interop.Outlook
 {
-    public delegate void ApplicationEvents_11_StartupEventHandler();
     public delegate void ApplicationEvents_11_QuitEventHandler();
-    public delegate void ApplicationEvents_11_ItemSendEventHandler(object Item, ref bool Cancel);
-    public delegate void ApplicationEvents_11_AdvancedSearchCompleteEventHandler(Search SearchObject);
     public delegate void InspectorsEvents_NewInspectorEventHandler(Inspector Inspector);
-    public delegate void ExplorersEvents_NewExplorerEventHandler(Explorer Explorer);
     public delegate void InspectorEvents_10_ActivateEventHandler();
     public delegate void InspectorEvents_10_CloseEventHandler();
     public delegate void ExplorerEvents_10_SelectionChangeEventHandler();
@@ -26,13 +22,9 @@ namespace Microsoft.Office.Interop.Outlook
 
     public interface ApplicationEvents_11_Event
     {
-        event ApplicationEvents_11_StartupEventHandler Startup;
         event ApplicationEvents_11_QuitEventHandler Quit;
-        event ApplicationEvents_11_ItemSendEventHandler ItemSend;
-        event ApplicationEvents_11_AdvancedSearchCompleteEventHandler AdvancedSearchComplete;
     }
     public interface InspectorsEvents_Event { event InspectorsEvents_NewInspectorEventHandler NewInspector; }
-    public interface ExplorersEvents_Event { event ExplorersEvents_NewExplorerEventHandler NewExplorer; }
     public interface InspectorEvents_10_Event
     {
         event InspectorEvents_10_ActivateEventHandler Activate;
@@ -65,14 +57,10 @@ namespace Microsoft.Office.Interop.Outlook
         internal readonly Word.Application editor = new Word.ApplicationClass();
         internal object activeWindow;
         internal ApplicationEvents_11_QuitEventHandler quit;
-        internal ApplicationEvents_11_ItemSendEventHandler itemSend;
-        internal ApplicationEvents_11_AdvancedSearchCompleteEventHandler searchComplete;
 
         public Application Application => (Application)this;
-        public OlObjectClass Class => OlObjectClass.olApplication;
         public string Name => "Outlook";
         public string Version => "16.0.0.0";
-        public string ProductCode => string.Empty;
         public string DefaultProfileName { get; set; } = "Outlook";
         public NameSpace Session { get; }
         public Inspectors Inspectors { get; }
@@ -101,7 +89,6 @@ namespace Microsoft.Office.Interop.Outlook
             var folders = Scope.Split(',').Select(s => s.Trim().Trim('\'', '"')).Select(Session.FindFolder).Where(f => f != null).ToList();
             bool sub = SearchSubFolders is bool b && b;
             var s = new Search(Scope, Filter as string ?? string.Empty, sub, Tag as string ?? string.Empty, folders);
-            searchComplete?.Invoke(s);
             return s;
         }
 
@@ -112,7 +99,6 @@ namespace Microsoft.Office.Interop.Outlook
             quit?.Invoke();
         }
 
-        internal bool OnItemSend(object item) { bool cancel = false; itemSend?.Invoke(item, ref cancel); return cancel; }
         internal void WindowClosed(object w)
         {
             if (activeWindow == w) activeWindow = (object)Inspectors.Items.LastOrDefault() ?? Explorers.Items.LastOrDefault();
@@ -123,12 +109,7 @@ namespace Microsoft.Office.Interop.Outlook
     public class Application : _Application, ApplicationEvents_11_Event
     {
         public Application() { }
-        public event ApplicationEvents_11_StartupEventHandler Startup;
         event ApplicationEvents_11_QuitEventHandler ApplicationEvents_11_Event.Quit { add => quit += value; remove => quit -= value; }
-        public event ApplicationEvents_11_ItemSendEventHandler ItemSend { add => itemSend += value; remove => itemSend -= value; }
-        public event ApplicationEvents_11_AdvancedSearchCompleteEventHandler AdvancedSearchComplete { add => searchComplete += value; remove => searchComplete -= value; }
-        /// <summary>Raises Startup, as Outlook does once it has started.</summary>
-        internal void OnStartup() => Startup?.Invoke();
     }
 
     public class ApplicationClass : Application
@@ -149,29 +130,17 @@ namespace Microsoft.Office.Interop.Outlook
         public Application Application { get; }
         public NameSpace Session => this;
         public string Type => "MAPI";
-        public string CurrentProfileName => Application.DefaultProfileName;
         public Store DefaultStore { get; }
         public Stores Stores { get; }
         public Accounts Accounts { get; }
         public Categories Categories { get; } = new Categories();
         public AddressLists AddressLists { get; } = new AddressLists();
         public Folders Folders => new Folders(null, Stores.Items.Select(s => s.root));
-        public Recipient CurrentUser => new Recipient(this, Accounts.Count > 0 ? Accounts[1].SmtpAddress : Environment.UserName);
         /// <summary>Set by the host: how the session is connected to an Exchange server.</summary>
         public OlExchangeConnectionMode ExchangeConnectionMode { get; set; } = OlExchangeConnectionMode.olNoExchange;
         public bool Offline { get; set; }
 
         public MAPIFolder GetDefaultFolder(OlDefaultFolders FolderType) => DefaultStore.GetDefaultFolder(FolderType);
-        public Recipient CreateRecipient(string RecipientName) => new Recipient(this, RecipientName);
-        public MAPIFolder GetFolderFromID(string EntryIDFolder, object EntryIDStore = null)
-            => AllFolders().FirstOrDefault(f => f.EntryID == EntryIDFolder) ?? throw Err.NotFound();
-        public object GetItemFromID(string EntryIDItem, object EntryIDStore = null)
-            => AllFolders().SelectMany(f => f.items).FirstOrDefault(i => (i as MailItem)?.EntryID == EntryIDItem) ?? throw Err.NotFound();
-        /// <summary>Adds a data file (.pst) as a store named after the file.</summary>
-        public void AddStore(object Store) => Stores.Items.Add(new Store(this, System.IO.Path.GetFileNameWithoutExtension(Store.ToString()), OlExchangeStoreType.olNotExchange) { FilePath = Store.ToString() });
-        public void RemoveStore(MAPIFolder Folder) => Stores.Items.RemoveAll(s => s.root == Folder);
-        public void Logon(object Profile = null, object Password = null, object ShowDialog = null, object NewSession = null) { }
-        public void Logoff() { }
 
         internal IEnumerable<MAPIFolder> AllFolders() => Stores.Items.SelectMany(s => s.root.Tree());
         /// <summary>A folder by path ("\\Store\Inbox") or by name.</summary>
@@ -193,7 +162,7 @@ namespace Microsoft.Office.Interop.Outlook
         {
             var store = Items.Count == 0 ? ns.DefaultStore : new Store(ns, SmtpAddress, AccountType == OlAccountType.olExchange ? OlExchangeStoreType.olPrimaryExchangeMailbox : OlExchangeStoreType.olNotExchange);
             if (store != ns.DefaultStore) ns.Stores.Items.Add(store);
-            var a = new Account(ns, DisplayName, SmtpAddress, AccountType, store);
+            var a = new Account(ns, DisplayName, SmtpAddress, store);
             Items.Add(a);
             return a;
         }
@@ -201,14 +170,11 @@ namespace Microsoft.Office.Interop.Outlook
 
     public class Account
     {
-        internal Account(NameSpace ns, string name, string smtp, OlAccountType type, Store store) { Session = ns; DisplayName = name; SmtpAddress = smtp; AccountType = type; DeliveryStore = store; }
+        internal Account(NameSpace ns, string name, string smtp, Store store) { Session = ns; DisplayName = name; SmtpAddress = smtp; DeliveryStore = store; }
         public NameSpace Session { get; }
         public string DisplayName { get; }
         public string SmtpAddress { get; }
-        public string UserName => SmtpAddress;
-        public OlAccountType AccountType { get; }
         public Store DeliveryStore { get; }
-        public Recipient CurrentUser => new Recipient(Session, SmtpAddress);
     }
 
     public class Stores : IEnumerable
@@ -246,10 +212,7 @@ namespace Microsoft.Office.Interop.Outlook
         public string FilePath { get; internal set; } = string.Empty;
         /// <summary>Set by the host: the kind of mailbox this store is.</summary>
         public OlExchangeStoreType ExchangeStoreType { get; set; }
-        public bool IsDataFileStore => ExchangeStoreType == OlExchangeStoreType.olNotExchange;
-        public bool IsCachedExchange { get; set; }
         public PropertyAccessor PropertyAccessor { get; } = new PropertyAccessor();
-        public MAPIFolder GetRootFolder() => root;
         public MAPIFolder GetDefaultFolder(OlDefaultFolders FolderType) => special.TryGetValue(FolderType, out var f) ? f : throw Err.NotFound();
         public Folders GetSearchFolders() => new Folders(null, searchFolders);
     }
@@ -284,35 +247,28 @@ namespace Microsoft.Office.Interop.Outlook
         internal MAPIFolder(Store store, MAPIFolder parent, string name)
         {
             Store = store; parentFolder = parent; Name = name;
-            Views = new Views(this);
-            CurrentView = Views.Add("Compact", OlViewType.olTableView);
+            CurrentView = new View(this, "Compact");
         }
         public Store Store { get; }
         public NameSpace Session => Store.Session;
         public Application Application => Store.Session.Application;
         public string Name { get; set; }
         public string Description { get; set; } = string.Empty;
-        public string EntryID { get; } = Guid.NewGuid().ToString("N").ToUpperInvariant();
         public string StoreID => Store.StoreID;
         public object Parent => (object)parentFolder ?? Store.Session;
         public string FolderPath => parentFolder == null ? "\\\\" + Name : parentFolder.FolderPath + "\\" + Name;
         public Folders Folders => new Folders(this, children);
         public Items Items => new Items(this, items);
-        public int UnReadItemCount => items.OfType<MailItem>().Count(m => m.UnRead);
-        public OlItemType DefaultItemType { get; set; }
-        public Views Views { get; }
         public View CurrentView { get; internal set; }
         internal IEnumerable<MAPIFolder> Tree() => new[] { this }.Concat(children.SelectMany(c => c.Tree()));
 
         /// <summary>Opens the folder in an explorer window.</summary>
         public void Display() => Application.Explorers.Add(this);
-        public Explorer GetExplorer(object DisplayMode = null) => new Explorer(Application, this);
         public void Delete()
         {
             if (parentFolder != null) parentFolder.children.Remove(this);
             Store.searchFolders.Remove(this);
         }
-        public void MoveTo(MAPIFolder DestinationFolder) { parentFolder?.children.Remove(this); DestinationFolder.children.Add(this); }
     }
 
     public class Folder : MAPIFolder
@@ -331,8 +287,8 @@ namespace Microsoft.Office.Interop.Outlook
         public object Add(object Type = null)
         {
             string cls = Type as string ?? string.Empty;
-            object item = cls.StartsWith("IPM.Report", StringComparison.OrdinalIgnoreCase) ? new ReportItem(folder.Application, cls)
-                : cls.StartsWith("IPM.Schedule.Meeting", StringComparison.OrdinalIgnoreCase) ? new MeetingItem(folder.Application, cls)
+            object item = cls.StartsWith("IPM.Report", StringComparison.OrdinalIgnoreCase) ? new ReportItem(folder.Application)
+                : cls.StartsWith("IPM.Schedule.Meeting", StringComparison.OrdinalIgnoreCase) ? new MeetingItem(folder.Application)
                 : (object)new MailItem(folder.Application) { parent = folder };
             list.Add(item);
             return item;
@@ -341,37 +297,19 @@ namespace Microsoft.Office.Interop.Outlook
         public IEnumerator GetEnumerator() => list.ToList().GetEnumerator();
     }
 
-    public class Views : IEnumerable
-    {
-        readonly MAPIFolder folder;
-        readonly List<View> list = new List<View>();
-        internal Views(MAPIFolder folder) { this.folder = folder; }
-        public int Count => list.Count;
-        public View this[object Index] => Index is string n ? list.FirstOrDefault(v => v.Name == n) ?? throw Err.NotFound() : Err.At(list, Index);
-        public View Add(string Name, OlViewType ViewType, object SaveOption = null)
-        {
-            var v = new View(folder, Name, ViewType);
-            list.Add(v);
-            return v;
-        }
-        public IEnumerator GetEnumerator() => list.GetEnumerator();
-    }
-
     /// <summary>A folder view; its settings are its XML.</summary>
     public class View
     {
         readonly MAPIFolder folder;
-        internal View(MAPIFolder folder, string name, OlViewType type)
+        internal View(MAPIFolder folder, string name)
         {
-            this.folder = folder; Name = name; ViewType = type;
-            XML = "<?xml version=\"1.0\"?><view type=\"" + (type == OlViewType.olTableView ? "table" : type.ToString().Substring(2).Replace("View", "").ToLowerInvariant()) + "\"><viewname>" + name + "</viewname></view>";
+            this.folder = folder; Name = name;
+            XML = "<?xml version=\"1.0\"?><view type=\"table\"><viewname>" + name + "</viewname></view>";
         }
         public string Name { get; set; }
-        public OlViewType ViewType { get; }
         public string XML { get; set; }
         public string Language { get; set; } = string.Empty;
         public bool Standard => false;
-        public bool LockUserChanges { get; set; }
         public void Apply() => folder.CurrentView = this;
         public void Save() { }
         public void Reset() { }
@@ -384,7 +322,7 @@ namespace Microsoft.Office.Interop.Outlook
         readonly List<MAPIFolder> folders;
         internal Search(string scope, string filter, bool sub, string tag, List<MAPIFolder> folders)
         {
-            Scope = scope; Filter = filter; SearchSubFolders = sub; Tag = tag; this.folders = folders;
+            this.folders = folders;
             var conds = Regex.Matches(filter, "\"(?<p>[^\"]+)\"\\s*(?<op><=|>=|<>|=|<|>|LIKE)\\s*'(?<v>(?:[^']|'')*)'", RegexOptions.IgnoreCase).Cast<Match>().ToList();
             found = folders.SelectMany(f => sub ? f.Tree() : new[] { f }).SelectMany(f => f.items).OfType<MailItem>()
                 .Where(m => conds.All(c => Test(m, c.Groups["p"].Value, c.Groups["op"].Value.ToUpperInvariant(), c.Groups["v"].Value.Replace("''", "'")))).Cast<object>().ToList();
@@ -394,9 +332,9 @@ namespace Microsoft.Office.Interop.Outlook
         {
             string p = prop.ToLowerInvariant();
             if (p.EndsWith("#keywords")) return (m.Categories ?? string.Empty).Split(';').Select(x => x.Trim()).Contains(value, StringComparer.CurrentCultureIgnoreCase) == (op != "<>");
-            if (p.EndsWith(":created") || p.EndsWith(":date") || p.EndsWith(":datereceived"))
+            if (p.EndsWith(":created"))
             {
-                int c = (p.EndsWith(":created") ? m.CreationTime : m.ReceivedTime).Date.CompareTo(DateTime.Parse(value, CultureInfo.InvariantCulture).Date);
+                int c = m.CreationTime.Date.CompareTo(DateTime.Parse(value, CultureInfo.InvariantCulture).Date);
                 return op == "<=" ? c <= 0 : op == ">=" ? c >= 0 : op == "<" ? c < 0 : op == ">" ? c > 0 : op == "<>" ? c != 0 : c == 0;
             }
             string text = p.EndsWith(":subject") ? m.Subject : p.EndsWith(":textdescription") ? m.Body : null;
@@ -405,13 +343,6 @@ namespace Microsoft.Office.Interop.Outlook
             return string.Equals(text, value, StringComparison.CurrentCultureIgnoreCase) == (op != "<>");
         }
 
-        public string Scope { get; }
-        public string Filter { get; }
-        public bool SearchSubFolders { get; }
-        public string Tag { get; }
-        public bool IsSynchronous => true;
-        public Results Results => new Results(found);
-        public void Stop() { }
         /// <summary>Keeps the search as a search folder of the first searched folder's store.</summary>
         public MAPIFolder Save(string Name)
         {
@@ -424,15 +355,6 @@ namespace Microsoft.Office.Interop.Outlook
         }
     }
 
-    public class Results : IEnumerable
-    {
-        readonly List<object> list;
-        internal Results(List<object> list) { this.list = list; }
-        public int Count => list.Count;
-        public object this[object Index] => Err.At(list, Index);
-        public IEnumerator GetEnumerator() => list.GetEnumerator();
-    }
-
     public class Categories : IEnumerable
     {
         readonly List<Category> list = new List<Category>();
@@ -442,7 +364,7 @@ namespace Microsoft.Office.Interop.Outlook
         public Category Add(string Name, object Color = null, object ShortcutKey = null)
         {
             if (this[Name] != null) throw new COMException("A category with this name already exists.");
-            var c = new Category(Name, Color is OlCategoryColor col ? col : OlCategoryColor.olCategoryColorRed, ShortcutKey is OlCategoryShortcutKey k ? k : OlCategoryShortcutKey.olCategoryShortcutKeyNone);
+            var c = new Category(Name, Color is OlCategoryColor col ? col : OlCategoryColor.olCategoryColorRed);
             list.Add(c);
             return c;
         }
@@ -452,11 +374,9 @@ namespace Microsoft.Office.Interop.Outlook
 
     public class Category
     {
-        internal Category(string name, OlCategoryColor color, OlCategoryShortcutKey key) { Name = name; Color = color; ShortcutKey = key; }
+        internal Category(string name, OlCategoryColor color) { Name = name; Color = color; }
         public string Name { get; set; }
         public OlCategoryColor Color { get; set; }
-        public OlCategoryShortcutKey ShortcutKey { get; set; }
-        public string CategoryID { get; } = "{" + Guid.NewGuid().ToString().ToUpperInvariant() + "}";
     }
 
     public class AddressLists : IEnumerable
@@ -516,16 +436,14 @@ namespace Microsoft.Office.Interop.Outlook
         internal ExchangeDistributionList(AddressEntry entry) { this.entry = entry; }
         public string Name => entry.Name;
         public string Address => entry.Address;
-        public string PrimarySmtpAddress => entry.Address;
         public AddressEntries GetExchangeDistributionListMembers() => entry.Members;
     }
 
-    public class Explorers : IEnumerable, ExplorersEvents_Event
+    public class Explorers : IEnumerable
     {
         readonly Application app;
         internal readonly List<Explorer> Items = new List<Explorer>();
         internal Explorers(Application app) { this.app = app; }
-        public event ExplorersEvents_NewExplorerEventHandler NewExplorer;
         public int Count => Items.Count;
         public Explorer this[object Index] => Err.At(Items, Index);
         /// <summary>Opens an explorer window on the folder and raises NewExplorer.</summary>
@@ -533,7 +451,6 @@ namespace Microsoft.Office.Interop.Outlook
         {
             var e = new Explorer(app, Folder as MAPIFolder ?? app.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox));
             Items.Add(e);
-            NewExplorer?.Invoke(e);
             e.Activate();
             return e;
         }
@@ -560,14 +477,10 @@ namespace Microsoft.Office.Interop.Outlook
         public int Top { get; set; }
         public int Width { get; set; } = 1000;
         public int Height { get; set; } = 800;
-        public OlWindowState WindowState { get; set; } = OlWindowState.olNormalWindow;
         public MAPIFolder CurrentFolder { get => folder; set { folder = value; selected.Clear(); FolderSwitch?.Invoke(); } }
-        public object CurrentView { get => folder.CurrentView; set { if (value is View v) folder.CurrentView = v; else folder.CurrentView = folder.Views[value]; } }
+        public object CurrentView => folder.CurrentView;
         public Selection Selection => new Selection(selected);
         public void AddToSelection(object Item) { if (!selected.Contains(Item)) selected.Add(Item); SelectionChange?.Invoke(); }
-        public void RemoveFromSelection(object Item) { selected.Remove(Item); SelectionChange?.Invoke(); }
-        public void ClearSelection() { selected.Clear(); SelectionChange?.Invoke(); }
-        public void SelectAllItems() { selected.Clear(); selected.AddRange(folder.items); SelectionChange?.Invoke(); }
         public void Activate() => app.activeWindow = this;
         public void Display() => Activate();
         public void Close()
@@ -626,8 +539,6 @@ namespace Microsoft.Office.Interop.Outlook
         public NameSpace Session => app.Session;
         public object CurrentItem { get; }
         public Word.Document WordEditor { get; }
-        public int EditorType => 4;
-        public bool IsWordMail() => true;
         public string Caption
         {
             get
@@ -642,7 +553,6 @@ namespace Microsoft.Office.Interop.Outlook
         public int Top { get; set; }
         public int Width { get; set; } = 900;
         public int Height { get; set; } = 700;
-        public OlWindowState WindowState { get; set; } = OlWindowState.olNormalWindow;
         /// <summary>Brings the window to the front; its mail document becomes Word's active document.</summary>
         public void Activate()
         {

@@ -18,7 +18,6 @@ namespace Microsoft.Office.Interop.Outlook
         olCategoryColorDarkOrange = 17, olCategoryColorDarkPeach = 18, olCategoryColorDarkYellow = 19, olCategoryColorDarkGreen = 20, olCategoryColorDarkTeal = 21,
         olCategoryColorDarkOlive = 22, olCategoryColorDarkBlue = 23, olCategoryColorDarkPurple = 24, olCategoryColorDarkMaroon = 25
     }
-    public enum OlCategoryShortcutKey { olCategoryShortcutKeyNone = 0, olCategoryShortcutKeyCtrlF2 = 1, olCategoryShortcutKeyCtrlF3 = 2, olCategoryShortcutKeyCtrlF4 = 3 }
     public enum OlDefaultFolders
     {
         olFolderDeletedItems = 3, olFolderOutbox = 4, olFolderSentMail = 5, olFolderInbox = 6, olFolderCalendar = 9, olFolderContacts = 10, olFolderJournal = 11,
@@ -33,9 +32,5 @@ namespace Microsoft.Office.Interop.Outlook
     public enum OlInspectorClose { olSave = 0, olDiscard = 1, olPromptForSave = 2 }
     public enum OlItemType { olMailItem = 0, olAppointmentItem = 1, olContactItem = 2, olTaskItem = 3, olJournalItem = 4, olNoteItem = 5, olPostItem = 6, olDistributionListItem = 7 }
     public enum OlMailRecipientType { olOriginator = 0, olTo = 1, olCC = 2, olBCC = 3 }
-    public enum OlObjectClass { olApplication = 0, olNamespace = 1, olFolder = 2, olExplorer = 34, olInspector = 35, olMail = 43, olReport = 46, olMeetingRequest = 53 }
     public enum OlSaveAsType { olTXT = 0, olRTF = 1, olTemplate = 2, olMSG = 3, olDoc = 4, olHTML = 5, olMSGUnicode = 9, olMHTML = 10 }
-    public enum OlSearchScope { olSearchScopeCurrentFolder = 0, olSearchScopeAllFolders = 1, olSearchScopeAllOutlookItems = 2, olSearchScopeSubfolders = 3, olSearchScopeCurrentStore = 4 }
-    public enum OlViewType { olTableView = 0, olCardView = 1, olCalendarView = 2, olIconView = 3, olTimelineView = 4, olBusinessCardView = 5, olDailyTaskListView = 6, olPeopleView = 7 }
-    public enum OlWindowState { olMaximized = 0, olMinimized = 1, olNormalWindow = 2 }
 }

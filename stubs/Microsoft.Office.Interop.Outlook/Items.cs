@@ -44,7 +44,7 @@ namespace Microsoft.Office.Interop.Outlook
             Recipients = new Recipients(app.Session);
             Attachments = new Attachments(this);
             PropertyAccessor = new PropertyAccessor(this);
-            CreationTime = LastModificationTime = DateTime.Now;
+            CreationTime = DateTime.Now;
         }
 
         public event ItemEvents_10_OpenEventHandler Open;
@@ -56,10 +56,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         public Application Application => app;
         public NameSpace Session => app.Session;
-        public OlObjectClass Class => OlObjectClass.olMail;
-        public string MessageClass { get; set; } = "IPM.Note";
         public object Parent => parent;
-        public string EntryID { get; } = Guid.NewGuid().ToString("N").ToUpperInvariant();
         public string Subject { get; set; } = string.Empty;
         public string To { get => Names(OlMailRecipientType.olTo); set => SetNames(OlMailRecipientType.olTo, value); }
         public string CC { get => Names(OlMailRecipientType.olCC); set => SetNames(OlMailRecipientType.olCC, value); }
@@ -70,16 +67,11 @@ namespace Microsoft.Office.Interop.Outlook
         public OlBodyFormat BodyFormat { get; set; } = OlBodyFormat.olFormatHTML;
         public Account SendUsingAccount { get; set; }
         public string SentOnBehalfOfName { get; set; } = string.Empty;
-        public string SenderName { get; internal set; } = string.Empty;
         public string SenderEmailAddress { get; internal set; } = string.Empty;
         public string Categories { get; set; }
-        public bool UnRead { get; set; }
         public bool Saved { get; private set; }
         public bool Sent { get; private set; }
-        public DateTime SentOn { get; private set; } = new DateTime(4501, 1, 1);
-        public DateTime ReceivedTime { get; internal set; } = new DateTime(4501, 1, 1);
-        public DateTime CreationTime { get; }
-        public DateTime LastModificationTime { get; private set; }
+        internal readonly DateTime CreationTime;
         public int Size => Encoding.UTF8.GetByteCount(Body) + Attachments.Items.Sum(a => a.Size);
 
         string Names(OlMailRecipientType t) => string.Join("; ", Recipients.Items.Where(r => r.Type == (int)t).Select(r => r.Name));
@@ -115,7 +107,7 @@ namespace Microsoft.Office.Interop.Outlook
                 BodyFormat = OlBodyFormat.olFormatHTML;
                 string body = Regex.Replace(value ?? string.Empty, "(?is)<(head|style|script)\\b.*?</\\1>", string.Empty);
                 body = Regex.Replace(body, "(?i)<br\\s*/?>|</(p|div|li|tr|h[1-6])>", "\r");
-                Doc.Content.Text = WebUtility.HtmlDecode(Regex.Replace(body, "<[^>]*>", string.Empty)).Replace("\r\n", "\r").Replace('\n', ' ').Trim(' ');
+                Doc.Content.Text = WebUtility.HtmlDecode(Regex.Replace(body, "<[^>]*>", string.Empty)).Replace("\r\n", "\r").Replace('\n', ' ').Trim(' ').TrimEnd('\r');
                 html = value; htmlOf = DocText;
             }
         }
@@ -145,7 +137,6 @@ namespace Microsoft.Office.Interop.Outlook
             Write?.Invoke(ref cancel);
             if (cancel) return;
             Saved = true;
-            LastModificationTime = DateTime.Now;
             if (parent == null) Move(app.Session.GetDefaultFolder(OlDefaultFolders.olFolderDrafts));
         }
 
@@ -163,13 +154,11 @@ namespace Microsoft.Office.Interop.Outlook
         {
             bool cancel = false;
             send?.Invoke(ref cancel);
-            if (cancel || app.OnItemSend(this)) return;
+            if (cancel) return;
             if (Recipients.Count == 0) throw new COMException("Outlook does not recognize one or more names.");
             var account = SendUsingAccount ?? (app.Session.Accounts.Count > 0 ? app.Session.Accounts[1] : null);
             SenderEmailAddress = account?.SmtpAddress ?? string.Empty;
-            SenderName = string.IsNullOrEmpty(SentOnBehalfOfName) ? account?.DisplayName ?? string.Empty : SentOnBehalfOfName;
             Sent = true;
-            SentOn = DateTime.Now;
             Move((account?.DeliveryStore ?? app.Session.DefaultStore).GetDefaultFolder(OlDefaultFolders.olFolderSentMail));
             inspector?.CloseWindow();
         }
@@ -226,18 +215,6 @@ namespace Microsoft.Office.Interop.Outlook
             m.BodyFormat = (OlBodyFormat)((int?)x.Element("BodyFormat") ?? (int)OlBodyFormat.olFormatHTML);
             return m;
         }
-
-        public MailItem Reply() => Answer("RE: ", false);
-        public MailItem ReplyAll() => Answer("RE: ", true);
-        public MailItem Forward() { var m = Answer("WG: ", false); m.Recipients.Items.Clear(); return m; }
-        MailItem Answer(string prefix, bool all)
-        {
-            var m = new MailItem(app) { Subject = prefix + Subject, BodyFormat = BodyFormat };
-            m.Recipients.Add(string.IsNullOrEmpty(SenderEmailAddress) ? SenderName : SenderEmailAddress);
-            if (all) foreach (var r in Recipients.Items) m.Recipients.Add(r.Name).Type = r.Type;
-            m.Body = "\r\n" + Body;
-            return m;
-        }
     }
 
     /// <summary>A meeting request in a folder (made by Items.Add("IPM.Schedule.Meeting.Request")).</summary>
@@ -245,16 +222,13 @@ namespace Microsoft.Office.Interop.Outlook
     {
         readonly Application app;
         Inspector inspector;
-        internal MeetingItem(Application app, string cls) { this.app = app; MessageClass = cls; Recipients = new Recipients(app.Session); }
+        internal MeetingItem(Application app) { this.app = app; Recipients = new Recipients(app.Session); }
         public Application Application => app;
         public NameSpace Session => app.Session;
-        public OlObjectClass Class => OlObjectClass.olMeetingRequest;
-        public string MessageClass { get; }
         public string Subject { get; set; } = string.Empty;
         public string Body { get; set; } = string.Empty;
         public Recipients Recipients { get; }
         public PropertyAccessor PropertyAccessor { get; } = new PropertyAccessor();
-        public DateTime ReceivedTime { get; set; } = DateTime.Now;
         public Inspector GetInspector => inspector ?? (inspector = new Inspector(app, this, null));
         public void Display(object Modal = null) => app.Inspectors.Show(GetInspector);
         public void Close(OlInspectorClose SaveMode) => inspector?.CloseWindow();
@@ -265,15 +239,12 @@ namespace Microsoft.Office.Interop.Outlook
     {
         readonly Application app;
         Inspector inspector;
-        internal ReportItem(Application app, string cls) { this.app = app; MessageClass = cls; }
+        internal ReportItem(Application app) { this.app = app; }
         public Application Application => app;
         public NameSpace Session => app.Session;
-        public OlObjectClass Class => OlObjectClass.olReport;
-        public string MessageClass { get; }
         public string Subject { get; set; } = string.Empty;
         public string Body { get; set; } = string.Empty;
         public PropertyAccessor PropertyAccessor { get; } = new PropertyAccessor();
-        public DateTime ReceivedTime { get; set; } = DateTime.Now;
         public Inspector GetInspector => inspector ?? (inspector = new Inspector(app, this, null));
         public void Display(object Modal = null) => app.Inspectors.Show(GetInspector);
         public void Close(OlInspectorClose SaveMode) => inspector?.CloseWindow();
@@ -293,7 +264,6 @@ namespace Microsoft.Office.Interop.Outlook
             return r;
         }
         public void Remove(int Index) => Items.RemoveAt(Index - 1);
-        public bool ResolveAll() => Items.Select(r => r.Resolve()).ToList().All(x => x);
         public IEnumerator GetEnumerator() => Items.GetEnumerator();
     }
 
@@ -310,14 +280,13 @@ namespace Microsoft.Office.Interop.Outlook
         public string Name { get; }
         public string Address => AddressEntry.Address;
         public int Type { get; set; } = (int)OlMailRecipientType.olTo;
-        public bool Resolved { get; private set; }
         public AddressEntry AddressEntry { get; private set; }
         public int Index => owner == null ? 0 : owner.Items.IndexOf(this) + 1;
         public bool Resolve()
         {
             var e = ns.AddressLists.Find(Name);
             if (e != null) AddressEntry = e;
-            return Resolved = e != null || Name.Contains("@");
+            return e != null || Name.Contains("@");
         }
         public void Delete() => owner?.Items.Remove(this);
     }
@@ -344,7 +313,7 @@ namespace Microsoft.Office.Interop.Outlook
             {
                 string file = Source as string ?? throw new COMException("Unsupported attachment source.");
                 if (!File.Exists(file)) throw new COMException("Cannot find this file. Verify the path and file name are correct.", unchecked((int)0x80070002));
-                a = new Attachment(this, Path.GetFileName(file), DisplayName as string ?? Path.GetFileName(file), File.ReadAllBytes(file), Type is OlAttachmentType t ? t : OlAttachmentType.olByValue) { PathName = Path.GetFullPath(file) };
+                a = new Attachment(this, Path.GetFileName(file), DisplayName as string ?? Path.GetFileName(file), File.ReadAllBytes(file), Type is OlAttachmentType t ? t : OlAttachmentType.olByValue);
             }
             Items.Add(a);
             return a;
@@ -364,7 +333,6 @@ namespace Microsoft.Office.Interop.Outlook
         }
         public string FileName { get; }
         public string DisplayName { get; set; }
-        public string PathName { get; internal set; } = string.Empty;
         public OlAttachmentType Type { get; }
         public int Size => content.Length;
         public int Index => owner.Items.IndexOf(this) + 1;
@@ -393,13 +361,5 @@ namespace Microsoft.Office.Interop.Outlook
         /// <summary>The values in the order asked for; a missing one is its error code (MAPI_E_NOT_FOUND).</summary>
         public object GetProperties(object SchemaNames)
             => ((IEnumerable)SchemaNames).Cast<object>().Select(n => Try(n.ToString(), out var v) ? v : unchecked((int)0x8004010F)).ToArray();
-        public object SetProperties(object SchemaNames, object Values)
-        {
-            var names = ((IEnumerable)SchemaNames).Cast<object>().ToList();
-            var vals = ((IEnumerable)Values).Cast<object>().ToList();
-            for (int i = 0; i < names.Count; i++) values[names[i].ToString()] = vals[i];
-            return new object[names.Count];
-        }
-        public void DeleteProperty(string SchemaName) => values.Remove(SchemaName);
     }
 }

@@ -11,26 +11,22 @@ using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Interop.Word
 {
-    public delegate void ApplicationEvents4_StartupEventHandler();
     public delegate void ApplicationEvents4_QuitEventHandler();
     public delegate void ApplicationEvents4_DocumentChangeEventHandler();
     public delegate void ApplicationEvents4_DocumentOpenEventHandler(Document Doc);
     public delegate void ApplicationEvents4_NewDocumentEventHandler(Document Doc);
     public delegate void ApplicationEvents4_DocumentBeforeCloseEventHandler(Document Doc, ref bool Cancel);
     public delegate void ApplicationEvents4_DocumentBeforeSaveEventHandler(Document Doc, ref bool SaveAsUI, ref bool Cancel);
-    public delegate void ApplicationEvents4_WindowActivateEventHandler(Document Doc, Window Wn);
     public delegate void ApplicationEvents4_WindowSelectionChangeEventHandler(Selection Sel);
 
     public interface ApplicationEvents4_Event
     {
-        event ApplicationEvents4_StartupEventHandler Startup;
         event ApplicationEvents4_QuitEventHandler Quit;
         event ApplicationEvents4_DocumentChangeEventHandler DocumentChange;
         event ApplicationEvents4_DocumentOpenEventHandler DocumentOpen;
         event ApplicationEvents4_NewDocumentEventHandler NewDocument;
         event ApplicationEvents4_DocumentBeforeCloseEventHandler DocumentBeforeClose;
         event ApplicationEvents4_DocumentBeforeSaveEventHandler DocumentBeforeSave;
-        event ApplicationEvents4_WindowActivateEventHandler WindowActivate;
         event ApplicationEvents4_WindowSelectionChangeEventHandler WindowSelectionChange;
     }
 
@@ -53,7 +49,6 @@ namespace Microsoft.Office.Interop.Word
         internal ApplicationEvents4_NewDocumentEventHandler newDocument;
         internal ApplicationEvents4_DocumentBeforeCloseEventHandler beforeClose;
         internal ApplicationEvents4_DocumentBeforeSaveEventHandler beforeSave;
-        internal ApplicationEvents4_WindowActivateEventHandler windowActivate;
         internal ApplicationEvents4_WindowSelectionChangeEventHandler selectionChange;
 
         public Application Application => (Application)this;
@@ -61,25 +56,18 @@ namespace Microsoft.Office.Interop.Word
         public string Version => "16.0";
         public string Build => "16.0";
         public string Path => System.IO.Path.GetDirectoryName(typeof(_Application).Assembly.Location);
-        public string StartupPath { get => Options.get_DefaultFilePath(WdDefaultFilePath.wdStartupPath); set => Options.set_DefaultFilePath(WdDefaultFilePath.wdStartupPath, value); }
         public string Caption { get; set; } = "Microsoft Word";
-        public string UserName { get; set; } = Environment.UserName;
-        public string UserInitials { get; set; } = string.Empty;
-        public string StatusBar { get; set; } = string.Empty;
         public bool Visible { get; set; }
         public bool ScreenUpdating { get; set; } = true;
-        public WdAlertLevel DisplayAlerts { get; set; } = WdAlertLevel.wdAlertsAll;
         public int Left { get; set; }
         public int Top { get; set; }
         public int Width { get; set; } = 800;
         public int Height { get; set; } = 600;
-        public int WindowState { get; set; }
         public int Language => CultureInfo.CurrentUICulture.LCID;
 
         public Documents Documents { get; }
         public Document ActiveDocument => active ?? throw new COMException("This command is not available because no document is open.", unchecked((int)0x800A1098));
         public Window ActiveWindow => ActiveDocument.ActiveWindow;
-        public Windows Windows => new Windows(Documents.Items.Select(d => d.ActiveWindow));
         public Selection Selection => ActiveWindow.Selection;
         public Options Options { get; }
         public Dialogs Dialogs { get; } = new Dialogs();
@@ -89,16 +77,11 @@ namespace Microsoft.Office.Interop.Word
         object context;
         public KeyBindings KeyBindings => CustomizationContext is _Document d ? d.keys : ((Template)CustomizationContext).keys;
         public Languages Languages { get; } = new Languages();
-        public ListGalleries ListGalleries { get; } = new ListGalleries();
         public Core.CommandBars CommandBars { get; } = new Core.CommandBars();
 
         public void Activate() { }
-        public void ScreenRefresh() { }
-        public object Run(string MacroName, params object[] args) => null;
         public float CentimetersToPoints(float Centimeters) => Centimeters * 72f / 2.54f;
         public float PointsToCentimeters(float Points) => Points * 2.54f / 72f;
-        public float MillimetersToPoints(float Millimeters) => Millimeters * 72f / 25.4f;
-        public float InchesToPoints(float Inches) => Inches * 72f;
         public float LinesToPoints(float Lines) => Lines * 12f;
         public float PointsToLines(float Points) => Points / 12f;
 
@@ -115,7 +98,6 @@ namespace Microsoft.Office.Interop.Word
             if (active == d) return;
             active = d;
             documentChange?.Invoke();
-            if (d != null) windowActivate?.Invoke(d, d.ActiveWindow);
         }
         internal void OnNewDocument(Document d) => newDocument?.Invoke(d);
         internal void OnDocumentOpen(Document d) => documentOpen?.Invoke(d);
@@ -129,17 +111,13 @@ namespace Microsoft.Office.Interop.Word
     {
         public Application() { }
 
-        public event ApplicationEvents4_StartupEventHandler Startup;
         event ApplicationEvents4_QuitEventHandler ApplicationEvents4_Event.Quit { add => quit += value; remove => quit -= value; }
         public event ApplicationEvents4_DocumentChangeEventHandler DocumentChange { add => documentChange += value; remove => documentChange -= value; }
         public event ApplicationEvents4_DocumentOpenEventHandler DocumentOpen { add => documentOpen += value; remove => documentOpen -= value; }
         public event ApplicationEvents4_NewDocumentEventHandler NewDocument { add => newDocument += value; remove => newDocument -= value; }
         public event ApplicationEvents4_DocumentBeforeCloseEventHandler DocumentBeforeClose { add => beforeClose += value; remove => beforeClose -= value; }
         public event ApplicationEvents4_DocumentBeforeSaveEventHandler DocumentBeforeSave { add => beforeSave += value; remove => beforeSave -= value; }
-        public event ApplicationEvents4_WindowActivateEventHandler WindowActivate { add => windowActivate += value; remove => windowActivate -= value; }
         public event ApplicationEvents4_WindowSelectionChangeEventHandler WindowSelectionChange { add => selectionChange += value; remove => selectionChange -= value; }
-        /// <summary>Raises Startup, as Word does once it has started.</summary>
-        internal void OnStartup() => Startup?.Invoke();
     }
 
     public class ApplicationClass : Application
@@ -160,13 +138,8 @@ namespace Microsoft.Office.Interop.Word
             paths[WdDefaultFilePath.wdTempFilePath] = System.IO.Path.GetTempPath();
         }
         public string get_DefaultFilePath(WdDefaultFilePath Path) => paths.TryGetValue(Path, out var p) ? p : string.Empty;
-        public void set_DefaultFilePath(WdDefaultFilePath Path, string value) => paths[Path] = value;
 
         public bool Overtype { get => b.G(false); set => b.S(value); }
-        public bool ReplaceSelection { get => b.G(true); set => b.S(value); }
-        public bool CheckSpellingAsYouType { get => b.G(true); set => b.S(value); }
-        public bool CheckGrammarAsYouType { get => b.G(true); set => b.S(value); }
-        public bool SaveNormalPrompt { get => b.G(false); set => b.S(value); }
         public bool AutoFormatApplyHeadings { get => b.G(true); set => b.S(value); }
         public bool AutoFormatApplyLists { get => b.G(true); set => b.S(value); }
         public bool AutoFormatApplyBulletedLists { get => b.G(true); set => b.S(value); }
@@ -178,8 +151,6 @@ namespace Microsoft.Office.Interop.Word
         public bool AutoFormatReplacePlainTextEmphasis { get => b.G(true); set => b.S(value); }
         public bool AutoFormatReplaceHyperlinks { get => b.G(true); set => b.S(value); }
         public bool AutoFormatPreserveStyles { get => b.G(true); set => b.S(value); }
-        public bool AutoFormatAsYouTypeApplyNumberedLists { get => b.G(true); set => b.S(value); }
-        public bool AutoFormatAsYouTypeApplyBulletedLists { get => b.G(true); set => b.S(value); }
     }
 
     public class Dialogs : WordList<Dialog>
@@ -203,8 +174,6 @@ namespace Microsoft.Office.Interop.Word
         public WdWordDialogTab DefaultTab { get; set; }
         public int Show(ref object TimeOut) => Show();
         public int Show(object TimeOut = null) => 0;
-        public int Display(object TimeOut = null) => 0;
-        public void Execute() { }
     }
 
     public class KeyBindings : WordList<KeyBinding>
@@ -230,10 +199,7 @@ namespace Microsoft.Office.Interop.Word
         public WdKeyCategory KeyCategory { get; }
         public string Command { get; }
         public int KeyCode { get; }
-        public string KeyString => string.Join("+", new[] { (1024, "Alt"), (512, "Ctrl"), (256, "Shift") }.Where(m => (KeyCode & m.Item1) != 0).Select(m => m.Item2)
-            .Concat(new[] { ((System.Windows.Forms.Keys)(KeyCode & 255)).ToString() }));
         public void Clear() => owner.Items.Remove(this);
-        public void Disable() => Clear();
     }
 
     public class Languages : WordList<Language>
@@ -252,7 +218,6 @@ namespace Microsoft.Office.Interop.Word
         public string NameLocal => Culture?.DisplayName ?? Name;
         /// <summary>Proofing tools: a dictionary for every real language (not for "no proofing").</summary>
         public Dictionary ActiveSpellingDictionary => Culture == null ? null : new Dictionary(Name, ID);
-        public Dictionary ActiveGrammarDictionary => ActiveSpellingDictionary;
     }
 
     public class Dictionary

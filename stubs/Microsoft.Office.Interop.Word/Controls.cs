@@ -49,19 +49,15 @@ namespace Microsoft.Office.Interop.Word
         public string Title { get; set; }
         public bool LockContents { get; set; }
         public bool LockContentControl { get; set; }
-        public bool Temporary { get; set; }
-        public bool MultiLine { get; set; }
         public bool Checked { get => range.Text == "\u2612"; set => Range.Text = value ? "\u2612" : "\u2610"; }
         public string DateDisplayFormat { get; set; } = "dd.MM.yyyy";
         public WdLanguageID DateDisplayLocale { get; set; } = WdLanguageID.wdGerman;
         public WdContentControlDateStorageFormat DateStorageFormat { get; set; }
         public int Color { get; set; } = (int)WdColor.wdColorAutomatic;
-        public object DefaultTextStyle { get; set; }
         public ContentControlListEntries DropdownListEntries { get; }
         public XMLMapping XMLMapping => mapping ?? (mapping = new XMLMapping(this));
         XMLMapping mapping;
         public BuildingBlock PlaceholderText { get; private set; }
-        public bool ShowingPlaceholderText => range.start == range.end;
         public ContentControl ParentContentControl => doc.contentControls.Where(c => c != this && c.range.story == range.story && c.range.start <= range.start && range.end <= c.range.end)
             .OrderBy(c => c.range.end - c.range.start).FirstOrDefault();
 
@@ -72,9 +68,6 @@ namespace Microsoft.Office.Interop.Word
             if (DeleteContents) Range.Text = string.Empty;
             doc.contentControls.Remove(this);
         }
-        public void Copy() => Range.Copy();
-        public void Cut() { Copy(); Delete(true); }
-        public void Ungroup() => doc.contentControls.Remove(this);
     }
 
     public class BuildingBlock
@@ -115,13 +108,11 @@ namespace Microsoft.Office.Interop.Word
     {
         readonly ContentControl cc;
         internal XMLMapping(ContentControl cc) { this.cc = cc; }
-        public bool IsMapped => XPath != null;
         public string XPath { get; private set; }
-        public string PrefixMappings { get; private set; }
         public Core.CustomXMLPart CustomXMLPart { get; private set; }
         public bool SetMapping(string XPath, string PrefixMapping = "", Core.CustomXMLPart Source = null)
         {
-            this.XPath = XPath; PrefixMappings = PrefixMapping; CustomXMLPart = Source;
+            this.XPath = XPath; CustomXMLPart = Source;
             return true;
         }
         public void Delete() { XPath = null; CustomXMLPart = null; }
@@ -151,8 +142,6 @@ namespace Microsoft.Office.Interop.Word
         }
         /// <summary>Updates every field; returns 0 as Word does when no field failed.</summary>
         public int Update() { foreach (var f in Items) f.Update(); return 0; }
-        public void Unlink() { foreach (var f in Items) f.Unlink(); }
-        public void ToggleShowCodes() { foreach (var f in Items) f.ShowCodes = !f.ShowCodes; }
     }
 
     /// <summary>A field: its code is a story of its own, its result a span of the document's text.</summary>
@@ -195,14 +184,12 @@ namespace Microsoft.Office.Interop.Word
             }
         }
         public bool Locked { get; set; }
-        public bool ShowCodes { get; set; }
         public int Index => doc.Fields.Items.IndexOf(this) + 1;
         public Field Next => doc.Fields.Items.SkipWhile(f => f != this).Skip(1).FirstOrDefault();
         public Field Previous => doc.Fields.Items.TakeWhile(f => f != this).LastOrDefault();
         public Application Application => doc.Application;
         public void Select() => result.Select();
-        public void Unlink() => doc.fields.Remove(this);
-        public void Delete() { Result.Text = string.Empty; Unlink(); }
+        public void Delete() { Result.Text = string.Empty; doc.fields.Remove(this); }
 
         /// <summary>Recomputes the result from the code (document properties and variables, dates, bookmarks, button texts).</summary>
         public bool Update()
@@ -220,7 +207,7 @@ namespace Microsoft.Office.Interop.Word
                 case WdFieldType.wdFieldSaveDate: case WdFieldType.wdFieldCreateDate:
                     value = Show(DateTime.Now); break;
                 case WdFieldType.wdFieldDocProperty:
-                    var pv = Property(doc.CustomDocumentProperties, arg) ?? Property(doc.BuiltInDocumentProperties, arg);
+                    var pv = Property(doc.CustomDocumentProperties, arg);
                     value = pv != null ? Show(pv) : "Error! Unknown document property name.";
                     break;
                 case WdFieldType.wdFieldDocVariable:
@@ -231,7 +218,7 @@ namespace Microsoft.Office.Interop.Word
                     value = string.Join(" ", t.Skip(2).Where(x => !x.StartsWith("\\"))); break;
                 case WdFieldType.wdFieldMergeField: value = "\u00AB" + arg + "\u00BB"; break;
                 case WdFieldType.wdFieldFileName: value = doc.Name; break;
-                case WdFieldType.wdFieldAuthor: case WdFieldType.wdFieldUserName: value = doc.Application.UserName; break;
+                case WdFieldType.wdFieldAuthor: case WdFieldType.wdFieldUserName: value = Environment.UserName; break;
                 case WdFieldType.wdFieldPage: case WdFieldType.wdFieldNumPages: case WdFieldType.wdFieldSection: value = "1"; break;
                 case WdFieldType.wdFieldQuote: value = arg; break;
                 case WdFieldType.wdFieldHyperlink: value = result.start == result.end ? arg : null; break;
@@ -278,23 +265,12 @@ namespace Microsoft.Office.Interop.Word
         internal FormField(Document doc, Field fld, string name)
         {
             this.doc = doc; this.fld = fld; Name = name;
-            TextInput = new TextInput(this); CheckBox = new CheckBox(this); DropDown = new DropDown(this);
         }
         public string Name { get; set; }
         public WdFieldType Type => fld.Type;
         public Range Range => fld.Result;
         public string Result { get => fld.result.Text; set => Range.Text = value; }
         public bool Enabled { get; set; } = true;
-        public TextInput TextInput { get; }
-        public CheckBox CheckBox { get; }
-        public DropDown DropDown { get; }
-        public string StatusText { get; set; } = string.Empty;
-        public string HelpText { get; set; } = string.Empty;
-        public bool OwnStatus { get; set; }
-        public bool OwnHelp { get; set; }
-        public string EntryMacro { get; set; } = string.Empty;
-        public string ExitMacro { get; set; } = string.Empty;
-        public bool CalculateOnExit { get; set; }
         List<FormField> Order => doc.formFields.Where(f => f.fld.result.story == fld.result.story).OrderBy(f => f.fld.result.start).ToList();
         public FormField Next { get { var l = Order; int i = l.IndexOf(this); return i + 1 < l.Count ? l[i + 1] : null; } }
         public FormField Previous { get { var l = Order; int i = l.IndexOf(this); return i > 0 ? l[i - 1] : null; } }
@@ -302,76 +278,12 @@ namespace Microsoft.Office.Interop.Word
         public void Delete() { fld.Delete(); doc.formFields.Remove(this); }
     }
 
-    public class TextInput
-    {
-        readonly FormField ff;
-        internal TextInput(FormField ff) { this.ff = ff; }
-        public string Default { get; set; } = string.Empty;
-        public string Format { get; set; } = string.Empty;
-        public int Width { get; set; }
-        public bool Valid => ff.Type == WdFieldType.wdFieldFormTextInput;
-        public void EditType(object Type, object Default = null, object Format = null, object Enabled = null)
-        {
-            if (Default is string d) { this.Default = d; ff.Result = d; }
-            if (Format is string f) this.Format = f;
-            if (Enabled is bool e) ff.Enabled = e;
-        }
-        public void Clear() => ff.Result = string.Empty;
-    }
-
-    public class CheckBox
-    {
-        readonly FormField ff;
-        internal CheckBox(FormField ff) { this.ff = ff; }
-        public bool Value { get => ff.Result == "\u2612"; set => ff.Result = value ? "\u2612" : "\u2610"; }
-        public bool Default { get; set; }
-        public float Size { get; set; } = 10f;
-        public bool AutoSize { get; set; } = true;
-        public bool Valid => ff.Type == WdFieldType.wdFieldFormCheckBox;
-    }
-
-    public class DropDown
-    {
-        readonly FormField ff;
-        internal DropDown(FormField ff) { this.ff = ff; ListEntries = new ListEntries(this); }
-        public ListEntries ListEntries { get; }
-        public int Default { get; set; } = 1;
-        public bool Valid => ff.Type == WdFieldType.wdFieldFormDropDown;
-        /// <summary>The chosen entry (1-based); choosing shows its name as the result.</summary>
-        public int Value { get => value; set { this.value = value; ff.Result = ListEntries[value].Name; } }
-        int value = 1;
-    }
-
-    public class ListEntries : WordList<ListEntry>
-    {
-        readonly DropDown dd;
-        internal ListEntries(DropDown dd) { this.dd = dd; }
-        public ListEntry this[object Index] => Index is string n ? Items.FirstOrDefault(e => e.Name == n) ?? throw Err.NoMember() : At(Err.Opt(Index, 1));
-        public ListEntry Add(string Name, object Index = null)
-        {
-            var e = new ListEntry(this, Name);
-            Items.Insert(Math.Min(Err.Opt(Index, Count + 1) - 1, Count), e);
-            return e;
-        }
-        public void Clear() => Items.Clear();
-    }
-
-    public class ListEntry
-    {
-        readonly ListEntries owner;
-        internal ListEntry(ListEntries owner, string name) { this.owner = owner; Name = name; }
-        public string Name { get; set; }
-        public int Index => owner.Items.IndexOf(this) + 1;
-        public void Delete() => owner.Items.Remove(this);
-    }
-
     public class Bookmarks : WordList<Bookmark>
     {
         readonly Range parent;
-        internal Bookmarks(Range parent, IEnumerable<Bookmark> items) : base(items.Where(b => parent.story.Doc.ShowHiddenBookmarks || !b.Name.StartsWith("_"))) { this.parent = parent; }
-        internal Bookmarks(Range parent, Func<IEnumerable<Bookmark>> items) : base(() => items().Where(b => parent.story.Doc.ShowHiddenBookmarks || !b.Name.StartsWith("_"))) { this.parent = parent; }
+        internal Bookmarks(Range parent, IEnumerable<Bookmark> items) : base(items) { this.parent = parent; }
+        internal Bookmarks(Range parent, Func<IEnumerable<Bookmark>> items) : base(items) { this.parent = parent; }
         public Bookmark this[object Index] => Index is string n ? parent.story.Doc.bookmarks.FirstOrDefault(b => string.Equals(b.Name, n, StringComparison.OrdinalIgnoreCase)) ?? throw Err.NoMember() : At(Err.Opt(Index, 1));
-        public bool ShowHidden { get => parent.story.Doc.ShowHiddenBookmarks; set => parent.story.Doc.ShowHiddenBookmarks = value; }
         public bool Exists(string Name) => parent.story.Doc.bookmarks.Any(b => string.Equals(b.Name, Name, StringComparison.OrdinalIgnoreCase));
 
         static readonly Regex validName = new Regex(@"^[\p{L}_][\p{L}\p{N}_]{0,39}$");
@@ -399,26 +311,8 @@ namespace Microsoft.Office.Interop.Word
         public int Start { get => range.start; set => range.Start = value; }
         public int End { get => range.end; set => range.End = value; }
         public bool Empty => range.start == range.end;
-        public WdStoryType StoryType => range.story.Type;
         public void Select() => range.Select();
         public void Delete() => doc.bookmarks.Remove(this);
         public Bookmark Copy(string Name) => doc.Bookmarks.Add(Name, range);
-    }
-
-    public class Hyperlinks : WordList<Hyperlink>
-    {
-        internal Hyperlinks(IEnumerable<Field> fields) : base(fields.Select(f => new Hyperlink(f))) { }
-        public Hyperlink this[object Index] => At(Err.Opt(Index, 1));
-    }
-
-    /// <summary>A HYPERLINK field seen as a link: its address is the field's first argument.</summary>
-    public class Hyperlink
-    {
-        readonly Field f;
-        internal Hyperlink(Field f) { this.f = f; }
-        public string Address => Regex.Match(f.Code.Text, "\"([^\"]*)\"").Groups[1].Value;
-        public string TextToDisplay { get => f.Result.Text; set => f.Result.Text = value; }
-        public Range Range => f.Result;
-        public void Delete() => f.Unlink();
     }
 }

@@ -66,7 +66,6 @@ namespace Microsoft.Office.Interop.Word
         public Fields Fields => new Fields(Content, () => fields.Where(f => f.Result.story == main));
         public FormFields FormFields => new FormFields(Content, () => formFields.Where(f => f.Range.story == main));
         internal bool formFieldsShaded = true;
-        internal bool ShowHiddenBookmarks;
         public Bookmarks Bookmarks => new Bookmarks(Content, () => bookmarks.OrderBy(b => b.Name, StringComparer.OrdinalIgnoreCase));
         public ContentControls ContentControls => new ContentControls(Content, () => contentControls.Where(c => c.range?.story == main));
         public InlineShapes InlineShapes => new InlineShapes(Content, () => inlineShapes.Where(s => s.Range.story == main));
@@ -74,12 +73,9 @@ namespace Microsoft.Office.Interop.Word
         public Variables Variables { get; } = new Variables();
         public Styles Styles { get; }
         public Sections Sections { get; }
-        public ListTemplates ListTemplates { get; } = new ListTemplates();
         public Core.CustomXMLParts CustomXMLParts { get; } = new Core.CustomXMLParts();
         public object CustomDocumentProperties { get; } = new Core.DocumentProperties();
-        public object BuiltInDocumentProperties { get; } = new Core.DocumentProperties();
         public Window ActiveWindow { get; }
-        public Windows Windows => new Windows(new[] { ActiveWindow });
         public object AttachedTemplate
         {
             get => template ?? Application.NormalTemplate;
@@ -87,7 +83,6 @@ namespace Microsoft.Office.Interop.Word
         }
         public bool TrackRevisions { get; set; }
         public WdDocumentKind Kind { get; set; }
-        public float DefaultTabStop { get; set; } = 35.4f;
         public bool FormattingShowClear { get; set; }
         public bool FormattingShowFont { get; set; }
         public bool FormattingShowParagraph { get; set; }
@@ -100,7 +95,6 @@ namespace Microsoft.Office.Interop.Word
         public bool AutoFormatOverride { get; set; }
         public bool LockTheme { get; set; }
         public bool LockQuickStyleSet { get; set; }
-        public bool UpdateStylesOnOpen { get; set; }
 
         public WdProtectionType ProtectionType { get; private set; } = WdProtectionType.wdNoProtection;
         public void Protect(WdProtectionType Type, ref object NoReset, ref object Password, ref object UseIRM, ref object EnforceStyleLock)
@@ -120,10 +114,6 @@ namespace Microsoft.Office.Interop.Word
 
         public void Activate() => Application.Activate((Document)this);
         public void Select() => Content.Select();
-        public void UndoClear() { }
-        public bool Undo(object Times = null) => false;
-        public void UpdateStyles() { }
-        public void CopyStylesFromTemplate(string Template) { }
         public void SendMail() { }
 
         public void Close(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument) => Close(SaveChanges);
@@ -240,12 +230,6 @@ namespace Microsoft.Office.Interop.Word
         internal void Remove(Document d) { Items.Remove(d); app.Activate(Items.LastOrDefault()); }
     }
 
-    public class Windows : WordList<Window>
-    {
-        internal Windows(IEnumerable<Window> w) : base(w) { }
-        public Window this[object Index] => At(Err.Opt(Index, 1));
-    }
-
     /// <summary>A document's window: its caption, view and selection.</summary>
     public class Window
     {
@@ -260,16 +244,7 @@ namespace Microsoft.Office.Interop.Word
         public int Width { get; set; } = 800;
         public int Height { get; set; } = 600;
         public bool Visible { get; set; } = true;
-        public int WindowState { get; set; }
         public void Activate() => Document.Activate();
-        public Pane ActivePane => new Pane(this);
-    }
-
-    public class Pane
-    {
-        internal Pane(Window w) { View = w.View; Selection = w.Selection; }
-        public View View { get; }
-        public Selection Selection { get; }
     }
 
     public class View
@@ -278,10 +253,6 @@ namespace Microsoft.Office.Interop.Word
         public Zoom Zoom { get; } = new Zoom();
         public WdFieldShading FieldShading { get; set; } = WdFieldShading.wdFieldShadingWhenSelected;
         public bool ShowBookmarks { get; set; }
-        public bool ShowFieldCodes { get; set; }
-        public bool ShowAll { get; set; }
-        public bool ShowHiddenText { get; set; }
-        public bool DisplayPageBoundaries { get; set; } = true;
     }
 
     public class Zoom
@@ -318,7 +289,6 @@ namespace Microsoft.Office.Interop.Word
         internal Sections(Document doc) { Items.Add(new Section(doc)); }
         public Section this[int Index] => At(Index);
         public Section First => At(1);
-        public Section Last => At(Count);
     }
 
     public class Section
@@ -332,24 +302,8 @@ namespace Microsoft.Office.Interop.Word
         internal readonly Document Document;
         public HeadersFooters Headers { get; }
         public HeadersFooters Footers { get; }
-        public PageSetup PageSetup { get; } = new PageSetup();
         public Range Range => Document.Content;
         public int Index => 1;
-    }
-
-    public class PageSetup
-    {
-        internal readonly Bag b = new Bag();
-        public int DifferentFirstPageHeaderFooter { get => b.G(0); set => b.S(value); }
-        public int OddAndEvenPagesHeaderFooter { get => b.G(0); set => b.S(value); }
-        public float TopMargin { get => b.G(70.85f); set => b.S(value); }
-        public float BottomMargin { get => b.G(56.7f); set => b.S(value); }
-        public float LeftMargin { get => b.G(70.85f); set => b.S(value); }
-        public float RightMargin { get => b.G(70.85f); set => b.S(value); }
-        public float PageWidth { get => b.G(595.3f); set => b.S(value); }
-        public float PageHeight { get => b.G(841.9f); set => b.S(value); }
-        public float HeaderDistance { get => b.G(35.4f); set => b.S(value); }
-        public float FooterDistance { get => b.G(35.4f); set => b.S(value); }
     }
 
     public class HeadersFooters : WordList<HeaderFooter>
@@ -367,27 +321,18 @@ namespace Microsoft.Office.Interop.Word
         readonly Story story;
         internal HeaderFooter(Section s, WdHeaderFooterIndex index, bool header)
         {
-            section = s; Index = index; IsHeader = header;
+            section = s; Index = index; Exists = index == WdHeaderFooterIndex.wdHeaderFooterPrimary;
             var type = index == WdHeaderFooterIndex.wdHeaderFooterPrimary ? (header ? WdStoryType.wdPrimaryHeaderStory : WdStoryType.wdPrimaryFooterStory)
                 : index == WdHeaderFooterIndex.wdHeaderFooterFirstPage ? (header ? WdStoryType.wdFirstPageHeaderStory : WdStoryType.wdFirstPageFooterStory)
                 : header ? WdStoryType.wdEvenPagesHeaderStory : WdStoryType.wdEvenPagesFooterStory;
             story = new Story(s.Document, type) { Owner = this };
         }
         public WdHeaderFooterIndex Index { get; }
-        public bool IsHeader { get; }
         public bool LinkToPrevious { get; set; }
         public Range Range => new Range(story, 0, story.Text.Length);
         public Shapes Shapes => section.Document.Shapes;
-        public bool Exists
-        {
-            get => Index == WdHeaderFooterIndex.wdHeaderFooterPrimary
-                || (Index == WdHeaderFooterIndex.wdHeaderFooterFirstPage ? section.PageSetup.DifferentFirstPageHeaderFooter : section.PageSetup.OddAndEvenPagesHeaderFooter) != 0;
-            set
-            {
-                if (Index == WdHeaderFooterIndex.wdHeaderFooterFirstPage) section.PageSetup.DifferentFirstPageHeaderFooter = value ? -1 : 0;
-                else if (Index == WdHeaderFooterIndex.wdHeaderFooterEvenPages) section.PageSetup.OddAndEvenPagesHeaderFooter = value ? -1 : 0;
-            }
-        }
+        /// <summary>The primary header or footer always exists; first-page and even-page ones when set.</summary>
+        public bool Exists { get; set; }
     }
 
     /// <summary>A template (Normal, or one attached to a document): named by its file, holding key bindings.</summary>
@@ -464,8 +409,7 @@ namespace Microsoft.Office.Interop.Word
         internal static string ToRtf(string text)
         {
             var sb = new StringBuilder(@"{\rtf1\ansi\ansicpg1252\deff0{\fonttbl{\f0 Calibri;}}\f0\fs22 ");
-            string t = text.EndsWith("\r") ? text.Substring(0, text.Length - 1) : text;
-            foreach (char c in t)
+            foreach (char c in text)
             {
                 if (c == '\r') sb.Append("\\par\r\n");
                 else if (c == '\t') sb.Append("\\tab ");

@@ -1,7 +1,6 @@
 // Stand-in for Word's interop library (Microsoft.Office.Interop.Word): enumerations with Word's own numbers.
 namespace Microsoft.Office.Interop.Word
 {
-    public enum WdAlertLevel { wdAlertsNone = 0, wdAlertsAll = -1, wdAlertsMessageBox = -2 }
     public enum WdAutoFitBehavior { wdAutoFitFixed = 0, wdAutoFitContent = 1, wdAutoFitWindow = 2 }
     public enum WdBorderType { wdBorderTop = -1, wdBorderLeft = -2, wdBorderBottom = -3, wdBorderRight = -4, wdBorderHorizontal = -5, wdBorderVertical = -6, wdBorderDiagonalDown = -7, wdBorderDiagonalUp = -8 }
     public enum WdBuiltinStyle
@@ -67,7 +66,6 @@ namespace Microsoft.Office.Interop.Word
         wdMaximumNumberOfRows = 15, wdStartOfRangeColumnNumber = 16, wdEndOfRangeColumnNumber = 17, wdMaximumNumberOfColumns = 18,
         wdInHeaderFooter = 28, wdAtEndOfRowMarker = 31, wdHeaderFooterType = 33, wdInWordMail = 37, wdInFieldCode = 44, wdInFieldResult = 45, wdInContentControl = 46
     }
-    public enum WdInlineShapeType { wdInlineShapeEmbeddedOLEObject = 1, wdInlineShapeLinkedOLEObject = 2, wdInlineShapePicture = 3, wdInlineShapeLinkedPicture = 4 }
     public enum WdKeyCategory
     {
         wdKeyCategoryNil = -1, wdKeyCategoryDisable = 0, wdKeyCategoryCommand = 1, wdKeyCategoryMacro = 2, wdKeyCategoryFont = 3,
@@ -94,7 +92,6 @@ namespace Microsoft.Office.Interop.Word
         wdLineWidth025pt = 2, wdLineWidth050pt = 4, wdLineWidth075pt = 6, wdLineWidth100pt = 8, wdLineWidth150pt = 12, wdLineWidth225pt = 18,
         wdLineWidth300pt = 24, wdLineWidth450pt = 36, wdLineWidth600pt = 48
     }
-    public enum WdListGalleryType { wdBulletGallery = 1, wdNumberGallery = 2, wdOutlineNumberGallery = 3 }
     public enum WdListLevelAlignment { wdListLevelAlignLeft = 0, wdListLevelAlignCenter = 1, wdListLevelAlignRight = 2 }
     public enum WdListNumberStyle
     {
@@ -122,7 +119,6 @@ namespace Microsoft.Office.Interop.Word
         wdFormatXML = 11, wdFormatXMLDocument = 12, wdFormatXMLDocumentMacroEnabled = 13, wdFormatXMLTemplate = 14, wdFormatXMLTemplateMacroEnabled = 15,
         wdFormatDocumentDefault = 16, wdFormatPDF = 17, wdFormatXPS = 18, wdFormatFlatXML = 19, wdFormatOpenDocumentText = 23
     }
-    public enum WdSaveOptions { wdDoNotSaveChanges = 0, wdSaveChanges = -1, wdPromptToSaveChanges = -2 }
     public enum WdSelectionType
     {
         wdNoSelection = 0, wdSelectionIP = 1, wdSelectionNormal = 2, wdSelectionFrame = 3, wdSelectionColumn = 4, wdSelectionRow = 5,

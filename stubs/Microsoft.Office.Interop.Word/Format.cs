@@ -53,27 +53,16 @@ namespace Microsoft.Office.Interop.Word
         internal Font(Bag b, object parent = null) { this.b = b; Parent = parent; }
         public object Parent { get; }
         public string Name { get => b.G("Calibri"); set => b.S(value); }
-        public string NameAscii { get => b.G(Name); set => b.S(value); }
-        public string NameOther { get => b.G(Name); set => b.S(value); }
-        public string NameBi { get => b.G(Name); set => b.S(value); }
         public float Size { get => b.G(11f); set => b.S(value); }
-        public float SizeBi { get => b.G(Size); set => b.S(value); }
         public int Bold { get => b.G(0); set => b.S(value); }
         public int Italic { get => b.G(0); set => b.S(value); }
         public WdUnderline Underline { get => b.G(WdUnderline.wdUnderlineNone); set => b.S(value); }
         public WdColor Color { get => b.G(WdColor.wdColorAutomatic); set => b.S(value); }
-        public WdColorIndex ColorIndex { get => b.G(WdColorIndex.wdAuto); set => b.S(value); }
         public int Hidden { get => b.G(0); set => b.S(value); }
         public int Superscript { get => b.G(0); set => b.S(value); }
         public int Subscript { get => b.G(0); set => b.S(value); }
-        public int SmallCaps { get => b.G(0); set => b.S(value); }
-        public int AllCaps { get => b.G(0); set => b.S(value); }
-        public int StrikeThrough { get => b.G(0); set => b.S(value); }
-        public int DoubleStrikeThrough { get => b.G(0); set => b.S(value); }
         public float Spacing { get => b.G(0f); set => b.S(value); }
         public int Position { get => b.G(0); set => b.S(value); }
-        public int Scaling { get => b.G(100); set => b.S(value); }
-        public float Kerning { get => b.G(0f); set => b.S(value); }
         public ColorFormat TextColor => new ColorFormat(this);
         public Shading Shading => new Shading(b.Sub("Shading."));
         public Borders Borders => new Borders(b.Sub("Borders."));
@@ -96,8 +85,6 @@ namespace Microsoft.Office.Interop.Word
         public WdParagraphAlignment Alignment { get => b.G(WdParagraphAlignment.wdAlignParagraphLeft); set => b.S(value); }
         public float SpaceBefore { get => b.G(0f); set => b.S(value); }
         public float SpaceAfter { get => b.G(8f); set => b.S(value); }
-        public int SpaceBeforeAuto { get => b.G(0); set => b.S(value); }
-        public int SpaceAfterAuto { get => b.G(0); set => b.S(value); }
         public WdLineSpacing LineSpacingRule { get => b.G(WdLineSpacing.wdLineSpaceMultiple); set => b.S(value); }
         public float LineSpacing { get => b.G(12.95f); set => b.S(value); }
         public float LeftIndent { get => b.G(0f); set => b.S(value); }
@@ -107,8 +94,6 @@ namespace Microsoft.Office.Interop.Word
         public int KeepTogether { get => b.G(0); set => b.S(value); }
         public int KeepWithNext { get => b.G(0); set => b.S(value); }
         public int PageBreakBefore { get => b.G(0); set => b.S(value); }
-        public int NoLineNumber { get => b.G(0); set => b.S(value); }
-        public int Hyphenation { get => b.G(-1); set => b.S(value); }
         public WdOutlineLevel OutlineLevel { get => b.G(WdOutlineLevel.wdOutlineLevelBodyText); set => b.S(value); }
         public TabStops TabStops => b.Own<TabStops>(from => new TabStops(from), "TabStops");
         public Shading Shading => new Shading(b.Sub("Shading."));
@@ -121,9 +106,6 @@ namespace Microsoft.Office.Interop.Word
         readonly Bag b;
         internal Shading(Bag b) { this.b = b; }
         public WdColor BackgroundPatternColor { get => b.G(WdColor.wdColorAutomatic); set => b.S(value); }
-        public WdColor ForegroundPatternColor { get => b.G(WdColor.wdColorAutomatic); set => b.S(value); }
-        public WdColorIndex BackgroundPatternColorIndex { get => b.G(WdColorIndex.wdAuto); set => b.S(value); }
-        public int Texture { get => b.G(0); set => b.S(value); }
     }
 
     public class Borders : WordList<Border>
@@ -131,13 +113,10 @@ namespace Microsoft.Office.Interop.Word
         readonly Bag b;
         internal Borders(Bag b) : base(Enumerable.Range(1, 6).Select(i => new Border(b.Sub("B" + i + "."), (WdBorderType)(-i)))) { this.b = b; }
         public Border this[WdBorderType Index] => Items.FirstOrDefault(x => x.type == Index) ?? new Border(b.Sub("B" + -(int)Index + "."), Index);
-        public int Enable { get => Items.Take(4).Any(x => x.Visible) ? 1 : 0; set { foreach (var x in Items.Take(4)) x.Visible = value != 0; } }
         public int DistanceFromTop { get => b.G(1); set => b.S(value); }
         public int DistanceFromLeft { get => b.G(4); set => b.S(value); }
         public int DistanceFromBottom { get => b.G(1); set => b.S(value); }
         public int DistanceFromRight { get => b.G(4); set => b.S(value); }
-        public WdLineStyle InsideLineStyle { get => this[WdBorderType.wdBorderHorizontal].LineStyle; set { this[WdBorderType.wdBorderHorizontal].LineStyle = value; this[WdBorderType.wdBorderVertical].LineStyle = value; } }
-        public WdLineStyle OutsideLineStyle { get => this[WdBorderType.wdBorderTop].LineStyle; set { foreach (var x in Items.Take(4)) x.LineStyle = value; } }
     }
 
     public class Border
@@ -148,7 +127,6 @@ namespace Microsoft.Office.Interop.Word
         public WdLineStyle LineStyle { get => b.G(WdLineStyle.wdLineStyleNone); set => b.S(value); }
         public WdLineWidth LineWidth { get => b.G(WdLineWidth.wdLineWidth050pt); set => b.S(value); }
         public WdColor Color { get => b.G(WdColor.wdColorAutomatic); set => b.S(value); }
-        public WdColorIndex ColorIndex { get => b.G(WdColorIndex.wdAuto); set => b.S(value); }
         public bool Visible { get => LineStyle != WdLineStyle.wdLineStyleNone; set => LineStyle = value ? WdLineStyle.wdLineStyleSingle : WdLineStyle.wdLineStyleNone; }
     }
 
@@ -246,7 +224,7 @@ namespace Microsoft.Office.Interop.Word
             Font = new Font(new Bag(() => baseStyle?.Font.b), this);
             ParagraphFormat = new ParagraphFormat(new Bag(() => baseStyle?.ParagraphFormat.b), this);
             Table = new TableStyle(new Bag(), this);
-            if (type == WdStyleType.wdStyleTypeList) ListTemplate = new ListTemplate(name, true);
+            if (type == WdStyleType.wdStyleTypeList) ListTemplate = new ListTemplate(name);
         }
 
         public string NameLocal { get; set; }
@@ -271,22 +249,9 @@ namespace Microsoft.Office.Interop.Word
         public int NoProofing { get => noProofing ?? baseStyle?.NoProofing ?? 0; set => noProofing = value; }
         int? noProofing;
         public bool InUse => true;
-        public int Priority { get; set; } = 99;
-        public bool QuickStyle { get; set; }
         public bool Visibility { get; set; }
-        public bool UnhideWhenUsed { get; set; }
         public bool Locked { get; set; }
-        public bool AutomaticallyUpdate { get; set; }
-        public bool NoSpaceBetweenParagraphsOfSameStyle { get; set; }
         public string Description => NameLocal;
-
-        public void LinkToListTemplate(ListTemplate ListTemplate, ref object ListLevelNumber) => LinkToListTemplate(ListTemplate, ListLevelNumber);
-        public void LinkToListTemplate(ListTemplate ListTemplate, object ListLevelNumber = null)
-        {
-            this.ListTemplate = ListTemplate;
-            this.ListLevelNumber = Err.Opt(ListLevelNumber, 1);
-            if (ListTemplate != null) ListTemplate.ListLevels[this.ListLevelNumber].LinkedStyle = NameLocal;
-        }
 
         /// <summary>Deletes a style of the document's own; Word keeps its built-in styles.</summary>
         public void Delete()
@@ -307,8 +272,6 @@ namespace Microsoft.Office.Interop.Word
         public int RowStripe { get => b.G(0); set => b.S(value); }
         public float LeftIndent { get => b.G(0f); set => b.S(value); }
         public WdRowAlignment Alignment { get => b.G(WdRowAlignment.wdAlignRowLeft); set => b.S(value); }
-        public bool AllowPageBreaks { get => b.G(true); set => b.S(value); }
-        public int AllowBreakAcrossPage { get => b.G(-1); set => b.S(value); }
         public float Spacing { get => b.G(0f); set => b.S(value); }
         public float TopPadding { get => b.G(0f); set => b.S(value); }
         public float BottomPadding { get => b.G(0f); set => b.S(value); }
@@ -335,25 +298,11 @@ namespace Microsoft.Office.Interop.Word
         public float RightPadding { get => b.G(5.4f); set => b.S(value); }
     }
 
-    public class ListTemplates : WordList<ListTemplate>
-    {
-        internal ListTemplates(IEnumerable<ListTemplate> items = null) : base(items) { }
-        public ListTemplate this[object Index] => Index is string s ? Items.FirstOrDefault(t => t.Name == s) ?? throw Err.NoMember() : At(Err.Opt(Index, 1));
-        public ListTemplate Add(ref object OutlineNumbered, ref object Name) => Add(OutlineNumbered, Name);
-        public ListTemplate Add(object OutlineNumbered = null, object Name = null)
-        {
-            var t = new ListTemplate(Err.Opt(Name, string.Empty), Err.Opt(OutlineNumbered, false));
-            Items.Add(t);
-            return t;
-        }
-    }
-
     /// <summary>A list definition: nine levels.</summary>
     public class ListTemplate
     {
-        internal ListTemplate(string name, bool outline) { Name = name; OutlineNumbered = outline; ListLevels = new ListLevels(this); }
+        internal ListTemplate(string name) { Name = name; ListLevels = new ListLevels(this); }
         public string Name { get; set; }
-        public bool OutlineNumbered { get; set; }
         public ListLevels ListLevels { get; }
     }
 
@@ -394,7 +343,6 @@ namespace Microsoft.Office.Interop.Word
         internal ListFormat(Range r) { this.r = r; }
         public ListTemplate ListTemplate => r.GetFmt<ListTemplate>("List.Template", null);
         public int ListLevelNumber { get => r.GetFmt("List.Level", 1); set => r.SetFmt("List.Level", value); }
-        public int ListType => ListTemplate == null ? 0 : ListTemplate.ListLevels[ListLevelNumber].NumberStyle == WdListNumberStyle.wdListNumberStyleBullet ? 2 : ListTemplate.OutlineNumbered ? 4 : 3;
         /// <summary>The number (or bullet) Word shows: the paragraph's position among the paragraphs of its list.</summary>
         public string ListString
         {
@@ -405,25 +353,18 @@ namespace Microsoft.Office.Interop.Word
                 var lv = t.ListLevels[ListLevelNumber];
                 if (lv.NumberStyle == WdListNumberStyle.wdListNumberStyleBullet) return lv.NumberFormat;
                 var counts = new int[10];
-                foreach (var p in new Range(r.story, 0, r.start).Paragraphs.Items.Concat(r.Paragraphs.Items.Take(1)))
+                int own = r.Paragraphs.First.Range.start;
+                foreach (var p in r.story.Paragraphs().Where(p => p[0] <= own).Select(p => new Range(r.story, p[0], p[0])))
                 {
-                    if (p.Range.GetFmt<ListTemplate>("List.Template", null) != t) continue;
-                    int l = p.Range.ListFormat.ListLevelNumber;
+                    if (p.GetFmt<ListTemplate>("List.Template", null) != t) continue;
+                    int l = p.ListFormat.ListLevelNumber;
                     counts[l]++;
                     for (int k = l + 1; k < 10; k++) counts[k] = 0;
                 }
                 string s = lv.NumberFormat;
-                for (int k = 1; k <= 9; k++) s = s.Replace("%" + k, (counts[k] + t.ListLevels[k].StartAt - 1).ToString());
+                for (int k = 1; k <= 9; k++) s = s.Replace("%" + k, (Math.Max(counts[k], 1) + t.ListLevels[k].StartAt - 1).ToString());
                 return s;
             }
-        }
-        public void ApplyListTemplate(ListTemplate ListTemplate, ref object ContinuePreviousList, ref object ApplyTo, ref object DefaultListBehavior) => ApplyListTemplate(ListTemplate);
-        public void ApplyListTemplate(ListTemplate ListTemplate, object ContinuePreviousList = null, object ApplyTo = null, object DefaultListBehavior = null)
-            => r.SetFmt("List.Template", ListTemplate);
-        public void ApplyListTemplateWithLevel(ListTemplate ListTemplate, object ContinuePreviousList = null, object ApplyTo = null, object DefaultListBehavior = null, object ApplyLevel = null)
-        {
-            ApplyListTemplate(ListTemplate);
-            if (ApplyLevel != null && !(ApplyLevel is System.Reflection.Missing)) ListLevelNumber = Convert.ToInt32(ApplyLevel);
         }
         public void RemoveNumbers(ref object NumberType) => RemoveNumbers(NumberType);
         public void RemoveNumbers(object NumberType = null)
@@ -432,29 +373,5 @@ namespace Microsoft.Office.Interop.Word
             r.SetFmt("ListStyle", null);
             r.SetFmt("List.Level", 1);
         }
-        public void ApplyBulletDefault(object DefaultListBehavior = null) => ApplyListTemplate(r.Application.ListGalleries[WdListGalleryType.wdBulletGallery].ListTemplates[1]);
-        public void ApplyNumberDefault(object DefaultListBehavior = null) => ApplyListTemplate(r.Application.ListGalleries[WdListGalleryType.wdNumberGallery].ListTemplates[1]);
-        public void ListIndent() { if (ListLevelNumber < 9) ListLevelNumber++; }
-        public void ListOutdent() { if (ListLevelNumber > 1) ListLevelNumber--; }
-    }
-
-    public class ListGalleries : WordList<ListGallery>
-    {
-        internal ListGalleries() : base(new[] { WdListGalleryType.wdBulletGallery, WdListGalleryType.wdNumberGallery, WdListGalleryType.wdOutlineNumberGallery }.Select(t => new ListGallery(t))) { }
-        public ListGallery this[WdListGalleryType Index] => At((int)Index);
-    }
-
-    /// <summary>A gallery of seven list templates (bullets, numbers or outline numbers).</summary>
-    public class ListGallery
-    {
-        internal ListGallery(WdListGalleryType type)
-        {
-            ListTemplates = new ListTemplates(Enumerable.Range(1, 7).Select(i => new ListTemplate(string.Empty, type == WdListGalleryType.wdOutlineNumberGallery)));
-            if (type == WdListGalleryType.wdBulletGallery)
-                foreach (var l in ListTemplates.SelectMany(t => t.ListLevels)) { l.NumberStyle = WdListNumberStyle.wdListNumberStyleBullet; l.NumberFormat = "\u00B7"; l.Font.Name = "Symbol"; }
-        }
-        public ListTemplates ListTemplates { get; }
-        public bool get_Modified(int Index) => false;
-        public void Reset(int Index) { }
     }
 }

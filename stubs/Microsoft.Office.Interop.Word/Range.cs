@@ -123,13 +123,10 @@ namespace Microsoft.Office.Interop.Word
         internal string StoryText => story.Text;
         public Document Document => story.Doc;
         public Application Application => story.Doc.Application;
-        public WdStoryType StoryType => story.Type;
-        public int StoryLength => story.Text.Length;
         public int Start { get => start; set { start = Math.Max(0, Math.Min(value, story.Text.Length)); if (end < start) end = start; } }
         public int End { get => end; set { end = Math.Max(0, Math.Min(value, story.Text.Length)); if (start > end) start = end; } }
         public Range Duplicate => new Range(story, start, end);
         internal Range Handed() => new Range(story, start, end) { anchor = this };
-        public Range FormattedText { get => Duplicate; set { Text = value.Text; } }
 
         public string Text
         {
@@ -161,9 +158,6 @@ namespace Microsoft.Office.Interop.Word
             start = s; end = e + (Text?.Length ?? 0);
         }
         public void InsertBefore(string Text) { int e = end; story.Replace(null, start, start, Text); end = e + (Text?.Length ?? 0); }
-        public void InsertParagraphAfter() => InsertAfter("\r");
-        public void InsertParagraphBefore() => InsertBefore("\r");
-        public void InsertParagraph() => Text = "\r";
 
         public int Delete(ref object Unit, ref object Count) => Delete(Unit, Count);
         public int Delete(object Unit = null, object Count = null)
@@ -178,19 +172,12 @@ namespace Microsoft.Office.Interop.Word
             return before - story.Text.Length;
         }
 
-        public bool InRange(Range Range) => Range.story == story && Range.start <= start && end <= Range.end;
-        public bool InStory(Range Range) => Range.story == story;
-        public bool IsEqual(Range Range) => Range.story == story && Range.start == start && Range.end == end;
         public void Select() => story.Doc.ActiveWindow.Selection.SetSpan(story, start, end);
-        public void WholeStory() { start = 0; end = story.Text.Length; }
         public Range NextStoryRange => null;
 
-        public int MoveStart(object Unit = null, object Count = null) { int n = Err.Opt(Count, 1); Start = start + n; return n; }
-        public int MoveEnd(object Unit = null, object Count = null) { int n = Err.Opt(Count, 1); End = end + n; return n; }
-        public int Move(object Unit = null, object Count = null) { int n = Err.Opt(Count, 1); int p = n > 0 ? end + n : start + n; End = p; Start = p; return n; }
         public int Expand(object Unit = null)
         {
-            if (Err.Opt(Unit, WdUnits.wdWord) == WdUnits.wdStory) { int l = end - start; WholeStory(); return end - start - l; }
+            if (Err.Opt(Unit, WdUnits.wdWord) == WdUnits.wdStory) { int l = end - start; start = 0; end = story.Text.Length; return end - start - l; }
             var p = story.Paragraphs().Where(x => x[1] > start && x[0] <= end || x[0] == start).ToList();
             if (p.Count == 0) return 0;
             int old = end - start; start = p.First()[0]; end = p.Last()[1]; return end - start - old;
@@ -198,7 +185,6 @@ namespace Microsoft.Office.Interop.Word
 
         // Contents within the range.
         public Paragraphs Paragraphs => new Paragraphs(this);
-        public Paragraphs ListParagraphs => new Paragraphs(this, true);
         public Find Find => find ?? (find = new Find(this));
         Find find;
         internal bool Covers(Range r) => r.story == story && r.start >= start && r.end <= end && (r.start < end || r.start == start);
@@ -216,7 +202,6 @@ namespace Microsoft.Office.Interop.Word
         public Columns Columns { get { var t = Tables.Items.FirstOrDefault(); return t == null ? new Columns(null) : t.Columns; } }
         public Cells Cells => new Cells(Tables.Items.SelectMany(t => t.AllCells()).Where(c => !c.covered && c.range.start < Math.Max(end, start + 1) && c.range.end > start));
         public Sections Sections => story.Doc.Sections;
-        public Hyperlinks Hyperlinks => new Hyperlinks(Fields.Items.Where(f => f.Type == WdFieldType.wdFieldHyperlink));
 
         public object Information(WdInformation Type)
         {
@@ -273,7 +258,6 @@ namespace Microsoft.Office.Interop.Word
             }
         }
         public object ParagraphStyle => ParaStyle;
-        public object CharacterStyle => GetFmt<Style>("CharStyle", null) ?? story.Doc.Styles[WdBuiltinStyle.wdStyleDefaultParagraphFont];
         public object ListStyle => GetFmt<Style>("ListStyle", null) ?? story.Doc.Styles.NoList;
         public Font Font => new Font(new Bag(this, "Font.", () => ParaStyle.Font.b), this);
         public ParagraphFormat ParagraphFormat => new ParagraphFormat(new Bag(this, "Para.", () => ParaStyle.ParagraphFormat.b), this);
@@ -292,11 +276,7 @@ namespace Microsoft.Office.Interop.Word
             => Text = TextFile.Read(FileName);
 
         public void Copy() => Clip.Put(Text);
-        public void Cut() { Copy(); Text = string.Empty; }
         public void Paste() { string t = Clip.Get(); if (t != null) { Text = t; Collapse(WdCollapseDirection.wdCollapseEnd); } }
-        public void PasteSpecial(object IconIndex = null, object Link = null, object Placement = null, object DisplayAsIcon = null, object DataType = null,
-            object IconFileName = null, object IconLabel = null) => Paste();
-
         /// <summary>The range as WordprocessingML 2003: paragraphs and tables with their cell merges.</summary>
         public string get_XML(bool DataOnly = false)
         {
@@ -312,16 +292,6 @@ namespace Microsoft.Office.Interop.Word
             }
             if (pos < end) foreach (var p in new Range(story, pos, end).Paragraphs) sb.Append(P(p.Range.Text));
             return sb.Append("</w:body></w:wordDocument>").ToString();
-        }
-
-        public Table ConvertToTable(object Separator = null, object NumRows = null, object NumColumns = null)
-        {
-            var lines = Text.TrimEnd('\r').Split('\r').Select(l => l.Split('\t')).ToList();
-            int cols = lines.Max(l => l.Length);
-            var r = Duplicate; r.Text = string.Empty;
-            var t = story.Doc.Tables.Add(r, lines.Count, cols);
-            for (int i = 0; i < lines.Count; i++) for (int j = 0; j < lines[i].Length; j++) t.Cell(i + 1, j + 1).Range.Text = lines[i][j];
-            return t;
         }
     }
 
@@ -339,20 +309,7 @@ namespace Microsoft.Office.Interop.Word
 
         public Range Range => Duplicate;
         public WdSelectionType Type => start == end ? WdSelectionType.wdSelectionIP : WdSelectionType.wdSelectionNormal;
-        public bool StartIsActive { get; set; }
         public void TypeText(string Text) { base.Text = Text; start = end; }
-        public void TypeParagraph() => TypeText("\r");
-        public void TypeBackspace() { if (start == end && start > 0) start--; base.Text = string.Empty; }
-        public int HomeKey(object Unit = null, object Extend = null) { int p = start; Start = 0; if (Err.Opt(Extend, 0) == 0) End = 0; return p; }
-        public int EndKey(object Unit = null, object Extend = null) { int l = story.Text.Length - 1; End = l; if (Err.Opt(Extend, 0) == 0) Start = l; return l; }
-        public int MoveRight(object Unit = null, object Count = null, object Extend = null)
-        {
-            int n = Err.Opt(Count, 1); End = end + n; if (Err.Opt(Extend, 0) == 0) Start = end; return n;
-        }
-        public int MoveLeft(object Unit = null, object Count = null, object Extend = null)
-        {
-            int n = Err.Opt(Count, 1); Start = start - n; if (Err.Opt(Extend, 0) == 0) End = start; return n;
-        }
         public void ClearFormatting() => ClearFmt(k => true);
         public void ClearCharacterDirectFormatting() => ClearFmt(k => k.StartsWith("Font.") || k == "Highlight");
         public void ClearParagraphDirectFormatting() => ClearFmt(k => k.StartsWith("Para."));
@@ -362,13 +319,11 @@ namespace Microsoft.Office.Interop.Word
 
     public class Paragraphs : WordList<Paragraph>
     {
-        internal Paragraphs(Range r, bool listOnly = false) : base(r.story.Paragraphs()
+        internal Paragraphs(Range r) : base(r.story.Paragraphs()
             .Where(p => p[1] > r.start && p[0] < Math.Max(r.end, r.start + 1))
-            .Select(p => new Paragraph(new Range(r.story, p[0], p[1])))
-            .Where(p => !listOnly || p.Range.GetFmt<ListTemplate>("List.Template", null) != null)) { }
+            .Select(p => new Paragraph(new Range(r.story, p[0], p[1])))) { }
         public Paragraph this[int Index] => At(Index);
         public Paragraph First => At(1);
-        public Paragraph Last => At(Count);
     }
 
     public class Paragraph
@@ -406,10 +361,7 @@ namespace Microsoft.Office.Interop.Word
         public bool MatchCase { get; set; }
         public bool MatchWholeWord { get; set; }
         public bool MatchWildcards { get; set; }
-        public bool MatchSoundsLike { get; set; }
-        public bool MatchAllWordForms { get; set; }
         public bool IgnoreSpace { get; set; }
-        public bool IgnorePunct { get; set; }
         public bool Found { get; private set; }
         public object Style { get; set; }
         public void ClearFormatting() { Style = null; Format = false; }

@@ -57,7 +57,6 @@ namespace Microsoft.Office.Interop.Word
         internal string FileName;
         public Range Range => range.Handed();
         public Application Application => range.Application;
-        public WdInlineShapeType Type => WdInlineShapeType.wdInlineShapePicture;
         public Core.MsoTriState LockAspectRatio { get; set; } = Core.MsoTriState.msoTrue;
         public float Width
         {
@@ -72,7 +71,6 @@ namespace Microsoft.Office.Interop.Word
         public float ScaleWidth { get => w0 > 0 ? width * 100f / w0 : 100f; set { Width = w0 * value / 100f; } }
         public float ScaleHeight { get => h0 > 0 ? height * 100f / h0 : 100f; set { Height = h0 * value / 100f; } }
         public PictureFormat PictureFormat { get; } = new PictureFormat();
-        public string AlternativeText { get; set; } = string.Empty;
         public string Title { get; set; } = string.Empty;
         public void Select() => range.Select();
         public void Reset() { width = w0; height = h0; }
@@ -91,17 +89,11 @@ namespace Microsoft.Office.Interop.Word
     public class PictureFormat
     {
         public Core.MsoPictureColorType ColorType { get; set; } = Core.MsoPictureColorType.msoPictureAutomatic;
-        public float Brightness { get; set; } = 0.5f;
-        public float Contrast { get; set; } = 0.5f;
     }
 
     public class WrapFormat
     {
         public WdWrapType Type { get; set; } = WdWrapType.wdWrapSquare;
-        public float DistanceTop { get; set; }
-        public float DistanceBottom { get; set; }
-        public float DistanceLeft { get; set; }
-        public float DistanceRight { get; set; }
     }
 
     public class TextFrame
@@ -110,10 +102,6 @@ namespace Microsoft.Office.Interop.Word
         internal TextFrame(Document doc) { story = new Story(doc, WdStoryType.wdTextFrameStory); }
         public int HasText => story.Text.Trim('\r').Length > 0 ? -1 : 0;
         public Range TextRange => new Range(story, 0, story.Text.Length);
-        public float MarginLeft { get; set; } = 7.2f;
-        public float MarginRight { get; set; } = 7.2f;
-        public float MarginTop { get; set; } = 3.6f;
-        public float MarginBottom { get; set; } = 3.6f;
     }
 
     public class Shapes : WordList<Shape>
@@ -173,9 +161,7 @@ namespace Microsoft.Office.Interop.Word
         public WrapFormat WrapFormat { get; } = new WrapFormat();
         public PictureFormat PictureFormat { get; } = new PictureFormat();
         public TextFrame TextFrame { get; }
-        public string AlternativeText { get; set; } = string.Empty;
         public string Title { get; set; } = string.Empty;
-        public int ZOrderPosition => doc.Shapes.Items.IndexOf(this) + 1;
 
         public void ScaleWidth(float Factor, Core.MsoTriState RelativeToOriginalSize, object Scale = null)
         {

@@ -15,7 +15,6 @@ namespace Microsoft.Office.Interop.Word
         internal Tables(Range parent, IEnumerable<Table> items) : base(items.OrderBy(t => t.range.start)) { this.parent = parent; }
         internal Tables(Range parent, Func<IEnumerable<Table>> items) : base(() => items().OrderBy(t => t.range.start)) { this.parent = parent; }
         public Table this[int Index] => At(Index);
-        public int NestingLevel => 1;
 
         public Table Add(Range Range, int NumRows, int NumColumns, ref object DefaultTableBehavior, ref object AutoFitBehavior) => Add(Range, NumRows, NumColumns);
         /// <summary>A new table of empty cells in place of the range.</summary>
@@ -103,8 +102,6 @@ namespace Microsoft.Office.Interop.Word
         public Rows Rows => new Rows(this);
         public Columns Columns => new Columns(this);
         public Tables Tables => new Tables(range, Enumerable.Empty<Table>());
-        public int NestingLevel => 1;
-        public bool Uniform => AllCells().All(c => c.span == 1 && !c.covered);
         public Cell Cell(int Row, int Column)
         {
             if (Row < 1 || Row > rows.Count || Column < 1 || Column > rows[Row - 1].cells.Count || rows[Row - 1].cells[Column - 1].covered) throw Err.NoMember();
@@ -124,9 +121,6 @@ namespace Microsoft.Office.Interop.Word
         public float TopPadding { get => b.G(0f); set => b.S(value); }
         public float BottomPadding { get => b.G(0f); set => b.S(value); }
         public float Spacing { get => b.G(0f); set => b.S(value); }
-        public bool AllowAutoFit { get => b.G(false); set => b.S(value); }
-        public bool AllowPageBreaks { get => b.G(true); set => b.S(value); }
-        public float PreferredWidth { get => b.G(0f); set => b.S(value); }
         public WdPreferredWidthType PreferredWidthType { get => b.G(WdPreferredWidthType.wdPreferredWidthAuto); set => b.S(value); }
         public bool ApplyStyleHeadingRows { get => b.G(true); set => b.S(value); }
         public bool ApplyStyleLastRow { get => b.G(false); set => b.S(value); }
@@ -144,16 +138,6 @@ namespace Microsoft.Office.Interop.Word
             story.Replace(null, range.start, range.end, string.Empty);
             story.Doc.tables.Remove(this);
         }
-        public Range ConvertToText(object Separator = null, object NestedTables = null)
-        {
-            Capture();
-            string sep = Separator is string s ? s : "\t";
-            string text = string.Join("\r", rows.Select(r => string.Join(sep, r.cells.Select(c => c.text)))) + "\r";
-            var at = new Range(story, range.start, range.end);
-            Delete();
-            at.Text = text;
-            return at;
-        }
     }
 
     public class Rows : WordList<Row>
@@ -166,11 +150,8 @@ namespace Microsoft.Office.Interop.Word
             ? throw new COMException("Cannot access individual rows in this collection because the table has vertically merged cells.", unchecked((int)0x800A1767))
             : At(Index);
         public Row First => this[1];
-        public Row Last => this[Count];
         public WdRowAlignment Alignment { get => t.b.G(WdRowAlignment.wdAlignRowLeft, "Rows.Alignment"); set => t.b.S(value, "Rows.Alignment"); }
         public float LeftIndent { get => t.b.G(0f, "Rows.LeftIndent"); set => t.b.S(value, "Rows.LeftIndent"); }
-        public int HeadingFormat { get => Items.All(r => r.HeadingFormat != 0) ? -1 : 0; set { foreach (var r in Items) r.HeadingFormat = value; } }
-        public int AllowBreakAcrossPages { get => Items.All(r => r.AllowBreakAcrossPages != 0) ? -1 : 0; set { foreach (var r in Items) r.AllowBreakAcrossPages = value; } }
         public float Height { set { foreach (var r in Items) r.Height = value; } }
         public WdRowHeightRule HeightRule { set { foreach (var r in Items) r.HeightRule = value; } }
 
@@ -202,14 +183,8 @@ namespace Microsoft.Office.Interop.Word
         public int Index => t.rows.IndexOf(this) + 1;
         public Cells Cells => new Cells(cells.Where(c => !c.covered));
         public Range Range => range.Handed();
-        public bool IsFirst => Index == 1;
-        public bool IsLast => Index == t.rows.Count;
-        public Row Next => IsLast ? null : t.rows[Index];
-        public Row Previous => IsFirst ? null : t.rows[Index - 2];
         public float Height { get => b.G(0f); set => b.S(value); }
         public WdRowHeightRule HeightRule { get => b.G(WdRowHeightRule.wdRowHeightAuto); set => b.S(value); }
-        public int HeadingFormat { get => b.G(0); set => b.S(value); }
-        public int AllowBreakAcrossPages { get => b.G(-1); set => b.S(value); }
         public WdRowAlignment Alignment { get => t.Rows.Alignment; set => t.Rows.Alignment = value; }
         public float LeftIndent { get => t.Rows.LeftIndent; set => t.Rows.LeftIndent = value; }
         public Shading Shading => new Shading(b.Sub("Shading."));
@@ -232,11 +207,8 @@ namespace Microsoft.Office.Interop.Word
             ? throw new COMException("Cannot access individual columns in this collection because the table has mixed cell widths.", unchecked((int)0x800A1768))
             : At(Index);
         public Column First => this[1];
-        public Column Last => this[Count];
         public float Width { set { foreach (var c in Items) c.Width = value; } }
         public WdPreferredWidthType PreferredWidthType { set { foreach (var c in Items) c.PreferredWidthType = value; } }
-        public float PreferredWidth { set { foreach (var c in Items) c.PreferredWidth = value; } }
-        public void DistributeWidth() { float w = Items.Sum(c => c.Width) / Math.Max(1, Count); foreach (var c in Items) c.Width = w; }
 
         public Column Add(ref object BeforeColumn) => Add(BeforeColumn);
         /// <summary>A new column of empty cells before the column given or at the right.</summary>
@@ -259,11 +231,9 @@ namespace Microsoft.Office.Interop.Word
         IEnumerable<Cell> Own => t.rows.Where(r => r.cells.Count >= Index).Select(r => r.cells[Index - 1]);
         public Cells Cells => new Cells(Own.Where(c => !c.covered));
         public float Width { get => Own.First().Width; set { foreach (var c in Own) c.Width = value; } }
-        public float PreferredWidth { get => Own.First().PreferredWidth; set { foreach (var c in Own) c.PreferredWidth = value; } }
         public WdPreferredWidthType PreferredWidthType { get => Own.First().PreferredWidthType; set { foreach (var c in Own) c.PreferredWidthType = value; } }
         public Shading Shading => new Shading(t.ColBag(Index).Sub("Shading."));
         public Borders Borders => new Borders(t.ColBag(Index).Sub("Borders."));
-        public void SetWidth(float ColumnWidth, object RulerStyle = null) => Width = ColumnWidth;
         public void Select() => t.Select();
         public void Delete()
         {
@@ -282,7 +252,6 @@ namespace Microsoft.Office.Interop.Word
         public float Height { set { foreach (var c in Items) c.Height = value; } }
         public WdRowHeightRule HeightRule { set { foreach (var c in Items) c.HeightRule = value; } }
         public WdCellVerticalAlignment VerticalAlignment { set { foreach (var c in Items) c.VerticalAlignment = value; } }
-        public void SetWidth(float ColumnWidth, object RulerStyle = null) => Width = ColumnWidth;
         public void Merge() { if (Count > 1) Items[0].Merge(Items[Count - 1]); }
 
         public void Split(ref object NumRows, ref object NumColumns, ref object MergeBeforeSplit) => Split(NumRows, NumColumns, MergeBeforeSplit);
@@ -336,10 +305,7 @@ namespace Microsoft.Office.Interop.Word
         public float TopPadding { get => b.G(T.TopPadding); set => b.S(value); }
         public float BottomPadding { get => b.G(T.BottomPadding); set => b.S(value); }
         public WdCellVerticalAlignment VerticalAlignment { get => b.G(WdCellVerticalAlignment.wdCellAlignVerticalTop); set => b.S(value); }
-        public float PreferredWidth { get => b.G(0f); set => b.S(value); }
         public WdPreferredWidthType PreferredWidthType { get => b.G(WdPreferredWidthType.wdPreferredWidthAuto); set => b.S(value); }
-        public bool WordWrap { get => b.G(true); set => b.S(value); }
-        public bool FitText { get => b.G(false); set => b.S(value); }
         public Shading Shading => new Shading(b.Sub("Shading."));
         public Borders Borders => new Borders(b.Sub("Borders."));
         public void Select() => Range.Select();
