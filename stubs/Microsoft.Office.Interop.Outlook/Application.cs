@@ -67,7 +67,8 @@ namespace Microsoft.Office.Interop.Outlook
         public Explorers Explorers { get; }
         public NameSpace GetNamespace(string Type) => Type == "MAPI" ? Session : throw new COMException("Unknown namespace type: " + Type);
         public Explorer ActiveExplorer() => activeWindow as Explorer ?? Explorers.Items.LastOrDefault();
-        public Inspector ActiveInspector() => activeWindow as Inspector;
+        /// <summary>The inspector in front (the one activated last), or null when none is open.</summary>
+        public Inspector ActiveInspector() => activeWindow as Inspector ?? Inspectors.Items.LastOrDefault();
         /// <summary>The explorer or inspector activated last (null when no window is open).</summary>
         public object ActiveWindow() => activeWindow;
 

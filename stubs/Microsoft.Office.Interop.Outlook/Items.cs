@@ -87,8 +87,10 @@ namespace Microsoft.Office.Interop.Outlook
             get
             {
                 if (doc != null) return doc;
+                var active = app.editor.active;
                 doc = app.editor.Documents.Add();
                 doc.wordMail = true;
+                app.editor.Activate(active);
                 return doc;
             }
         }
