@@ -20,8 +20,20 @@ namespace Enterprise.Tests.OutlookExplorer
     /// The pane, the registry and the clipboard are shared state, so these tests run one after the other.
     /// </summary>
     [CollectionDefinition("OutlookExplorer", DisableParallelization = true)]
-    public class OutlookExplorerCollection
+    public class OutlookExplorerCollection : ICollectionFixture<TempFolders>
     {
+    }
+
+    /// <summary>
+    /// Removes the test repositories when the tests are done.
+    /// </summary>
+    public sealed class TempFolders : IDisposable
+    {
+        public void Dispose()
+        {
+            if (Directory.Exists(Repository.Parent))
+                Directory.Delete(Repository.Parent, true);
+        }
     }
 
     /// <summary>
@@ -31,7 +43,7 @@ namespace Enterprise.Tests.OutlookExplorer
     {
         public Repository()
         {
-            Root = Path.Combine(Path.GetTempPath(), "outlookexplorer-tests", Guid.NewGuid().ToString("N"));
+            Root = Path.Combine(Parent, Guid.NewGuid().ToString("N"));
             Company = Dir("company");
             Department = Dir("department");
             Private = Dir("private");
@@ -43,6 +55,8 @@ namespace Enterprise.Tests.OutlookExplorer
             File.WriteAllText(Path.Combine(Private, "~$Signature_de.rtf"), "lock");
         }
 
+        public static readonly string Parent = Path.Combine(Path.GetTempPath(), "outlookexplorer-tests");
+
         public string Root { get; }
         public string Company { get; }
         public string Department { get; }
@@ -53,6 +67,15 @@ namespace Enterprise.Tests.OutlookExplorer
             string dir = Path.Combine(Root, relative);
             Directory.CreateDirectory(dir);
             return dir;
+        }
+
+        /// <summary>Sets the three folders in the settings, as the settings dialog does.</summary>
+        public void Register()
+        {
+            Settings.Set("CompanyFolder", Company);
+            Settings.Set("OeFolder", Department);
+            Settings.Set("PrivateFolder", Private);
+            RegistryHelper.Instance.ReadRepositoryPaths();
         }
 
         public static string Block(string folder, string name, string text)
@@ -75,14 +98,11 @@ namespace Enterprise.Tests.OutlookExplorer
         public Pane(Repository repository, bool languageIdentification = false, bool debugMode = false)
         {
             Repository = repository;
-            Settings.Set("CompanyFolder", repository.Company);
-            Settings.Set("OeFolder", repository.Department);
-            Settings.Set("PrivateFolder", repository.Private);
             Settings.Set("SupportedLanguages", "de;en");
             Settings.Set("TextBlockLanguageFilter", "All");
             Settings.Set("LangIdentification", languageIdentification ? 1 : 0);
             Settings.Set("DebugMode", debugMode ? 1 : 0);
-            RegistryHelper.Instance.ReadRepositoryPaths();
+            repository.Register();
             if (!_licenceChecked)
             {
                 // The add-in checks the licence once at start; the trial it grants itself sets the limits.

@@ -23,7 +23,7 @@ namespace Enterprise.Tests.OutlookExplorer
             var repo = new Repository();
             Repository.Block(repo.Private, "Thanks_en", "Thank you");
             Repository.Block(repo.Private, "Zebra_en", "Z");
-            new Pane(repo).Dispose();
+            repo.Register();
             CacheRoot root = null;
             var seen = User.Answer(() => root = RepositoryCache.Instance.RebuildCache(new List<DirectoryInfo> { new DirectoryInfo(repo.Private) }, 500, 2), User.Press("OK"));
             Assert.Equal(new[] { "Text blocks: error" }, seen);

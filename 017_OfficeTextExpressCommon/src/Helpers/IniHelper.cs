@@ -8,8 +8,9 @@ namespace OfficeTextExpress.Common.Helpers
     /// </summary>
     public class IniHelper
     {
-        #region Private member variables
         public const string IniFileName = "OfficeTextExpress.ini";
+
+        #region Private member variables
         private static IniHelper _instance = null;
         private readonly AppSettings _appSettings;
         #endregion Private member variables

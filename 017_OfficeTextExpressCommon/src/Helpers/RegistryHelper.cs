@@ -10,8 +10,12 @@ namespace OfficeTextExpress.Common.Helpers
     /// </summary>
     public class RegistryHelper
     {
-        #region Private member variables
+        /// <summary>
+        /// Key of the add-in's settings.
+        /// </summary>
         public const string RegistryPath = @"HKCU\Software\EvviMex\OutlookTextExpress";
+
+        #region Private member variables
         private static readonly string[] RepositoryKeys = { "PrivateFolder", "OeFolder", "CompanyFolder" };
         private static RegistryHelper _instance = null;
         private readonly Dictionary<string, string> _repositoryPaths = new Dictionary<string, string>();

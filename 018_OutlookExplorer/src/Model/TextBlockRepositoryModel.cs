@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using EvviMex;
@@ -131,7 +132,7 @@ namespace OutlookExplorer.Model
                 _textHelper.FindTextIn(searchPattern, node.GetRepositoryItem().GetKeyName());
             }
             string header = string.Format(Properties.Resources.txtSearchResultsTitel, searchPattern, _textHelper.SearchResults.Count);
-            ShowSearchResultsEvent?.Invoke(this, new ShowSearchResultsEventArgs(header, new System.Collections.Generic.List<SearchResultItem>(_textHelper.SearchResults)));
+            ShowSearchResultsEvent?.Invoke(this, new ShowSearchResultsEventArgs(header, new List<SearchResultItem>(_textHelper.SearchResults)));
         }
 
         /// <summary>

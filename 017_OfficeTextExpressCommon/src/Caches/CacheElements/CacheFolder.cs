@@ -77,8 +77,6 @@ namespace OfficeTextExpress.Common.Caches.CacheElements
         /// </summary>
         public void UpdateChildren(string newPath, string newName)
         {
-            FolderPath = newPath;
-            FolderName = newName;
             SetNames(Path.Combine(newPath, newName), newName);
         }
 

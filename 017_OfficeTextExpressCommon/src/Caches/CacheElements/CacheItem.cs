@@ -9,16 +9,17 @@ namespace OfficeTextExpress.Common.Caches.CacheElements
         #region Private member variables
         private string _keyName;
         private string _displayName;
-        private CacheItem _parent;
         private CacheItemType _type;
         #endregion Private member variables
 
         #region Constructor
+        /// <summary>
+        /// parent is the item that holds this one; the tree keeps the relation, so it is not stored.
+        /// </summary>
         protected CacheItem(string keyName, string displayName, CacheItem parent, CacheItemType type)
         {
             _keyName = keyName;
             _displayName = displayName;
-            _parent = parent;
             _type = type;
         }
         #endregion Constructor
@@ -40,11 +41,6 @@ namespace OfficeTextExpress.Common.Caches.CacheElements
         public CacheItemType GetRepositoryType()
         {
             return _type;
-        }
-
-        public CacheItem GetParent()
-        {
-            return _parent;
         }
         #endregion Public methods
 
