@@ -196,5 +196,159 @@ namespace EvviMex
             string[] parts = (version ?? string.Empty).Split('.');
             return ToDouble(parts.Length > 1 ? parts[0] + "." + parts[1] : parts[0], 0);
         }
+
+        /// <summary>
+        /// converts a value to double: numbers directly, anything else as text; unparsable gives 0
+        /// </summary>
+        public static double ToDouble(object value)
+        {
+            if (value is IConvertible && !(value is string) && !(value is DBNull))
+                return Convert.ToDouble(value, CultureInfo.InvariantCulture);
+            return ToDouble(value?.ToString(), 0);
+        }
+
+        /// <summary>
+        /// the text of a value; null and DBNull give an empty text
+        /// </summary>
+        public static string ToString(object value)
+        {
+            return value == null || value is DBNull ? string.Empty : value.ToString();
+        }
+
+        /// <summary>
+        /// the Excel serial number of a date (days since 30.12.1899, the time as fraction)
+        /// </summary>
+        public static double ToExcelDate(DateTime value)
+        {
+            return value.ToOADate();
+        }
+
+        /// <summary>
+        /// the date of an Excel serial number
+        /// </summary>
+        public static DateTime FromExcelDate(double value)
+        {
+            return DateTime.FromOADate(value);
+        }
+
+        /// <summary>
+        /// true for the numeric types (also as nullable)
+        /// </summary>
+        public static bool IsNumberType(Type type)
+        {
+            switch (Type.GetTypeCode(Nullable.GetUnderlyingType(type) ?? type))
+            {
+                case TypeCode.Byte: case TypeCode.SByte: case TypeCode.Int16: case TypeCode.UInt16:
+                case TypeCode.Int32: case TypeCode.UInt32: case TypeCode.Int64: case TypeCode.UInt64:
+                case TypeCode.Single: case TypeCode.Double: case TypeCode.Decimal:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
+        /// true if the value is of a numeric type (a number as text is not)
+        /// </summary>
+        public static bool IsNumberValue(object value)
+        {
+            return value != null && IsNumberType(value.GetType());
+        }
+
+        /// <summary>
+        /// "Ja" for true, "Nein" for false
+        /// </summary>
+        public static string ToYesNo(this bool value)
+        {
+            return value ? "Ja" : "Nein";
+        }
+
+        /// <summary>
+        /// the office colour number (red in the low byte) as hex text RRGGBB, the form of the
+        /// &amp;K colour code of Excel's header and footer
+        /// </summary>
+        public static string OfficeColorToBGRHexColor(int color)
+        {
+            return (color & 0xFF).ToString("X2") + ((color >> 8) & 0xFF).ToString("X2") + ((color >> 16) & 0xFF).ToString("X2");
+        }
+
+        /// <summary>
+        /// writes the public properties of obj into vc (property name = variable name) and returns vc
+        /// </summary>
+        public static EvviMex.Collections.IVariableCollection ConvertFromObject(object obj, EvviMex.Collections.IVariableCollection vc)
+        {
+            foreach (System.Reflection.PropertyInfo p in obj.GetType().GetProperties())
+            {
+                if (p.CanRead && p.GetIndexParameters().Length == 0)
+                    vc[p.Name] = p.GetValue(obj, null);
+            }
+            return vc;
+        }
+
+        /// <summary>
+        /// a 2D array (0-based) with one row per item and one column per property name; an empty
+        /// name gives an empty column
+        /// </summary>
+        public static object[,] ConvertListToDataArray<T>(System.Collections.Generic.List<T> myList, System.Collections.Generic.List<string> propertyNames)
+        {
+            object[,] result = new object[myList.Count, propertyNames.Count];
+            for (int col = 0; col < propertyNames.Count; col++)
+            {
+                System.Reflection.PropertyInfo p = string.IsNullOrEmpty(propertyNames[col]) ? null : typeof(T).GetProperty(propertyNames[col]);
+                for (int row = 0; p != null && row < myList.Count; row++)
+                    result[row, col] = p.GetValue(myList[row], null);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Converts the rows of a (e.g. 1-based Excel) 2D array into objects; the mapping gives
+        /// per property name the column number (1 = first column) or the header text of the
+        /// column. With header texts, or with no mapping (header text = property name), the
+        /// first row is the header and not converted. Values that do not fit the property type
+        /// leave the property unset. The rows are converted on up to maxThreads threads; the
+        /// order is kept.
+        /// </summary>
+        public static System.Collections.Generic.List<T> ConvertDataArrayToListParallel<T>(object[,] values, System.Collections.Generic.Dictionary<string, object> propertyColumnMapping, int maxThreads) where T : new()
+        {
+            int row1 = values.GetLowerBound(0), col1 = values.GetLowerBound(1);
+            bool hasHeader = propertyColumnMapping == null || System.Linq.Enumerable.Any(propertyColumnMapping.Values, v => v is string);
+            var columns = new System.Collections.Generic.Dictionary<System.Reflection.PropertyInfo, int>();
+            foreach (System.Reflection.PropertyInfo p in typeof(T).GetProperties())
+            {
+                object key = p.Name;
+                if (propertyColumnMapping != null && !propertyColumnMapping.TryGetValue(p.Name, out key))
+                    continue;
+                for (int col = col1; key is string && col <= values.GetUpperBound(1); col++)
+                {
+                    if (string.Equals(ToString(values[row1, col]), (string)key, StringComparison.CurrentCultureIgnoreCase))
+                        key = col - col1 + 1;
+                }
+                if (!(key is string) && p.CanWrite)
+                    columns.Add(p, ToInt(key));
+            }
+            int firstRow = hasHeader ? row1 + 1 : row1;
+            T[] result = new T[Math.Max(0, values.GetUpperBound(0) - firstRow + 1)];
+            System.Threading.Tasks.Parallel.For(0, result.Length, new System.Threading.Tasks.ParallelOptions { MaxDegreeOfParallelism = Math.Max(1, maxThreads) }, i =>
+            {
+                T item = new T();
+                foreach (var column in columns)
+                {
+                    object value = values[firstRow + i, col1 + column.Value - 1];
+                    Type t = Nullable.GetUnderlyingType(column.Key.PropertyType) ?? column.Key.PropertyType;
+                    try
+                    {
+                        if (t == typeof(DateTime) && value is double)
+                            value = FromExcelDate((double)value);
+                        column.Key.SetValue(item, value == null || (value is string && (string)value == string.Empty && t != typeof(string)) ? null : t.IsEnum ? Enum.Parse(t, value.ToString(), true) : Convert.ChangeType(value, t, CultureInfo.CurrentCulture), null);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+                result[i] = item;
+            });
+            return new System.Collections.Generic.List<T>(result);
+        }
     }
 }

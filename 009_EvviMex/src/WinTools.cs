@@ -306,6 +306,86 @@ namespace EvviMex
         }
 
         /// <summary>
+        /// stores position and size of a form under the path (values "FormName_Left" ...);
+        /// a minimized or maximized form is not stored
+        /// </summary>
+        public static void SaveWindowPos(Form form, string regPath)
+        {
+            if (form.WindowState != FormWindowState.Normal)
+                return;
+            DVRegistry.WriteValue(regPath, form.Name + "_Left", form.Left);
+            DVRegistry.WriteValue(regPath, form.Name + "_Top", form.Top);
+            DVRegistry.WriteValue(regPath, form.Name + "_Width", form.Width);
+            DVRegistry.WriteValue(regPath, form.Name + "_Height", form.Height);
+        }
+
+        /// <summary>
+        /// gives a form the position and size stored by SaveWindowPos, if any
+        /// </summary>
+        public static void LoadWindowPos(Form form, string regPath)
+        {
+            LoadWindowSize(form, regPath);
+            int left = DVRegistry.ReadValue(regPath, form.Name + "_Left", int.MinValue);
+            int top = DVRegistry.ReadValue(regPath, form.Name + "_Top", int.MinValue);
+            if (left == int.MinValue || top == int.MinValue)
+                return;
+            form.StartPosition = FormStartPosition.Manual;
+            form.Location = new System.Drawing.Point(left, top);
+        }
+
+        /// <summary>
+        /// gives a form the size stored by SaveWindowPos, if any
+        /// </summary>
+        public static void LoadWindowSize(Form form, string regPath)
+        {
+            int width = DVRegistry.ReadValue(regPath, form.Name + "_Width", 0);
+            int height = DVRegistry.ReadValue(regPath, form.Name + "_Height", 0);
+            if (width > 0 && height > 0)
+                form.Size = new System.Drawing.Size(width, height);
+        }
+
+        /// <summary>
+        /// puts a form in the middle of the given screen rectangle (e.g. the office window)
+        /// </summary>
+        public static void CenterWindow(Form form, System.Drawing.Rectangle parent)
+        {
+            form.StartPosition = FormStartPosition.Manual;
+            form.Location = new System.Drawing.Point(parent.X + (parent.Width - form.Width) / 2, parent.Y + (parent.Height - form.Height) / 2);
+        }
+
+        /// <summary>
+        /// the names of the installed printers (empty if the print system gives none)
+        /// </summary>
+        public static List<string> GetInstalledPrinterNames()
+        {
+            List<string> names = new List<string>();
+            try
+            {
+                foreach (string name in System.Drawing.Printing.PrinterSettings.InstalledPrinters)
+                    names.Add(name);
+            }
+            catch (Exception)
+            {
+            }
+            return names;
+        }
+
+        /// <summary>
+        /// the name of the default printer (empty if there is none)
+        /// </summary>
+        public static string GetDefaultPrinter()
+        {
+            try
+            {
+                return new System.Drawing.Printing.PrinterSettings().PrinterName ?? string.Empty;
+            }
+            catch (Exception)
+            {
+                return string.Empty;
+            }
+        }
+
+        /// <summary>
         /// Checks the text boxes of a form against the rule in their Tag and marks wrong entries
         /// in the error provider. The rule is "type@max@min": type Z is a number (current
         /// culture), "*" or an empty part means no limit, e.g. "Z@*@0.1" is a number of at
