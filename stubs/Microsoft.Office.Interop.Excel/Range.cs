@@ -211,13 +211,13 @@ namespace Microsoft.Office.Interop.Excel
                 foreach (var p in CellPositions) cell(p.r, p.c, value);
         }
 
-        public dynamic Value2 { get => Read((r, c) => Sheet.CellAt(r, c, false)?.Value); set => Write((object)value, (r, c, v) => Sheet.SetValue(r, c, v, CultureInfo.CurrentCulture)); }
+        public dynamic Value2 { get => Read((r, c) => Calc.Value(Sheet, r, c)); set => Write((object)value, (r, c, v) => Sheet.SetValue(r, c, v, CultureInfo.CurrentCulture)); }
 
         public dynamic Value { get => get_Value(); set => set_Value(null, value); }
 
         public dynamic get_Value(object RangeValueDataType = null) => Read((r, c) =>
         {
-            var v = Sheet.CellAt(r, c, false)?.Value;
+            var v = Calc.Value(Sheet, r, c);
             return v is double d && Xl.IsDateFormat(Sheet.Prop(r, c, "NumberFormat", "General") as string) && d > -657435 && d < 2958466 ? DateTime.FromOADate(d) : v;
         });
 
@@ -238,7 +238,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public dynamic FormulaLocal { get => Read((r, c) => Sheet.FormulaText(r, c, CultureInfo.CurrentCulture)); set => Value2 = value; }
         public dynamic HasFormula => UsedCells.Any(x => x.cell.Formula != null);
-        public dynamic Text => Sheet.CellAt(Row, Column, false) is Cell cell ? Xl.Display(cell.Value, Sheet.Prop(Row, Column, "NumberFormat", "General") as string) : "";
+        public dynamic Text => Sheet.CellAt(Row, Column, false) == null ? "" : Calc.Text(Sheet, Row, Column, Sheet.Prop(Row, Column, "NumberFormat", "General") as string);
 
         public dynamic Clear() { ClearContents(); ClearFormats(); ClearComments(); return true; }
 
