@@ -124,6 +124,22 @@ namespace Enterprise.Tests.Excel
         }
 
         [Fact]
+        public void SelectedSheetsAreListedAndChosenSheetsPrinted()
+        {
+            var ewa = new ExcelWorkbookAdapter(WB);
+            int printed = 0;
+            App.WorkbookBeforePrint += (Workbook wb, ref bool cancel) => printed++;
+
+            Sheet(1).Select();
+            Sheet(3).Select(false);
+            Assert.Equal(new[] { "Sheet1", "Sheet3" }, ewa.GetAllSelectedWorksheetNames());
+
+            ewa.PrintThisSheets(new List<string> { "Sheet2", "Sheet3" });
+            Assert.Equal(2, printed);
+            Assert.Null(ewa.ReadSheetsToPrintFromCustomDocProperties(new List<string> { "Sheet1" }));
+        }
+
+        [Fact]
         public void PasswordIsKeptEncryptedAndEmptyRemovesIt()
         {
             var ewa = new ExcelWorkbookAdapter(WB);
