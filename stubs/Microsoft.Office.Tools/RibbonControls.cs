@@ -80,7 +80,7 @@ namespace Microsoft.Office.Tools.Ribbon
 
         public void PerformClick()
         {
-            Click?.Invoke(this, new RibbonControlEventArgsImpl(this));
+            Click?.Invoke(this, new RibbonControlEventArgsImpl(this is RibbonSplitButton ? new RibbonControlPart(this) : (IRibbonControl)this));
         }
     }
 
@@ -128,7 +128,7 @@ namespace Microsoft.Office.Tools.Ribbon
 
         public void PerformDialogLauncherClick()
         {
-            DialogLauncherClick?.Invoke(this, new RibbonControlEventArgsImpl(this));
+            DialogLauncherClick?.Invoke(this, new RibbonControlEventArgsImpl(new RibbonControlPart(this)));
         }
     }
 
@@ -139,6 +139,28 @@ namespace Microsoft.Office.Tools.Ribbon
         public RibbonControlId ControlId { get; } = new RibbonControlId();
 
         public RibbonPosition Position { get; set; } = new RibbonPosition();
+    }
+
+    /// <summary>
+    /// The button inside a control that Office reports a click of: a split button's body and a
+    /// group's dialog launcher, with the id Name + "__btn".
+    /// </summary>
+    internal class RibbonControlPart : IRibbonControl
+    {
+        internal RibbonControlPart(RibbonComponentImpl owner)
+        {
+            Id = owner.Name + "__btn";
+            Tag = owner.Tag?.ToString();
+        }
+
+        public string Id { get; }
+
+        public object Context
+        {
+            get { return null; }
+        }
+
+        public string Tag { get; }
     }
 
     public class RibbonControlEventArgsImpl : RibbonControlEventArgs

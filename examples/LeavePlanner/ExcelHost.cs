@@ -1,0 +1,394 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Microsoft.Office.Tools;
+using Microsoft.Office.Tools.Ribbon;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace LeavePlanner.Example
+{
+    /// <summary>
+    /// Excel's part for the add-in: the stand-in Application, the add-in loaded as Office loads it
+    /// (start-up, ribbons, Load), and what a user does with mouse and keyboard, one command a line.
+    /// Lines queued while a job shows a dialog run inside the dialog's message loop, so they can
+    /// fill the dialog in and close it.
+    /// </summary>
+    public class ExcelHost : IServiceProvider, IHostItemProvider
+    {
+        private readonly ConcurrentQueue<string> _lines = new ConcurrentQueue<string>();
+
+        public ExcelHost()
+        {
+            App = new Excel.Application();
+            AddIn = new ThisAddIn(new FactoryImpl(), this);
+            Ribbon = ((RibbonManager)AddIn.RunStartup()).Ribbons.OfType<RibbonBase>().Single();
+        }
+
+        public Excel.Application App { get; }
+
+        public ThisAddIn AddIn { get; }
+
+        public RibbonBase Ribbon { get; }
+
+        /// <summary>
+        /// True once quit has run.
+        /// </summary>
+        public bool Quitted { get; private set; }
+
+        /// <summary>
+        /// Raised with each command's answer when the command is done.
+        /// </summary>
+        public event Action<string> Answered;
+
+        object IServiceProvider.GetService(Type serviceType)
+        {
+            return serviceType == typeof(IHostItemProvider) ? this : null;
+        }
+
+        object IHostItemProvider.GetHostObject(Type primaryType, string primaryCookie)
+        {
+            return App;
+        }
+
+        public void Enqueue(string line)
+        {
+            _lines.Enqueue(line);
+        }
+
+        /// <summary>
+        /// Runs the queued lines one after the other.
+        /// </summary>
+        public void RunQueued()
+        {
+            while (!Quitted && _lines.TryDequeue(out string line))
+            {
+                Run(line);
+            }
+        }
+
+        /// <summary>
+        /// Runs the lines as a user gives them and returns the answers in the order they came.
+        /// </summary>
+        public List<string> Run(params string[] lines)
+        {
+            var answers = new List<string>();
+            Action<string> collect = answers.Add;
+            Answered += collect;
+            foreach (string line in lines)
+            {
+                Enqueue(line);
+            }
+            RunQueued();
+            Answered -= collect;
+            return answers;
+        }
+
+        /// <summary>
+        /// Runs one line; while it runs, a timer hands queued lines to a dialog it opens.
+        /// </summary>
+        private void Run(string line)
+        {
+            if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#"))
+            {
+                return;
+            }
+            using (Timer pump = new Timer { Interval = 50 })
+            {
+                pump.Tick += Pump;
+                pump.Start();
+                Answered?.Invoke(Execute(line));
+            }
+        }
+
+        private void Pump(object sender, EventArgs e)
+        {
+            Form dialog = TopDialog();
+            if (dialog == null || _lines.IsEmpty)
+            {
+                return;
+            }
+            Timer pump = (Timer)sender;
+            pump.Stop();
+            while (!Quitted && IsOpen(dialog) && _lines.TryDequeue(out string line))
+            {
+                Run(line);
+            }
+            pump.Start();
+        }
+
+        private static bool IsOpen(Form dialog)
+        {
+            return !dialog.IsDisposed && dialog.Visible && dialog.DialogResult == DialogResult.None;
+        }
+
+        /// <summary>
+        /// The dialog on top: the last open modal form still waiting for an answer.
+        /// </summary>
+        private static Form TopDialog()
+        {
+            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && IsOpen(f));
+        }
+
+        /// <summary>
+        /// Does what a command line says and returns the answer.
+        /// </summary>
+        public string Execute(string line)
+        {
+            string[] parts = line.Trim().Split(new[] { ' ' }, 2);
+            string arg = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+            try
+            {
+                switch (parts[0].ToLowerInvariant())
+                {
+                    case "open":
+                        return "opened " + App.Workbooks.Open(arg).Name;
+                    case "select":
+                        Excel.Range selection = GetRange(arg);
+                        selection.Select();
+                        return "selected " + Address(selection);
+                    case "set":
+                        string[] cell = arg.Split(new[] { ' ' }, 2);
+                        Excel.Range target = GetRange(cell[0]);
+                        target.Value2 = ParseValue(cell.Length > 1 ? cell[1] : string.Empty);
+                        return "set " + Address(target);
+                    case "click":
+                        return Click(arg);
+                    case "show":
+                        return Show(GetRange(arg));
+                    case "ribbon":
+                        return string.Join(Environment.NewLine, Ribbon.Tabs.Cast<RibbonComponentImpl>().Concat(new[] { (RibbonComponentImpl)Ribbon.OfficeMenu }).Where(t => t.Visible)
+                            .Select(t => (t.Name ?? "OfficeMenu") + ": " + string.Join(" ", Walk(t, true).Skip(1).Where(c => c.visible).Select(c => c.component.Name))));
+                    case "workbooks":
+                        return string.Join(Environment.NewLine, App.Workbooks.Cast<Excel.Workbook>().Select(wb => (wb == App.ActiveWorkbook ? "* " : "  ") + wb.Name + ": "
+                            + string.Join(", ", wb.Worksheets.Cast<Excel.Worksheet>().Where(ws => ws.Visible == Excel.XlSheetVisibility.xlSheetVisible).Select(ws => ws.Name))));
+                    case "save":
+                        if (arg.Length == 0)
+                        {
+                            App.ActiveWorkbook.Save();
+                        }
+                        else
+                        {
+                            App.ActiveWorkbook.SaveAs(arg);
+                        }
+                        return "saved " + App.ActiveWorkbook.FullName;
+                    case "close":
+                        Excel.Workbook book = arg.Length == 0 ? App.ActiveWorkbook : App.Workbooks[arg];
+                        string name = book.Name;
+                        book.Close(false);
+                        return "closed " + name;
+                    case "dialog":
+                        return DescribeDialog();
+                    case "type":
+                        string[] entry = arg.Split(new[] { ' ' }, 2);
+                        return Fill(FindControl(entry[0]), entry.Length > 1 ? entry[1] : string.Empty);
+                    case "press":
+                        Control button = FindControl(arg);
+                        ((IButtonControl)button).PerformClick();
+                        return "pressed " + arg;
+                    case "file":
+                        return ChooseFile(arg);
+                    case "quit":
+                        foreach (Excel.Workbook wb in App.Workbooks)
+                        {
+                            wb.Close(false);
+                        }
+                        AddIn.RunShutdown();
+                        Quitted = true;
+                        return "bye";
+                    default:
+                        return "unknown command: " + parts[0];
+                }
+            }
+            catch (Exception ex)
+            {
+                return "error: " + ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// "Sheet!A1:B2", "'My sheet'!A1" or "A1" (on the active sheet) in the active workbook.
+        /// </summary>
+        private Excel.Range GetRange(string reference)
+        {
+            int bang = reference.LastIndexOf('!');
+            Excel.Worksheet ws = bang < 0 ? (Excel.Worksheet)App.ActiveSheet : (Excel.Worksheet)App.ActiveWorkbook.Worksheets[reference.Substring(0, bang).Trim('\'')];
+            return ws.get_Range(reference.Substring(bang + 1));
+        }
+
+        private static string Address(Excel.Range range)
+        {
+            return range.Worksheet.Name + "!" + range.get_Address(false, false);
+        }
+
+        private static object ParseValue(string text)
+        {
+            if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double number))
+            {
+                return number;
+            }
+            return text;
+        }
+
+        /// <summary>
+        /// The range's cells, a row a line: address, shown text and (when filled) the fill colour as #RRGGBB.
+        /// </summary>
+        private static string Show(Excel.Range range)
+        {
+            var sb = new StringBuilder();
+            foreach (Excel.Range row in range.Rows)
+            {
+                sb.AppendLine(string.Join(" | ", row.Cells.Cast<Excel.Range>().Select(c =>
+                {
+                    string text = c.get_Address(false, false) + "=" + c.Text;
+                    if ((int)c.Interior.Pattern != (int)Excel.XlPattern.xlPatternNone)
+                    {
+                        int bgr = Convert.ToInt32(c.Interior.Color);
+                        text += " #" + (bgr & 0xFF).ToString("X2") + ((bgr >> 8) & 0xFF).ToString("X2") + ((bgr >> 16) & 0xFF).ToString("X2");
+                    }
+                    return text;
+                })));
+            }
+            return sb.ToString().TrimEnd();
+        }
+
+        /// <summary>
+        /// A component and everything in it, each with whether it shows (it and all around it visible).
+        /// </summary>
+        private static IEnumerable<(RibbonComponentImpl component, bool visible)> Walk(RibbonComponentImpl component, bool visible)
+        {
+            visible &= component.Visible;
+            yield return (component, visible);
+            IEnumerable<object> children = component is RibbonTabImpl tab ? tab.Groups.Cast<object>() : component.Items.Cast<object>();
+            foreach (RibbonComponentImpl child in children.OfType<RibbonComponentImpl>())
+            {
+                foreach (var item in Walk(child, visible))
+                {
+                    yield return item;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Clicks a visible, enabled control by its name; "name__btn" is a split button's body or a
+        /// group's dialog launcher.
+        /// </summary>
+        private string Click(string name)
+        {
+            string baseName = name.EndsWith("__btn") ? name.Substring(0, name.Length - 5) : name;
+            var found = Ribbon.Tabs.Cast<RibbonComponentImpl>().Concat(new[] { (RibbonComponentImpl)Ribbon.OfficeMenu })
+                .SelectMany(t => Walk(t, true)).FirstOrDefault(c => c.component.Name == baseName);
+            if (found.component == null)
+            {
+                return "error: no control " + name;
+            }
+            if (!found.visible || (found.component is RibbonControlImpl control && !control.Enabled))
+            {
+                return "error: " + name + " is not visible or not enabled";
+            }
+            if (found.component is RibbonGroupImpl group)
+            {
+                group.PerformDialogLauncherClick();
+            }
+            else
+            {
+                ((RibbonControlImpl)found.component).PerformClick();
+            }
+            return "clicked " + name;
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control inner in AllControls(child))
+                {
+                    yield return inner;
+                }
+            }
+        }
+
+        /// <summary>
+        /// A control of the dialog on top, by its name or (buttons) its text.
+        /// </summary>
+        private static Control FindControl(string name)
+        {
+            Form dialog = TopDialog() ?? throw new InvalidOperationException("no dialog is open");
+            return AllControls(dialog).FirstOrDefault(c => c.Name == name)
+                ?? AllControls(dialog).FirstOrDefault(c => c is IButtonControl && c.Text.Replace("&", string.Empty) == name)
+                ?? throw new InvalidOperationException("the dialog has no control " + name);
+        }
+
+        /// <summary>
+        /// Types the file name into the open or save dialog on top and confirms it.
+        /// </summary>
+        private static string ChooseFile(string file)
+        {
+            Form dialog = TopDialog() ?? throw new InvalidOperationException("no dialog is open");
+            AllControls(dialog).OfType<ComboBox>().First(c => c.Visible && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = file;
+            (dialog.AcceptButton ?? AllControls(dialog).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open")).PerformClick();
+            return "chose " + file;
+        }
+
+        /// <summary>
+        /// The dialog on top: its caption, message and the controls a user fills in or presses.
+        /// </summary>
+        private static string DescribeDialog()
+        {
+            Form dialog = TopDialog();
+            if (dialog == null)
+            {
+                return "no dialog";
+            }
+            var sb = new StringBuilder(dialog.GetType().Name + " \"" + dialog.Text + "\"");
+            // A message box draws its text itself.
+            object message = dialog.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(dialog);
+            if (message != null)
+            {
+                sb.Append(Environment.NewLine + "  " + message);
+            }
+            foreach (Control c in AllControls(dialog).Where(c => c.Visible && (c is IButtonControl || c is TextBoxBase || c is ListControl || c is CheckBox || c is RadioButton || c is DateTimePicker || c is UpDownBase)))
+            {
+                string value = c is CheckBox check ? check.Checked.ToString() : c is RadioButton radio ? radio.Checked.ToString() : c is DateTimePicker date ? date.Value.ToString("yyyy-MM-dd") : c.Text;
+                sb.Append(Environment.NewLine + "  " + (string.IsNullOrEmpty(c.Name) ? "(" + c.Text.Replace("&", string.Empty) + ")" : c.Name) + " " + c.GetType().Name + " = " + value);
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// Fills a control in as a user does: text, a list entry, a check mark, a date (yyyy-MM-dd) or a number.
+        /// </summary>
+        private static string Fill(Control control, string value)
+        {
+            switch (control)
+            {
+                case CheckBox check:
+                    check.Checked = bool.Parse(value);
+                    break;
+                case RadioButton radio:
+                    radio.Checked = bool.Parse(value);
+                    break;
+                case DateTimePicker date:
+                    date.Value = DateTime.ParseExact(value, "yyyy-MM-dd", CultureInfo.InvariantCulture);
+                    break;
+                case NumericUpDown number:
+                    number.Value = decimal.Parse(value, CultureInfo.InvariantCulture);
+                    break;
+                case ComboBox combo when combo.DropDownStyle == ComboBoxStyle.DropDownList:
+                    combo.SelectedIndex = combo.Items.Cast<object>().Select(i => combo.GetItemText(i)).ToList().IndexOf(value);
+                    break;
+                case ListBox list:
+                    list.SelectedIndex = list.Items.Cast<object>().Select(i => list.GetItemText(i)).ToList().IndexOf(value);
+                    break;
+                default:
+                    control.Text = value;
+                    break;
+            }
+            return "typed " + control.Name;
+        }
+    }
+}
