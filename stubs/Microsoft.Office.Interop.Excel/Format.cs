@@ -300,8 +300,8 @@ namespace Microsoft.Office.Interop.Excel
     {
         internal Graphic(IProps s, string p) : base(s, p) { }
         public string Filename { get => G("Filename", ""); set => S("Filename", value); }
-        public dynamic Height { get => G("Height", 0.0); set => S("Height", Convert.ToDouble(value)); }
-        public dynamic Width { get => G("Width", 0.0); set => S("Width", Convert.ToDouble(value)); }
+        public float Height { get => G("Height", 0f); set => S("Height", value); }
+        public float Width { get => G("Width", 0f); set => S("Width", value); }
         public dynamic LockAspectRatio { get => G("LockAspectRatio", -1); set => S("LockAspectRatio", Convert.ToInt32(value)); }
     }
 

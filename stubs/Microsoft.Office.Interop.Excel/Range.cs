@@ -316,13 +316,13 @@ namespace Microsoft.Office.Interop.Excel
 
         public dynamic ColumnWidth
         {
-            get => Sheet.ColBag(Column, false)?.Get("ColumnWidth", null) ?? Sheet.StandardWidthValue;
+            get => Sheet.ColBag(Column, false)?.Get("Hidden", false) is true ? 0.0 : Sheet.ColBag(Column, false)?.Get("ColumnWidth", null) ?? Sheet.StandardWidthValue;
             set { foreach (var a in A) for (int c = a.C1; c <= a.C2; c++) Sheet.ColBag(c, true).Set("ColumnWidth", Convert.ToDouble(value)); }
         }
 
         public dynamic RowHeight
         {
-            get => Sheet.RowBag(Row, false)?.Get("RowHeight", null) ?? Sheet.StandardHeight;
+            get => Sheet.RowBag(Row, false)?.Get("Hidden", false) is true ? 0.0 : Sheet.RowBag(Row, false)?.Get("RowHeight", null) ?? Sheet.StandardHeight;
             set { foreach (var a in A) for (int r = a.R1; r <= a.R2; r++) Sheet.RowBag(r, true).Set("RowHeight", Convert.ToDouble(value)); }
         }
 
@@ -419,20 +419,22 @@ namespace Microsoft.Office.Interop.Excel
             return c;
         }
 
-        /// <summary>Sets a filter on a column of the range (AutoFilter with no arguments switches the filter off).</summary>
+        /// <summary>Sets a filter on a column of the range and hides the rows that do not match (AutoFilter with no arguments switches the filter off).</summary>
         public dynamic AutoFilter(object Field = null, object Criteria1 = null, XlAutoFilterOperator Operator = XlAutoFilterOperator.xlAnd, object Criteria2 = null, object VisibleDropDown = null)
         {
             var list = ListObject;
             if (Xl.Missing(Field) && Xl.Missing(Criteria1))
             {
                 if (list != null) list.ShowAutoFilter = !list.ShowAutoFilter;
-                else Sheet.AutoFilter = Sheet.AutoFilter == null ? new AutoFilter(Sheet.RegionAround(First)) : null;
+                else if (Sheet.AutoFilter == null) Sheet.AutoFilter = new AutoFilter(Sheet.RegionAround(First));
+                else Sheet.AutoFilterMode = false;
                 return true;
             }
             AutoFilter f = list != null ? list.AutoFilter : Sheet.AutoFilter;
             if (f == null) { f = new AutoFilter(CountLarge == 1 ? Sheet.RegionAround(First) : this); if (list == null) Sheet.AutoFilter = f; }
             var filter = f.Filters[Convert.ToInt32(Field)];
             filter.Set(Criteria1, Operator, Criteria2);
+            f.Apply();
             return true;
         }
 

@@ -392,10 +392,20 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
+        /// <summary>Pastes the copied cells, else text from the system clipboard (lines into rows, tabs into columns) from the active cell on.</summary>
         public void Paste(object Destination = null, object Link = null)
         {
             var to = Destination as Range ?? ActiveCellRange;
             if (Application.Clipboard is Range src) Paste(Snapshot(src), to.Row, to.Column);
+            else if (System.Windows.Forms.Clipboard.ContainsText())
+            {
+                var lines = System.Windows.Forms.Clipboard.GetText().Replace("\r\n", "\n").TrimEnd('\n').Split('\n');
+                for (int r = 0; r < lines.Length; r++)
+                {
+                    var fields = lines[r].Split('\t');
+                    for (int c = 0; c < fields.Length; c++) SetValue(to.Row + r, to.Column + c, fields[c], CultureInfo.CurrentCulture);
+                }
+            }
         }
 
         /// <summary>Printing has no printer here: it raises BeforePrint; with PrintToFile it writes the pages to PrToFileName.</summary>
@@ -467,11 +477,11 @@ namespace Microsoft.Office.Interop.Excel
         public bool AutoFilterMode
         {
             get => AutoFilter != null;
-            set { if (!value) AutoFilter = null; }
+            set { if (!value) { AutoFilter?.ShowAllData(); AutoFilter = null; } }
         }
 
         public bool FilterMode => AutoFilter?.Filters.Cast<Filter>().Any(f => f.On) == true;
-        public void ShowAllData() { foreach (Filter f in AutoFilter?.Filters ?? (IEnumerable)new Filter[0]) f.Set(null, XlAutoFilterOperator.xlAnd, null); }
+        public void ShowAllData() => AutoFilter?.ShowAllData();
         #endregion
 
         #region Persistence

@@ -87,6 +87,7 @@ namespace Enterprise.Tests.Excel
             Worksheet ws = Sheet(1);
             Range data = Fill(ws, new object[,] { { "Ort", "Anzahl" }, { "Bern", 1.0 }, { "Zug", 2.0 }, { "Bern", 3.0 } });
             data.AutoFilter(1, "Bern");
+            Assert.True((bool)ws.Rows[3].Hidden);
             string file = Path.Combine(Folder, "filter.xml");
 
             var helper = new AutoFilterHelper();
@@ -94,12 +95,15 @@ namespace Enterprise.Tests.Excel
             Assert.True(helper.SaveAutoFilterSettings(file));
             new ExcelWorksheetAdapter(ws).AutoFilterClear(data);
             Assert.False(ws.AutoFilter.Filters[1].On);
+            Assert.False((bool)ws.Rows[3].Hidden);
 
             var loaded = new AutoFilterHelper();
             Assert.True(loaded.LoadAutoFilterSettings(file));
             Assert.Equal(1, loaded.ApplyFilterSettings(ws));
             Assert.True(ws.AutoFilter.Filters[1].On);
             Assert.Equal("=Bern", ws.AutoFilter.Filters[1].Criteria1);
+            Assert.True((bool)ws.Rows[3].Hidden);
+            Assert.False((bool)ws.Rows[4].Hidden);
             Assert.Equal("A1:B4", ws.AutoFilter.Range.get_Address(false, false));
         }
 
@@ -227,10 +231,11 @@ namespace Enterprise.Tests.Excel
                 Dialogs.Find<RadioButton>(f, "optLeftRight").Checked = true;
                 Dialogs.Find<TextBox>(f, "txtInput").Text = "Bern;Zug;Basel";
                 output = Dialogs.Find<TextBox>(f, "txtOutput").Text;
-                Dialogs.Click(f, "cmdCopy");
+                Dialogs.Click(f, "cmdInsert");
             });
 
             Assert.Equal("Bern\tZug\tBasel", output);
+            Assert.Equal("Basel", Sheet(1).Range["C1"].Value2);
         }
 
         [Fact]
@@ -257,7 +262,7 @@ namespace Enterprise.Tests.Excel
             Assert.Equal(new[] { "Sheet2" }, ewa.ReadSheetsToPrintFromCustomDocProperties(ewa.GetAllSheetNames(true, false)));
         }
 
-        [Fact(Skip = "Excel stand-in: Graphic.Width and Height give a double; Excel gives a float, which the dialog stores")]
+        [Fact]
         public void CompanyLogoIsPutIntoHeaderAndFooter()
         {
             Worksheet ws = Sheet(1);
