@@ -1312,8 +1312,8 @@ namespace EvviMex.OfficeTools.Outlook {
                     homeofficeAdrPos = AdressList[i].IndexOf('@');
                     // has an @
                     if (((homeofficeAdrPos > 0) 
-                                && (((StringTools.CutLR(AdressList[i], homeofficeAdrPos, 0).ToLower() != "corp.example") 
-                                && (StringTools.CutLR(AdressList[i], homeofficeAdrPos, 0).ToLower() != "partner.example"))))) {
+                                && (((StringTools.CutLR(AdressList[i], homeofficeAdrPos + 1, 0).ToLower() != "corp.example") 
+                                && (StringTools.CutLR(AdressList[i], homeofficeAdrPos + 1, 0).ToLower() != "partner.example"))))) {
                         return true;
                     }
                 }
