@@ -4447,9 +4447,9 @@ namespace LeavePlanner
             }
 
             // erst mal Pagebreaks zurücksetzen
-            if (_ewsKalender.DeletePageBreaks(ExcelBase.PageBreak.Vertical) < 0)
+            if (_ewsKalender.DeletePageBreaks(ExcelBase.PageBreak.VPageBreaks) < 0)
             {
-                if (_ewsKalender.DeletePageBreaks(ExcelBase.PageBreak.Vertical) < 0)
+                if (_ewsKalender.DeletePageBreaks(ExcelBase.PageBreak.VPageBreaks) < 0)
                 {
                     MessageBox.Show("Fehler beim zurücksetzen der vertiklaen Pagebreaks");
                 }
@@ -4457,9 +4457,9 @@ namespace LeavePlanner
 
             if (resetHPagebreaks == true)
             {
-                if (_ewsKalender.DeletePageBreaks(ExcelBase.PageBreak.Horizontal) < 0)
+                if (_ewsKalender.DeletePageBreaks(ExcelBase.PageBreak.HPageBreaks) < 0)
                 {
-                    if (_ewsKalender.DeletePageBreaks(ExcelBase.PageBreak.Horizontal) < 0)
+                    if (_ewsKalender.DeletePageBreaks(ExcelBase.PageBreak.HPageBreaks) < 0)
                     {
                         MessageBox.Show("Fehler beim zurücksetzen der horizontalen Pagebreaks");
                     }
