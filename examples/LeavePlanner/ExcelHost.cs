@@ -23,6 +23,16 @@ namespace LeavePlanner.Example
 
         public ExcelHost()
         {
+            // Windows gives every process APPDATA (the add-in keeps its settings and log there) and
+            // USERNAME, and finds them in any letter case.
+            string appData = Environment.GetEnvironmentVariable("APPDATA");
+            if (string.IsNullOrEmpty(appData))
+            {
+                appData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+                Environment.SetEnvironmentVariable("APPDATA", appData);
+            }
+            Environment.SetEnvironmentVariable("appdata", appData);
+            Environment.SetEnvironmentVariable("username", Environment.UserName);
             App = new Excel.Application();
             AddIn = new ThisAddIn(new FactoryImpl(), this);
             Ribbon = ((RibbonManager)AddIn.RunStartup()).Ribbons.OfType<RibbonBase>().Single();
@@ -126,11 +136,11 @@ namespace LeavePlanner.Example
         }
 
         /// <summary>
-        /// The dialog on top: the last open modal form still waiting for an answer.
+        /// The dialog on top: the last open modal form of this thread still waiting for an answer.
         /// </summary>
         private static Form TopDialog()
         {
-            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && IsOpen(f));
+            return Application.OpenForms.Cast<Form>().LastOrDefault(f => !f.InvokeRequired && f.Modal && IsOpen(f));
         }
 
         /// <summary>
@@ -149,7 +159,7 @@ namespace LeavePlanner.Example
                     case "select":
                         Excel.Range selection = GetRange(arg);
                         selection.Select();
-                        return "selected " + Address(selection);
+                        return "selected " + Address((Excel.Range)App.Selection);
                     case "set":
                         string[] cell = arg.Split(new[] { ' ' }, 2);
                         Excel.Range target = GetRange(cell[0]);
