@@ -141,8 +141,10 @@ namespace Enterprise.Tests.EvviMex
             var masterVc = new VariableCollection(false);
             masterVc.SetVariable("Company", "EvviMex");
             masterVc.SaveToXML(Path.Combine(master, "settings.xml"), true);
+            File.SetLastWriteTime(Path.Combine(master, "settings.xml"), DateTime.Now.AddHours(1));
 
             var settings = MyDVAppSettings.Instance;
+            settings.VC.Clear();
             settings.MasterPath = master;
             settings.LocalPath = local;
             settings.SuperUser = true;
