@@ -145,6 +145,7 @@ namespace Enterprise.Tests.EvviMex
 
             var settings = MyDVAppSettings.Instance;
             settings.VC.Clear();
+            settings.FileName = "settings.xml";
             settings.MasterPath = master;
             settings.LocalPath = local;
             settings.SuperUser = true;
