@@ -4,7 +4,8 @@ using EvviMex;
 namespace OfficeTextExpress.Common.Helpers
 {
     /// <summary>
-    /// Application settings from OfficeTextExpress.ini, which ships next to this assembly.
+    /// Application settings from OfficeTextExpress.ini, which ships next to this assembly (in the
+    /// folder it was installed to, not in the shadow copy it may run from).
     /// </summary>
     public class IniHelper
     {
@@ -32,7 +33,7 @@ namespace OfficeTextExpress.Common.Helpers
             {
                 if (_instance == null)
                 {
-                    _instance = new IniHelper(Path.Combine(Path.GetDirectoryName(typeof(IniHelper).Assembly.Location), IniFileName));
+                    _instance = new IniHelper(Path.Combine(WinTools.GetClickOnceVSTOPath(typeof(IniHelper).Assembly), IniFileName));
                 }
                 return _instance;
             }
@@ -54,8 +55,8 @@ namespace OfficeTextExpress.Common.Helpers
 
         public AppSettings(IniFile ini)
         {
-            Placeholder = ini.ReadValue(Section, "Placeholder", "[...]");
-            PlaceholderSearchPattern = ini.ReadValue(Section, "PlaceholderSearchPattern", @"\[*\]");
+            Placeholder = ini.ReadValue(Section, "Placeholder", "[[..]]");
+            PlaceholderSearchPattern = ini.ReadValue(Section, "PlaceholderSearchPattern", @"\[\[*\]\]");
             DefaultSupportedLanguages = ini.ReadValue(Section, "DefaultSupportedLanguages", "de;en;fr;it");
             MinNameLengthListViewCol = ini.ReadIntValue(Section, "MinNameLengthListViewCol", 100);
             MaxNameLengthListViewCol = ini.ReadIntValue(Section, "MaxNameLengthListViewCol", 300);
