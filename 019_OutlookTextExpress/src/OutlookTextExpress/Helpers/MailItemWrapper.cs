@@ -23,6 +23,29 @@ namespace OutlookTextExpress.Helpers
     public MailItem Item { get; private set; }
     public CustomTaskPane MyCustomTaskPane => _taskPane;
 
+    /// <summary>
+    /// Takes the window's mail and follows its Open and Write.
+    /// </summary>
+    protected override void Initialize ()
+    {
+      Item = (MailItem)Inspector.CurrentItem;
+      ((ItemEvents_10_Event)Item).Open += Item_Open;
+      ((ItemEvents_10_Event)Item).Write += Item_Write;
+    }
+
+    /// <summary>
+    /// Lets the mail go and removes the window's task pane.
+    /// </summary>
+    protected override void Close ()
+    {
+      ((ItemEvents_10_Event)Item).Open -= Item_Open;
+      ((ItemEvents_10_Event)Item).Write -= Item_Write;
+      if (_taskPane != null)
+        Globals.ThisAddIn.CustomTaskPanes.Remove (_taskPane);
+      _taskPane = null;
+      Item = null;
+    }
+
     private void Item_Write (ref bool Cancel)
     {
     }

@@ -1,6 +1,5 @@
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Office.Interop.Word;
-using OfficeTextExpress.Common.DataModel.Repository;
 using OfficeTextExpress.Common.Helpers;
 using OfficeTextExpress.Common.Tools;
 using OutlookExplorer.Helpers;
