@@ -64,7 +64,7 @@ namespace Microsoft.Office.Interop.Outlook
         public string DefaultProfileName { get; set; } = "Outlook";
         public NameSpace Session { get; }
         public Inspectors Inspectors { get; }
-        public Explorers Explorers { get; }
+        internal Explorers Explorers { get; }
         public NameSpace GetNamespace(string Type) => Type == "MAPI" ? Session : throw new COMException("Unknown namespace type: " + Type);
         public Explorer ActiveExplorer() => activeWindow as Explorer ?? Explorers.Items.LastOrDefault();
         /// <summary>The inspector in front (the one activated last), or null when none is open.</summary>
@@ -440,7 +440,7 @@ namespace Microsoft.Office.Interop.Outlook
         public AddressEntries GetExchangeDistributionListMembers() => entry.Members;
     }
 
-    public class Explorers : IEnumerable
+    internal class Explorers : IEnumerable
     {
         readonly Application app;
         internal readonly List<Explorer> Items = new List<Explorer>();

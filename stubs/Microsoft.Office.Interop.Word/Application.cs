@@ -183,7 +183,7 @@ namespace Microsoft.Office.Interop.Word
         public KeyBinding Add(WdKeyCategory KeyCategory, string Command, int KeyCode, object KeyCode2 = null, object CommandParameter = null)
         {
             base.Items.RemoveAll(k => k.KeyCode == KeyCode);
-            var k = new KeyBinding(this, KeyCategory, Command, KeyCode);
+            var k = new KeyBinding(this, Command, KeyCode);
             base.Items.Add(k);
             return k;
         }
@@ -195,8 +195,7 @@ namespace Microsoft.Office.Interop.Word
     public class KeyBinding
     {
         readonly KeyBindings owner;
-        internal KeyBinding(KeyBindings owner, WdKeyCategory category, string command, int code) { this.owner = owner; KeyCategory = category; Command = command; KeyCode = code; }
-        public WdKeyCategory KeyCategory { get; }
+        internal KeyBinding(KeyBindings owner, string command, int code) { this.owner = owner; Command = command; KeyCode = code; }
         public string Command { get; }
         public int KeyCode { get; }
         public void Clear() => owner.Items.Remove(this);
