@@ -103,7 +103,7 @@ namespace LeavePlanner
                     // exported.
                     for (int i = 2; i <= rEmpAll.Rows.Count; i++)
                     {
-                        if (!(rEmpAll.Rows[i] as Range).Hidden.ToBoolean())
+                        if (!((object)(rEmpAll.Rows[i] as Range).Hidden).ToBoolean())
                         {
                             al.Add((rEmpAll.Rows[i] as Range).Row);
                         }
@@ -914,7 +914,7 @@ namespace LeavePlanner
 
                 // The fill is copied only when the source cell has a colour, so free-day shading
                 // in the target stays where the source is uncoloured.
-                if (rCell.Interior.ColorIndex.ToInt() != XlColorIndex.xlColorIndexNone.ToInt())
+                if (((object)rCell.Interior.ColorIndex).ToInt() != XlColorIndex.xlColorIndexNone.ToInt())
                 {
                     (rTarget.Cells[iColNr, jj] as Range).Interior.Color = rCell.Interior.Color;
                 }

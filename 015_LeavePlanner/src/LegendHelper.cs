@@ -716,7 +716,7 @@ namespace LeavePlanner
             if (tmpRangenNames.Count > 0)
             {
                 // Only the first row of the first legend decides the state.
-                return (!(ews.GetRangeByName(tmpRangenNames[0], false).Rows[1] as Microsoft.Office.Interop.Excel.Range).EntireRow.Hidden.ToBoolean());
+                return (!((object)(ews.GetRangeByName(tmpRangenNames[0], false).Rows[1] as Microsoft.Office.Interop.Excel.Range).EntireRow.Hidden).ToBoolean());
             }
             return null;
         }
@@ -743,7 +743,7 @@ namespace LeavePlanner
                 else
                 {
                     // Toggle: hidden rows are shown and visible rows are hidden.
-                    blnVisible = (legendeRange.Rows[1] as Range).EntireRow.Hidden.ToBoolean();
+                    blnVisible = ((object)(legendeRange.Rows[1] as Range).EntireRow.Hidden).ToBoolean();
                 }
                 legendeRange.Rows.EntireRow.Hidden = !blnVisible;
             }
@@ -849,7 +849,7 @@ namespace LeavePlanner
             {
                 if (aktColorIndex != uncoloredCell)
                 {
-                    actColor = (myRange.Range[range1 + "1"].Interior.Color).ToInt();
+                    actColor = ((object)myRange.Range[range1 + "1"].Interior.Color).ToInt();
                     newColor = actColor;
                     // Extends the run over neighbouring cells with the same fill colour. The loop
                     // ends on the first different colour, an unfilled cell, or past the last
@@ -863,7 +863,7 @@ namespace LeavePlanner
                             break;
                         }
                         range2 = ExcelBase.ColumnToChar(colNr);
-                        if ((myRange.Range[range2 + "1"].Interior.ColorIndex).ToInt() != uncoloredCell)
+                        if (((object)myRange.Range[range2 + "1"].Interior.ColorIndex).ToInt() != uncoloredCell)
                         {
                             newColor = Convert.ToInt32(myRange.Range[range2 + "1"].Interior.Color);
                         }
@@ -910,7 +910,7 @@ namespace LeavePlanner
                         break;
                     }
                     range1 = ExcelBase.ColumnToChar(colNr);
-                    aktColorIndex = (myRange.Range[range1 + "1"].Interior.ColorIndex).ToInt();
+                    aktColorIndex = ((object)myRange.Range[range1 + "1"].Interior.ColorIndex).ToInt();
                 }
             }
         }

@@ -1276,7 +1276,7 @@ namespace LeavePlanner
                     while (isVCol <= colToNr)
                     {
                         // wenn Zellen schon gefüllt sind, dann übergehen
-                        if (skipIfNotEmpty == true && DVConvert.ToInt((_ewsKalender.WS.Cells[iRowNr, isVCol] as oexcel.Range).Interior.ColorIndex) != Microsoft.Office.Interop.Excel.Constants.xlColorIndexNone)
+                        if (skipIfNotEmpty == true && DVConvert.ToInt((_ewsKalender.WS.Cells[iRowNr, isVCol] as oexcel.Range).Interior.ColorIndex) != (int)Microsoft.Office.Interop.Excel.Constants.xlColorIndexNone)
                         {
                             // Every jump is one week: 7 days times cells per day. Example: 14
                             // columns on the Day template.
@@ -1305,11 +1305,11 @@ namespace LeavePlanner
                         bool f2IsEmpty = true;
                         if (skipIfNotEmpty == true)
                         {
-                            if (DVConvert.ToInt((_ewsKalender.WS.Cells[iRowNr, isVCol] as oexcel.Range).Interior.ColorIndex) != Microsoft.Office.Interop.Excel.Constants.xlColorIndexNone)
+                            if (DVConvert.ToInt((_ewsKalender.WS.Cells[iRowNr, isVCol] as oexcel.Range).Interior.ColorIndex) != (int)Microsoft.Office.Interop.Excel.Constants.xlColorIndexNone)
                             {
                                 f1IsEmpty = false;
                             }
-                            if (DVConvert.ToInt((_ewsKalender.WS.Cells[iRowNr, isVCol + 1] as oexcel.Range).Interior.ColorIndex) != Microsoft.Office.Interop.Excel.Constants.xlColorIndexNone)
+                            if (DVConvert.ToInt((_ewsKalender.WS.Cells[iRowNr, isVCol + 1] as oexcel.Range).Interior.ColorIndex) != (int)Microsoft.Office.Interop.Excel.Constants.xlColorIndexNone)
                             {
                                 f2IsEmpty = false;
                             }
@@ -1650,7 +1650,7 @@ namespace LeavePlanner
                     // Only filled cells count. A cell matches the first action with exactly the
                     // same background colour. A filled cell whose colour matches no action is not
                     // counted anywhere.
-                    if (DVConvert.ToInt((range.Cells[1, c] as oexcel.Range).Interior.ColorIndex) != Microsoft.Office.Interop.Excel.Constants.xlColorIndexNone)
+                    if (DVConvert.ToInt((range.Cells[1, c] as oexcel.Range).Interior.ColorIndex) != (int)Microsoft.Office.Interop.Excel.Constants.xlColorIndexNone)
                     {
                         colaktBGColor = DVConvert.ToInt((range.Cells[1, c] as oexcel.Range).Interior.Color);
                         for (int j = 0; j < GesActionCount; j++)
@@ -1748,7 +1748,7 @@ namespace LeavePlanner
 
             for (int c = 1; c <= xlCount; c++)
             {
-                if (DVConvert.ToInt((range.Cells[1, c] as oexcel.Range).Interior.ColorIndex) != Microsoft.Office.Interop.Excel.Constants.xlColorIndexNone)
+                if (DVConvert.ToInt((range.Cells[1, c] as oexcel.Range).Interior.ColorIndex) != (int)Microsoft.Office.Interop.Excel.Constants.xlColorIndexNone)
                 {
                     colaktBGColor = DVConvert.ToInt((range.Cells[1, c] as oexcel.Range).Interior.Color);
                     bool found = false;
@@ -1935,7 +1935,7 @@ namespace LeavePlanner
                         for (int r = 1; r <= rows; r++)
                         {
                             // ist an der Stelle was drinnen?
-                            if (DVConvert.ToInt((workRange.Cells[r, holidaycol] as oexcel.Range).Interior.ColorIndex) != Microsoft.Office.Interop.Excel.Constants.xlColorIndexNone)
+                            if (DVConvert.ToInt((workRange.Cells[r, holidaycol] as oexcel.Range).Interior.ColorIndex) != (int)Microsoft.Office.Interop.Excel.Constants.xlColorIndexNone)
                             {
                                 if (isHoliday == true)
                                 {

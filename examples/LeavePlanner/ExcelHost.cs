@@ -98,7 +98,8 @@ namespace LeavePlanner.Example
         }
 
         /// <summary>
-        /// Runs one line; while it runs, a timer hands queued lines to a dialog it opens.
+        /// Runs one line; while it runs, a timer hands queued lines to a dialog it opens (not to
+        /// one that was open before, whose job may be busy).
         /// </summary>
         private void Run(string line)
         {
@@ -106,22 +107,22 @@ namespace LeavePlanner.Example
             {
                 return;
             }
+            var before = new HashSet<Form>(Dialogs());
             using (Timer pump = new Timer { Interval = 50 })
             {
-                pump.Tick += Pump;
+                pump.Tick += (sender, e) => Pump(pump, before);
                 pump.Start();
                 Answered?.Invoke(Execute(line));
             }
         }
 
-        private void Pump(object sender, EventArgs e)
+        private void Pump(Timer pump, HashSet<Form> before)
         {
-            Form dialog = TopDialog();
+            Form dialog = Dialogs().LastOrDefault(f => !before.Contains(f));
             if (dialog == null || _lines.IsEmpty)
             {
                 return;
             }
-            Timer pump = (Timer)sender;
             pump.Stop();
             while (!Quitted && IsOpen(dialog) && _lines.TryDequeue(out string line))
             {
@@ -136,11 +137,16 @@ namespace LeavePlanner.Example
         }
 
         /// <summary>
-        /// The dialog on top: the last open modal form of this thread still waiting for an answer.
+        /// The open modal forms of this thread still waiting for an answer, the one on top last.
         /// </summary>
+        private static IEnumerable<Form> Dialogs()
+        {
+            return Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && f.Modal && IsOpen(f)).ToList();
+        }
+
         private static Form TopDialog()
         {
-            return Application.OpenForms.Cast<Form>().LastOrDefault(f => !f.InvokeRequired && f.Modal && IsOpen(f));
+            return Dialogs().LastOrDefault();
         }
 
         /// <summary>
@@ -194,7 +200,16 @@ namespace LeavePlanner.Example
                         return DescribeDialog();
                     case "type":
                         string[] entry = arg.Split(new[] { ' ' }, 2);
-                        return Fill(FindControl(entry[0]), entry.Length > 1 ? entry[1] : string.Empty);
+                        string value = entry.Length > 1 ? entry[1] : string.Empty;
+                        int bracket = entry[0].IndexOf('[');
+                        if (bracket > 0)
+                        {
+                            // A grid's cell: name[row,column], both counted from 0.
+                            int[] at = entry[0].Substring(bracket + 1).TrimEnd(']').Split(',').Select(int.Parse).ToArray();
+                            ((DataGridView)FindControl(entry[0].Substring(0, bracket))).Rows[at[0]].Cells[at[1]].Value = value;
+                            return "typed " + entry[0];
+                        }
+                        return Fill(FindControl(entry[0]), value);
                     case "press":
                         Control button = FindControl(arg);
                         ((IButtonControl)button).PerformClick();
@@ -361,16 +376,19 @@ namespace LeavePlanner.Example
             {
                 sb.Append(Environment.NewLine + "  " + message);
             }
-            foreach (Control c in AllControls(dialog).Where(c => c.Visible && (c is IButtonControl || c is TextBoxBase || c is ListControl || c is CheckBox || c is RadioButton || c is DateTimePicker || c is UpDownBase)))
+            foreach (Control c in AllControls(dialog).Where(c => c.Visible && (c is IButtonControl || c is TextBoxBase || c is ListControl || c is CheckBox || c is RadioButton || c is DateTimePicker || c is UpDownBase || c is DataGridView)))
             {
-                string value = c is CheckBox check ? check.Checked.ToString() : c is RadioButton radio ? radio.Checked.ToString() : c is DateTimePicker date ? date.Value.ToString("yyyy-MM-dd") : c.Text;
+                string value = c is CheckBox check ? check.Checked.ToString() : c is RadioButton radio ? radio.Checked.ToString() : c is DateTimePicker date ? date.Value.ToString("yyyy-MM-dd")
+                    : c is CheckedListBox checkedList ? string.Join(", ", checkedList.Items.Cast<object>().Select((i, n) => checkedList.GetItemText(i) + "=" + checkedList.GetItemChecked(n)))
+                    : c is DataGridView grid ? string.Join(" / ", grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(";", r.Cells.Cast<DataGridViewCell>().Select(x => x.Value)))) : c.Text;
                 sb.Append(Environment.NewLine + "  " + (string.IsNullOrEmpty(c.Name) ? "(" + c.Text.Replace("&", string.Empty) + ")" : c.Name) + " " + c.GetType().Name + " = " + value);
             }
             return sb.ToString();
         }
 
         /// <summary>
-        /// Fills a control in as a user does: text, a list entry, a check mark, a date (yyyy-MM-dd) or a number.
+        /// Fills a control in as a user does: text, a list entry, a check mark (of a list's entry:
+        /// entry=true), a date (yyyy-MM-dd) or a number.
         /// </summary>
         private static string Fill(Control control, string value)
         {
@@ -390,6 +408,11 @@ namespace LeavePlanner.Example
                     break;
                 case ComboBox combo when combo.DropDownStyle == ComboBoxStyle.DropDownList:
                     combo.SelectedIndex = combo.Items.Cast<object>().Select(i => combo.GetItemText(i)).ToList().IndexOf(value);
+                    break;
+                case CheckedListBox checkedList:
+                    // "entry=true" checks an entry, "entry=false" clears it.
+                    string[] item = value.Split('=');
+                    checkedList.SetItemChecked(checkedList.Items.Cast<object>().Select(i => checkedList.GetItemText(i)).ToList().IndexOf(item[0]), bool.Parse(item[1]));
                     break;
                 case ListBox list:
                     list.SelectedIndex = list.Items.Cast<object>().Select(i => list.GetItemText(i)).ToList().IndexOf(value);

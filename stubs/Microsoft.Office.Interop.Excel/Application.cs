@@ -69,7 +69,7 @@ namespace Microsoft.Office.Interop.Excel
         public Range get_Range(object Cell1, object Cell2 = null) => ActiveBook.ActiveSheetValue.get_Range(Cell1, Cell2);
         public WorksheetFunction WorksheetFunction { get; }
         public AddIns AddIns2 { get; }
-        public Dialogs Dialogs => new Dialogs();
+        public Dialogs Dialogs => new Dialogs(this);
         public Microsoft.Office.Core.CommandBars CommandBars { get; } = new Microsoft.Office.Core.CommandBars();
         public Microsoft.Office.Core.LanguageSettings LanguageSettings { get; } = new Microsoft.Office.Core.LanguageSettings();
 
@@ -373,19 +373,36 @@ namespace Microsoft.Office.Interop.Excel
 
     }
 
-    /// <summary>Built-in dialogs: there is no user to answer them, so Show reports them as cancelled.</summary>
+    /// <summary>Built-in dialogs: Save As asks for the file (a Windows Forms dialog) and saves the active workbook; the others report cancelled.</summary>
     public class Dialogs
     {
+        readonly Application _app;
+        internal Dialogs(Application app) { _app = app; }
         [System.Runtime.CompilerServices.IndexerName("_Default")]
-        public Dialog this[XlBuiltInDialog Index] => new Dialog();
-        public Dialog Item(XlBuiltInDialog Index) => new Dialog();
+        public Dialog this[XlBuiltInDialog Index] => new Dialog(_app, Index);
+        public Dialog Item(XlBuiltInDialog Index) => new Dialog(_app, Index);
     }
 
     public class Dialog
     {
+        readonly Application _app;
+        readonly XlBuiltInDialog _type;
+        internal Dialog(Application app, XlBuiltInDialog type) { _app = app; _type = type; }
+
+        /// <summary>Save As: Arg1 is the proposed file name; true when the workbook was saved.</summary>
         public bool Show(object Arg1 = null, object Arg2 = null, object Arg3 = null, object Arg4 = null, object Arg5 = null, object Arg6 = null, object Arg7 = null, object Arg8 = null, object Arg9 = null, object Arg10 = null,
             object Arg11 = null, object Arg12 = null, object Arg13 = null, object Arg14 = null, object Arg15 = null, object Arg16 = null, object Arg17 = null, object Arg18 = null, object Arg19 = null, object Arg20 = null,
-            object Arg21 = null, object Arg22 = null, object Arg23 = null, object Arg24 = null, object Arg25 = null, object Arg26 = null, object Arg27 = null, object Arg28 = null, object Arg29 = null, object Arg30 = null) => false;
+            object Arg21 = null, object Arg22 = null, object Arg23 = null, object Arg24 = null, object Arg25 = null, object Arg26 = null, object Arg27 = null, object Arg28 = null, object Arg29 = null, object Arg30 = null)
+        {
+            if (_type != XlBuiltInDialog.xlDialogSaveAs || _app.ActiveWorkbook == null) return false;
+            string proposed = Xl.Missing(Arg1) ? _app.ActiveWorkbook.FullName : Arg1.ToString();
+            using (var dialog = new System.Windows.Forms.SaveFileDialog { InitialDirectory = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(proposed)), FileName = System.IO.Path.GetFileName(proposed) })
+            {
+                if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK) return false;
+                _app.ActiveWorkbook.SaveAs(dialog.FileName);
+                return true;
+            }
+        }
     }
 
     /// <summary>The add-ins known to the application.</summary>

@@ -11,7 +11,21 @@ namespace Microsoft.Office.Interop.Excel
     {
         internal Interior(IProps s, string p) : base(s, p) { }
         public dynamic Color { get => G("Color", 16777215.0); set { S("Color", Convert.ToDouble(value)); S("ColorIndex", null); S("Pattern", null); } }
-        public dynamic ColorIndex { get => G("ColorIndex", (int)XlColorIndex.xlColorIndexNone); set { S("ColorIndex", Convert.ToInt32(value)); S("Color", Convert.ToInt32(value) == (int)XlColorIndex.xlColorIndexNone ? null : G("Color", null)); } }
+        /// <summary>A fill set by Color reads as the nearest index of Excel's default palette, as in Excel.</summary>
+        public dynamic ColorIndex { get => G("ColorIndex", G("Color", null) is object c ? NearestIndex(Convert.ToInt32(c)) : (int)XlColorIndex.xlColorIndexNone); set { S("ColorIndex", Convert.ToInt32(value)); S("Color", Convert.ToInt32(value) == (int)XlColorIndex.xlColorIndexNone ? null : G("Color", null)); } }
+
+        /// <summary>Excel's default palette (RGB) of ColorIndex 1 to 56.</summary>
+        static readonly int[] Palette = { 0x000000, 0xFFFFFF, 0xFF0000, 0x00FF00, 0x0000FF, 0xFFFF00, 0xFF00FF, 0x00FFFF, 0x800000, 0x008000, 0x000080, 0x808000, 0x800080, 0x008080, 0xC0C0C0, 0x808080,
+            0x9999FF, 0x993366, 0xFFFFCC, 0xCCFFFF, 0x660066, 0xFF8080, 0x0066CC, 0xCCCCFF, 0x000080, 0xFF00FF, 0xFFFF00, 0x00FFFF, 0x800080, 0x800000, 0x008080, 0x0000FF,
+            0x00CCFF, 0xCCFFFF, 0xCCFFCC, 0xFFFF99, 0x99CCFF, 0xFF99CC, 0xCC99FF, 0xFFCC99, 0x3366FF, 0x33CCCC, 0x99CC00, 0xFFCC00, 0xFF9900, 0xFF6600, 0x666699, 0x969696,
+            0x003366, 0x339966, 0x003300, 0x333300, 0x993300, 0x993366, 0x333399, 0x333333 };
+
+        static int NearestIndex(int bgr)
+        {
+            int D(int rgb) => Sq((rgb >> 16) - (bgr & 0xFF)) + Sq(((rgb >> 8) & 0xFF) - ((bgr >> 8) & 0xFF)) + Sq((rgb & 0xFF) - ((bgr >> 16) & 0xFF));
+            int Sq(int v) => v * v;
+            return Enumerable.Range(0, Palette.Length).OrderBy(i => D(Palette[i])).First() + 1;
+        }
         public dynamic Pattern { get => G("Pattern", G("Color", null) == null && G("ColorIndex", null) == null ? (int)XlPattern.xlPatternNone : (int)XlPattern.xlPatternSolid); set => S("Pattern", Convert.ToInt32(value)); }
         public dynamic TintAndShade { get => G("TintAndShade", 0.0); set => S("TintAndShade", Convert.ToDouble(value)); }
     }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using EvviMex;
 using LeavePlanner.Example;
 using Xunit;
@@ -50,9 +52,32 @@ namespace Enterprise.Tests.LeavePlannerHost
 
         protected ExcelHost Host => Fixture.Host;
 
+        /// <summary>
+        /// Runs the lines; a dialog they leave open (seen open at two checks 5 s apart) is closed
+        /// and fails the test, so a test never waits for a user.
+        /// </summary>
         protected List<string> Run(params string[] lines)
         {
-            return Host.Run(lines);
+            Form seen = null;
+            string left = null;
+            List<string> answers;
+            using (var guard = new Timer { Interval = 5000 })
+            {
+                guard.Tick += (sender, e) =>
+                {
+                    Form open = Application.OpenForms.Cast<Form>().LastOrDefault(f => !f.InvokeRequired && f.Modal && f.Visible);
+                    if (open != null && open == seen)
+                    {
+                        left = open.GetType().Name + " \"" + open.Text + "\"";
+                        open.Close();
+                    }
+                    seen = open;
+                };
+                guard.Start();
+                answers = Host.Run(lines);
+            }
+            Assert.True(left == null, "left open: " + left);
+            return answers;
         }
 
         /// <summary>
@@ -62,6 +87,20 @@ namespace Enterprise.Tests.LeavePlannerHost
         {
             var all = new List<string>(lines) { "dialog", "press OK" };
             return Run(all.ToArray()).Find(a => a.StartsWith("MessageBoxForm")) ?? "no message";
+        }
+
+        /// <summary>
+        /// A ribbon control by its name.
+        /// </summary>
+        protected Microsoft.Office.Tools.Ribbon.RibbonControlImpl Control(string name)
+        {
+            return Host.Ribbon.Tabs.Cast<Microsoft.Office.Tools.Ribbon.RibbonComponentImpl>().SelectMany(Walk).OfType<Microsoft.Office.Tools.Ribbon.RibbonControlImpl>().First(c => c.Name == name);
+        }
+
+        private static IEnumerable<Microsoft.Office.Tools.Ribbon.RibbonComponentImpl> Walk(Microsoft.Office.Tools.Ribbon.RibbonComponentImpl component)
+        {
+            var children = component is Microsoft.Office.Tools.Ribbon.RibbonTabImpl tab ? tab.Groups.Cast<Microsoft.Office.Tools.Ribbon.RibbonComponentImpl>() : component.Items.Cast<Microsoft.Office.Tools.Ribbon.RibbonComponentImpl>();
+            return new[] { component }.Concat(children.SelectMany(Walk));
         }
 
         /// <summary>
@@ -86,6 +125,10 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         protected Microsoft.Office.Interop.Excel.Workbook Planner { get; }
+
+        protected Microsoft.Office.Interop.Excel.Worksheet Calendar => (Microsoft.Office.Interop.Excel.Worksheet)Planner.Worksheets["Kalender"];
+
+        protected Microsoft.Office.Interop.Excel.Worksheet Admin => (Microsoft.Office.Interop.Excel.Worksheet)Planner.Worksheets["Admin"];
 
         protected List<string> StartAnswers { get; }
 

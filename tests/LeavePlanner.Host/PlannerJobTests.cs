@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Enterprise.Tests.LeavePlannerHost
@@ -72,12 +74,212 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
-        public void AbsenceIsMarkedOnlyOnEmployeeDaysAndClearingNeedsALicence()
+        public void AbsencesAreMarkedAndClearedOnlyWithALicence()
         {
+            AddTestEmployees();
             LoginAsAdmin();
 
             Assert.Contains("ausserhalb der Kalendertage der Mitarbeiter", Message("select Kalender!P11:Q11", "click cmdAction1"));
+            Assert.Contains("gültige Lizenz", Message("select Kalender!AE11:AF11", "click cmdAction2"));
             Assert.Contains("gültige Lizenz", Message("click cmdActionClear"));
+        }
+
+        [Fact]
+        public void TestEmployeesWithAbsencesAndTheirStatistic()
+        {
+            AddTestEmployees();
+            Run("click spbUpdateStatistic__btn");
+
+            Assert.NotEqual(string.Empty, Calendar.Range["C11"].Text);
+            Assert.NotEqual(-4142, (int)Calendar.Range["AE11"].Interior.Pattern);
+            Assert.True(Calendar.Range["R11:AC11"].Cells.Cast<Microsoft.Office.Interop.Excel.Range>().Sum(c => Convert.ToDouble((object)c.Value2 ?? 0.0)) > 0);
+        }
+
+        [Fact]
+        public void DeleteUserAsksForEmployeeRows()
+        {
+            LoginAsAdmin();
+
+            Assert.Contains("Bitte Mitarbeiter zwischen Zeile 11 und 10 markieren", Message("select Kalender!A11", "click cmdDeleteUser"));
+        }
+
+        [Fact]
+        public void SeriesOfAbsencesNeedEmployees()
+        {
+            LoginAsAdmin();
+
+            Assert.Contains("noch keine Mitarbeiter", Message("click cmdCreateSerieAbsence"));
+        }
+
+        [Fact]
+        public void LegendDialogRenamesAnAbsenceKindAndItsButton()
+        {
+            LoginAsAdmin();
+            Run("click grpAbsence__btn", "type dgvActions[0,2] Urlaub", "press cmdOk");
+
+            Assert.Equal("Urlaub", (string)Planner.CustomDocumentProperties["dvIcon1M"].Value);
+            Assert.Equal("Urlaub", Control("cmdAction1").Label);
+        }
+
+        [Fact]
+        public void HolidayAssistantMarksTheHolidays()
+        {
+            LoginAsAdmin();
+            Run("click cmdHolidayAssistant", "type chk1Januar true", "press cmdOk");
+
+            Assert.Equal("F", Calendar.Range["AE5"].Text);
+        }
+
+        [Fact]
+        public void OptionsHideTheCalendarWeekRow()
+        {
+            LoginAsAdmin();
+            Run("click cmdOptions", "type chkShowKWRow false", "press cmdOk");
+
+            Assert.True((bool)Calendar.Range["A6"].EntireRow.Hidden);
+        }
+
+        [Fact]
+        public void WeekendDaysAreHidden()
+        {
+            Run("click cmdHideSaSo", "type optSaHide true", "type optSoHide true", "press cmdOk");
+
+            Assert.True((bool)Calendar.Range["AF1"].EntireColumn.Hidden);
+            Assert.True((bool)Calendar.Range["AG1"].EntireColumn.Hidden);
+            Assert.False((bool)Calendar.Range["AH1"].EntireColumn.Hidden);
+        }
+
+        [Fact]
+        public void CalendarWeekAndHolidayRowsToggle()
+        {
+            Run("click cmdShowHideKWRow", "click cmdShowHideHolidayRow");
+
+            Assert.True((bool)Calendar.Range["A5:A6"].EntireRow.Hidden);
+        }
+
+        [Fact]
+        public void CommentOnTheSelectedCell()
+        {
+            LoginAsAdmin();
+            Run("select Kalender!AE11", "click cmdEditComment", "type txtComment Arzt", "press cmdOk");
+
+            Assert.Equal("Arzt", Calendar.Range["AE11"].Comment.Text());
+        }
+
+        [Fact]
+        public void ViewsAndFrozenHeaderRows()
+        {
+            bool frozen = Host.App.ActiveWindow.FreezePanes;
+            Run("click cmdViewPagebreak", "click cmdFixHeaderRowsOnOff");
+
+            Assert.Equal(Microsoft.Office.Interop.Excel.XlWindowView.xlPageBreakPreview, Host.App.ActiveWindow.View);
+            Assert.NotEqual(frozen, Host.App.ActiveWindow.FreezePanes);
+        }
+
+        [Fact]
+        public void GoToTodayTellsWhenTodayIsOutsideTheCalendar()
+        {
+            Assert.Contains("ausserhalb des Kalenders", Message("click cmdGotoToday"));
+        }
+
+        [Fact]
+        public void ColumnWidthOfTheDays()
+        {
+            Run("select Kalender!AE11", "click cmdChangeColumnWidths", "type txtInput 2", "press cmdOk");
+
+            Assert.NotEqual(Calendar.Range["AD1"].ColumnWidth, Calendar.Range["AE1"].ColumnWidth);
+        }
+
+        [Fact]
+        public void AutoFilterWithoutSavedSettingsAndOnOff()
+        {
+            bool on = Calendar.AutoFilterMode;
+
+            Assert.Contains("keine Filtereinstellungen", Message("click cmdApplyAutoFilterSettings"));
+            Run("click cmdAutoFilterOnOff");
+            Assert.NotEqual(on, Calendar.AutoFilterMode);
+        }
+
+        [Fact]
+        public void MailMergeSourceNamesTheCalendarData()
+        {
+            Run("click cmdPrepareForMailMerge", "press OK");
+
+            Assert.NotNull(Planner.Names.Item("KalenderDaten"));
+        }
+
+        [Fact]
+        public void RepairRangeNamesFindsNoFaults()
+        {
+            LoginAsAdmin();
+
+            Assert.Contains("keine Fehler", Message("click cmdRepairRangeNames"));
+        }
+
+        [Fact]
+        public void PrepareForNextYearSavesACopyAndMovesTheCalendar()
+        {
+            string copy = Path.Combine(Fixture.ConfigFolder, "Planer 2028.xltx");
+            LoginAsAdmin();
+
+            Run("click cmdPrepareForNextYear", "press cmdOk", "file " + copy, "press cmdOk");
+
+            Assert.True(File.Exists(copy));
+            Assert.Equal("Absenzkalender 2028", Calendar.Range["A7"].Text);
+        }
+
+        [Fact]
+        public void AdminPasswordChangeIsStoredEncrypted()
+        {
+            LoginAsAdmin();
+            Run("click cmdChangePassword", "type txt0 <default-admin-password>", "type txt1 Neu-1", "type txt2 Neu-1", "press cmdOk");
+
+            string stored = Admin.Range["B4"].Text;
+            Assert.NotEqual(string.Empty, stored);
+            Assert.NotEqual("Neu-1", stored);
+        }
+
+        [Fact]
+        public void LicenceAndFileInfoDialogs()
+        {
+            Assert.StartsWith("frmLZ3", Run("click cmdShowLZ", "dialog", "press btnCancel")[0]);
+            Assert.StartsWith("frmFileInfo", Run("click cmdAboutPlannerFile", "dialog", "press cmdOk")[0]);
+        }
+
+        [Fact]
+        public void LanguageSwitch()
+        {
+            Run("click cmdEnglish");
+            string english = LeavePlanner.MyGlobals.Instance.UILanguage;
+            Run("click cmdLanguageAuto");
+
+            Assert.Equal("en", english);
+            Assert.True(LeavePlanner.MyGlobals.Instance.AutoLanguage);
+        }
+
+        [Fact]
+        public void ResourceRowsNeedAResourceRow()
+        {
+            LoginAsAdmin();
+
+            Assert.Contains("nicht in einer Ressourcenzeile", Message("click cmdAddResourceplanningRows"));
+        }
+
+        [Fact]
+        public void CalendarSheetAsPdf()
+        {
+            string pdf = Path.Combine(Path.GetTempPath(), Planner.Name + " Kalender.pdf");
+            File.Delete(pdf);
+            Run("click cmdSaveAsPDF");
+
+            Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+        }
+
+        private void AddTestEmployees()
+        {
+            DebugMode(true);
+            Run("click cmdAddTestEmployees", "type numCountUser 2", "type chkStartOnFirstDay true", "press cmdOk", "press OK");
+            DebugMode(false);
         }
     }
 }
