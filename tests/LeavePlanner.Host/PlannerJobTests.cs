@@ -40,6 +40,17 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
+        public void AboutDialogSwitchesTheDeveloperTools()
+        {
+            DebugMode(true);
+            string on = Run("ribbon")[0];
+            DebugMode(false);
+
+            Assert.Contains("cmdCreateNewTemplate", on);
+            Assert.DoesNotContain("cmdCreateNewTemplate", Run("ribbon")[0]);
+        }
+
+        [Fact]
         public void LoggingOnWritesTheLogFileAndOffStopsIt()
         {
             string log = Path.Combine(Fixture.ConfigFolder, "EvviMex", "LeavePlanner", "Log.log");
@@ -158,12 +169,14 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
-        public void CommentOnTheSelectedCell()
+        public void CommentOnTheSelectedCellIsWrittenAndDeleted()
         {
             LoginAsAdmin();
             Run("select Kalender!AE11", "click cmdEditComment", "type txtComment Arzt", "press cmdOk");
 
             Assert.Equal("Arzt", Calendar.Range["AE11"].Comment.Text());
+            Run("click cmdDeleteComment");
+            Assert.Null(Calendar.Range["AE11"].Comment);
         }
 
         [Fact]
