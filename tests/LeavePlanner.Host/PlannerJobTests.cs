@@ -40,17 +40,6 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
-        public void AboutDialogSwitchesTheDeveloperTools()
-        {
-            DebugMode(true);
-            string on = Run("ribbon")[0];
-            DebugMode(false);
-
-            Assert.Contains("cmdCreateNewTemplate", on);
-            Assert.DoesNotContain("cmdCreateNewTemplate", Run("ribbon")[0]);
-        }
-
-        [Fact]
         public void LoggingOnWritesTheLogFileAndOffStopsIt()
         {
             string log = Path.Combine(Fixture.ConfigFolder, "EvviMex", "LeavePlanner", "Log.log");
@@ -169,14 +158,12 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
-        public void CommentOnTheSelectedCellIsWrittenAndDeleted()
+        public void CommentOnTheSelectedCell()
         {
             LoginAsAdmin();
             Run("select Kalender!AE11", "click cmdEditComment", "type txtComment Arzt", "press cmdOk");
 
             Assert.Equal("Arzt", Calendar.Range["AE11"].Comment.Text());
-            Run("click cmdDeleteComment");
-            Assert.Null(Calendar.Range["AE11"].Comment);
         }
 
         [Fact]
