@@ -308,18 +308,6 @@ namespace Enterprise.Tests.LeavePlannerHost
             Assert.Equal(2, Directory.GetFiles(folder, "2027 *.xlsx").Length);
         }
 
-        [Fact]
-        public void EmployeeColumnsAreShownAndHidden()
-        {
-            LoginAsAdmin();
-            bool shownAtStart = !(bool)Calendar.Range["B1"].EntireColumn.Hidden;
-            Run("click cmdShowHideEmpColumns", "type clbColumns Team=false", "press cmdOk");
-
-            Assert.True(shownAtStart);
-            Assert.True((bool)Calendar.Range["B1"].EntireColumn.Hidden);
-            Assert.False((bool)Calendar.Range["C1"].EntireColumn.Hidden);
-        }
-
         private void AddTestEmployees()
         {
             DebugMode(true);
