@@ -249,11 +249,9 @@ namespace Enterprise.Tests.LeavePlannerHost
         [Fact]
         public void LanguageSwitch()
         {
-            var culture = System.Threading.Thread.CurrentThread.CurrentUICulture;
             Run("click cmdEnglish");
             string english = LeavePlanner.MyGlobals.Instance.UILanguage;
             Run("click cmdLanguageAuto");
-            System.Threading.Thread.CurrentThread.CurrentUICulture = culture;
 
             Assert.Equal("en", english);
             Assert.True(LeavePlanner.MyGlobals.Instance.AutoLanguage);
