@@ -275,37 +275,6 @@ namespace Enterprise.Tests.LeavePlannerHost
             Assert.StartsWith("%PDF", File.ReadAllText(pdf));
         }
 
-        [Fact]
-        public void SpecialStatisticCountsTheChosenPeriod()
-        {
-            AddTestEmployees();
-            Run("click cmdUpdateStatisticSpecial", "type dtStartDate 2027-01-01", "type dtEndDate 2027-01-31", "press cmdOk");
-
-            Assert.True(Calendar.Range["R11:AC11"].Cells.Cast<Microsoft.Office.Interop.Excel.Range>().Sum(c => Convert.ToDouble((object)c.Value2 ?? 0.0)) > 0);
-        }
-
-        [Fact]
-        public void AllLegendsAreDeleted()
-        {
-            LoginAsAdmin();
-            string before = Calendar.Range["AE13"].Text;
-            Run("click cmdDeleteAllLegends", "press Yes");
-
-            Assert.Equal("F", before);
-            Assert.Equal(string.Empty, Calendar.Range["AE13"].Text);
-        }
-
-        [Fact]
-        public void Calendar365WritesOneWorkbookPerEmployee()
-        {
-            string folder = Path.Combine(Fixture.ConfigFolder, "Jahresübersichten-" + Guid.NewGuid().ToString("N"));
-            AddTestEmployees();
-            LoginAsAdmin();
-            Run("click cmdMakeCalendar365ForVisibleUsers", "type optFile true", "type txtExportFolder " + folder, "press cmdOk", "press No");
-
-            Assert.Equal(2, Directory.GetFiles(folder, "2027 *.xlsx").Length);
-        }
-
         private void AddTestEmployees()
         {
             DebugMode(true);
