@@ -65,13 +65,8 @@ namespace Enterprise.Tests.Planner
             {
                 wb.Close(false);
             }
-            try
-            {
-                Directory.Delete(Folder, true);
-            }
-            catch (IOException)
-            {
-            }
+            // the folder stays: mono's file dialog starts in the folder it used last, and spins
+            // when that folder is gone
         }
     }
 

@@ -20,20 +20,8 @@ namespace Enterprise.Tests.OutlookExplorer
     /// The pane, the registry and the clipboard are shared state, so these tests run one after the other.
     /// </summary>
     [CollectionDefinition("OutlookExplorer", DisableParallelization = true)]
-    public class OutlookExplorerCollection : ICollectionFixture<TempFolders>
+    public class OutlookExplorerCollection
     {
-    }
-
-    /// <summary>
-    /// Removes the test repositories when the tests are done.
-    /// </summary>
-    public sealed class TempFolders : IDisposable
-    {
-        public void Dispose()
-        {
-            if (Directory.Exists(Repository.Parent))
-                Directory.Delete(Repository.Parent, true);
-        }
     }
 
     /// <summary>
