@@ -14,8 +14,11 @@ namespace Enterprise.Tests.LeavePlannerHost
     /// set once a process). The settings go to a fresh folder, and the calendar information is
     /// switched off as its "don't show again" box does, so every planner starts alike.
     /// </summary>
-    public class HostFixture
+    public class HostFixture : IDisposable
     {
+        private static readonly string[] Variables = { "APPDATA", "appdata", "username" };
+        private readonly string[] _saved = Array.ConvertAll(Variables, Environment.GetEnvironmentVariable);
+
         public HostFixture()
         {
             ConfigFolder = Path.Combine(Path.GetTempPath(), "LeavePlannerHostTests", Guid.NewGuid().ToString("N"));
@@ -30,6 +33,17 @@ namespace Enterprise.Tests.LeavePlannerHost
         /// The user's application data folder of this run.
         /// </summary>
         public string ConfigFolder { get; }
+
+        /// <summary>
+        /// The process's environment as before, for the tests that follow.
+        /// </summary>
+        public void Dispose()
+        {
+            for (int i = 0; i < Variables.Length; i++)
+            {
+                Environment.SetEnvironmentVariable(Variables[i], _saved[i]);
+            }
+        }
     }
 
     [CollectionDefinition("LeavePlannerHost")]

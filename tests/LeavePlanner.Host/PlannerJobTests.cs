@@ -40,6 +40,17 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
+        public void AboutDialogSwitchesTheDeveloperTools()
+        {
+            DebugMode(true);
+            string on = Run("ribbon")[0];
+            DebugMode(false);
+
+            Assert.Contains("cmdCreateNewTemplate", on);
+            Assert.DoesNotContain("cmdCreateNewTemplate", Run("ribbon")[0]);
+        }
+
+        [Fact]
         public void LoggingOnWritesTheLogFileAndOffStopsIt()
         {
             string log = Path.Combine(Fixture.ConfigFolder, "EvviMex", "LeavePlanner", "Log.log");
@@ -158,12 +169,14 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
-        public void CommentOnTheSelectedCell()
+        public void CommentOnTheSelectedCellIsWrittenAndDeleted()
         {
             LoginAsAdmin();
             Run("select Kalender!AE11", "click cmdEditComment", "type txtComment Arzt", "press cmdOk");
 
             Assert.Equal("Arzt", Calendar.Range["AE11"].Comment.Text());
+            Run("click cmdDeleteComment");
+            Assert.Null(Calendar.Range["AE11"].Comment);
         }
 
         [Fact]
@@ -249,9 +262,11 @@ namespace Enterprise.Tests.LeavePlannerHost
         [Fact]
         public void LanguageSwitch()
         {
+            var culture = System.Threading.Thread.CurrentThread.CurrentUICulture;
             Run("click cmdEnglish");
             string english = LeavePlanner.MyGlobals.Instance.UILanguage;
             Run("click cmdLanguageAuto");
+            System.Threading.Thread.CurrentThread.CurrentUICulture = culture;
 
             Assert.Equal("en", english);
             Assert.True(LeavePlanner.MyGlobals.Instance.AutoLanguage);
@@ -273,6 +288,49 @@ namespace Enterprise.Tests.LeavePlannerHost
             Run("click cmdSaveAsPDF");
 
             Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+        }
+
+        [Fact]
+        public void SpecialStatisticCountsTheChosenPeriod()
+        {
+            AddTestEmployees();
+            Run("click cmdUpdateStatisticSpecial", "type dtStartDate 2027-01-01", "type dtEndDate 2027-01-31", "press cmdOk");
+
+            Assert.True(Calendar.Range["R11:AC11"].Cells.Cast<Microsoft.Office.Interop.Excel.Range>().Sum(c => Convert.ToDouble((object)c.Value2 ?? 0.0)) > 0);
+        }
+
+        [Fact]
+        public void AllLegendsAreDeleted()
+        {
+            LoginAsAdmin();
+            string before = Calendar.Range["AE13"].Text;
+            Run("click cmdDeleteAllLegends", "press Yes");
+
+            Assert.Equal("F", before);
+            Assert.Equal(string.Empty, Calendar.Range["AE13"].Text);
+        }
+
+        [Fact]
+        public void Calendar365WritesOneWorkbookPerEmployee()
+        {
+            string folder = Path.Combine(Fixture.ConfigFolder, "Jahresübersichten-" + Guid.NewGuid().ToString("N"));
+            AddTestEmployees();
+            LoginAsAdmin();
+            Run("click cmdMakeCalendar365ForVisibleUsers", "type optFile true", "type txtExportFolder " + folder, "press cmdOk", "press No");
+
+            Assert.Equal(2, Directory.GetFiles(folder, "2027 *.xlsx").Length);
+        }
+
+        [Fact]
+        public void EmployeeColumnsAreShownAndHidden()
+        {
+            LoginAsAdmin();
+            bool shownAtStart = !(bool)Calendar.Range["B1"].EntireColumn.Hidden;
+            Run("click cmdShowHideEmpColumns", "type clbColumns Team=false", "press cmdOk");
+
+            Assert.True(shownAtStart);
+            Assert.True((bool)Calendar.Range["B1"].EntireColumn.Hidden);
+            Assert.False((bool)Calendar.Range["C1"].EntireColumn.Hidden);
         }
 
         private void AddTestEmployees()
