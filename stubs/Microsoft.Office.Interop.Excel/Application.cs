@@ -373,7 +373,8 @@ namespace Microsoft.Office.Interop.Excel
 
     }
 
-    /// <summary>Built-in dialogs: Save As asks for the file (a Windows Forms dialog) and saves the active workbook; the others report cancelled.</summary>
+    /// <summary>Built-in dialogs: Save As asks for the file (a Windows Forms dialog) and saves the active workbook; Sort plays
+    /// the user confirming it: the active sheet's Sort state is applied; the others report cancelled.</summary>
     public class Dialogs
     {
         readonly Application _app;
@@ -389,11 +390,13 @@ namespace Microsoft.Office.Interop.Excel
         readonly XlBuiltInDialog _type;
         internal Dialog(Application app, XlBuiltInDialog type) { _app = app; _type = type; }
 
-        /// <summary>Save As: Arg1 is the proposed file name; true when the workbook was saved.</summary>
+        /// <summary>Save As: Arg1 is the proposed file name; true when the workbook was saved. Sort: true when the sheet's Sort had a range to sort.</summary>
         public bool Show(object Arg1 = null, object Arg2 = null, object Arg3 = null, object Arg4 = null, object Arg5 = null, object Arg6 = null, object Arg7 = null, object Arg8 = null, object Arg9 = null, object Arg10 = null,
             object Arg11 = null, object Arg12 = null, object Arg13 = null, object Arg14 = null, object Arg15 = null, object Arg16 = null, object Arg17 = null, object Arg18 = null, object Arg19 = null, object Arg20 = null,
             object Arg21 = null, object Arg22 = null, object Arg23 = null, object Arg24 = null, object Arg25 = null, object Arg26 = null, object Arg27 = null, object Arg28 = null, object Arg29 = null, object Arg30 = null)
         {
+            var sort = _app.ActiveBook?.ActiveSheetValue?.Sort;
+            if (_type == XlBuiltInDialog.xlDialogSort && sort?.Rng != null) { sort.Apply(); return true; }
             if (_type != XlBuiltInDialog.xlDialogSaveAs || _app.ActiveWorkbook == null) return false;
             string proposed = Xl.Missing(Arg1) ? _app.ActiveWorkbook.FullName : Arg1.ToString();
             using (var dialog = new System.Windows.Forms.SaveFileDialog { InitialDirectory = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(proposed)), FileName = System.IO.Path.GetFileName(proposed) })
