@@ -333,6 +333,105 @@ namespace Enterprise.Tests.LeavePlannerHost
             Assert.False((bool)Calendar.Range["C1"].EntireColumn.Hidden);
         }
 
+        [Fact]
+        public void LegendIsInsertedBelowTheEmployeesAndHiddenOrShown()
+        {
+            LoginAsAdmin();
+            string tooHigh = Message("select Kalender!AH12", "click cmdInsertLegend");
+            Run("select Kalender!AH20", "click cmdInsertLegend", "click cmdShowHideLegend");
+
+            Assert.Contains("zwei Zeilen unter dem letzten Mitarbeiter", tooHigh);
+            Assert.Equal("F", Calendar.Range["AH20"].Text);
+            Assert.True((bool)Calendar.Range["AE13"].EntireRow.Hidden);
+            Run("click cmdShowHideLegend");
+            Assert.False((bool)Calendar.Range["AE13"].EntireRow.Hidden);
+        }
+
+        [Fact]
+        public void SundayBorderIsDrawnAfterEachSunday()
+        {
+            Run("click cmdSetSundayBorder");
+
+            // the thick line follows each Sunday of the dates row (row 9, first day in AE = column 31)
+            DateTime first = DateTime.FromOADate(Convert.ToDouble(Calendar.Range["AE9"].Value2));
+            int sunday = 31 + (7 - (int)first.DayOfWeek) % 7;
+            Assert.Equal(-4138, (int)((Microsoft.Office.Interop.Excel.Range)Calendar.Cells[9, sunday + 7]).Borders[Microsoft.Office.Interop.Excel.XlBordersIndex.xlEdgeRight].Weight);
+            Assert.NotEqual(-4138, (int)((Microsoft.Office.Interop.Excel.Range)Calendar.Cells[9, sunday + 6]).Borders[Microsoft.Office.Interop.Excel.XlBordersIndex.xlEdgeRight].Weight);
+        }
+
+        [Fact]
+        public void AutoFilterSettingsAreSavedAppliedAndDeleted()
+        {
+            AddTestEmployees();
+            if (!Calendar.AutoFilterMode)
+                Run("click cmdAutoFilterOnOff");
+            string lastname = Calendar.Range["C11"].Text;
+            Calendar.AutoFilter.Range.AutoFilter(3, lastname);
+            Run("click sbnSaveAutoFilterSettings__btn", "click cmdClearAutoFilter");
+            bool hiddenAfterClear = (bool)Calendar.Range["A12"].EntireRow.Hidden;
+            Run("click cmdApplyAutoFilterSettings");
+
+            Assert.True(File.Exists(LeavePlanner.MyGlobals.Instance.AutoFilterFilename));
+            Assert.False(hiddenAfterClear);
+            Assert.True((bool)Calendar.Range["A12"].EntireRow.Hidden);
+            Run("click cmdDeleteAutoFilterSettings");
+            Assert.False(File.Exists(LeavePlanner.MyGlobals.Instance.AutoFilterFilename));
+        }
+
+        [Fact]
+        public void SeriesOfAbsencesForAnEmployeeNeedALicence()
+        {
+            AddTestEmployees();
+            LoginAsAdmin();
+
+            Assert.Contains("zwischen Zeile 11 und 12", Message("select Kalender!AE20", "click cmdCreateSerieAbsence"));
+            var weekly = Run("select Kalender!AE11", "click cmdCreateSerieAbsence", "press cmdOk", "dialog", "press OK", "press cmdCancel");
+            Assert.Contains(weekly, a => a.Contains("gültige Lizenz"));
+        }
+
+        [Fact]
+        public void HelpOpensTheHelpFileBesideTheAddIn()
+        {
+            string bin = Path.Combine(Fixture.ConfigFolder, "bin-" + Guid.NewGuid().ToString("N"));
+            string opened = Path.Combine(bin, "opened");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                Run("click cmdHelp");
+                for (int i = 0; i < 50 && !File.Exists(opened); i++)
+                    System.Threading.Thread.Sleep(100);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+
+            Assert.Equal(Path.Combine(global::EvviMex.DVFile.GetExePath(), "Help.txt"), File.ReadAllText(opened).Trim());
+        }
+
+        [Fact]
+        public void ImportTakesNoMoreEmployeesThanTheLicenceAllows()
+        {
+            string old = Path.Combine(Fixture.ConfigFolder, "Alt-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            AddTestEmployees();
+            DebugMode(true);
+            Run("click cmdUnprotectSheet", "save " + old, "close");
+            DebugMode(false);
+            Run("click cmdCreateNewPlanner_A12", "press btnCancel", "press OK");
+            var target = Host.App.ActiveWorkbook;
+            LoginAsAdmin();
+            var answers = Run("click cmdImport", "press Yes", "file " + old, "dialog", "press OK", "dialog", "press OK");
+            string imported = ((Microsoft.Office.Interop.Excel.Worksheet)target.Worksheets["Kalender"]).Range["C11"].Text;
+            Run("close " + target.Name);
+
+            Assert.Contains(answers, a => a.Contains("mehr Mitarbeiter als Lizenzen"));
+            Assert.Equal(string.Empty, imported);
+        }
+
         private void AddTestEmployees()
         {
             DebugMode(true);
