@@ -432,6 +432,41 @@ namespace Enterprise.Tests.LeavePlannerHost
             Assert.Equal(string.Empty, imported);
         }
 
+        [Fact]
+        public void MondayBorderOfAPlannerWithTwoCellsADayIsThick()
+        {
+            Run("click cmdCreateNewPlanner_B24", "press btnCancel", "press OK");
+            var twoCells = Host.App.ActiveWorkbook;
+            var sheet = (Microsoft.Office.Interop.Excel.Worksheet)twoCells.Worksheets["Kalender"];
+            Run("click cmdSetMondayBorder");
+            // the first day's morning is AQ (column 43): a Monday's afternoon half gets the line
+            DateTime first = DateTime.FromOADate(Convert.ToDouble(sheet.Range["AQ9"].Value2));
+            int afternoon = 44 + 2 * ((8 - (int)first.DayOfWeek) % 7);
+            var right = Microsoft.Office.Interop.Excel.XlBordersIndex.xlEdgeRight;
+            int thick = (int)((Microsoft.Office.Interop.Excel.Range)sheet.Cells[9, afternoon]).Borders[right].Weight;
+            int morning = (int)((Microsoft.Office.Interop.Excel.Range)sheet.Cells[9, afternoon - 1]).Borders[right].Weight;
+            Run("close " + twoCells.Name);
+
+            Assert.Equal(4, thick);
+            Assert.NotEqual(4, morning);
+        }
+
+        [Fact]
+        public void StatisticColumnsAreHidden()
+        {
+            LoginAsAdmin();
+            Run("click cmdShowHideStatColumns", "type clbColumns Saldo=false", "press cmdOk");
+
+            Assert.True((bool)Calendar.Range["Q1"].EntireColumn.Hidden);
+            Assert.False((bool)Calendar.Range["P1"].EntireColumn.Hidden);
+        }
+
+        [Fact]
+        public void PrintPreparationNeedsALicence()
+        {
+            Assert.Contains("gültige Lizenz", Message("click cmdPrepareForPrint"));
+        }
+
         private void AddTestEmployees()
         {
             DebugMode(true);
