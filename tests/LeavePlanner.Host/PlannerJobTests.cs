@@ -467,6 +467,22 @@ namespace Enterprise.Tests.LeavePlannerHost
             Assert.Contains("gültige Lizenz", Message("click cmdPrepareForPrint"));
         }
 
+        [Fact]
+        public void ResourcePlanningWritesTheInitialIntoEachAbsence()
+        {
+            AddTestEmployees();
+            LoginAsAdmin();
+            var row = Calendar.Range["AE11:OF11"].Cells.Cast<Microsoft.Office.Interop.Excel.Range>().ToList();
+            var filled = row.Where(c => (int)c.Interior.Color != 16777215).ToList();
+            bool textBefore = filled.All(c => c.Text != string.Empty);
+            // the warning on initials of more than one letter is answered "go on"
+            Run("click cmdPrepareCalendarForResourceplanning", "press Yes", "press No");
+
+            Assert.NotEmpty(filled);
+            Assert.False(textBefore);
+            Assert.All(filled, c => Assert.NotEqual(string.Empty, c.Text));
+        }
+
         private void AddTestEmployees()
         {
             DebugMode(true);
