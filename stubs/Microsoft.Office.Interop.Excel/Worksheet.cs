@@ -96,6 +96,9 @@ namespace Microsoft.Office.Interop.Excel
                 if (value != XlSheetVisibility.xlSheetVisible && Book.Sheets.Cast<Worksheet>().Count(s => s.Visible == XlSheetVisibility.xlSheetVisible && s != this) == 0)
                     throw Xl.Error("A workbook must contain at least one visible sheet.");
                 Props.Set("Visible", value);
+                // Excel moves on to the next visible sheet (else the one before) when the active one is hidden.
+                if (value != XlSheetVisibility.xlSheetVisible && Book.ActiveSheetValue == this)
+                    (Book.SheetList.Skip(Index).FirstOrDefault(s => s.Visible == XlSheetVisibility.xlSheetVisible) ?? Book.SheetList.Last(s => s.Visible == XlSheetVisibility.xlSheetVisible)).Activate();
             }
         }
 
