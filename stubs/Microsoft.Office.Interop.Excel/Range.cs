@@ -432,6 +432,14 @@ namespace Microsoft.Office.Interop.Excel
             }
             AutoFilter f = list != null ? list.AutoFilter : Sheet.AutoFilter;
             if (f == null) { f = new AutoFilter(CountLarge == 1 ? Sheet.RegionAround(First) : this); if (list == null) Sheet.AutoFilter = f; }
+            else if (list == null)
+            {
+                // Excel takes in the rows filled right below the filter range whenever it filters.
+                var a = f.Range.A[0];
+                int r2 = a.R2;
+                while (r2 < Xl.MaxRow && Enumerable.Range(a.C1, a.Cols).Any(c => Sheet.CellAt(r2 + 1, c, false)?.Value != null)) r2++;
+                if (r2 > a.R2) Sheet.AutoFilter = f = new AutoFilter(new Range(Sheet, a.R1, a.C1, r2, a.C2), f.Filters);
+            }
             var filter = f.Filters[Convert.ToInt32(Field)];
             filter.Set(Criteria1, Operator, Criteria2);
             f.Apply();
