@@ -31,7 +31,7 @@ namespace LeavePlanner.IXTEREN.Forms
 
         private void cmdOk_Click(object sender, EventArgs e)
         {
-            FilterStartDate = ((NameDateItem)cboWeeks.SelectedItem).Value;
+            FilterStartDate = EvviMex.DateTools.GetFirstDayInSameWeek(((NameDateItem)cboWeeks.SelectedItem).Value);
             DialogResult = DialogResult.OK;
         }
     }
