@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using Enterprise.Tests.DorraTra;
 using Xunit;
+using XL = Microsoft.Office.Interop.Excel;
 
 namespace Enterprise.Tests.LeavePlannerHost
 {
@@ -23,6 +25,16 @@ namespace Enterprise.Tests.LeavePlannerHost
             Run("open " + _planner, "press btnCancel", "press OK");
             Run("click cmdAddTestEmployees", "type numCountUser 2", "type chkStartOnFirstDay true", "press cmdOk", "press OK");
             DebugMode(false);
+        }
+
+        private XL.Worksheet Calendar => (XL.Worksheet)Host.App.ActiveWorkbook.Worksheets["Kalender"];
+
+        /// <summary>
+        /// Whether the column of the calendar's day (0 = first day) is hidden.
+        /// </summary>
+        private bool DayHidden(int day)
+        {
+            return (bool)Calendar.Range["field_FirstDay"].Offset[0, day].EntireColumn.Hidden;
         }
 
         public void Dispose()
@@ -48,6 +60,95 @@ namespace Enterprise.Tests.LeavePlannerHost
             Run("click cmdPDFWeek1", "press No");
 
             Assert.True(File.Exists(Path.ChangeExtension(_planner, null) + " Kalender.pdf"));
+        }
+    
+        [Fact]
+        public void WeekViewShowsThisAndNextWeek()
+        {
+            DateTime monday = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+            DebugMode(true);
+            Run("click cmdSetCalendarDate", "type dtStartDate " + monday.ToString("yyyy-MM-dd"), "press cmdOk");
+            DebugMode(false);
+            Run("click spbWeek2__btn");
+
+            Assert.False(DayHidden(0));
+            Assert.False(DayHidden(13));
+            Assert.True(DayHidden(14));
+        }
+
+        [Fact]
+        public void WeekViewOfAChosenCalendarWeek()
+        {
+            DateTime first = DateTime.FromOADate((double)Calendar.Range["field_FirstDay"].Value2);
+            DateTime week = first.AddDays(14 - (((int)first.DayOfWeek + 6) % 7));
+            int nr = System.Globalization.CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(first.AddDays(14), System.Globalization.CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
+            Run("click cmdWeek1ChooseKW", "type cboWeeks KW" + nr + " (" + first.AddDays(14).Year + ")", "press cmdOk");
+
+            int day = (week - first).Days;
+            Assert.True(DayHidden(day - 1));
+            Assert.False(DayHidden(day));
+            Assert.False(DayHidden(day + 6));
+            Assert.True(DayHidden(day + 7));
+        }
+
+        [Fact]
+        public void WeekSettingsAreStoredOnTheHiddenStoreSheet()
+        {
+            Run("click cmdDefineWeekSettings2", "type numSheetZoom 80", "type chkHideLegend true", "press cmdOk");
+
+            var store = (XL.Worksheet)Host.App.ActiveWorkbook.Worksheets["StoreVisibleColumns"];
+            Assert.Equal(XL.XlSheetVisibility.xlSheetVeryHidden, store.Visible);
+            Assert.Equal("Kalender", ((XL.Worksheet)Host.App.ActiveSheet).Name);
+            string slot = string.Join(" ", store.Range["I1:J5"].Cells.Cast<XL.Range>().Select(c => c.Text));
+            Assert.Contains("SheetZoom 80", slot);
+            Assert.Contains("HideLegend TRUE", slot);
+        }
+
+        [Fact]
+        public void QualificationIsStoredInTheReserve1Column()
+        {
+            string file = Path.Combine(Fixture.ConfigFolder, "AP.csv");
+            File.WriteAllText(file, "W1;Werkstatt\nW2;Lager\n");
+            Run("click grpIXTEREN__btn", "type txtBereich B1", "type txtArbeitsplatzfile " + file, "press cmdOk");
+            Run("click cmdLoginAsAdmin", "type txt0 <default-admin-password>", "press cmdOk");
+            Run("select Kalender!B11", "click cmdShowFormQualifikationen", "type clbQualifikationen Lager  [W2]=true", "press cmdOk");
+
+            Assert.Equal("W2", Calendar.Range["field_Reserve1"].Offset[1, 0].Text);
+        }
+
+        [Fact]
+        public void ColumnWidthSwitchesBetweenMinimumAndMaximum()
+        {
+            Run("click cmdSwitchCalendarColumnWidth");
+            double first = (double)Calendar.Range["field_FirstDay"].ColumnWidth;
+            Run("click cmdSwitchCalendarColumnWidth");
+
+            Assert.Equal(2, first);
+            Assert.Equal(30, (double)Calendar.Range["field_FirstDay"].Offset[0, 300].ColumnWidth);
+        }
+
+        [Fact]
+        public void CommentRowsAreHiddenAndShownAgain()
+        {
+            Run("click cmdLoginAsAdmin", "type txt0 <default-admin-password>", "press cmdOk");
+            Run("set Kalender!K10 Kommentarzeile", "set Kalender!K12 x", "click cmdShowHideCommentRows");
+            bool hidden = (bool)Calendar.Range["A12"].EntireRow.Hidden;
+            Run("click cmdShowHideCommentRows");
+
+            Assert.True(hidden);
+            Assert.False((bool)Calendar.Range["A11"].EntireRow.Hidden);
+            Assert.False((bool)Calendar.Range["A12"].EntireRow.Hidden);
+        }
+    
+        [Fact]
+        public void ShowingTodaysWorkplaceFileSaysWhenItIsMissing()
+        {
+            DebugMode(true);
+            string message = Message("click cmdSAPBLSShowQFileInExplorer");
+            DebugMode(false);
+
+            Assert.Contains("Das File ist nicht vorhanden.", message);
+            Assert.Contains(Path.Combine(Path.GetTempPath(), "AP__" + DateTime.Today.ToString("yyyyMMdd") + ".csv"), message);
         }
     }
 }
