@@ -169,12 +169,19 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
-        public void CommentOnTheSelectedCellIsWrittenAndDeleted()
+        public void CommentOnTheSelectedCellIsWrittenShownAdjustedAndDeleted()
         {
             LoginAsAdmin();
             Run("select Kalender!AE11", "click cmdEditComment", "type txtComment Arzt", "press cmdOk");
 
             Assert.Equal("Arzt", Calendar.Range["AE11"].Comment.Text());
+            var cell = Calendar.Range["AE11"];
+            Run("click cmdAdjustAllComments", "click cmdShowHideAllComments");
+            var shown = Host.App.DisplayCommentIndicator;
+            Run("click cmdShowHideAllComments");
+            Assert.Equal(Microsoft.Office.Interop.Excel.XlCommentDisplayMode.xlCommentAndIndicator, shown);
+            Assert.Equal(Microsoft.Office.Interop.Excel.XlCommentDisplayMode.xlCommentIndicatorOnly, Host.App.DisplayCommentIndicator);
+            Assert.Equal(Convert.ToSingle(cell.Left) + Convert.ToSingle(cell.Width) + 8f, cell.Comment.Shape.Left);
             Run("click cmdDeleteComment");
             Assert.Null(Calendar.Range["AE11"].Comment);
         }
