@@ -67,6 +67,11 @@ namespace Enterprise.Tests.LeavePlannerHost
         protected ExcelHost Host => Fixture.Host;
 
         /// <summary>
+        /// The year of the planners the templates make: the next one.
+        /// </summary>
+        protected static int Year => DateTime.Today.Year + 1;
+
+        /// <summary>
         /// Runs the lines; a dialog they leave open (seen open at two checks 5 s apart) is closed
         /// and fails the test, so a test never waits for a user.
         /// </summary>

@@ -48,7 +48,7 @@ namespace Enterprise.Tests.LeavePlannerHost
             string ribbon = Run("ribbon")[0];
             Run("click grpIXTEREN__btn", "type txtBereich B1", "type txtHost " + _sshd.Host, "type txtPort " + _sshd.Port, "type txtUser " + SshdFixture.User,
                 "type txtPassword " + SshdFixture.Password, "type txtPath " + _sshd.Remote, "type chkSendCSVFile true", "press cmdOk");
-            Run("click cmdSAPExportDialog", "type txtStartDate 2027-01-04", "type txtEndDate 2027-01-31", "press cmdOk");
+            Run("click cmdSAPExportDialog", "type txtStartDate " + Year + "-01-04", "type txtEndDate " + Year + "-01-31", "press cmdOk");
 
             Assert.Contains("grpIXTEREN", ribbon);
             Assert.Single(Directory.GetFiles(_sshd.Remote, "Planung_B1_*.csv"));

@@ -151,13 +151,19 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
-        public void WeekendDaysAreHidden()
+        public void WeekendDaysAreHiddenAndShownAgain()
         {
+            // the first day is in AE (column 31); its Saturday follows
+            DateTime first = DateTime.FromOADate(Convert.ToDouble(Calendar.Range["AE9"].Value2));
+            int saturday = 31 + (6 - (int)first.DayOfWeek + 7) % 7;
+            bool Hidden(int column) => (bool)((Microsoft.Office.Interop.Excel.Range)Calendar.Cells[1, column]).EntireColumn.Hidden;
             Run("click cmdHideSaSo", "type optSaHide true", "type optSoHide true", "press cmdOk");
 
-            Assert.True((bool)Calendar.Range["AF1"].EntireColumn.Hidden);
-            Assert.True((bool)Calendar.Range["AG1"].EntireColumn.Hidden);
-            Assert.False((bool)Calendar.Range["AH1"].EntireColumn.Hidden);
+            Assert.True(Hidden(saturday + 7));
+            Assert.True(Hidden(saturday + 8));
+            Assert.False(Hidden(saturday + 9));
+            Run("click cmdShowAllDays");
+            Assert.False(Hidden(saturday + 7));
         }
 
         [Fact]
@@ -239,13 +245,13 @@ namespace Enterprise.Tests.LeavePlannerHost
         [Fact]
         public void PrepareForNextYearSavesACopyAndMovesTheCalendar()
         {
-            string copy = Path.Combine(Fixture.ConfigFolder, "Planer 2028.xltx");
+            string copy = Path.Combine(Fixture.ConfigFolder, "Planer " + (DateTime.Today.Year + 2) + ".xltx");
             LoginAsAdmin();
 
             Run("click cmdPrepareForNextYear", "press cmdOk", "file " + copy, "press cmdOk");
 
             Assert.True(File.Exists(copy));
-            Assert.Equal("Absenzkalender 2028", Calendar.Range["A7"].Text);
+            Assert.Equal("Absenzkalender " + (DateTime.Today.Year + 2), Calendar.Range["A7"].Text);
         }
 
         [Fact]
@@ -301,7 +307,7 @@ namespace Enterprise.Tests.LeavePlannerHost
         public void SpecialStatisticCountsTheChosenPeriod()
         {
             AddTestEmployees();
-            Run("click cmdUpdateStatisticSpecial", "type dtStartDate 2027-01-01", "type dtEndDate 2027-01-31", "press cmdOk");
+            Run("click cmdUpdateStatisticSpecial", "type dtStartDate " + Year + "-01-01", "type dtEndDate " + Year + "-01-31", "press cmdOk");
 
             Assert.True(Calendar.Range["R11:AC11"].Cells.Cast<Microsoft.Office.Interop.Excel.Range>().Sum(c => Convert.ToDouble((object)c.Value2 ?? 0.0)) > 0);
         }
@@ -325,7 +331,7 @@ namespace Enterprise.Tests.LeavePlannerHost
             LoginAsAdmin();
             Run("click cmdMakeCalendar365ForVisibleUsers", "type optFile true", "type txtExportFolder " + folder, "press cmdOk", "press No");
 
-            Assert.Equal(2, Directory.GetFiles(folder, "2027 *.xlsx").Length);
+            Assert.Equal(2, Directory.GetFiles(folder, Year + " *.xlsx").Length);
         }
 
         [Fact]
