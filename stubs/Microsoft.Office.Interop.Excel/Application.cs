@@ -395,8 +395,13 @@ namespace Microsoft.Office.Interop.Excel
             object Arg11 = null, object Arg12 = null, object Arg13 = null, object Arg14 = null, object Arg15 = null, object Arg16 = null, object Arg17 = null, object Arg18 = null, object Arg19 = null, object Arg20 = null,
             object Arg21 = null, object Arg22 = null, object Arg23 = null, object Arg24 = null, object Arg25 = null, object Arg26 = null, object Arg27 = null, object Arg28 = null, object Arg29 = null, object Arg30 = null)
         {
-            var sort = _app.ActiveBook?.ActiveSheetValue?.Sort;
-            if (_type == XlBuiltInDialog.xlDialogSort && sort?.Rng != null) { sort.Apply(); return true; }
+            if (_type == XlBuiltInDialog.xlDialogSort)
+            {
+                var sort = _app.ActiveBook?.ActiveSheetValue?.Sort;
+                if (sort?.Rng == null) return false;
+                sort.Apply();
+                return true;
+            }
             if (_type != XlBuiltInDialog.xlDialogSaveAs || _app.ActiveWorkbook == null) return false;
             string proposed = Xl.Missing(Arg1) ? _app.ActiveWorkbook.FullName : Arg1.ToString();
             using (var dialog = new System.Windows.Forms.SaveFileDialog { InitialDirectory = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(proposed)), FileName = System.IO.Path.GetFileName(proposed) })
