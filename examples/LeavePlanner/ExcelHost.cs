@@ -33,6 +33,7 @@ namespace LeavePlanner.Example
             }
             Environment.SetEnvironmentVariable("appdata", appData);
             Environment.SetEnvironmentVariable("username", Environment.UserName);
+            Environment.SetEnvironmentVariable("Username", Environment.UserName);
             App = new Excel.Application();
             AddIn = new ThisAddIn(new FactoryImpl(), this);
             Ribbon = ((RibbonManager)AddIn.RunStartup()).Ribbons.OfType<RibbonBase>().Single();

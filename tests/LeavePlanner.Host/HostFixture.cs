@@ -16,7 +16,7 @@ namespace Enterprise.Tests.LeavePlannerHost
     /// </summary>
     public class HostFixture : IDisposable
     {
-        private static readonly string[] Variables = { "APPDATA", "appdata", "username" };
+        private static readonly string[] Variables = { "APPDATA", "appdata", "username", "Username" };
         private readonly string[] _saved = Array.ConvertAll(Variables, Environment.GetEnvironmentVariable);
 
         public HostFixture()

@@ -107,6 +107,17 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
+        public void SelectionGuardKeepsAUserInTheirOwnRow()
+        {
+            AddTestEmployees();
+            Calendar.Cells[11, Calendar.Range["field_Login"].Column].Value2 = Environment.UserName;
+
+            Run("select Kalender!AE11", "select Kalender!AE12");
+
+            Assert.Equal("$AE$11", ((Microsoft.Office.Interop.Excel.Range)Host.App.Selection).get_Address());
+        }
+
+        [Fact]
         public void DeleteUserAsksForEmployeeRows()
         {
             LoginAsAdmin();

@@ -616,11 +616,11 @@ namespace LeavePlanner.IXTEREN
                 }
             }
 
-            // If a private key is configured it takes precedence, together with the fingerprint,
+            // If a private key file is configured it takes precedence, together with its passphrase,
             // and the password is ignored.
             if (!string.IsNullOrEmpty(privateKey))
             {
-                sftpClient = new DVSFTPClient(host, port, user, true, privateKey, string.Empty);
+                sftpClient = new DVSFTPClient(host, port, user, privateKey, fingerPrint);
             }
             else
             {

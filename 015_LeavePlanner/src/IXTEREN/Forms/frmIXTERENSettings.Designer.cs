@@ -238,7 +238,7 @@ namespace LeavePlanner.IXTEREN.Forms
             this.lblFingerprint.Name = "lblFingerprint";
             this.lblFingerprint.Size = new System.Drawing.Size(200, 20);
             this.lblFingerprint.TabIndex = 12;
-            this.lblFingerprint.Text = "Fingerprint:";
+            this.lblFingerprint.Text = "Passphrase des Schlüssels:";
             this.txtFingerprint.Location = new System.Drawing.Point(216, 174);
             this.txtFingerprint.Name = "txtFingerprint";
             this.txtFingerprint.Size = new System.Drawing.Size(220, 20);
@@ -247,7 +247,7 @@ namespace LeavePlanner.IXTEREN.Forms
             this.lblPrivateKey.Name = "lblPrivateKey";
             this.lblPrivateKey.Size = new System.Drawing.Size(200, 20);
             this.lblPrivateKey.TabIndex = 14;
-            this.lblPrivateKey.Text = "Privater Schlüssel (Text):";
+            this.lblPrivateKey.Text = "Privater Schlüssel (Datei):";
             this.txtPrivateKey.Location = new System.Drawing.Point(216, 200);
             this.txtPrivateKey.Name = "txtPrivateKey";
             this.txtPrivateKey.Size = new System.Drawing.Size(220, 80);
