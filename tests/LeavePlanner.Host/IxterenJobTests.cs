@@ -55,6 +55,19 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
+        public void SapExportIsUploadedWithAKeyFileAndItsPassphrase()
+        {
+            string key = Path.Combine(Fixture.ConfigFolder, "sap_key");
+            File.Copy(_sshd.KeyFile, key, true);
+            System.Diagnostics.Process.Start("ssh-keygen", "-q -p -P \"\" -N Schluessel-7 -m PEM -f " + key).WaitForExit();
+            Run("click grpIXTEREN__btn", "type txtBereich B2", "type txtHost " + _sshd.Host, "type txtPort " + _sshd.Port, "type txtUser " + SshdFixture.User,
+                "type txtPassword falsch", "type txtPrivateKey " + key, "type txtFingerprint Schluessel-7", "type txtPath " + _sshd.Remote, "type chkSendCSVFile true", "press cmdOk");
+            Run("click cmdSAPExportDialog", "type txtStartDate " + Year + "-01-04", "type txtEndDate " + Year + "-01-31", "press cmdOk");
+
+            Assert.Single(Directory.GetFiles(_sshd.Remote, "Planung_B2_*.csv"));
+        }
+
+        [Fact]
         public void WeekPdfBesideThePlanner()
         {
             Run("click cmdPDFWeek1", "press No");
