@@ -64,7 +64,10 @@ namespace EvviMex
         /// </summary>
         public static void OpenFileInExternalEditor(string path)
         {
-            Process.Start(Environment.OSVersion.Platform == PlatformID.Unix ? "xdg-open" : "notepad.exe", "\"" + path + "\"");
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + path.Replace('\\', '/') + "\"");
+            else
+                Process.Start("notepad.exe", "\"" + path + "\"");
         }
 
         /// <summary>
@@ -72,7 +75,10 @@ namespace EvviMex
         /// </summary>
         public static void OpenWindowsExplorer(string path)
         {
-            Process.Start(Environment.OSVersion.Platform == PlatformID.Unix ? "xdg-open" : "explorer.exe", "\"" + path + "\"");
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + path.Replace('\\', '/') + "\"");
+            else
+                Process.Start("explorer.exe", "\"" + path + "\"");
         }
 
         /// <summary>
@@ -81,7 +87,7 @@ namespace EvviMex
         public static void SelectFileInExplorer(string path)
         {
             if (Environment.OSVersion.Platform == PlatformID.Unix)
-                Process.Start("xdg-open", "\"" + Path.GetDirectoryName(path) + "\"");
+                Process.Start("xdg-open", "\"" + Path.GetDirectoryName(path.Replace('\\', '/')) + "\"");
             else
                 Process.Start("explorer.exe", "/select,\"" + path + "\"");
         }
@@ -300,7 +306,7 @@ namespace EvviMex
         public static void OpenURL(string url)
         {
             if (Environment.OSVersion.Platform == PlatformID.Unix)
-                Process.Start("xdg-open", "\"" + url + "\"");
+                Process.Start("xdg-open", "\"" + url.Replace('\\', '/') + "\"");
             else
                 Process.Start(url);
         }

@@ -109,6 +109,32 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         /// <summary>
+        /// Runs the lines with a stand-in xdg-open first on the PATH and returns the path it was
+        /// given, as the desktop would get it.
+        /// </summary>
+        protected string Opened(params string[] lines)
+        {
+            string bin = Path.Combine(Fixture.ConfigFolder, "bin-" + Guid.NewGuid().ToString("N"));
+            string opened = Path.Combine(bin, "opened");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                Run(lines);
+                for (int i = 0; i < 50 && !File.Exists(opened); i++)
+                    System.Threading.Thread.Sleep(100);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+            return File.Exists(opened) ? File.ReadAllText(opened).Trim() : "nothing opened";
+        }
+
+        /// <summary>
         /// A ribbon control by its name.
         /// </summary>
         protected Microsoft.Office.Tools.Ribbon.RibbonControlImpl Control(string name)

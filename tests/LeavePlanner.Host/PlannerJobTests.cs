@@ -58,6 +58,18 @@ namespace Enterprise.Tests.LeavePlannerHost
 
             Assert.Contains("Action: cmdLoggingOff", File.ReadAllText(log));
         }
+
+        [Fact]
+        public void SettingsFolderAndLogFileOpenOnTheDesktop()
+        {
+            string folder = Path.Combine(Fixture.ConfigFolder, "EvviMex", "LeavePlanner");
+            DebugMode(true);
+            string settings = Opened("click cmdOpenSettingsFolder");
+            DebugMode(false);
+
+            Assert.Equal(folder, settings.TrimEnd('/'));
+            Assert.Equal(Path.Combine(folder, "Log.log"), Opened("click cmdLoggingOn", "click cmdOpenLogfile", "click cmdLoggingOff"));
+        }
     }
 
     /// <summary>
@@ -416,25 +428,7 @@ namespace Enterprise.Tests.LeavePlannerHost
         [Fact]
         public void HelpOpensTheHelpFileBesideTheAddIn()
         {
-            string bin = Path.Combine(Fixture.ConfigFolder, "bin-" + Guid.NewGuid().ToString("N"));
-            string opened = Path.Combine(bin, "opened");
-            Directory.CreateDirectory(bin);
-            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
-            string path = Environment.GetEnvironmentVariable("PATH");
-            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
-            try
-            {
-                Run("click cmdHelp");
-                for (int i = 0; i < 50 && !File.Exists(opened); i++)
-                    System.Threading.Thread.Sleep(100);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PATH", path);
-            }
-
-            Assert.Equal(Path.Combine(global::EvviMex.DVFile.GetExePath(), "Help.txt"), File.ReadAllText(opened).Trim());
+            Assert.Equal(Path.Combine(global::EvviMex.DVFile.GetExePath(), "Help.txt"), Opened("click cmdHelp"));
         }
 
         [Fact]
