@@ -206,7 +206,7 @@ namespace LeavePlanner
         private bool StartImport()
         {
             //unprotect source worksheet
-            this.ewsImport.WS.Unprotect("SHEET_PASSWORD_PLACEHOLDER");
+            this.ewsImport.WS.Unprotect("<CALENDAR_SHEET_PASSWORD>");
 
             // Each step hides this dialog itself in its catch block before showing an error, so
             // the message box is not covered.

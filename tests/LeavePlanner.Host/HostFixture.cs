@@ -147,7 +147,7 @@ namespace Enterprise.Tests.LeavePlannerHost
 
         protected Microsoft.Office.Interop.Excel.Worksheet Calendar => (Microsoft.Office.Interop.Excel.Worksheet)Planner.Worksheets["Kalender"];
 
-        protected Microsoft.Office.Interop.Excel.Worksheet Admin => (Microsoft.Office.Interop.Excel.Worksheet)Planner.Worksheets["Admin"];
+        protected Microsoft.Office.Interop.Excel.Worksheet Admin => (Microsoft.Office.Interop.Excel.Worksheet)Planner.Worksheets["Admin_ns"];
 
         protected List<string> StartAnswers { get; }
 

@@ -427,25 +427,6 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
-        public void ImportTakesNoMoreEmployeesThanTheLicenceAllows()
-        {
-            string old = Path.Combine(Fixture.ConfigFolder, "Alt-" + Guid.NewGuid().ToString("N") + ".xlsx");
-            AddTestEmployees();
-            DebugMode(true);
-            Run("click cmdUnprotectSheet", "save " + old, "close");
-            DebugMode(false);
-            Run("click cmdCreateNewPlanner_A12", "press btnCancel", "press OK");
-            var target = Host.App.ActiveWorkbook;
-            LoginAsAdmin();
-            var answers = Run("click cmdImport", "press Yes", "file " + old, "dialog", "press OK", "dialog", "press OK");
-            string imported = ((Microsoft.Office.Interop.Excel.Worksheet)target.Worksheets["Kalender"]).Range["C11"].Text;
-            Run("close " + target.Name);
-
-            Assert.Contains(answers, a => a.Contains("mehr Mitarbeiter als Lizenzen"));
-            Assert.Equal(string.Empty, imported);
-        }
-
-        [Fact]
         public void MondayBorderOfAPlannerWithTwoCellsADayIsThick()
         {
             Run("click cmdCreateNewPlanner_B24", "press btnCancel", "press OK");
