@@ -71,7 +71,14 @@ namespace LeavePlanner
         /// </summary>
         private void StartWorkbook(Excel.Workbook wb)
         {
-            if ((_mainHelper != null && _mainHelper.WB == wb) || !MyGlobals.Instance.IsLeavePlannerWorkbook(wb))
+            if (_mainHelper != null && _mainHelper.WB == wb)
+            {
+                // Back on the current planner (a 365 overview took its events and the tab away).
+                _mainHelper.AddWorkbookEvents(true);
+                Globals.Ribbons.Ribbon1.ShowHideRibbon(true, _mainHelper);
+                return;
+            }
+            if (!MyGlobals.Instance.IsLeavePlannerWorkbook(wb))
             {
                 return;
             }

@@ -358,6 +358,20 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
+        public void PlannerTabComesBackAfterThe365Overview()
+        {
+            AddTestEmployees();
+            LoginAsAdmin();
+            Run("click cmdMakeCalendar365ForVisibleUsers", "type optSheet true", "press cmdOk", "press OK");
+            string overview = Run("ribbon")[0];
+            Run("close");
+
+            Assert.DoesNotContain("tabDVLeavePlanner", overview);
+            Assert.Equal(Planner, Host.App.ActiveWorkbook);
+            Assert.Contains("tabDVLeavePlanner", Run("ribbon")[0]);
+        }
+
+        [Fact]
         public void EmployeeColumnsAreShownAndHidden()
         {
             LoginAsAdmin();
