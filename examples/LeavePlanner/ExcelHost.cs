@@ -192,6 +192,8 @@ namespace LeavePlanner.Example
                             App.ActiveWorkbook.SaveAs(arg);
                         }
                         return "saved " + App.ActiveWorkbook.FullName;
+                    case "print":
+                        return (App.ActiveWorkbook.PrintOut() ? "printed " : "print cancelled ") + App.ActiveWorkbook.Name;
                     case "close":
                         Excel.Workbook book = arg.Length == 0 ? App.ActiveWorkbook : App.Workbooks[arg];
                         string name = book.Name;

@@ -7,7 +7,7 @@ namespace LeavePlanner.Example
     /// Starts Excel's part with the add-in loaded, then reads commands from standard input, one a
     /// line, and writes each answer to standard output:
     /// open FILE | select SHEET!A1:B2 | set SHEET!A1 VALUE | click CONTROL | show SHEET!A1:B2 |
-    /// ribbon | workbooks | save [FILE] | close [WORKBOOK] | dialog | type CONTROL VALUE |
+    /// ribbon | workbooks | save [FILE] | print | close [WORKBOOK] | dialog | type CONTROL VALUE |
     /// press CONTROL | file PATH | quit (type GRID[ROW,COLUMN] VALUE fills a grid cell). While a job
     /// shows a dialog, dialog, type, press and file act on it.
     /// </summary>

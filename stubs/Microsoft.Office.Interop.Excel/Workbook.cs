@@ -207,6 +207,10 @@ namespace Microsoft.Office.Interop.Excel
         public void ExportAsFixedFormat(XlFixedFormatType Type, object Filename = null, object Quality = null, object IncludeDocProperties = null, object IgnorePrintAreas = null, object From = null, object To = null, object OpenAfterPublish = null, object FixedFormatExtClassPtr = null)
             => WriteFixedFormat(Filename, SheetList.Where(s => s.Visible == XlSheetVisibility.xlSheetVisible).Select(s => s.PrintRange));
 
+        /// <summary>Printing has no printer here: it raises BeforePrint for the visible sheets.</summary>
+        public dynamic PrintOut(object From = null, object To = null, object Copies = null, object Preview = null, object ActivePrinter = null, object PrintToFile = null, object Collate = null, object PrToFileName = null, object IgnorePrintAreas = null)
+            => Print(SheetList.Where(s => s.Visible == XlSheetVisibility.xlSheetVisible));
+
         /// <summary>Raises BeforePrint for the sheets; true when no handler cancelled.</summary>
         internal bool Print(IEnumerable<Worksheet> sheets)
         {

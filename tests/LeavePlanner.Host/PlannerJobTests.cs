@@ -372,6 +372,13 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
+        public void PrintingPutsTheLicenceFooterOnTheCalendar()
+        {
+            Assert.StartsWith("printed", Run("print")[0]);
+            Assert.StartsWith("&8Nicht lizenziert:", (string)Calendar.PageSetup.RightFooter);
+        }
+
+        [Fact]
         public void EmployeeColumnsAreShownAndHidden()
         {
             LoginAsAdmin();
