@@ -1478,6 +1478,7 @@ namespace LeavePlanner {
             this.cmdShowHideResourceFormulaRows2.Label = "Ressourcenformelzeilen (Summenzeilen) ein-/ausblenden";
             this.cmdShowHideResourceFormulaRows2.Name = "cmdShowHideResourceFormulaRows2";
             this.cmdShowHideResourceFormulaRows2.ShowImage = true;
+            this.cmdShowHideResourceFormulaRows2.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.DoActionF);
             // 
             // separator27
             // 

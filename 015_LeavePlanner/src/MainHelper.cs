@@ -5237,7 +5237,7 @@ namespace LeavePlanner
             int cols = lastCol - dateCol + 1;
             for (int i = 1; i <= cols; i++)
             {
-                int vWeekDay = DateTools.GetWeekDayNumber(Convert.ToDateTime((rDate.Cells[1, i] as oexcel.Range).Value2));
+                int vWeekDay = DateTools.GetWeekDayNumber(DateTime.FromOADate(Convert.ToDouble((rDate.Cells[1, i] as oexcel.Range).Value2)));
                 if (SC[vWeekDay - 1] == 1)
                 {
                     result.Add(i);

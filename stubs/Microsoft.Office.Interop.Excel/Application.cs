@@ -124,7 +124,8 @@ namespace Microsoft.Office.Interop.Excel
         }
         XlCalculation _calculation = XlCalculation.xlCalculationAutomatic;
         public XlCommentDisplayMode DisplayCommentIndicator { get; set; } = XlCommentDisplayMode.xlCommentIndicatorOnly;
-        public dynamic CutCopyMode { get => Clipboard == null ? (object)false : XlCutCopyMode.xlCopy; set { if (!(value is XlCutCopyMode m && m != 0 || value is true)) Clipboard = null; } }
+        /// <summary>0 when nothing is copied, xlCopy after a Copy without destination; setting 0 ends the copy mode, as in Excel.</summary>
+        public XlCutCopyMode CutCopyMode { get => Clipboard == null ? 0 : XlCutCopyMode.xlCopy; set { if (value == 0) Clipboard = null; } }
         public string ActivePrinter { get; set; } = "";
         public double Width { get; set; } = 1024;
         public double Height { get; set; } = 768;
