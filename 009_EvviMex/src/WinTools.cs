@@ -64,9 +64,7 @@ namespace EvviMex
         /// </summary>
         public static void OpenFileInExternalEditor(string path)
         {
-            if (Environment.OSVersion.Platform == PlatformID.Unix)
-                Process.Start("xdg-open", "\"" + path.Replace('\\', '/') + "\"");
-            else
+            if (!OpenOnUnix(path))
                 Process.Start("notepad.exe", "\"" + path + "\"");
         }
 
@@ -75,9 +73,7 @@ namespace EvviMex
         /// </summary>
         public static void OpenWindowsExplorer(string path)
         {
-            if (Environment.OSVersion.Platform == PlatformID.Unix)
-                Process.Start("xdg-open", "\"" + path.Replace('\\', '/') + "\"");
-            else
+            if (!OpenOnUnix(path))
                 Process.Start("explorer.exe", "\"" + path + "\"");
         }
 
@@ -86,9 +82,7 @@ namespace EvviMex
         /// </summary>
         public static void SelectFileInExplorer(string path)
         {
-            if (Environment.OSVersion.Platform == PlatformID.Unix)
-                Process.Start("xdg-open", "\"" + Path.GetDirectoryName(path.Replace('\\', '/')) + "\"");
-            else
+            if (!OpenOnUnix(Path.GetDirectoryName(path.Replace('\\', '/'))))
                 Process.Start("explorer.exe", "/select,\"" + path + "\"");
         }
         private static WinTools _instance;
@@ -305,10 +299,19 @@ namespace EvviMex
         /// </summary>
         public static void OpenURL(string url)
         {
-            if (Environment.OSVersion.Platform == PlatformID.Unix)
-                Process.Start("xdg-open", "\"" + url.Replace('\\', '/') + "\"");
-            else
+            if (!OpenOnUnix(url))
                 Process.Start(url);
+        }
+
+        /// <summary>
+        /// on Unix the desktop opens the path (xdg-open gets it with /); false elsewhere
+        /// </summary>
+        private static bool OpenOnUnix(string path)
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
+                return false;
+            Process.Start("xdg-open", "\"" + path.Replace('\\', '/') + "\"");
+            return true;
         }
 
         /// <summary>
