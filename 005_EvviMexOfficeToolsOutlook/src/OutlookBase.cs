@@ -1082,8 +1082,8 @@ namespace EvviMex.OfficeTools.Outlook {
                     lst.Add(folders[i].Name);
                 }
             }
-            Marshal.ReleaseComObject(folders);
-            Marshal.ReleaseComObject(ns);
+            if (Marshal.IsComObject(folders)) Marshal.ReleaseComObject(folders);
+            if (Marshal.IsComObject(ns)) Marshal.ReleaseComObject(ns);
             return lst;
         }
         
@@ -1104,7 +1104,7 @@ namespace EvviMex.OfficeTools.Outlook {
                     break;
                 }
             }
-            Marshal.ReleaseComObject(ns);
+            if (Marshal.IsComObject(ns)) Marshal.ReleaseComObject(ns);
             return Folder;
         }
         

@@ -231,9 +231,7 @@ namespace Microsoft.Office.Interop.Outlook
         {
             if (parent == null) throw new COMException("Folders can't be added here.");
             if (Items.Any(f => string.Equals(f.Name, Name, StringComparison.OrdinalIgnoreCase))) throw new COMException("Cannot create the folder. A folder with that name already exists.");
-            var f = new Folder(parent.Store, parent, Name);
-            Items.Add(f);
-            return f;
+            return new Folder(parent.Store, parent, Name);
         }
         public void Remove(int Index) => Items.RemoveAt(Index - 1);
         public IEnumerator GetEnumerator() => Items.GetEnumerator();

@@ -166,6 +166,19 @@ namespace Enterprise.Tests.Outlook
         }
 
         [Fact]
+        public void MailboxesAreListedAndFoundByName()
+        {
+            Outlook.Application app = OutlookTest.NewOutlook();
+            app.Session.Accounts.Add("Privat", "ich@privat.example");
+            app.Session.Accounts.Add("Ich", "ich@firma.example", Outlook.OlAccountType.olExchange);
+            app.Session.Accounts.Add("Team", "team@firma.example", Outlook.OlAccountType.olExchange).DeliveryStore.ExchangeStoreType = Outlook.OlExchangeStoreType.olExchangeMailbox;
+            Assert.Equal(new[] { "ich@firma.example", "team@firma.example" }, OutlookBase.GetAllMailboxNames(app, false));
+            Assert.Equal(new[] { "team@firma.example" }, OutlookBase.GetAllMailboxNames(app, true));
+            Assert.Equal("Inbox", OutlookBase.GetInboxFromMailBox(OutlookBase.GetMailBoxByName(app, "team@firma.example")).Name);
+            Assert.Null(OutlookBase.GetMailBoxByName(app, "Fehlt"));
+        }
+
+        [Fact]
         public void ExternalRecipientsAreFoundAlsoInDistributionLists()
         {
             Outlook.Application app = OutlookTest.NewOutlook();
@@ -187,7 +200,7 @@ namespace Enterprise.Tests.Outlook
             Outlook.MAPIFolder inbox = app.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox);
             Outlook.MailItem mail = OutlookTest.NewMail(app);
             mail.Categories = "Projekt";
-            mail.Move(inbox);
+            mail.Move(inbox.Folders.Add("Projekte"));
             DialogDriver.Drive<frmCreateSearchFolder, bool>(() => { OutlookBase.ShowDialogCreateSearchFolder(app); return true; }, f =>
             {
                 DialogDriver.Find<ComboBox>(f, "cboCategory").SelectedItem = "Projekt";

@@ -270,6 +270,7 @@ namespace Enterprise.Tests.Word
             WordDocumentAdapter wda = WordTest.NewDocument("\r");
             Word.Table table = wda.WordDocument.Tables.Add(wda.WordDocument.Range(0, 0), 2, 3);
             TableTools tools = wda.MyTableTools;
+            Assert.Equal((2, 3), (tools.CountRows(table), tools.CountColumns(table)));
             Clipboard.SetText("Konto\tSoll\tHaben\r\n1000\t-250\t300");
             Assert.Equal(1, tools.PasteFromClipboard(table, false));
             Assert.Equal("-250\r\a", table.Cell(2, 2).Range.Text);

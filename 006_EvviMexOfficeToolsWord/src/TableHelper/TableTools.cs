@@ -234,7 +234,7 @@ namespace EvviMex.OfficeTools.Word.TableHelper
       {
         // Word throws when a single column or row is accessed in a table with merged cells. -1
         // reports that case.
-        return myTable.Columns[1].Cells.Count;
+        return myTable.Rows[1].Cells.Count;
       }
       catch
       {
@@ -251,7 +251,7 @@ namespace EvviMex.OfficeTools.Word.TableHelper
     {
       try
       {
-        return myTable.Rows[1].Cells.Count;
+        return myTable.Columns[1].Cells.Count;
       }
       catch
       {
