@@ -148,7 +148,7 @@ namespace Enterprise.Tests.OfficeTools
         {
             var infos = new List<OfficeShortCutInfo>
             {
-                new OfficeShortCutInfo { Macroname = "dvNewLetter", Displayname = "Neuer Brief", Shortcut = "Ctrl+Shift+PGDN" },
+                new OfficeShortCutInfo { Macroname = "dvNewLetter", Displayname = "Neuer Brief", Shortcut = "Shift+Ctrl+PGDN" },
                 new OfficeShortCutInfo { Macroname = "dvPrint", Displayname = "Drucken" },
             };
             Assert.True(DialogDriver.Drive<frmMacroShortcuts, bool>(() => OfficeBase.ShowOfficeShortcutDialog(infos, OfficeBase.OfficeDocType.Excel), f =>
@@ -159,7 +159,7 @@ namespace Enterprise.Tests.OfficeTools
                 DialogDriver.Click(f, "cmdAssign");
                 DialogDriver.Click(f, "cmdOk");
             }));
-            // one key combination runs one macro: the first entry lost it
+            // one key combination runs one macro: the first entry lost it, stored in another order
             Assert.Equal(new[] { "", "Ctrl+Shift+PGDN" }, infos.Select(i => i.Shortcut));
         }
 

@@ -106,7 +106,8 @@ namespace EvviMex.OfficeTools.Office.MacroShortCuts
         }
 
         /// <summary>
-        /// A key combination runs one macro only, so it is taken away from any other row.
+        /// A key combination runs one macro only, so it is taken away from any other row, whatever
+        /// the order of its modifiers there ("Ctrl+Alt+O" is "Alt+Ctrl+O").
         /// </summary>
         private void cmdAssign_Click(object sender, EventArgs e)
         {
@@ -119,7 +120,7 @@ namespace EvviMex.OfficeTools.Office.MacroShortCuts
             {
                 foreach (ListViewItem item in this.lvwMacros.Items)
                 {
-                    if (string.Equals(item.SubItems[2].Text, shortcut, StringComparison.OrdinalIgnoreCase))
+                    if (new HashSet<string>(item.SubItems[2].Text.Split('+'), StringComparer.OrdinalIgnoreCase).SetEquals(shortcut.Split('+')))
                         item.SubItems[2].Text = string.Empty;
                 }
             }
