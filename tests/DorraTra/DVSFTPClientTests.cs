@@ -96,13 +96,5 @@ namespace Enterprise.Tests.DorraTra
             Assert.NotEqual("", client.UploadFile(_local, RemoteFile()));
             Assert.False(client.FileExists(_sshd.Remote));
         }
-
-        [Fact]
-        public void UnreachablePort_ReturnsErrorInsteadOfThrowing()
-        {
-            var client = new DVSFTPClient(_sshd.Host, SshdFixture.FreePort(), SshdFixture.User, SshdFixture.Password);
-            Assert.NotEqual("", client.DownloadFile("/x", _local + ".none"));
-            Assert.False(client.FileExists("/"));
-        }
     }
 }

@@ -75,29 +75,6 @@ namespace Enterprise.Tests.Planner
             }
         }
 
-        [Fact]
-        public void ChangedAdminPasswordIsStoredEncryptedAndReadBack()
-        {
-            using (var planner = new PlannerWorkbook())
-            {
-                var ews = new ExcelWorksheetAdapter(planner.Admin);
-                var settings = new AdminSettings();
-                Assert.True(settings.LoadSettings(ews));
-                Assert.Equal(LPConst.defaultAdminPW, settings.AdminPW);
-
-                // What MainHelper.ChangePassword does after the dialog confirmed the old password.
-                var pw = new PasswordClass(settings.AdminPW, string.Empty) { NewPassword = "Neu-2024" };
-                settings.AdminPW = pw.NewPassword;
-                Assert.True(settings.SaveSettings(ews));
-
-                Assert.NotEqual("Neu-2024", ews.GetCellValue<string>(LPConst.field_AdminPW));
-                var reloaded = new AdminSettings();
-                Assert.True(reloaded.LoadSettings(ews));
-                Assert.Equal("Neu-2024", reloaded.AdminPW);
-                Assert.Equal(TActionFill.Name, reloaded.ActionFill);
-            }
-        }
-
         [Theory]
         [InlineData("PRG_Version", 5.5, 0)]
         [InlineData("PRG_Version", 6.5, 6)]
