@@ -103,19 +103,37 @@ namespace Microsoft.Office.Interop.Word
         public void Delete() => owner.Items.Remove(this);
     }
 
-    /// <summary>The custom XML node a content control is mapped to.</summary>
+    /// <summary>The custom XML node a content control is mapped to: the control shows the node's value (a date control in its DateDisplayFormat).</summary>
     public class XMLMapping
     {
         readonly ContentControl cc;
         internal XMLMapping(ContentControl cc) { this.cc = cc; }
         public string XPath { get; private set; }
         public Core.CustomXMLPart CustomXMLPart { get; private set; }
+        /// <summary>Maps to the node in Source, or without Source in the first part of the document where the XPath finds a node.</summary>
         public bool SetMapping(string XPath, string PrefixMapping = "", Core.CustomXMLPart Source = null)
         {
-            this.XPath = XPath; CustomXMLPart = Source;
+            Delete();
+            this.XPath = XPath;
+            CustomXMLPart = Source ?? cc.range.story.Doc.CustomXMLParts.Cast<Core.CustomXMLPart>().FirstOrDefault(p => p.SelectSingleNode(XPath) != null);
+            if (CustomXMLPart != null) CustomXMLPart.Changed += Show;
+            Show();
             return true;
         }
-        public void Delete() { XPath = null; CustomXMLPart = null; }
+        public void Delete()
+        {
+            if (CustomXMLPart != null) CustomXMLPart.Changed -= Show;
+            XPath = null; CustomXMLPart = null;
+        }
+
+        void Show()
+        {
+            var node = CustomXMLPart?.SelectSingleNode(XPath);
+            if (node == null || !cc.range.story.Doc.contentControls.Contains(cc)) return;
+            string f = cc.DateDisplayFormat.Replace("AM/PM", "tt").Replace("am/pm", "tt");
+            cc.Range.Text = cc.Type == WdContentControlType.wdContentControlDate && DateTime.TryParse(node.Text, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime d)
+                ? d.ToString(f.Length == 1 ? "%" + f : f, CultureInfo.GetCultureInfo((int)cc.DateDisplayLocale)) : node.Text;
+        }
     }
 
     public class Fields : WordList<Field>

@@ -4,6 +4,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Microsoft.Office.Interop.Word")]
+
 namespace Microsoft.Office.Core
 {
     /// <summary>
@@ -71,7 +73,15 @@ namespace Microsoft.Office.Core
         internal CustomXMLPart(CustomXMLParts parent)
         {
             _parent = parent;
+            _document.NodeChanged += (s, e) => Changed?.Invoke();
+            _document.NodeInserted += (s, e) => Changed?.Invoke();
+            _document.NodeRemoved += (s, e) => Changed?.Invoke();
         }
+
+        /// <summary>
+        /// Raised when the part's XML changes, so that content controls mapped to it show the new value.
+        /// </summary>
+        internal event Action Changed;
 
         public string Id { get; } = "{" + Guid.NewGuid().ToString().ToUpperInvariant() + "}";
 

@@ -99,6 +99,7 @@ namespace Enterprise.Tests.Word
             wda.UpdateDVLetterDate(new DateTime(2024, 5, 31));
             Assert.Equal(new DateTime(2024, 5, 31), wda.CustomDocProperties.GetProperty("dvLetterDate", DateTime.MinValue));
             Assert.Equal("2024-05-31", wda.WordDocument.CustomXMLParts.Cast<Microsoft.Office.Core.CustomXMLPart>().Single().SelectSingleNode("/dvLetterDate").Text);
+            Assert.Equal("Bern, 31.05.2024\r\r", wda.WordDocument.Content.Text);
         }
 
         [Fact]
