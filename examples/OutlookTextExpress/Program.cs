@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -19,6 +20,8 @@ namespace OutlookTextExpress.Example
         private static readonly OutlookHost Host = new OutlookHost();
         private static readonly AutoResetEvent Idle = new AutoResetEvent(false);
         private static bool _running;
+        private static bool _returned;
+        private static readonly List<Form> Answered = new List<Form>();
 
         [STAThread]
         public static void Main()
@@ -27,7 +30,9 @@ namespace OutlookTextExpress.Example
             ui.CreateControl();
             System.Windows.Forms.Application.Idle += (sender, e) =>
             {
-                if (_running)
+                // A dialog the command has closed still runs its loop until ShowDialog returns; the
+                // next line waits for that.
+                if (_running && !(_returned && Answered.Any(f => f.Modal && !System.Windows.Forms.Application.OpenForms.Cast<Form>().Contains(f))))
                 {
                     _running = false;
                     Idle.Set();
@@ -57,7 +62,9 @@ namespace OutlookTextExpress.Example
             ui.BeginInvoke(new Action(() =>
             {
                 _running = true;
+                _returned = false;
                 Run(line);
+                _returned = true;
             }));
             Idle.WaitOne();
         }
@@ -126,6 +133,7 @@ namespace OutlookTextExpress.Example
         {
             Form dialog = OutlookHost.Dialog() ?? throw new InvalidOperationException("no dialog is open");
             Console.WriteLine("[" + dialog.Text + "]");
+            Answered.Add(dialog);
             return dialog;
         }
     }
