@@ -9,7 +9,7 @@ namespace EvviMex.DGV
 	{
 		private PropertyDescriptor propertyDescriptor;
 		private int reverse;
-		private readonly IComparer comparer;
+		private IComparer comparer;
 		public PropertyComparer(PropertyDescriptor property, ListSortDirection direction)
 		{
 			propertyDescriptor = property;
@@ -28,6 +28,8 @@ namespace EvviMex.DGV
 		private void SetPropertyDescriptor(PropertyDescriptor descriptor)
 		{
 			propertyDescriptor = descriptor;
+			Type type = typeof(Comparer<>).MakeGenericType(new Type[]{descriptor.PropertyType});
+			comparer =  (IComparer)type.InvokeMember("Default",System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.Public, null,null,null) ;
 		}
 		private void SetListSortDirection(ListSortDirection direction)
 		{
