@@ -196,8 +196,9 @@ namespace EvviMex.DGV
 
         /// <summary>
         /// Turns user input into a LIKE pattern for the row filter. Without '*' the text matches
-        /// anywhere: "ab" becomes "%ab%". One '*' becomes '%' in place: "a*" becomes "a%". Two or
-        /// more '*' are all removed and the rest is matched anywhere: "*a*b*" becomes "%ab%".
+        /// anywhere: "ab" becomes "%ab%". One '*' at the start or end becomes '%' in place: "a*"
+        /// becomes "a%". Two or more '*', or one in the middle, are all removed and the rest is
+        /// matched anywhere: "*a*b*" becomes "%ab%".
         /// </summary>
         private string PrepareFilterString(string filter)
         {
@@ -212,7 +213,7 @@ namespace EvviMex.DGV
 
             if (filter.Contains("*"))
             {
-                if (filter.Count(x => x == '*') > 1)
+                if (filter.Count(x => x == '*') > 1 || !(filter.StartsWith("*") || filter.EndsWith("*")))
                 {
                     filter = $"%{filter.Replace("*", string.Empty)}%";
                 }
@@ -231,7 +232,7 @@ namespace EvviMex.DGV
 
         private void dgv_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex<=0)
+            if (e.RowIndex<0)
             {
                 return;
             }
