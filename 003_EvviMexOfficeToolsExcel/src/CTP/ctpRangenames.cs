@@ -86,8 +86,7 @@ namespace EvviMex.OfficeTools.Excel.CTP
                 _ews = new ExcelWorksheetAdapter(_ws);
             }
             lstRangenames.Items.Clear();
-            // _myRangenames holds the same filtered list that is shown. NewRange checks new names
-            // against it.
+            // _myRangenames holds the same filtered list that is shown.
             _myRangenames = _ews.GetAllLocalRangeNames(true, txtFilter.Text, false);
             lstRangenames.Items.AddRange(_myRangenames.ToArray());
         }
@@ -361,7 +360,7 @@ namespace EvviMex.OfficeTools.Excel.CTP
 			{
 			    return;
 			}
-			if(_myRangenames.Contains(rangeMame, StringComparer.CurrentCultureIgnoreCase))
+			if(_ews.GetAllLocalRangeNames(true, String.Empty, false).Contains(rangeMame, StringComparer.CurrentCultureIgnoreCase))
 			{
 			    MessageBox.Show(string.Format(Properties.Resources.msgErrorRangenameExists, rangeMame), Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			    return;
