@@ -289,10 +289,10 @@ namespace EvviMex.OfficeTools.Excel
 
                     // try with CodeName
                     WSName = worksheetName;
-                    // The lookup by code name only decides whether to go on. The sheet is then
-                    // fetched again by tab name through the Worksheets indexer.
-                    if (ExcelBase.GetWorksheetByCodeName(this.ActiveWorkbook, WSName) != null)
-                        return new ExcelWorksheetAdapter(this.ActiveWorkbook.Worksheets[WSName] as Worksheet);
+                    // The sheet found by its code name is used directly.
+                    Worksheet wsByCodeName = ExcelBase.GetWorksheetByCodeName(this.ActiveWorkbook, WSName) as Worksheet;
+                    if (wsByCodeName != null)
+                        return new ExcelWorksheetAdapter(wsByCodeName);
 
                 }
 

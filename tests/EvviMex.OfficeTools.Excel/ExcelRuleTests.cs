@@ -89,6 +89,14 @@ namespace Enterprise.Tests.Excel
         }
 
         [Fact]
+        public void SheetAdapterIsFoundByCodeNameAfterTheTabIsRenamed()
+        {
+            Sheet(2).Name = "Daten";
+
+            Assert.Same(Sheet(2), new ExcelAdapter(App).GetEWS(Sheet(2).CodeName, false, true).WS);
+        }
+
+        [Fact]
         public void OpenWorkbooksAreFoundByFileNameOrFullPath()
         {
             string file = System.IO.Path.Combine(Folder, "Plan.xlsx");
