@@ -1109,9 +1109,20 @@ namespace EvviMex.OfficeTools.Excel
         {
             try
             {
-                // The address is resolved through Application, so it refers to the active workbook
-                // and not necessarily to wb.
-                wb.Application.Range[nameOrAddress].Range["A1"].Value = value;
+                // A name is resolved through wb.Names. Otherwise the address is resolved on the
+                // sheet given before '!' or on the active sheet of wb.
+                Excel.Range target;
+                try
+                {
+                    target = wb.Names.Item(nameOrAddress, mis, mis).RefersToRange;
+                }
+                catch
+                {
+                    int sep = nameOrAddress.LastIndexOf('!');
+                    Excel.Worksheet ws = sep < 0 ? wb.ActiveSheet as Excel.Worksheet : wb.Worksheets[nameOrAddress.Substring(0, sep).Trim('\'').Replace("''", "'")] as Excel.Worksheet;
+                    target = ws.Range[nameOrAddress.Substring(sep + 1)];
+                }
+                target.Range["A1"].Value = value;
             }
             catch
             {

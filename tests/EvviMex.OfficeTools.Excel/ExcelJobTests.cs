@@ -36,6 +36,19 @@ namespace Enterprise.Tests.Excel
         }
 
         [Fact]
+        public void CellValuesGoIntoTheGivenWorkbookWhileAnotherIsActive()
+        {
+            ExcelBase.AddRangeName(Sheet(2).Range["B3"], "Ziel");
+            App.Workbooks.Add();
+
+            ExcelBase.SetCellValue(WB, "Ziel", 5.0);
+            ExcelBase.SetCellValue(WB, Sheet(3).Name + "!C4", "x");
+
+            Assert.Equal(5.0, Sheet(2).Range["B3"].Value2);
+            Assert.Equal("x", Sheet(3).Range["C4"].Value2);
+        }
+
+        [Fact]
         public void RangesByAddressAndByName()
         {
             Worksheet ws = Sheet(1);
