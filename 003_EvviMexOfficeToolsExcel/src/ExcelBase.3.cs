@@ -128,9 +128,10 @@ namespace EvviMex.OfficeTools.Excel
             int rowCount = myRange.Rows.Count;
             int colCount = myRange.Columns.Count;
             T[,] result = new T[rowCount, colCount];
-            // For a single cell Value2 is not an array, so indexing it fails at run time. Each
+            // For a single cell Value2 is not an array, so it is taken as the only value. Each
             // cell value must convert to T at run time, and empty cells come back as null.
             dynamic values = myRange.Value2;
+            if (rowCount == 1 && colCount == 1) { result[0, 0] = values; return result; }
             for (int row = 1; row <= rowCount; row++)
             {
                 for (int col = 1; col <= colCount; col++)
@@ -381,8 +382,9 @@ namespace EvviMex.OfficeTools.Excel
             int rows = startCell.CurrentRegion.Rows.Count;
             int cols = startCell.CurrentRegion.Columns.Count;
             // "A2" is relative to CurrentRegion, so the first row of the region is dropped
-            // whatever its sheet position. A one-row region gives "A2:X1", which Excel reads as
-            // rows 1 to 2 of the region, not as empty.
+            // whatever its sheet position. A one-row region has no rows left and gives null, as
+            // RemoveHeader does.
+            if (rows == 1) return null;
             return startCell.CurrentRegion.get_Range("A2:" + ColumnToChar(cols) + rows.ToString(), mis);
         }
 

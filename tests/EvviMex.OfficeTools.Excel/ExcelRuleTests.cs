@@ -246,6 +246,14 @@ namespace Enterprise.Tests.Excel
         }
 
         [Fact]
+        public void SingleCellGivesAOneByOneArray()
+        {
+            Sheet(1).Range["C3"].Value2 = 7.0;
+
+            Assert.Equal(new[,] { { 7.0 } }, ExcelBase.ExcelRangeTo2DArray<double>(Sheet(1).Range["C3"]));
+        }
+
+        [Fact]
         public void BaseMembersConvertDatesColoursNumbersAndLetters()
         {
             Assert.Equal(43831.5, DVConvert.ToExcelDate(new DateTime(2020, 1, 1, 12, 0, 0)));
