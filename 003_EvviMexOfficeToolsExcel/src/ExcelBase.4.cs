@@ -251,7 +251,7 @@ namespace EvviMex.OfficeTools.Excel
                     myRange = myRange.CurrentRegion;
                 }
                 // For a single cell, Value is not an object[,], so myArray is null and the
-                // transposed block stays empty.
+                // scalar value is copied into the transposed block directly.
                 Object[,] myArray = myRange.Value as object[,];
 
 
@@ -271,6 +271,10 @@ namespace EvviMex.OfficeTools.Excel
                             myTransponseArr[c - 1, r - 1] = myArray[r, c];
                         }
                     }
+                }
+                else if (rowCount == 1 && colCount == 1)
+                {
+                    myTransponseArr[0, 0] = myRange.Value;
                 }
 
                 // The target block keeps the source top-left cell and spans colCount rows and
@@ -769,7 +773,7 @@ namespace EvviMex.OfficeTools.Excel
             // empty when only bold or italic is set.
             if ((!string.IsNullOrEmpty(fontname) | bold | italic))
             {
-                s = "\"";
+                s = "&\"";
                 if (!string.IsNullOrEmpty(fontname))
                 {
                     s += fontname;

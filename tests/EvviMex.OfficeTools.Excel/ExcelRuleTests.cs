@@ -70,10 +70,19 @@ namespace Enterprise.Tests.Excel
         [Fact]
         public void HeaderAndFooterTextsCarryFontAndColourCodes()
         {
-            Assert.Equal("\"Arial,bold\"&09&KFF0000Seite", ExcelBase.FormatHeaderFooterText("Seite", "Arial", 9, true, false, DVConvert.RGB(255, 0, 0)));
+            Assert.Equal("&\"Arial,bold\"&09&KFF0000Seite", ExcelBase.FormatHeaderFooterText("Seite", "Arial", 9, true, false, DVConvert.RGB(255, 0, 0)));
             Assert.Equal("&K03+000Text", ExcelBase.FormatHeaderFooterText("Text", color: -4));
             Assert.Equal(string.Empty, ExcelBase.FilterError("2042"));
             Assert.Equal("17", ExcelBase.FilterError("17"));
+        }
+
+        [Fact]
+        public void SingleCellKeepsItsValueWhenTransposed()
+        {
+            Sheet(1).Range["B2"].Value2 = "Wert";
+
+            Assert.True(ExcelBase.TransponseRange(Sheet(1).Range["B2"], false));
+            Assert.Equal("Wert", Sheet(1).Range["B2"].Value2);
         }
 
         [Fact]
