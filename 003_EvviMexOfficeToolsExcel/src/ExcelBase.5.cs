@@ -399,8 +399,9 @@ namespace EvviMex.OfficeTools.Excel
                 if (i == 0)
                 {
                     // The first label is compared with the last one because pie labels sit in a
-                    // ring; a hit is recorded under the last index so the run can wrap round.
-                    if (DVDoubleRectangle.DoOverlap(labelRectList[i], labelRectList[labelRectList.Count - 1]))
+                    // ring; a hit is recorded under the last index so the run can wrap round. With
+                    // two labels that pair is already compared at i = 1, so it is skipped.
+                    if (labelRectList.Count > 2 && DVDoubleRectangle.DoOverlap(labelRectList[i], labelRectList[labelRectList.Count - 1]))
                     {
                         overlapCount++;
                         overlapIndex.Add(labelRectList.Count - 1);
@@ -510,7 +511,7 @@ namespace EvviMex.OfficeTools.Excel
                     else
                     {
                         vertOverlap = DVDoubleRectangle.GetVerticalOverlap(myList[firstOverlap], myList[firstOverlap + 1]);
-                        vertOverlap += DVDoubleRectangle.GetVerticalOverlap(myList[firstOverlap + 1], myList[firstOverlap + 2]);
+                        vertOverlap += DVDoubleRectangle.GetVerticalOverlap(myList[firstOverlap + 1], myList[lastOverlap + 1]);
                         vertOverlap += 2d;   //+2 Puffer
                         DoLabelMoveV(myPoints.Item(firstOverlap + 1), myPoints.Item(lastOverlap + 2), vertOverlap / 2d);
                     }

@@ -301,6 +301,23 @@ namespace Enterprise.Tests.Excel
         }
 
         [Fact]
+        public void OverlappingPieLabelsAreMovedApartAlsoRoundTheRing()
+        {
+            // Two slices stacked, and three where the last label overlaps the first.
+            foreach (double[] tops in new[] { new[] { 0.0, 5.0 }, new[] { 0.0, 20.0, 10.0 } })
+            {
+                Series series = ((SeriesCollection)Sheet(1).ChartObjects().Add(10, 10, 300, 200).Chart.SeriesCollection()).NewSeries();
+                series.Values = Sheet(1).Range["A1"].Resize[tops.Length, 1];
+                Points points = series.Points();
+                for (int i = 0; i < tops.Length; i++)
+                    points.Item(i + 1).DataLabel.Top = tops[i];
+
+                Assert.True(ExcelBase.DoLabelMovePieChart(points));
+                Assert.False(ExcelBase.DoLabelMovePieChart(points));
+            }
+        }
+
+        [Fact]
         public void ExternalReferencesAreFoundOncePerFile()
         {
             Worksheet ws = Sheet(1);
