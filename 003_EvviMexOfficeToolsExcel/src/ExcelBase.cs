@@ -152,9 +152,9 @@ namespace EvviMex.OfficeTools.Excel
                 {
                     if (wsSource.HPageBreaks[Z].Type == XlPageBreak.xlPageBreakManual)
                     {
-                        // Location is a cell of wsSource. Passing it to wsDest relies on Excel
-                        // accepting a range from another sheet for Add.
-                        wsDest.HPageBreaks.Add(wsSource.HPageBreaks[Z].Location);
+                        // Location is a cell of wsSource. The cell at the same row and column of
+                        // wsDest is passed to Add.
+                        wsDest.HPageBreaks.Add(wsDest.Cells[wsSource.HPageBreaks[Z].Location.Row, wsSource.HPageBreaks[Z].Location.Column] as Excel.Range);
                     }
                 }
             }
@@ -168,7 +168,7 @@ namespace EvviMex.OfficeTools.Excel
                     {
                         // As with the horizontal breaks, the break is added at the source cell's
                         // position on wsDest.
-                        wsDest.VPageBreaks.Add(wsSource.VPageBreaks[Z].Location);
+                        wsDest.VPageBreaks.Add(wsDest.Cells[wsSource.VPageBreaks[Z].Location.Row, wsSource.VPageBreaks[Z].Location.Column] as Excel.Range);
                     }
                 }
             }
@@ -586,14 +586,14 @@ namespace EvviMex.OfficeTools.Excel
             // columns. Merging adjacent columns into blocks such as "B1:D1" keeps the Union short.
             List<string> colAddresses = ExcelBase.OptimizeColumnAddresses(colList, 1);
 
-            // get_Range on myRange resolves the address relative to myRange's top-left cell, so
-            // myRange should start in A1, or the columns shift.
-            myShowRange = myRange.get_Range(colAddresses[0], Type.Missing);
+            // get_Range on the worksheet of myRange resolves the address from A1 of that sheet,
+            // so myRange can be any range of the sheet.
+            myShowRange = myRange.Worksheet.get_Range(colAddresses[0], Type.Missing);
             for (int y = 1; y < colAddresses.Count; y++)
             {
                 // Union requires all ranges to be on the same sheet. They are, because every
-                // address is resolved relative to myRange.
-                myShowRange = myRange.Application.Union(myShowRange, myRange.get_Range(colAddresses[y]));
+                // address is resolved on the worksheet of myRange.
+                myShowRange = myRange.Application.Union(myShowRange, myRange.Worksheet.get_Range(colAddresses[y], Type.Missing));
             }
             myShowRange.EntireColumn.Hidden = !bShow;
         }
