@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using EvviMex;
 using EvviMex.Collections;
@@ -531,8 +532,10 @@ namespace EvviMex.OfficeTools.Excel
         /// </summary>
         public double MeasureSelectedColumnWidth(bool pixel = false)
         {
-            // Selection must be a range; a shape selection makes r null here.
+            // A shape selection makes r null here, and 0 is returned.
             Range r = _ws.Application.Selection as Range;
+            if (r == null)
+                return 0.0;
             double myWidth = 0.0;
             double sWidth = 0.0;
             for (int i = 1; i <= r.Areas.Count; i++)
@@ -693,14 +696,20 @@ namespace EvviMex.OfficeTools.Excel
 
             if (count > 0)
             {
-                // EnableEvents is switched on again right after the write. If the write throws, it
-                // stays false.
+                // EnableEvents is switched on again right after the write, also when the write
+                // throws.
                 myRange.Application.EnableEvents = false;
                 // Writing the whole formula array in one assignment costs one interop call instead
                 // of one per replaced cell. Events are off meanwhile so sheet change handlers do
                 // not fire for this bulk write.
-                myRange.Formula = formulas;
-                myRange.Application.EnableEvents = true;
+                try
+                {
+                    myRange.Formula = formulas;
+                }
+                finally
+                {
+                    myRange.Application.EnableEvents = true;
+                }
             }
             return count;
         }
@@ -1577,9 +1586,9 @@ namespace EvviMex.OfficeTools.Excel
                         key = value[coloumn, 1].ToString();
                         // An indexer write replaces a duplicate key; Add would throw on it.
                         if (ignoreInvalidKeys)
-                            vc[key] = value[coloumn, 2];
+                            vc[key] = count2 > 1 ? value[coloumn, 2] : string.Empty;
                         else
-                            vc.Add(key, value[coloumn, 2]);
+                            vc.Add(key, count2 > 1 ? value[coloumn, 2] : string.Empty);
                     }
                 }
             }
@@ -2530,7 +2539,7 @@ namespace EvviMex.OfficeTools.Excel
             // The German function names are tried first. The catch below retries with the English
             // names when Excel rejects the formula.
             string tmpString = "=UND(ISTLEER(" + namingA1 + ")" + listChar + " (ZELLE(\"Schutz\"" + listChar + namingA1 + ")=0))";
-            string tmpString1 = "=AND(ISBLANK(" + namingA1 + ")" + listChar + " (CELL(\"Schutz\"" + listChar + namingA1 + ")=0))";
+            string tmpString1 = "=AND(ISBLANK(" + namingA1 + ")" + listChar + " (CELL(\"protect\"" + listChar + namingA1 + ")=0))";
 
             Microsoft.Office.Interop.Excel.FormatCondition fc = null;
             try
@@ -2597,7 +2606,7 @@ namespace EvviMex.OfficeTools.Excel
             string namingA1 = ExcelBase.ColumnToChar(myRange2.Column) + myRange2.Row.ToString();
 
             string tmpString = "=(ZELLE(\"Schutz\"" + listChar + namingA1 + ")=0)";
-            string tmpString1 = "=(CELL(\"Schutz\"" + listChar + namingA1 + ")=0)";
+            string tmpString1 = "=(CELL(\"protect\"" + listChar + namingA1 + ")=0)";
 
             Microsoft.Office.Interop.Excel.FormatCondition fc = null;
             try
@@ -2689,11 +2698,20 @@ namespace EvviMex.OfficeTools.Excel
 
                 string namingA1 = ExcelBase.ColumnToChar(myRange2.Column) + myRange2.Row.ToString();
 
-                // Unlike the two methods above, this one builds only the German formula and has no
-                // English fallback.
+                // Like the two methods above, the German formula is tried first and the English
+                // one is the fallback.
                 string tmpString = "= UND( ZELLE(\"Schutz\"" + listChar + namingA1 + ")=0 " + listChar + " IsFormula(" + namingA1 + ") )";
+                string tmpString1 = "= AND( CELL(\"protect\"" + listChar + namingA1 + ")=0 " + listChar + " IsFormula(" + namingA1 + ") )";
 
-                Microsoft.Office.Interop.Excel.FormatCondition fc = myRange2.FormatConditions.Add(Microsoft.Office.Interop.Excel.XlFormatConditionType.xlExpression, Type.Missing, tmpString) as Microsoft.Office.Interop.Excel.FormatCondition;
+                Microsoft.Office.Interop.Excel.FormatCondition fc;
+                try
+                {
+                    fc = myRange2.FormatConditions.Add(Microsoft.Office.Interop.Excel.XlFormatConditionType.xlExpression, Type.Missing, tmpString) as Microsoft.Office.Interop.Excel.FormatCondition;
+                }
+                catch
+                {
+                    fc = myRange2.FormatConditions.Add(Microsoft.Office.Interop.Excel.XlFormatConditionType.xlExpression, Type.Missing, tmpString1) as Microsoft.Office.Interop.Excel.FormatCondition;
+                }
                 fc.Interior.Color = backGroundColor;
                 fc.StopIfTrue = false;
                 fc.SetFirstPriority();
@@ -3052,9 +3070,8 @@ namespace EvviMex.OfficeTools.Excel
                 switch ((string)Information.TypeName(myDrawingObject))
                 {
                     case "ChartObject":
-                        // The as-cast to Chart on a ChartObject gives null, so a null entry can be
-                        // added here.
-                        returnValue.Add(myDrawingObject as Chart);
+                        // The chart is taken from the selected ChartObject.
+                        returnValue.Add(myDrawingObject.Chart as Chart);
                         break;
                     case "ChartArea":
                     case "PlotArea":
@@ -4276,9 +4293,9 @@ namespace EvviMex.OfficeTools.Excel
                         if (iPos > 0)
                         {
                             c++;
-                            // Every occurrence of the workbook name is removed, in the casing
-                            // given by the caller, while the search above ignores case.
-                            myCell.Formula = sOldFormula.Replace(externWorkbookName, string.Empty);
+                            // Every occurrence of the workbook name is removed in any casing,
+                            // like the search above.
+                            myCell.Formula = Regex.Replace(sOldFormula, Regex.Escape(externWorkbookName), string.Empty, RegexOptions.IgnoreCase);
                         }
                     }
                 }

@@ -381,5 +381,25 @@ namespace Enterprise.Tests.Excel
             Assert.Equal(2, form.CreatedCount);
             Assert.Equal("$B$2", ews.GetRangeByName("pMenge").get_Address());
         }
+
+        [Fact]
+        public void KeysOfAOneColumnRegionAreReadWithEmptyValues()
+        {
+            Fill(Sheet(1), new object[,] { { "Schluessel" }, { "Bern" }, { "Zug" } });
+
+            IVariableCollection vc = new ExcelWorksheetAdapter(Sheet(1)).ReadVCFromSheet(Sheet(1).Range["A1"]);
+            Assert.Equal(2, vc.Count);
+            Assert.Equal(string.Empty, vc.GetVariable<string>("Zug"));
+        }
+
+        [Fact]
+        public void ExternalReferencesAreRemovedInAnyCasing()
+        {
+            Worksheet ws = Sheet(1);
+            ws.Range["A1"].Formula = "=[Kosten.xlsx]Jan!$B$2";
+
+            Assert.Equal(1, new ExcelWorksheetAdapter(ws).RemoveExternReferenceInFormulas("[kosten.xlsx]"));
+            Assert.Equal("=Jan!$B$2", ws.Range["A1"].Formula);
+        }
     }
 }
