@@ -123,7 +123,8 @@ namespace EvviMex.OfficeTools.Excel.Forms
             // Uses the typed text, since the combo box allows free input. The lowercased value
             // also excludes the master in the filter count below.
             var masterName = cboMasterSheet.Text.ToLower();
-            if (isNamesAll.FirstOrDefault(x => x.Equals(masterName, StringComparison.CurrentCultureIgnoreCase)) == null)
+            var masterSheet = isNamesAll.FirstOrDefault(x => x.Equals(masterName, StringComparison.CurrentCultureIgnoreCase));
+            if (masterSheet == null)
             {
                 errorProvider1.SetError(cboMasterSheet, @"Fehler: Dieser Blattname existiert nicht!");
                 return;
@@ -165,7 +166,7 @@ namespace EvviMex.OfficeTools.Excel.Forms
 
             MyParameter = new CopyPageSettingsParameter
             {
-                Master = cboMasterSheet.SelectedItem.ToString(),
+                Master = masterSheet,
                 SlaveFilter = txtSlaveFilterName.Text,
                 ApplyOrientation = chkOrientation.Checked,
                 ApplyMargins = chkMargins.Checked,
@@ -220,7 +221,7 @@ namespace EvviMex.OfficeTools.Excel.Forms
 
         private void SaveValues()
         {
-            DVRegistry.WriteValue<string>(RegPath, RegKey_Master, cboMasterSheet.SelectedItem.ToString());
+            DVRegistry.WriteValue<string>(RegPath, RegKey_Master, MyParameter.Master);
             DVRegistry.WriteValue<string>(RegPath, RegKey_Slave, txtSlaveFilterName.Text);
             DVRegistry.WriteValue<bool>(RegPath, RegKey_Orientation, chkOrientation.Checked);
             DVRegistry.WriteValue<bool>(RegPath, RegKey_Margins, chkMargins.Checked);
