@@ -411,5 +411,24 @@ namespace Enterprise.Tests.Excel
             Assert.True(adapter.LoadXLLAddIn(xll));
             Assert.True(adapter.IsXLLAddInLoaded(xll));
         }
+
+        [Fact]
+        public void VisibleColumnsOfATableWithoutDataRows()
+        {
+            Range data = Fill(Sheet(1), new object[,] { { "Name", "Ort" } });
+            var helper = new ListObjectHelper(Sheet(1).ListObjects.Add(XlListObjectSourceType.xlSrcRange, data, Type.Missing, XlYesNoGuess.xlYes));
+            Sheet(1).Range["B1"].EntireColumn.Hidden = true;
+
+            Dialogs.Drive<frmVisibleColumns>(() => helper.ShowDialogVisibleColumns(), f =>
+            {
+                Assert.Equal(new object[] { "Name" }, Dialogs.Find<ListBox>(f, "lst2").Items.Cast<object>());
+                Assert.Equal(new object[] { "Ort" }, Dialogs.Find<ListBox>(f, "lst1").Items.Cast<object>());
+                Dialogs.Find<ListBox>(f, "lst1").SelectedItem = "Ort";
+                Dialogs.Click(f, "cmdAdd");
+                Dialogs.Click(f, "cmdOk");
+            });
+
+            Assert.False((bool)Sheet(1).Range["B1"].EntireColumn.Hidden);
+        }
     }
 }

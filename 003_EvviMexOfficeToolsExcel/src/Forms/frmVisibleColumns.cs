@@ -76,11 +76,11 @@ public class frmVisibleColumns : Form {
         }
 
         var count = _myListObject.ListColumns.Count;
-        // ListColumns is 1-based. Column i of the data body is list column i, and the hidden state
-        // of its whole sheet column picks the list.
+        // ListColumns is 1-based. The hidden state of the whole sheet column of list column i
+        // picks the list.
         for (int i = 1; i <= count; i++) {
             string name = _myListObject.ListColumns[i].Name;
-            if (!DVConvert.ToBoolean(((Range)_myListObject.DataBodyRange.Columns[i, Type.Missing]).EntireColumn.Hidden))
+            if (!DVConvert.ToBoolean(_myListObject.ListColumns[i].Range.EntireColumn.Hidden))
                 lst2.Items.Add(name);
             else
                 lst1.Items.Add(name);

@@ -305,16 +305,14 @@ namespace EvviMex.OfficeTools.Excel.Helper
                 // calls. Example: 2 shown ranges and 5 hidden ranges means hide all, then show 2.
                 if (listAddressesShow.Count < listAddressesHide.Count)
                 {
-                    // Needs a data body; on an empty table this throws, and the catch shows an
-                    // error message.
-                    _myListObject.DataBodyRange.EntireColumn.Hidden = true;
-                    ExcelBase.ShowHideColumns(_myListObject.DataBodyRange, listAddressesShow, true);
+                    _myListObject.Range.EntireColumn.Hidden = true;
+                    ExcelBase.ShowHideColumns(_myListObject.Range, listAddressesShow, true);
                 }
                 else
 
                 {
-                    _myListObject.DataBodyRange.EntireColumn.Hidden = false;
-                    ExcelBase.ShowHideColumns(_myListObject.DataBodyRange, listAddressesHide, false);
+                    _myListObject.Range.EntireColumn.Hidden = false;
+                    ExcelBase.ShowHideColumns(_myListObject.Range, listAddressesHide, false);
                 }
 
 
