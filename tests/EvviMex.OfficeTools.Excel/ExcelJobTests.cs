@@ -430,5 +430,17 @@ namespace Enterprise.Tests.Excel
 
             Assert.False((bool)Sheet(1).Range["B1"].EntireColumn.Hidden);
         }
+
+        [Fact]
+        public void TableFilterOnDateGroupsOnly()
+        {
+            Range data = Fill(Sheet(1), new object[,] { { "Datum" }, { new DateTime(2024, 3, 5).ToOADate() }, { new DateTime(2024, 4, 5).ToOADate() } });
+            ListObject table = Sheet(1).ListObjects.Add(XlListObjectSourceType.xlSrcRange, data, Type.Missing, XlYesNoGuess.xlYes);
+            var info = new AutoFilterInfo { columnName = "Datum", On = true, Operator = (int)XlAutoFilterOperator.xlFilterValues, Criteria2Array = new List<object> { 1, "2024-03-01" } };
+
+            Assert.Equal(1, new AutoFilterHelper().ApplyAutoFilter2(table, info));
+            Assert.False((bool)Sheet(1).Rows[2].Hidden);
+            Assert.True((bool)Sheet(1).Rows[3].Hidden);
+        }
     }
 }

@@ -491,9 +491,8 @@ namespace EvviMex.OfficeTools.Excel.Helper
                             if ((filterInfo.Criteria1Array == null) && (filterInfo.Criteria2Array != null))
                             {
                                 // If only Criteria2Array exists, its values are passed as
-                                // Criteria1, unlike ApplyFilterSettings, which passes them as
-                                // Criteria2.
-                                myListObject.AutoFilter.Range.AutoFilter(ColIndex, filterInfo.Criteria2Array.ToArray(), MSEXCEL.XlAutoFilterOperator.xlFilterValues);
+                                // Criteria2, as ApplyFilterSettings also does.
+                                myListObject.AutoFilter.Range.AutoFilter(ColIndex, Type.Missing, MSEXCEL.XlAutoFilterOperator.xlFilterValues, filterInfo.Criteria2Array.ToArray());
                             }
                             if ((filterInfo.Criteria1Array != null) && (filterInfo.Criteria2Array != null))
                             {
