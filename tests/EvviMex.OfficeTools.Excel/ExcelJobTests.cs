@@ -442,5 +442,14 @@ namespace Enterprise.Tests.Excel
             Assert.False((bool)Sheet(1).Rows[2].Hidden);
             Assert.True((bool)Sheet(1).Rows[3].Hidden);
         }
+
+        [Fact]
+        public void ColumnHelperTakesTheNamesOfACsvHeader()
+        {
+            var helper = new ColumnHelper();
+
+            Assert.Equal(2, helper.Init2("Kunde;Preis", ";"));
+            Assert.Equal(new List<string> { "Kunde", "Preis" }, helper.GetColumnNames(false));
+        }
     }
 }

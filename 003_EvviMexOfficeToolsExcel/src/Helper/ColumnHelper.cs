@@ -71,6 +71,7 @@ namespace EvviMex.OfficeTools.Excel.Helper {
         /// <param name="headerline">Headerline -> StringTools.StringToStringList(headerline, delimiter, StringSplitOptions.None, true);</param>
         public int Init2(string headerline, string delimiter) {
             List<string> hl = StringTools.StringToStringList(headerline, delimiter, StringSplitOptions.None, true);
+            _ColumnNames = new List<string>(hl);
             _columnNameList = new Dictionary<string, int>(hl.Count);
             for (int i = 0; i < hl.Count; i++) {
                 string headerName = hl[i].ToLower();
