@@ -451,5 +451,21 @@ namespace Enterprise.Tests.Excel
             Assert.Equal(2, helper.Init2("Kunde;Preis", ";"));
             Assert.Equal(new List<string> { "Kunde", "Preis" }, helper.GetColumnNames(false));
         }
+
+        [Fact]
+        public void ShrinkingATableClearsOnlyItsOwnDroppedRows()
+        {
+            Worksheet ws = Sheet(1);
+            ws.Range["B1:D4"].Value2 = new object[,] { { "Name", "Ort", "Notiz" }, { "Anna", "Bern", "n1" }, { "Beat", "Zug", "n2" }, { "Cleo", "Chur", "n3" } };
+            var helper = new ListObjectHelper(ws.ListObjects.Add(XlListObjectSourceType.xlSrcRange, ws.Range["B1:C4"], Type.Missing, XlYesNoGuess.xlYes));
+
+            helper.SetCountDataRows(1);
+            Assert.Equal(1, helper.CountDataRows);
+            Assert.Null(ws.Range["B4"].Value2);
+            Assert.Equal("n3", ws.Range["D4"].Value2);
+
+            helper.DeleteAllDataRows();
+            Assert.Empty(helper.GetSelectedDataRows());
+        }
     }
 }

@@ -162,7 +162,7 @@ namespace EvviMex.OfficeTools.Excel.Helper
                 {
                     // The address is relative to DataBodyRange, so column letters and row numbers
                     // count from the body's top-left cell, not from the sheet.
-                    _myListObject.DataBodyRange.Range[firstCol + (countDataRows + 1) + ":" + lastCol + _myListObject.DataBodyRange.Rows.Count].Value = string.Empty;
+                    _myListObject.DataBodyRange.Range["A" + (countDataRows + 1) + ":" + ExcelBase.ColumnToChar(_myListObject.DataBodyRange.Columns.Count) + _myListObject.DataBodyRange.Rows.Count].Value = string.Empty;
                 }
 
             }
@@ -1017,6 +1017,11 @@ namespace EvviMex.OfficeTools.Excel.Helper
                 return new List<int>();
             }
 
+
+            if (MyListObject.DataBodyRange is null)
+            {
+                return new List<int>();
+            }
 
             var rowNrs = ExcelBase.GetSelectedRowNumbers(this.MyListObject.Application.Selection as Excel.Range);
 
