@@ -467,5 +467,16 @@ namespace Enterprise.Tests.Excel
             helper.DeleteAllDataRows();
             Assert.Empty(helper.GetSelectedDataRows());
         }
+
+        [Fact]
+        public void ListIsWrittenIntoATableWithoutStyle()
+        {
+            Range data = Fill(Sheet(1), new object[,] { { "Name", "Ort" }, { "Anna", "Bern" } });
+            ListObject table = Sheet(1).ListObjects.Add(XlListObjectSourceType.xlSrcRange, data, Type.Missing, XlYesNoGuess.xlYes);
+            table.TableStyle = string.Empty;
+
+            new ExcelWorksheetAdapter(Sheet(1)).WriteVCListToSheet(new List<VariableCollection> { new VariableCollection(false) { ["Name"] = "Beat", ["Ort"] = "Zug" } }, Sheet(1).Range["A1"]);
+            Assert.Equal("Zug", Sheet(1).Range["B2"].Value2);
+        }
     }
 }

@@ -26,9 +26,9 @@ namespace EvviMex.OfficeTools.Excel.Helper
             this.ShowAutoFilter = myListObject.ShowAutoFilter;
 
 
-            // Assumes TableStyle is a TableStyle object; without a style the cast result is null
-            // and Name throws.
-            this.TableStyleName = (myListObject.TableStyle as Excel.TableStyle).Name;
+            // Without a style the cast result is null and the name is left null.
+            Excel.TableStyle tableStyle = myListObject.TableStyle as Excel.TableStyle;
+            this.TableStyleName = tableStyle != null ? tableStyle.Name : null;
         }
 
 
