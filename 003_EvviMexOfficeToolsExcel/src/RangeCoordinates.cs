@@ -120,26 +120,26 @@ namespace EvviMex.OfficeTools.Excel
       if (this.TopRow > coor.TopRow)
       {
         rangeCoordinates.TopRow = this.TopRow;
-        if (coor.BottomRow <= this.TopRow)
+        if (coor.BottomRow < this.TopRow)
           return (RangeCoordinates) null;
       }
       else
       {
         rangeCoordinates.TopRow = coor.TopRow;
-        if (coor.TopRow >= this.BottomRow)
+        if (coor.TopRow > this.BottomRow)
           return (RangeCoordinates) null;
       }
       rangeCoordinates.BottomRow = coor.BottomRow >= this.BottomRow ? this.BottomRow : coor.BottomRow;
       if (this.LeftCol < coor.LeftCol)
       {
         rangeCoordinates.LeftCol = coor.LeftCol;
-        if (this.RightCol <= coor.LeftCol)
+        if (this.RightCol < coor.LeftCol)
           return (RangeCoordinates) null;
       }
       else
       {
         rangeCoordinates.LeftCol = this.LeftCol;
-        if (this.LeftCol >= coor.RightCol)
+        if (this.LeftCol > coor.RightCol)
           return (RangeCoordinates) null;
       }
       rangeCoordinates.RightCol = coor.RightCol >= this.RightCol ? this.RightCol : coor.RightCol;
