@@ -165,7 +165,7 @@ namespace EvviMex.OfficeTools.Office.Forms
             this.cmdOk.Text = Resources.cmdOk;
             this.cmdCancel.Text = Resources.cmdCancel;
             this.lblActLanguage.Text = Resources.frmChooseLanguageDialect_lblActLanguage;
-            this.lblSelectedLanguage.Text = Resources.frmChooseLanguageDialect_noneLanguage;
+            this.lstSpellCheckerList_SelectedIndexChanged(this, EventArgs.Empty);
         }
 
         /// <summary>
