@@ -127,10 +127,11 @@ namespace EvviMex.OfficeTools.Office
                 {
                     property = this.GetOfficeProperty(i);
 
-                    // In Simple or Extended mode a numbered part is folded back into its base name
-                    // and the joined value is read; a variable with several parts is read again
-                    // for each part and written to the same key, so it appears once in the copy.
-                    if (this.IsMultiPartVariable(property.Name))
+                    // In Simple or Extended mode a numbered part whose first part exists is folded
+                    // back into its base name and the joined value is read; a variable with several
+                    // parts is read again for each part and written to the same key, so it appears
+                    // once in the copy.
+                    if (this.IsMultiPartVariable(property.Name) && this.ContainsProperty(GetOriginalVariableName(property.Name) + (_mode == OfficePropertiesCollectionMode.Extended ? "_##@@!" : "") + "1"))
                     {
                         lastVarName = GetOriginalVariableName(property.Name);
                         copy[lastVarName] = this.GetVariable<object>(lastVarName);
@@ -391,7 +392,7 @@ namespace EvviMex.OfficeTools.Office
                             if (!docPropertyName.StartsWith("$!MULTILINEFIELD@#") && !this.isMultiLineProperty(s))
                                 cc++;
                         }
-                        else
+                        else if (!this.isMultiLineProperty(s))
                             cc++;
 
                     }
@@ -896,12 +897,12 @@ namespace EvviMex.OfficeTools.Office
                         docProperty = this.GetOfficeProperty(ii);
 
                         
-                        if (!this.isMultiLineProperty(docProperty.Name))
+                        if (!this.isMultiLineProperty(docProperty.Name) && !(docProperty.Type == MsoDocProperties.msoPropertyTypeString && Convert.ToString(docProperty.Value).StartsWith("$!MULTILINEFIELD@#")))
                         {
-                            // A first part is mapped back to its base name; this checks only for a
-                            // trailing '1', so in Simple mode a plain name ending in '1' is also
+                            // A first part is mapped back to its base name; in Simple mode only a
+                            // trailing '1' is checked, so a plain name ending in '1' is also
                             // shortened.
-                            if (docProperty.Name[docProperty.Name.Length - 1] == '1')
+                            if (this.isFirstMultiLineProperty(docProperty.Name))
                                 keys[i] = GetOriginalVariableName(docProperty.Name);
                             else
                                 keys[i] = docProperty.Name;
@@ -946,11 +947,11 @@ namespace EvviMex.OfficeTools.Office
                     {
                         docProperty = this.GetOfficeProperty(ii);
 
-                        if (!this.isMultiLineProperty(docProperty.Name))
+                        if (!this.isMultiLineProperty(docProperty.Name) && !(docProperty.Type == MsoDocProperties.msoPropertyTypeString && Convert.ToString(docProperty.Value).StartsWith("$!MULTILINEFIELD@#")))
                         {
                             // For a first part the joined string of all parts is returned,
                             // matching the base name listed by Keys at the same position.
-                            if (docProperty.Name[docProperty.Name.Length - 1] == '1')
+                            if (this.isFirstMultiLineProperty(docProperty.Name))
                                 values[i] = this.GetVariable<string>(GetOriginalVariableName(docProperty.Name));
                             else
                                 values[i] = docProperty.Value;
@@ -1365,6 +1366,12 @@ namespace EvviMex.OfficeTools.Office
 
                         // Counts matched properties, which the summary calls the free variables.
                         cc++;
+
+                        if (operty.Type != MsoDocProperties.msoPropertyTypeString)
+                        {
+                            i--;
+                            countProperties--;
+                        }
                     }
                 }
 

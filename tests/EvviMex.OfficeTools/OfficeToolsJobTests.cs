@@ -250,6 +250,9 @@ namespace Enterprise.Tests.OfficeTools
             Assert.True(again.Remove("Text"));
             Assert.False(again.Contains("Text"));
             Assert.Equal(2, again.CountProperties);
+            // a name ending in 1 without the separator is a variable of its own
+            again.SetVariable("Anlage1", "Vertrag");
+            Assert.Equal(new[] { OfficeBase.OfficePropertyCollectionModeKey, "Nummer", "Anlage1" }, again.Keys);
         }
     }
 }
