@@ -205,13 +205,13 @@ namespace EvviMex.OfficeTools.Office
 				img = @"FileSave";
 			}
 			string tip = PlacesList[nr].Value;
-			// Ampersands are removed from the tip. Labels and tips are inserted without XML
-			// escaping, so a quote or a '<' in a name or path breaks the ribbon XML.
+			// Ampersands are removed from the tip. Labels are XML escaped, but tips are inserted
+			// without escaping, so a quote or a '<' in a path breaks the ribbon XML.
 			tip = tip.Replace("&", "");
 			// Ids carry nr + 1, so the first place gets suffix 1 and suffix 0 stays free for the
 			// single default button shown for an empty list.
 			string res = @"<splitButton id=""" + menu + (nr + 1).ToString() + @""" > " + "\r\n";
-			res += @"<button id=""" + cmd + (nr + 1).ToString() + @""" label=""" + PlacesList[nr].Displayname + @""" screentip=""" + txt2 + @""" supertip=""" + tip + @""" onAction=""" + macroname + @""" imageMso=""" + img + @""" />" + "\r\n";
+			res += @"<button id=""" + cmd + (nr + 1).ToString() + @""" label=""" + System.Security.SecurityElement.Escape(PlacesList[nr].Displayname) + @""" screentip=""" + txt2 + @""" supertip=""" + tip + @""" onAction=""" + macroname + @""" imageMso=""" + img + @""" />" + "\r\n";
 			res += @"<menu> " + "\r\n";
 			res += @"<button id=""" + cmda + (nr + 1).ToString() + @""" label=""" + txt3 + @""" screentip=""" + txt2 + @""" supertip=""" + tip + @""" onAction=""" + macroname + @""" imageMso=""" + img + @""" />" + "\r\n";
 			res += @"<menuSeparator id=""" + sep1 + (nr + 1).ToString() + @""" /> " + "\r\n";
@@ -244,7 +244,7 @@ namespace EvviMex.OfficeTools.Office
 			string tip = PlacesList[nr].Value;
 			tip = tip.Replace("&", "");
 
-			return @"<button id=""" + cmd + (nr + 1).ToString() + @""" label=""" + PlacesList[nr].Displayname + @""" screentip=""" + txt2 + @""" supertip=""" + tip + @""" onAction=""" + macroname + @""" imageMso=""" + img + @""" />" + "\r\n";
+			return @"<button id=""" + cmd + (nr + 1).ToString() + @""" label=""" + System.Security.SecurityElement.Escape(PlacesList[nr].Displayname) + @""" screentip=""" + txt2 + @""" supertip=""" + tip + @""" onAction=""" + macroname + @""" imageMso=""" + img + @""" />" + "\r\n";
 		}
 		#endregion
 

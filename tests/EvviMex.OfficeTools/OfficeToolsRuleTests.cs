@@ -109,6 +109,11 @@ namespace Enterprise.Tests.OfficeTools
             Assert.Equal(2, plain.Elements(Ui + "button").Count());
             XElement button = plain.Elements(Ui + "button").First();
             Assert.Equal(("cmdPlacesOpenAction2", "/daten/AB", "FileOpen"), ((string)button.Attribute("id"), (string)button.Attribute("supertip"), (string)button.Attribute("imageMso")));
+            // an ampersand in a name, as a places file may hold, keeps both menus valid
+            helper.PlacesList.Add(new NameIDItem("A & B", "/ab"));
+            Assert.Contains("A & B", XElement.Parse(helper.GetMenuXML(false)).Descendants(Ui + "button").Select(b => (string)b.Attribute("label")));
+            helper.MenuWithSplitButton = true;
+            Assert.Contains("A & B", XElement.Parse(helper.GetMenuXML(false)).Descendants(Ui + "button").Select(b => (string)b.Attribute("label")));
         }
 
         [Fact]
