@@ -293,9 +293,9 @@ namespace EvviMex.OfficeTools.Word
             }
             #endregion
 
-            // With three or more entries, scanning starts at the third entry, so the second entry
-            // is not examined in this case. The first "SizeMode=" entry found wins.
-            for (int i = 2; i < sl.Count; i++)
+            // With three or more entries, scanning starts at the second entry. The first
+            // "SizeMode=" entry found wins.
+            for (int i = 1; i < sl.Count; i++)
             {
                 List<string> l2 = StringTools.StringToStringList(sl[i], "=", StringSplitOptions.RemoveEmptyEntries, true);
                 if (l2.Count != 2)
@@ -355,12 +355,12 @@ namespace EvviMex.OfficeTools.Word
             float height = myCC.Range.InlineShapes[1].Width;
             float width = myCC.Range.InlineShapes[1].Height;
 
-            // Altes Bild löschen
-            myCC.Range.InlineShapes[1].Delete();
-
             // Neues Bild einfügen
             if (!string.IsNullOrEmpty(filename) && System.IO.File.Exists(filename))
             {
+                // Altes Bild löschen
+                myCC.Range.InlineShapes[1].Delete();
+
                 InlineShape s = myCC.Range.InlineShapes.AddPicture(filename, false);
 
                 // The aspect ratio is locked by default so that setting one dimension scales the
@@ -391,8 +391,6 @@ namespace EvviMex.OfficeTools.Word
                         break;
                 }
 
-                if (blFormlock == true)
-                    myCC.LockContents = true;
             }
             else
             {
@@ -401,6 +399,9 @@ namespace EvviMex.OfficeTools.Word
                 s.Width = height;
                 s.Height = width;
             }
+
+            if (blFormlock == true)
+                myCC.LockContents = true;
 
             if (blFormTR == true )
                 _doc.TrackRevisions = true;

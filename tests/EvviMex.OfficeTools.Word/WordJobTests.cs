@@ -154,6 +154,11 @@ namespace Enterprise.Tests.Word
             wda.ShowHideCompanyLogos(true, true, false, false, true);
             Assert.Equal(0, colour.Range.Font.Hidden);
             Assert.Equal(Microsoft.Office.Core.MsoTriState.msoFalse, bw.Visible);
+            // without a picture file the logo and its lock stay
+            colour.LockContents = true;
+            wda.ContentControlManager.UpdatePictureCC(colour, string.Empty, CCPictureSizeMode.UseOldSize);
+            Assert.True(colour.LockContents);
+            Assert.Contains(colour.Range.InlineShapes.Cast<Word.InlineShape>(), s => s.Width > 0);
         }
 
         [Fact]
