@@ -16,8 +16,7 @@ public class FontInfo
     private const int undefined = 9999999;
     private const float undefinedSingle = 9999999f;
     /// <summary>
-    /// Value stored for automatic colour; WriteToVC writes no colour entry for it, and
-    /// CleanRedundantInfos uses it to mark a colour equal to the master.
+    /// Value stored for automatic colour; WriteToVC writes no colour entry for it.
     /// </summary>
     private const int autoColor = -16777216;
     public string Name = string.Empty;
@@ -132,8 +131,8 @@ public class FontInfo
     }
 
     /// <summary>
-    /// Clears every member equal to masterFont so only the differences get written; note the colour
-    /// falls back to autoColor, not -1.
+    /// Clears every member equal to masterFont so only the differences get written; the colour
+    /// falls back to -1.
     /// </summary>
     public void CleanRedundantInfos(FontInfo masterFont)
     {
@@ -145,7 +144,7 @@ public class FontInfo
         if (Subscript == masterFont.Subscript) Subscript = undefined;
         if (Underline == masterFont.Underline) Underline = undefined;
         if (Hidden == masterFont.Hidden) Hidden = undefined;
-        if (TextColor == masterFont.TextColor) TextColor = autoColor;
+        if (TextColor == masterFont.TextColor) TextColor = -1;
     }
 
     public void Reset(Microsoft.Office.Interop.Word.Font myFont)
