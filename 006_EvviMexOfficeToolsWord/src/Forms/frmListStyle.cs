@@ -242,7 +242,7 @@ namespace EvviMex.OfficeTools.Word.Forms
 
             dialog.DefaultTab = WdWordDialogTab.wdDialogInsertSymbolTabSymbols;
             dialog.Font = (WinTools.GetFormControlByName(this, "lblBulletFont" + level.ToString()) as Label).Text;
-            dialog.Charnum = (WinTools.GetFormControlByName(this, "lblBulletUnicode" + level.ToString()) as Label).Text;
+            dialog.Charnum = (WinTools.GetFormControlByName(this, "lblBulletUnicode" + level.ToString()) as Label).Text.Split('(', ')')[1];
             
             // Font and Charnum are set before Update and Display so that the dialog opens on the
             // current symbol.
