@@ -122,6 +122,7 @@ public partial class ListStyleInfo
     private int AnalyzeListLevelNumberStyle(string sNumberStyle)
     {
         if (string.IsNullOrEmpty(sNumberStyle)) return undefined;
+        if (int.TryParse(sNumberStyle, out int NSvalue)) return NSvalue;
         // The prefix is added back so short names like "Arabic" parse to the enum member.
         if (Enum.TryParse("wdListNumberStyle" + sNumberStyle, out WdListNumberStyle numStyle)) return (int)numStyle;
         return undefined;

@@ -189,6 +189,14 @@ namespace Enterprise.Tests.Word
             Assert.Equal("Wingdings", bullet1.Font.Name);
             Assert.Equal(WordBase.CentimetersToPoints(0.5f), bullet1.NumberPosition, 2);
             Assert.Equal(WordBase.CentimetersToPoints(1.0f), bullet1.TextPosition, 2);
+            // stored with numbers, the style keeps its bullets in another document
+            var vc = new VariableCollection();
+            wda.GetStyleInfo("DV Aufzählung").WriteToVC(vc);
+            var info = new StyleInfo();
+            info.ReadFromVC(vc);
+            WordDocumentAdapter target = WordTest.NewDocument();
+            Assert.True(target.CreateOrUpdateStyle(info));
+            Assert.Equal(Word.WdListNumberStyle.wdListNumberStyleBullet, target.GetStyle("DV Aufzählung").ListTemplate.ListLevels[1].NumberStyle);
 
             DialogDriver.Drive<frmListStyle, bool>(() => { wda.ShowSimpleNumberStyleDialog(); return true; }, f => DialogDriver.Click(f, "cmdOk"));
             Word.ListLevel number2 = wda.GetStyle("DV Nummerierung").ListTemplate.ListLevels[2];
