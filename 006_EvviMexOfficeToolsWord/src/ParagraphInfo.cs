@@ -471,6 +471,7 @@ namespace EvviMex.OfficeTools.Word
                 case "einfach":
                     return (int)WdLineSpacing.wdLineSpaceSingle;
                 case "1,5 zeilen":
+                case "'1,5 zeilen":
                 case "1.5 zeilen":
                     return (int)WdLineSpacing.wdLineSpace1pt5;
                 case "mindestens":

@@ -263,6 +263,7 @@ namespace Enterprise.Tests.Word
             quote.Font.Bold = -1;
             quote.Font.Size = 14;
             quote.ParagraphFormat.SpaceAfter = 6;
+            quote.ParagraphFormat.LineSpacingRule = Word.WdLineSpacing.wdLineSpace1pt5;
             quote.ParagraphFormat.LeftIndent = WordBase.CentimetersToPoints(1);
             var vc = new VariableCollection();
             source.GetStyleInfo("Zitat").WriteToVC(vc, true);
@@ -275,6 +276,7 @@ namespace Enterprise.Tests.Word
             Assert.Equal(-1, copy.Font.Bold);
             Assert.Equal(14f, copy.Font.Size);
             Assert.Equal(6f, copy.ParagraphFormat.SpaceAfter);
+            Assert.Equal(Word.WdLineSpacing.wdLineSpace1pt5, copy.ParagraphFormat.LineSpacingRule);
             Assert.Equal(WordBase.CentimetersToPoints(1), copy.ParagraphFormat.LeftIndent, 1);
         }
 
