@@ -848,7 +848,7 @@ namespace EvviMex.OfficeTools.Word
 				{
 					StyleSortItem item = (StyleSortItem)odTmp[i];
 					// No base style in list && no linked style in the list.
-					if (!odTmp.Contains(item.BaseStyleName) && !odTmp.Contains(item.LinkStyleName))
+					if (!odTmp.Contains(item.BaseStyleName) && (item.LinkStyleName == null || !odTmp.Contains(item.LinkStyleName)))
 					{
 						// Next style
 						if (item.NextStyleName == item.StyleName)
@@ -878,7 +878,7 @@ namespace EvviMex.OfficeTools.Word
 
 				// Whatever remains after these passes is added in reverse input order, with no
 				// further dependency check.
-				if (!odTmp.Contains(item.LinkStyleName))
+				if (item.LinkStyleName == null || !odTmp.Contains(item.LinkStyleName))
 				{
 					sortedList.Add(myList[item.Position]);
 					odTmp.RemoveAt(i);
