@@ -43,12 +43,12 @@ namespace EvviMex.OfficeTools.Word.TableHelper
         public bool HasThisRowVerticalMergedCells(int rowNr)
         {
             // The loop stops at the first cell whose row is greater than rowNr. This relies on
-            // cells being ordered by row. For the matching row it tests cellColumnSpan.
+            // cells being ordered by row. For the matching row it tests cellRowSpan.
             for (int i = 0; i < cells.Count; i++)
             {
                 if (cells[i].cellRow == rowNr)
                 {
-                    if (cells[i].cellColumnSpan > 1)
+                    if (cells[i].cellRowSpan > 1)
                         return true;
                 }
                 else if (cells[i].cellRow > rowNr)
