@@ -621,10 +621,10 @@ namespace EvviMex.OfficeTools.Word {
                 case "F12":
                     iCode += 123;
                     break;
-                // Any other key token falls back to StringTools.Asc of the token, so a single
-                // letter or digit maps to its character code.
+                // Any other key token falls back to StringTools.Asc of the upper-cased token, so a
+                // single letter or digit maps to the character code of its upper-case form.
                 default:
-                    iCode += StringTools.Asc(sl[sl.Count - 1]);
+                    iCode += StringTools.Asc(sl[sl.Count - 1].ToUpper());
                     break;
             }
             // A binding that the word processor rejects reports false instead of throwing, so one

@@ -328,6 +328,10 @@ namespace Enterprise.Tests.Word
             Assert.Equal("Brief", binding.Command);
             Assert.Equal(512 + 256 + 116, binding.KeyCode);
             Assert.True(wda.Saved);
+            // a lower-case letter is bound to its letter key
+            word.MakeKeyBindings(new List<OfficeShortCutInfo> { new OfficeShortCutInfo { Macroname = "Fett", Shortcut = "Ctrl+b" } }, wda.WordDocument);
+            word.WordApplication.CustomizationContext = wda.WordDocument;
+            Assert.Equal(512 + 66, word.WordApplication.KeyBindings.Cast<Word.KeyBinding>().Single().KeyCode);
         }
 
         [Fact]
