@@ -226,13 +226,13 @@ namespace EvviMex.OfficeTools.Word
 
         /// <summary>
         /// Gives all unlocked input controls of the document (headers and footers included) a
-        /// grey background, or takes it away again. iStatus 1 toggles the state stored in the
-        /// document variable "MarkUnprotectedCCFields", -1 marks, any other value unmarks; the
-        /// caller stores the new state. Returns the number of controls changed.
+        /// grey background, or takes it away again. iStatus 1 marks, 0 toggles the state stored in
+        /// the document variable "MarkUnprotectedCCFields", any other value (such as -1) unmarks;
+        /// the caller stores the new state. Returns the number of controls changed.
         /// </summary>
         public int MarkUnprotectedCCFields(int iStatus)
         {
-            bool mark = iStatus == -1 || (iStatus == 1 && !_wda.GetDocVariable<bool>("MarkUnprotectedCCFields", false));
+            bool mark = iStatus == 1 || (iStatus == 0 && !_wda.GetDocVariable<bool>("MarkUnprotectedCCFields", false));
             List<Range> ranges = _wda.GetAllUsedHeaderOrFooterRanges(EHeaderFooterRange.HeaderAndFooter);
             ranges.Insert(0, _doc.Content);
             int count = 0;

@@ -1476,9 +1476,6 @@ namespace EvviMex.OfficeTools.Word
                 float optWidth = cc.Range.InlineShapes[1].Width;
                 float optHeight = cc.Range.InlineShapes[1].Height;
 
-                // altes Bild löschen
-                cc.Range.InlineShapes[1].Delete();
-               
                 if (string.IsNullOrEmpty(filename) || !System.IO.File.Exists(filename))
                 {
                     // Form anlegen
@@ -1489,6 +1486,9 @@ namespace EvviMex.OfficeTools.Word
                 }
                 else
                 {
+                    // altes Bild löschen
+                    cc.Range.InlineShapes[1].Delete();
+
                     // Bild einsetzen
                     Word.InlineShape myImg =cc.Range.InlineShapes.AddPicture(filename, false);
                     myImg.LockAspectRatio = Microsoft.Office.Core.MsoTriState.msoTrue;
@@ -1516,12 +1516,10 @@ namespace EvviMex.OfficeTools.Word
                         default:
                             break;
                     }
-                    // A control is locked again only in the picture branch; in the branch without
-                    // a file it stays unlocked.
-                    if (locked)
-                    {
-                        cc.LockContents = true;
-                    }
+                }
+                if (locked)
+                {
+                    cc.LockContents = true;
                 }
             }
 
@@ -1664,9 +1662,9 @@ namespace EvviMex.OfficeTools.Word
 
             FFHelper ffh = new FFHelper();
             Word.FormField ff = ffh.GetPrevFormField(this.GetSelectedRange());
-            // The next unprotected form field is taken from the previous one, so the field that is
-            // found may lie after it.
-            ff = ffh.GetNextUnprotectedFormField(ff);
+            // The nearest unprotected form field before the selection is taken, starting from the
+            // previous one.
+            ff = ffh.GetPrevUnprotectedFormField(ff);
 
 
             if (cc == null && ff == null)
@@ -1718,13 +1716,13 @@ namespace EvviMex.OfficeTools.Word
 
             bool newValue = false;
 
-            // Status 1 toggles the stored state and -1 sets it to true; any other value, including
-            // 0, sets form field shading to false.
-            if (iStatus == 1)
+            // Status 0 toggles the stored state and 1 sets it to true; any other value, including
+            // -1, sets form field shading to false.
+            if (iStatus == 0)
             {
                 newValue = !GetDocVariable<bool>("MarkUnprotectedCCFields", false);
             }
-            else if (iStatus == -1)
+            else if (iStatus == 1)
             {
                 newValue = true;
             }

@@ -157,6 +157,7 @@ namespace Enterprise.Tests.Word
             // without a picture file the logo and its lock stay
             colour.LockContents = true;
             wda.ContentControlManager.UpdatePictureCC(colour, string.Empty, CCPictureSizeMode.UseOldSize);
+            wda.UpdatePictureCC("CompanyLogoColor", string.Empty, WordDocumentAdapter.CCPictureSizeMode.UseOldSize);
             Assert.True(colour.LockContents);
             Assert.Contains(colour.Range.InlineShapes.Cast<Word.InlineShape>(), s => s.Width > 0);
         }
@@ -170,7 +171,11 @@ namespace Enterprise.Tests.Word
             wda.MarkUnMarkInputFields(1);
             Assert.Equal(Word.WdColor.wdColorGray25, cc.Range.Shading.BackgroundPatternColor);
             Assert.True(wda.GetDocVariable("MarkUnprotectedCCFields", false));
+            // 1 sets the marks, also when they are on already; 0 toggles them
             wda.MarkUnMarkInputFields(1);
+            Assert.Equal(Word.WdColor.wdColorGray25, cc.Range.Shading.BackgroundPatternColor);
+            Assert.True(wda.WordDocument.FormFields.Shaded);
+            wda.MarkUnMarkInputFields(0);
             Assert.Equal(Word.WdColor.wdColorAutomatic, cc.Range.Shading.BackgroundPatternColor);
             Assert.False(wda.GetDocVariable("MarkUnprotectedCCFields", true));
         }
