@@ -206,6 +206,18 @@ namespace Enterprise.Tests.EvviMex
             Assert.Contains("FROM", sql);
             Assert.Contains("LIKE 'Mu%'", sql);
             Assert.Contains(">30", sql);
+            // a value after an operator is quoted, a table alone selects everything
+            sb.Filters = new List<string> { "=Muster", "" };
+            Assert.Contains("([Name]= 'Muster')", sb.BuildFullSQL());
+            Assert.Equal("SELECT *  FROM [Staff]", new DBSqlBuilder { TableName = "Staff" }.BuildFullSQL());
+            // a number filter with a part that is no number is dropped, not half written
+            var schema = new System.Data.DataTable("Staff");
+            schema.Columns.Add(DBTools.ColName_ColumnName);
+            schema.Columns.Add(DBTools.ColName_FilterValue);
+            schema.Columns.Add(DBTools.ColName_SimpleDataType, typeof(int));
+            schema.Rows.Add("Age", ">20 AND <3o", (int)SimpleDataType.dataInt);
+            sb.SchemaDataTable = schema;
+            Assert.DoesNotContain("WHERE", sb.BuildFullSQL());
         }
     }
 }

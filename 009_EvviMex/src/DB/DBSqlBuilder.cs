@@ -307,7 +307,17 @@ namespace EvviMex.DB
 
                 if ((_filters[i][0] == '=') || (_filters[i][0] == '<') || (_filters[i][0] == '>'))
                 {   // operator - no LIKE
-                    filterPart = _filters[i];
+                    string op, val;
+                    SplitToOperatorAndValue(_filters[i], out op, out val);
+                    decimal number;
+                    if (decimal.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+                    {
+                        filterPart = op + val;
+                    }
+                    else
+                    {
+                        filterPart = op + " '" + val.Replace("'", "''") + "'";
+                    }
                 }
                 else
                 {   // text filter only -> use LIKE
@@ -467,7 +477,10 @@ namespace EvviMex.DB
             }
             else
             {   // dangerous if more than 2 tokens are supported in future implementations (commands are stored in token1)
-                    return "(" + TokenToWherePart(field, token1, dataType) + logicalOperator + TokenToWherePart(field, token2, dataType) + ")";
+                    string part1 = TokenToWherePart(field, token1, dataType);
+                    string part2 = TokenToWherePart(field, token2, dataType);
+                    if ((part1 == String.Empty) || (part2 == String.Empty)) return String.Empty;
+                    return "(" + part1 + logicalOperator + part2 + ")";
             }
             
         }
@@ -643,7 +656,7 @@ namespace EvviMex.DB
         /// <param name="countFields"></param>
         public void AddORDERBY(int startField, int countFields)
         {
-            if (startField > _fields.Count) return;
+            if ((_fields == null) || (startField > _fields.Count)) return;
             if (countFields > _fields.Count) countFields = _fields.Count;
 
             int last = countFields + startField - 1;
