@@ -204,7 +204,7 @@ namespace EvviMex
             myRetVal = Resources.ResourceManager.GetString(myTag, displayLanguage);
             if (myRetVal == null)
             {
-                myRetVal = displayLanguage.DisplayName;
+                myRetVal = new CultureInfo(winLanguage).DisplayName;
             }
             return myRetVal;
         }
