@@ -662,12 +662,12 @@ namespace EvviMex
             if (tag2 > 30)
                 tag2 = 30;
 
-            // The end of February counts as the 30th, even on 28 February in a leap year. This is
+            // The last day of February counts as the 30th. This is
             // how 30.01 to 29.02.2008 gives 30.
-            if (monat1 == 2 && tag1 >= 28)
+            if (monat1 == 2 && tag1 >= DateTime.DaysInMonth(jahr1, 2))
                 tag1 = 30;
 
-            if (monat2 == 2 && tag2 >= 28)
+            if (monat2 == 2 && tag2 >= DateTime.DaysInMonth(jahr2, 2))
                 tag2 = 30;
 
             int jahre = jahr2 - jahr1;
