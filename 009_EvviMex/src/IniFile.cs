@@ -888,11 +888,11 @@ namespace EvviMex
                     {
                         return false;
                     }
-                    _iniSections.Add(section, mlNumberContent);
+                    _iniSections.Add(section, keyValue);
                     break;
                 case MultiLineType.mlSpecial:
                     SortedList mlSpecialContent = ConvertCRLFSectionToSpecialSection(keyValue);
-                    _iniSections.Add(section, mlSpecialContent);
+                    _iniSections.Add(section, keyValue);
                     break;
             }
             return true;
