@@ -13,6 +13,12 @@ namespace EvviMex
         private static int iRandomCounter = 10000;
 
         /// <summary>
+        /// Sperrobjekt und zuletzt gelieferter Wert für CreateDBGUID
+        /// </summary>
+        private static readonly object oDBGUIDLock = new object();
+        private static long lLastDBGUID = 0;
+
+        /// <summary>
         /// Liefert einen long für Erzeugung einer DB-ID
         /// </summary>
         [CodeParser(FunctionName = "CreateDBAutoID", Description = "Liefert einen long für einen automatischen ID in einer Datenbank")]
@@ -24,12 +30,19 @@ namespace EvviMex
             myDate = myDate.AddTicks(-1 * new DateTime(2000, 1, 1).Ticks);
             long tmpTicks = myDate.Ticks / 100;
 
-            iRandomCounter += 1;
-            // The counter cycles through 10000 to 99999. It is static and has no locking.
-            if (iRandomCounter > 99999)
-                iRandomCounter = 10000;
+            lock (oDBGUIDLock)
+            {
+                iRandomCounter += 1;
+                // The counter cycles through 10000 to 99999. It is static and guarded by a lock.
+                if (iRandomCounter > 99999)
+                    iRandomCounter = 10000;
 
-            return tmpTicks + iRandomCounter;
+                long tmpID = tmpTicks + iRandomCounter;
+                if (tmpID <= lLastDBGUID)
+                    tmpID = lLastDBGUID + 1;
+                lLastDBGUID = tmpID;
+                return tmpID;
+            }
         }
 
         /// <summary>
