@@ -191,6 +191,7 @@ namespace EvviMex
         }
 
         private static int iRandomCounter = 10;
+        private static readonly object oRandomCounterLock = new object();
 
         public static DateTime GetFileDateEx(string filename)
         {
@@ -271,14 +272,19 @@ namespace EvviMex
             if (fileExtension.Substring(0, 1) != ".")
                 fileExtension = "." + fileExtension;
             // The counter cycles 11..99 and back to 10, so names made within the same tick still
-            // differ, up to 90 names per tick. It is static and not synchronised.
-            iRandomCounter += 1;
-            if (iRandomCounter > 99)
-                iRandomCounter = 10;
+            // differ, up to 90 names per tick. It is static and changed under a lock.
+            int counter;
+            lock (oRandomCounterLock)
+            {
+                iRandomCounter += 1;
+                if (iRandomCounter > 99)
+                    iRandomCounter = 10;
+                counter = iRandomCounter;
+            }
 
             // Example: prefix "x", Ticks 638000000000000000, counter 11 gives
             // "x63800000000000000011.tmp".
-            var t = fileNamePrefix + DateTime.Now.Ticks + iRandomCounter + fileExtension;
+            var t = fileNamePrefix + DateTime.Now.Ticks + counter + fileExtension;
 
             if (withPath)
                 t = Path.Combine(Path.GetTempPath(), t);

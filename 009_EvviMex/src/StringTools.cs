@@ -608,7 +608,7 @@ namespace EvviMex
     {
       for (int i = 0; i < s.Length; i++)
       {
-        if (s[i] < 32)
+        if (s[i] > 32)
         {
           return i;
         }
@@ -906,7 +906,7 @@ namespace EvviMex
         }
       }
 
-      if (originalpattern[0] == '?')
+      if (originalpattern.Length > 0 && originalpattern[0] == '?')
       {
         originalpattern = "." + originalpattern.Substring(1);
       }
@@ -1037,7 +1037,7 @@ namespace EvviMex
     }
 
     /// <summary>
-    /// schneidet die letzten Ziffern im Text ab
+    /// gibt den Text rechts der letzten Ziffer zurück, z.B. "12 pt" ergibt " pt" (ohne Ziffer den ganzen Text)
     /// </summary>
     /// <param name="s"></param>
     /// <returns></returns>
@@ -1271,19 +1271,25 @@ namespace EvviMex
       //Berechnung https://msdn.microsoft.com/en-us/library/system.datetime.ticksperday(v=vs.110).aspx
       string s = DVConvert.ConvertDezToAny(Convert.ToInt32(nr / 100000000), 36);
 
-      iRandomCounter++;
-      if (iRandomCounter > 1200)
+      int counter;
+      lock (oRandomCounter2Lock)
       {
-        //wir haben ein lange genng Zähler ;-(
-        iRandomCounter = 36;
+        iRandomCounter++;
+        if (iRandomCounter > 1200)
+        {
+          //wir haben ein lange genng Zähler ;-(
+          iRandomCounter = 36;
+        }
+        counter = iRandomCounter;
       }
 
-      s = s + DVConvert.ConvertDezToAny(iRandomCounter, 36);
+      s = s + DVConvert.ConvertDezToAny(counter, 36);
 
       return Environment.MachineName + Environment.UserName + s;
     }
 
     static int iRandomCounter2 = 0;
+    private static readonly object oRandomCounter2Lock = new object();
     /// <summary>
     /// Erzeugt eine eindeutige Id unter fixer Länge von 10 Zeichen unter Verwendung der Ticks
     /// (maximal 1,6Mio Operationen pro Sekunde möglich!)
@@ -1309,22 +1315,27 @@ namespace EvviMex
       //Berechnung https://msdn.microsoft.com/en-us/library/system.datetime.ticksperday(v=vs.110).aspx
       string s = DVConvert.ConvertDezToAny(Convert.ToInt32(nr / 10000000), 36).PadLeft(6, '0');
 
-      if (iRandomCounter2 == 0)
+      int counter;
+      lock (oRandomCounter2Lock)
       {
-        //beim 1x den Aufruf wird ein Zufallsstartwert ausgelöst - bei der Datenbankinitialiserung ensprechend sichergestellt
-        iRandomCounter2 = (new Random()).Next(1, 1600000);
-      }
-      else
-      {
-        System.Threading.Interlocked.Increment(ref iRandomCounter2);
-      }
-      if (iRandomCounter2> 1600000)
-      {
-        //wir haben ein lange genng Zähler ;-(
-        iRandomCounter2 = 1;
+        if (iRandomCounter2 == 0)
+        {
+          //beim 1x den Aufruf wird ein Zufallsstartwert ausgelöst - bei der Datenbankinitialiserung ensprechend sichergestellt
+          iRandomCounter2 = (new Random()).Next(1, 1600000);
+        }
+        else
+        {
+          System.Threading.Interlocked.Increment(ref iRandomCounter2);
+        }
+        if (iRandomCounter2> 1600000)
+        {
+          //wir haben ein lange genng Zähler ;-(
+          iRandomCounter2 = 1;
+        }
+        counter = iRandomCounter2;
       }
 
-      s = s + DVConvert.ConvertDezToAny(iRandomCounter2, 36).PadLeft(4, '0');
+      s = s + DVConvert.ConvertDezToAny(counter, 36).PadLeft(4, '0');
 
       return s;
     }

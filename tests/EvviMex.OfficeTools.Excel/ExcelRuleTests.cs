@@ -360,6 +360,7 @@ namespace Enterprise.Tests.Excel
             Assert.Equal("X", ws.Range["A1"].Value2);
             Assert.Equal("X", ws.Range["A2"].Value2);
             Assert.Equal("Zug", ws.Range["B2"].Value2);
+            Assert.Equal(4, ews.SearchAndReplace(null, "**", "Y", false, true));
         }
 
         [Fact]

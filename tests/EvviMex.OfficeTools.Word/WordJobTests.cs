@@ -283,6 +283,12 @@ namespace Enterprise.Tests.Word
             Assert.Equal(6f, copy.ParagraphFormat.SpaceAfter);
             Assert.Equal(Word.WdLineSpacing.wdLineSpace1pt5, copy.ParagraphFormat.LineSpacingRule);
             Assert.Equal(WordBase.CentimetersToPoints(1), copy.ParagraphFormat.LeftIndent, 1);
+            quote.ParagraphFormat.LineSpacingRule = Word.WdLineSpacing.wdLineSpaceExactly;
+            quote.ParagraphFormat.LineSpacing = 18;
+            source.GetStyleInfo("Zitat").WriteToVC(vc, true);
+            info.ReadFromVC(vc, true);
+            Assert.True(target.CreateOrUpdateStyle(info));
+            Assert.Equal(18f, target.GetStyle("Zitat").ParagraphFormat.LineSpacing);
         }
 
         [Fact]
