@@ -110,7 +110,7 @@ namespace EvviMex.OfficeTools.Ribbon
                     // The group's tip goes onto its dialog launcher, so a "grp..._Tip" entry is
                     // only applied when the group has one.
                     thisLabel = GetMLText(myGroup.Name + csTip, rm, ci);
-                    if (thisLabel != null)
+                    if (thisLabel != null && myGroup.DialogLauncher != null)
                     {
                         myGroup.DialogLauncher.ScreenTip = thisLabel;
                     }
