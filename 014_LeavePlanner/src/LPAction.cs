@@ -61,7 +61,7 @@ namespace LeavePlanner
 			}
 			// Trim removes leading or trailing spaces, for example when both texts are empty and
 			// only the initial is added.
-			return tmp.Trim();
+			return (tmp ?? string.Empty).Trim();
 		}
 	} // class
 } // namespace
