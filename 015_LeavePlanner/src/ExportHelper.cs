@@ -439,8 +439,8 @@ namespace LeavePlanner
                                 iCol1 = iCol2 - addDay * iTemplateType;
                                 // For the last partial month the source range runs from the first
                                 // of the month up to LastDate. iCol2 is then widened by
-                                // iTemplateType columns.
-                                if (iTemplateType > 1) iCol2 += iTemplateType;
+                                // iTemplateType - 1 columns to cover the rest of the last day.
+                                if (iTemplateType > 1) iCol2 += iTemplateType - 1;
                                 iCol4 = 2;
                             }
 
