@@ -68,6 +68,22 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
+        public void TheExportFilesAreShownInTheExportFolder()
+        {
+            string folder = Path.Combine(Fixture.ConfigFolder, "SAP-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Run("click grpIXTEREN__btn", "type txtBereich B3", "type txtExportPath " + folder, "press cmdOk");
+            Run("click cmdSAPExportDialog", "type txtStartDate " + Year + "-01-04", "type txtEndDate " + Year + "-01-31", "press cmdOk");
+            DebugMode(true);
+            string planning = Opened("click cmdSAPBLSShowExportFileInExplorer");
+            string workplaces = Opened("click cmdSAPBLSShowQFileInExplorer");
+            DebugMode(false);
+
+            Assert.Equal(folder, planning.TrimEnd('/'));
+            Assert.Equal(folder, workplaces.TrimEnd('/'));
+        }
+
+        [Fact]
         public void WeekPdfBesideThePlanner()
         {
             Run("click cmdPDFWeek1", "press No");

@@ -659,10 +659,13 @@ namespace LeavePlanner.IXTEREN
         {
             string filename;
 
-            // This looks only in the temp folder, even when SAPExportPath is set, and only for
+            // This looks in SAPExportPath, or in the temp folder when none is set, and only for
             // today's file name.
             filename = "Planung_" + this.SAPBereich + "_" + DateTime.Today.ToString("yyyyMMdd") + ".csv";
-            filename = System.IO.Path.Combine(EvviMex.DVFile.GetTempFolderName(), filename);
+            string path = SAPExportPath;
+            if (string.IsNullOrEmpty(path)) path = EvviMex.DVFile.GetTempFolderName();
+            path = Environment.ExpandEnvironmentVariables(path);
+            filename = System.IO.Path.Combine(path, filename);
 
             if (EvviMex.DVFile.FileExists(filename, false))
             {
@@ -679,7 +682,10 @@ namespace LeavePlanner.IXTEREN
             string filename;
 
             filename = "AP_" + this.SAPBereich + "_" + DateTime.Today.ToString("yyyyMMdd") + ".csv";
-            filename = System.IO.Path.Combine(EvviMex.DVFile.GetTempFolderName(), filename);
+            string path = SAPExportPath;
+            if (string.IsNullOrEmpty(path)) path = EvviMex.DVFile.GetTempFolderName();
+            path = Environment.ExpandEnvironmentVariables(path);
+            filename = System.IO.Path.Combine(path, filename);
 
             if (EvviMex.DVFile.FileExists(filename, false))
             {
