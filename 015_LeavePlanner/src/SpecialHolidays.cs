@@ -220,15 +220,18 @@ namespace LeavePlanner
                 myList.Add(item);
             }
 
-            // Unlike the other moveable dates, this one is added without checking it against
+            // Like the other moveable dates, this one is only added when it is not after
             // endDate.
             result = DateTools.Frohnleichnam(foundYear);
             if (result < startDate)
             {
                 result = DateTools.Frohnleichnam(foundYear + 1);
             }
-            item = new SpecialHolidayItem(result, nameof(Settings.Default.chkFronleichnam), Resources.frmHoliday_chkFronleichnam);
-            myList.Add(item);
+            if (result <= endDate)
+            {
+                item = new SpecialHolidayItem(result, nameof(Settings.Default.chkFronleichnam), Resources.frmHoliday_chkFronleichnam);
+                myList.Add(item);
+            }
 
             // The English text is ignored. Only the local name is shown.
             result = DateTools.GetNationalfeiertagDate(foundYear, out string TextInEnglish, out string TextLocalName);

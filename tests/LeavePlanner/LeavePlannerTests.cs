@@ -31,6 +31,8 @@ namespace Enterprise.Tests.Planner
             Assert.Equal(new DateTime(2024, 5, 9), holidays["chkAuffahrt"]);
             Assert.Equal(new DateTime(2024, 11, 1), holidays["chkAllerheiligen"]);
             Assert.False(holidays.ContainsKey("chkKarfreitag"));
+            // From 15.6.2024 Corpus Christi 2025 (19.6.) lies after the window's end.
+            Assert.DoesNotContain(new SpecialHolidays(new DateTime(2024, 6, 15), "CH").Items, i => i.Name == "chkFronleichnam");
 
             // Regions without All Saints' Day or Labour Day on 1 May
             var gb = new SpecialHolidays(new DateTime(2024, 1, 1), "GB");
