@@ -142,9 +142,17 @@ namespace OfficeTextExpress.Common.Caches.RepositoryCache
             }
 
 
-            // This call is outside the try block, so an exception listing subfolders reaches the
-            // caller of RebuildCache.
-            var subDirectories = dir.GetDirectories();
+            // An exception listing subfolders shows the access message and leaves them unvisited.
+            DirectoryInfo[] subDirectories;
+            try
+            {
+                subDirectories = dir.GetDirectories();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(string.Format(Resources.txtNoAccessOnThisFolder.Replace("<br>", Environment.NewLine), dir.FullName, ex.Message), Resources.txtAccessError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             // All subfolders at this level are counted before any are visited. With limit 100, a
             // count of 95 and 6 subfolders, the count becomes 101 and none of the 6 are added.
             _directoryCounter = _directoryCounter + subDirectories.Length;
