@@ -93,6 +93,11 @@ namespace Enterprise.Tests.OutlookExplorer
                 ListViewItem english = pane.Results.Items.Cast<ListViewItem>().Single(i => i.Text == "Greeting_en");
                 english.Selected = true;
                 Assert.Equal("Good morning Mrs Muster", pane.Viewer.Text.Trim());
+
+                // a parenthesis in the search text is matched as it stands, without an error box
+                pane.Find<TextBox>("SearchTextBox").Text = "Muster)";
+                Assert.Empty(User.Answer(() => pane.Click("FindAllButton")));
+                Assert.Equal("Search for \"Muster)\": 0 text blocks found", pane.Find<TextBox>("HeaderTextBox").Text);
             }
         }
 

@@ -125,11 +125,11 @@ namespace OutlookExplorer.Helpers
             }
 
             // [\w\W] matches any character, including newlines, which a plain dot would not.
-            regexSearchPattern = regexSearchPattern.Replace("*", @"([\w\W]*)");
-            regexSearchPattern = regexSearchPattern.Replace("?", @"([\w\W])");
+            regexSearchPattern = Regex.Escape(regexSearchPattern).Replace(@"\*", @"([\w\W]*)");
+            regexSearchPattern = regexSearchPattern.Replace(@"\?", @"([\w\W])");
 
-            // The pattern is not escaped, so other regex metacharacters in the search text keep
-            // their regex meaning.
+            // The pattern is escaped, so other regex metacharacters in the search text match
+            // literally.
             regexSearchPattern = @"([^ ]*)" + regexSearchPattern + @"([^ \.]*)";
 
             return regexSearchPattern;
