@@ -85,7 +85,10 @@ namespace OutlookExplorer.Views
                         actualTreeSplitterDistance);
                     RegistryHelper.Instance.WriteDoubleValue("HKCU", "\\Software\\EvviMex\\OutlookTextExpress",
                                                              "ActualRtfSplitterDistance", actualRtfSplitterDistance);
-                    (this.Presenter as OutlookExplorer.Presenter.MainPresenter).Dispose(disposing);
+                    if (this._presenter != null)
+                    {
+                        this._presenter.Dispose(disposing);
+                    }
                     this._presenter = null;
                     this._propertiesView = null;
                     // Each handler attached in AddTextBlockRepository and AddRtfViewer is detached
