@@ -41,12 +41,14 @@ namespace OutlookExplorer.Views
 		#region Methods (2) 
 
 		/// <summary>
-		/// Calls the presenter's Dispose for both disposing values, so a view built without a
-		/// presenter will throw here.
+		/// Calls the presenter's Dispose for both disposing values, when a presenter is held.
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
-			(this.Presenter as PropertiesPresenter).Dispose(disposing);
+			if (this.Presenter != null)
+			{
+				(this.Presenter as PropertiesPresenter).Dispose(disposing);
+			}
 			_presenter = null;
 
 			if (disposing && (components != null))

@@ -81,7 +81,7 @@ namespace OutlookExplorer.Views
 		{
 			if (disposing)
 			{
-				(this.Presenter as RtfViewerControlPresenter).Dispose(disposing);
+				(this.Presenter as RtfViewerControlPresenter)?.Dispose(disposing);
 				_presenter = null;
 
 				_viewerMenu = null;

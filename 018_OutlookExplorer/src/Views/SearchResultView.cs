@@ -71,7 +71,7 @@ namespace OutlookExplorer.Views
 
 		protected override void Dispose(bool disposing)
 		{
-			(this.Presenter as SearchResultPresenter).Dispose(disposing);
+			(this.Presenter as SearchResultPresenter)?.Dispose(disposing);
 			_presenter = null;
 
 			if (disposing && (components != null))

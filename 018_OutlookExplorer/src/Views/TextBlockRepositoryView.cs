@@ -105,11 +105,10 @@ namespace OutlookExplorer.Views
 
         protected override void Dispose(bool disposing)
         {
-            // The presenter is disposed through the Presenter property, so a view built without a
-            // TextBlockRepositoryPresenter throws here on disposal.
+            // The presenter is disposed through the Presenter property, when one is held.
             if (disposing)
             {
-                (this.Presenter as TextBlockRepositoryPresenter).Dispose(disposing);
+                (this.Presenter as TextBlockRepositoryPresenter)?.Dispose(disposing);
 
                 _eventAggregator = null;
                 _presenter       = null;
