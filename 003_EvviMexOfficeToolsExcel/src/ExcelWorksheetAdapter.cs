@@ -14,7 +14,6 @@ using Chart = Microsoft.Office.Interop.Excel.Chart;
 using Information = Microsoft.VisualBasic.Information;
 using K = Microsoft.Office.Interop.Excel.Constants;
 using Shape = Microsoft.Office.Interop.Excel.Shape;
-using ter = EvviMex.OfficeTools.Excel.Helper;
 
 
 namespace EvviMex.OfficeTools.Excel
@@ -1767,7 +1766,7 @@ namespace EvviMex.OfficeTools.Excel
 
             //ListObject Einstellungen aus ermitteln und zwischen speichern
             string sListObjectName = string.Empty;
-            ter.ListObjectTableSettings lbTableSettings = null;
+            Helper.ListObjectTableSettings lbTableSettings = null;
             ListObject loTable = null;
             try
             {
@@ -1779,7 +1778,7 @@ namespace EvviMex.OfficeTools.Excel
             if (!string.IsNullOrEmpty(sListObjectName))
             {
                 loTable = headerLeftTop.ListObject;
-                lbTableSettings = new ter.ListObjectTableSettings(loTable);
+                lbTableSettings = new Helper.ListObjectTableSettings(loTable);
                 //TotalZeile ausschalten wenn sie Eingeschaltet ist
                 if (lbTableSettings.ShowTotals)
                     loTable.ShowTotals = false;
@@ -1861,7 +1860,7 @@ namespace EvviMex.OfficeTools.Excel
                     PropertyNameToColumnNrMapping = propertyColumnMapping;
                     break;
                 default:
-                    ter.ColumnHelper chHeader = new Helper.ColumnHelper();
+                    Helper.ColumnHelper chHeader = new Helper.ColumnHelper();
                     Range headerRange = myRange.get_Resize(countHeaderLines, colCount);
                     // When all mapping values are strings, they are header captions and are turned
                     // into column numbers. Otherwise the mapping is taken as it stands.
@@ -1933,7 +1932,7 @@ namespace EvviMex.OfficeTools.Excel
             // is used.
             if (_ws.ListObjects.Count == 1)
             {
-                ter.ListObjectHelper lh = new ter.ListObjectHelper(_ws.ListObjects[1]);
+                Helper.ListObjectHelper lh = new Helper.ListObjectHelper(_ws.ListObjects[1]);
                 lh.ShowDialogVisibleColumns();
                 return;
             }
@@ -1941,7 +1940,7 @@ namespace EvviMex.OfficeTools.Excel
             ListObject lo = _wb.Application.ActiveCell.ListObject;
             if (lo != null)
             {
-                ter.ListObjectHelper lh = new ter.ListObjectHelper(lo);
+                Helper.ListObjectHelper lh = new Helper.ListObjectHelper(lo);
                 lh.ShowDialogVisibleColumns();
                 return;
             }
@@ -4313,9 +4312,9 @@ namespace EvviMex.OfficeTools.Excel
         /// Sucht im aktuellene Blatt nach externe Referenzen in Formeln
         /// </summary>
         /// <param name="showForm">Wenn true, dann wird das Ergebnis direkt in einem Dialog angezeigt.</param>
-        public Dictionary<string, ter.ReferenceSearcherInfo> FindExternalReferences(bool showForm)
+        public Dictionary<string, Helper.ReferenceSearcherInfo> FindExternalReferences(bool showForm)
         {
-            Dictionary<string, ter.ReferenceSearcherInfo> myDict = new Dictionary<string, ter.ReferenceSearcherInfo>();
+            Dictionary<string, Helper.ReferenceSearcherInfo> myDict = new Dictionary<string, Helper.ReferenceSearcherInfo>();
             string sFullFormula = string.Empty;
             string sFilename = string.Empty;
 
@@ -4355,7 +4354,7 @@ namespace EvviMex.OfficeTools.Excel
                                 // once in the result.
                                 if (!myDict.ContainsKey(sFilename))
                                 {
-                                    myDict.Add(sFilename, new ter.ReferenceSearcherInfo(sFilename, _ws.Name, aCell.get_Address(false, false, XlReferenceStyle.xlA1, mis, mis), sFullFormula));
+                                    myDict.Add(sFilename, new Helper.ReferenceSearcherInfo(sFilename, _ws.Name, aCell.get_Address(false, false, XlReferenceStyle.xlA1, mis, mis), sFullFormula));
                                 }
                             }
                         }
