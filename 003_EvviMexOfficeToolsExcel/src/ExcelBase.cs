@@ -689,9 +689,9 @@ namespace EvviMex.OfficeTools.Excel
         /// <param name="overrideScreenUpdating">das screenUpdate-Flag des kompletten Excels wird nicht abgeschaltet</param>
         public static void SetAutoRowHeight(Excel.Range myTarget, Excel.Worksheet tempSheet, string additionalCols = "", float minRowHeight = 12.75f, bool overrideScreenUpdating = false)
         {
-            float filterMaxWidth = 0;
+            float columnWidthUnits = 0;
             int actCol;
-            Range targetTrans;
+            Range extraCell;
             bool backUpEvents = true;
 
             if (myTarget == null) { return; }
@@ -710,13 +710,13 @@ namespace EvviMex.OfficeTools.Excel
                     // points to get the conversion factor. Example: if 100 units are 525 points, a
                     // merged area 210 points wide becomes 40 units.
                     tempSheet.get_Range("A1").ColumnWidth = 100;
-                    double filter = 100.0 / Convert.ToDouble(tempSheet.get_Range("A1").Width);
-                    filterMaxWidth = Convert.ToSingle(Convert.ToDouble(myTargetRange.MergeArea.Width) * filter);
+                    double unitsPerPoint = 100.0 / Convert.ToDouble(tempSheet.get_Range("A1").Width);
+                    columnWidthUnits = Convert.ToSingle(Convert.ToDouble(myTargetRange.MergeArea.Width) * unitsPerPoint);
                 }
                 else
                 {
                     // This width is already in character units, so no conversion is needed.
-                    filterMaxWidth = Convert.ToSingle(myTargetRange.ColumnWidth);
+                    columnWidthUnits = Convert.ToSingle(myTargetRange.ColumnWidth);
                 }
 
                 if (!overrideScreenUpdating)
@@ -732,7 +732,7 @@ namespace EvviMex.OfficeTools.Excel
                 // Clears the whole of row 1, so content from earlier calls does not affect the new
                 // AutoFit.
                 tempSheet.get_Range("A1").EntireRow.Clear();
-                tempSheet.get_Range("A1").EntireColumn.ColumnWidth = filterMaxWidth;
+                tempSheet.get_Range("A1").EntireColumn.ColumnWidth = columnWidthUnits;
                 tempSheet.get_Range("A1").Font.Name = myTargetRange.Font.Name;
                 tempSheet.get_Range("A1").Font.Size = myTargetRange.Font.Size;
                 tempSheet.get_Range("A1").Font.Bold = myTargetRange.Font.Bold;
@@ -746,37 +746,37 @@ namespace EvviMex.OfficeTools.Excel
 
                     for (int i = 0; i < cols.Length; i++)
                     {
-                        filterMaxWidth = 0;
+                        columnWidthUnits = 0;
                         actCol = DVConvert.ToInt(cols[i]);
 
                         // The target's own column is skipped, since it already sits in A1. A
                         // skipped column leaves an empty column i + 2 on the temp sheet.
                         if (actCol != myTargetRange.Column)
                         {
-                            targetTrans = myTargetRange.Worksheet.Cells[myTargetRange.Row, actCol] as Range;
+                            extraCell = myTargetRange.Worksheet.Cells[myTargetRange.Row, actCol] as Range;
 
-                            if (DVConvert.ToBoolean(targetTrans.MergeCells))
+                            if (DVConvert.ToBoolean(extraCell.MergeCells))
                             {
                                 // For merged cells, the column widths of the merge area are summed
                                 // in character units. Unlike the main target, no points conversion
                                 // is applied here.
-                                for (int j = 1; j <= targetTrans.MergeArea.Columns.Count; j++)
+                                for (int j = 1; j <= extraCell.MergeArea.Columns.Count; j++)
                                 {
-                                    filterMaxWidth += Convert.ToSingle((targetTrans.MergeArea.Cells[1, j] as Excel.Range).ColumnWidth);
+                                    columnWidthUnits += Convert.ToSingle((extraCell.MergeArea.Cells[1, j] as Excel.Range).ColumnWidth);
                                 }
                             }
                             else
                             {
-                                filterMaxWidth = Convert.ToSingle((myTargetRange.Worksheet.Cells[myTargetRange.Row, actCol] as Range).ColumnWidth);
+                                columnWidthUnits = Convert.ToSingle((myTargetRange.Worksheet.Cells[myTargetRange.Row, actCol] as Range).ColumnWidth);
                             }
-                            (tempSheet.Columns[i + 2] as Excel.Range).ColumnWidth = filterMaxWidth;
+                            (tempSheet.Columns[i + 2] as Excel.Range).ColumnWidth = columnWidthUnits;
 
-                            (tempSheet.Cells[1, i + 2] as Excel.Range).Font.Name = targetTrans.Font.Name;
-                            (tempSheet.Cells[1, i + 2] as Excel.Range).Font.Size = targetTrans.Font.Size;
-                            (tempSheet.Cells[1, i + 2] as Excel.Range).Font.Bold = targetTrans.Font.Bold;
+                            (tempSheet.Cells[1, i + 2] as Excel.Range).Font.Name = extraCell.Font.Name;
+                            (tempSheet.Cells[1, i + 2] as Excel.Range).Font.Size = extraCell.Font.Size;
+                            (tempSheet.Cells[1, i + 2] as Excel.Range).Font.Bold = extraCell.Font.Bold;
                             (tempSheet.Cells[1, i + 2] as Excel.Range).WrapText = true;
-                            (tempSheet.Cells[1, i + 2] as Excel.Range).NumberFormat = targetTrans.NumberFormat;
-                            (tempSheet.Cells[1, i + 2] as Excel.Range).Value = targetTrans.Value;
+                            (tempSheet.Cells[1, i + 2] as Excel.Range).NumberFormat = extraCell.NumberFormat;
+                            (tempSheet.Cells[1, i + 2] as Excel.Range).Value = extraCell.Value;
                         }
                     }
                 }
