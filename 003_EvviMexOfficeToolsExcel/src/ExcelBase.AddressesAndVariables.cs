@@ -482,7 +482,7 @@ namespace EvviMex.OfficeTools.Excel
         /// Returns distinct cell texts in row-major order. When allowEmpty is set, empty cells add
         /// a single "" entry. A null range gives an empty list.
         /// </summary>
-        public static List<string> GetUniqueStringValues(Excel.Range r, bool allowEmpty, bool casesensitiv, bool applyTrim = false)
+        public static List<string> GetUniqueStringValues(Excel.Range r, bool allowEmpty, bool ignoreCase, bool applyTrim = false)
         {
             List<string> liste = new List<string>(50);
             bool emptyValueAlreadyBeenInTheListe = false;
@@ -531,9 +531,9 @@ namespace EvviMex.OfficeTools.Excel
                         {
                             s = arrValues[row, col].ToString();
 
-                            // When casesensitiv is true the check ignores case, and when it is
-                            // false it compares exactly. The flag works the reverse of its name.
-                            if (casesensitiv)
+                            // When ignoreCase is true the check ignores case, and when it is
+                            // false it compares exactly.
+                            if (ignoreCase)
                             {
                                 addIt = liste.Contains(s, StringComparer.CurrentCultureIgnoreCase) == false;
                             }
@@ -554,7 +554,7 @@ namespace EvviMex.OfficeTools.Excel
                                 addIt = true;
                                 emptyValueAlreadyBeenInTheListe = true;
                             }
-                            else if (casesensitiv)
+                            else if (ignoreCase)
                             {
                                 addIt = liste.Contains(s, StringComparer.CurrentCultureIgnoreCase) == false;
                             }
