@@ -1152,8 +1152,8 @@ namespace EvviMex.OfficeTools.Excel
                 string rowValue = StringTools.GetNumbersFromRight(address);
 
                 //gibt es ein $ vor rowValue?
-                int positionRowdSign = address.Length - (rowValue.Length + 1);
-                if (StringTools.Mid(address, positionRowdSign, 1) == "$")
+                int rowDollarSignPos = address.Length - (rowValue.Length + 1);
+                if (StringTools.Mid(address, rowDollarSignPos, 1) == "$")
                 {
                     rowValue = "$" + rowValue;
                 }
