@@ -529,7 +529,7 @@ namespace EvviMex.OfficeTools.Excel
         /// <summary>
         /// Gibt die Breite der Markierten Spalten als Summe zurück. Die Werte sind immer Point (normale ausgabe von width)
         /// </summary>
-        public double MeasureSelectedColumnWidth(bool pixel = false)
+        public double MeasureSelectedColumnWidth(bool inPoints = false)
         {
             // A shape selection makes r null here, and 0 is returned.
             Range r = _ws.Application.Selection as Range;
@@ -541,9 +541,9 @@ namespace EvviMex.OfficeTools.Excel
             {
                 for (int j = 1; j <= r.Areas[i].Columns.Count; j++)
                 {
-                    // ColumnWidth is in character units, while Width is in points. The pixel flag
-                    // picks Width, despite its name.
-                    if (!pixel)
+                    // ColumnWidth is in character units, while Width is in points. The inPoints flag
+                    // picks Width.
+                    if (!inPoints)
                         myWidth = DVConvert.ToDouble((r.Areas[i].Columns[j, mis] as Range).ColumnWidth);
                     else
                         myWidth = DVConvert.ToDouble((r.Areas[i].Columns[j, mis] as Range).Width);
