@@ -2179,21 +2179,21 @@ namespace EvviMex.OfficeTools.Excel
 
             // The "CompanyLogo*" pattern matches both the color and the BW shapes that the other
             // method handles as separate lists.
-            List<Shape> roplist = this.GetShapesByName(MsoShapeType.msoPicture, "CompanyLogo*");
-            if (roplist.Count > 0)
+            List<Shape> logoShapes = this.GetShapesByName(MsoShapeType.msoPicture, "CompanyLogo*");
+            if (logoShapes.Count > 0)
             {
-                for (int i = 0; i < roplist.Count; i++)
+                for (int i = 0; i < logoShapes.Count; i++)
                 {
-                    roplist[i].Visible = MStatus;
+                    logoShapes[i].Visible = MStatus;
                     // The color type is only written when showing and when it differs, which saves
                     // a property write per shape.
-                    if (show && roplist[i].PictureFormat.ColorType != mColor)
-                        roplist[i].PictureFormat.ColorType = mColor;
+                    if (show && logoShapes[i].PictureFormat.ColorType != mColor)
+                        logoShapes[i].PictureFormat.ColorType = mColor;
                 }
             }
 
 
-            if (!(bLeftHeader | bCenterHeader | bRightHeader | bLeftFooter | bCenterFooter | bRightFooter) && roplist.Count <= 0)
+            if (!(bLeftHeader | bCenterHeader | bRightHeader | bLeftFooter | bCenterFooter | bRightFooter) && logoShapes.Count <= 0)
             {
                 if (showNoImageFoundInfo)
                     MessageBox.Show(Properties.Resources.msgNoCompanyLogoFound, Properties.Resources.Info, MessageBoxButtons.OK, MessageBoxIcon.Information);
