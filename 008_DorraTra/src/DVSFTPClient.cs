@@ -170,7 +170,7 @@ namespace DorraTra
             }
         }
 
-        public bool test(string path)
+        public bool IsListableDirectory(string path)
         {
             bool found = false;
             try

@@ -82,11 +82,11 @@ namespace Enterprise.Tests.DorraTra
         }
 
         [Fact]
-        public void Test_IsTrueForListableFolderAndFalseForMissingOne()
+        public void IsListableDirectory_IsTrueForListableFolderAndFalseForMissingOne()
         {
             File.WriteAllBytes(RemoteFile(), new byte[] { 1 });
-            Assert.True(WithPassword().test(_sshd.Remote));
-            Assert.False(WithPassword().test(_sshd.Remote + "/missing"));
+            Assert.True(WithPassword().IsListableDirectory(_sshd.Remote));
+            Assert.False(WithPassword().IsListableDirectory(_sshd.Remote + "/missing"));
         }
 
         [Fact]
