@@ -163,9 +163,8 @@ namespace DorraTra
                 }
                 return found;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var msg = ex.Message;
                 return false;
             }
         }
@@ -187,8 +186,6 @@ namespace DorraTra
                     var files = client.ListDirectory(defaultSFTPPath);
                     // Throws on an empty listing, which also makes the result false.
                     var files1 = files.ToList()[0];
-                    var msg0 = files1.FullName;
-                    var msg1 = files1.Name;
                     found = client.Exists(path);
 
                     found = client.Exists(path);
@@ -203,9 +200,8 @@ namespace DorraTra
                 }
                 return found;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var msg = ex.Message;
                 return false;
             }
         }
