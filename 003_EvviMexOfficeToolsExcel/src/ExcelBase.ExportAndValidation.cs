@@ -349,7 +349,7 @@ namespace EvviMex.OfficeTools.Excel
 
     /// <summary>
     /// Fügt einem Bereich ein Dropdown mit allen erlaubten Eingabewerten hinzu
-    /// Ist die Liste zu lang (SpractBasic Fehler die Länge der Zeile darf nicht > 255 Zeichen sein,
+    /// Ist die Liste zu lang (Visual Basic Fehler die Länge der Zeile darf nicht > 255 Zeichen sein,
     /// wird ein verstecktes Tabellenblatt angelegt und die Liste dort integriert - der Name ist fest 
     /// und kann im ExcelBase auf gewünschen Text geändert werden).
     /// </summary>
@@ -424,7 +424,7 @@ namespace EvviMex.OfficeTools.Excel
 
     /// <summary>
     /// Fügt einem Bereich ein Dropdown mit allen erlaubten Eingabewerten hinzu
-    /// Ist die Liste zu lang (SpractBasic Fehler die Länge der Zeile darf nicht > 255 Zeichen sein,
+    /// Ist die Liste zu lang (Visual Basic Fehler die Länge der Zeile darf nicht > 255 Zeichen sein,
     /// wird ein verstecktes Tabellenblatt angelegt und die Liste dort integriert - der Name ist fest 
     /// und kann im ExcelBase auf gewünschen Text geändert werden.
     /// </summary>
