@@ -47,7 +47,7 @@ namespace EvviMex
                 {
                     // Passing a null culture is left to GetLanguageName to resolve; the result is
                     // cached until LanguageName changes.
-                    _displayName = DVLanguage.GetLanguageName(_languageName, (CultureInfo)null);
+                    _displayName = DVLanguage.GetLanguageName(_languageName, null);
                 }
             }
 
