@@ -606,7 +606,7 @@ namespace EvviMex.OfficeTools.Excel.CTP
 			}
 
 			// Adresse der Zelle im A1-Format ohne $-Zeichen anzeigen
-			string myAddress = (string) ( (Excel.Range) mySelection).get_Address( false, false, Excel.XlReferenceStyle.xlA1, 
+			string myAddress = mySelection.get_Address( false, false, Excel.XlReferenceStyle.xlA1, 
 				Type.Missing, Type.Missing);
 			myAddress = ExcelBase.GetOnlyAddress(myAddress);
 
