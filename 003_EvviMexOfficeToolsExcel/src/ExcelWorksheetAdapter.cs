@@ -3609,7 +3609,7 @@ namespace EvviMex.OfficeTools.Excel
                                 if (val1.GetType().ToString() == "System.DateTime")
                                 {
                                     val1 = Convert.ToDateTime((val1)).ToString("yyyy-MM-dd HH:mm:ss");
-                                    myRange.AutoFilter((object)c1, sOP + val1, XlAutoFilterOperator.xlAnd, mis, mis);
+                                    myRange.AutoFilter(c1, sOP + val1, XlAutoFilterOperator.xlAnd, mis, mis);
                                 }
                                 else
                                 {
@@ -3619,7 +3619,7 @@ namespace EvviMex.OfficeTools.Excel
                                         myRange.AutoFilter(c1, val1, XlAutoFilterOperator.xlAnd, mis, mis);
                                     else
                                     {
-                                        myRange.AutoFilter((object)c1, sOP + val1, XlAutoFilterOperator.xlAnd, mis, mis);
+                                        myRange.AutoFilter(c1, sOP + val1, XlAutoFilterOperator.xlAnd, mis, mis);
                                     }
                                 }
 
@@ -3633,7 +3633,7 @@ namespace EvviMex.OfficeTools.Excel
                                 if (val2.GetType().ToString() == "System.DateTime")
                                     val2 = Convert.ToDateTime((rf2.get_Value(mis))).ToString("yyyy-MM-dd HH:mm:ss");
 
-                                myRange.AutoFilter((object)c1, ">=" + val1, XlAutoFilterOperator.xlAnd, (object)("<=" + val2), mis);
+                                myRange.AutoFilter(c1, ">=" + val1, XlAutoFilterOperator.xlAnd, "<=" + val2, mis);
                                 break;
                         }
 
