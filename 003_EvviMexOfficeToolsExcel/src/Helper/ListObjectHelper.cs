@@ -544,7 +544,7 @@ namespace EvviMex.OfficeTools.Excel.Helper
 
             vc = new VariableCollection(false, 30);
 
-            vc = (IVariableCollection)DVConvert.ConvertFromObject((object)info, vc);
+            vc = DVConvert.ConvertFromObject(info, vc);
 
             for (int i = 0; i <= columnNameList.Count - 1; i++)
             {
