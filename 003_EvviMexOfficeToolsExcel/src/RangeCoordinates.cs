@@ -18,8 +18,8 @@ namespace EvviMex.OfficeTools.Excel
       this.TopRow = myRange.Row;
       this.LeftCol = myRange.Column;
       // The last row and the last column give the bottom and right bounds.
-      this.BottomRow = (myRange.Rows[(object) myRange.Rows.Count, Type.Missing] as Microsoft.Office.Interop.Excel.Range).Row;
-      this.RightCol = (myRange.Columns[(object) myRange.Columns.Count, Type.Missing] as Microsoft.Office.Interop.Excel.Range).Column;
+      this.BottomRow = (myRange.Rows[myRange.Rows.Count, Type.Missing] as Microsoft.Office.Interop.Excel.Range).Row;
+      this.RightCol = (myRange.Columns[myRange.Columns.Count, Type.Missing] as Microsoft.Office.Interop.Excel.Range).Column;
     }
 
     /// <summary>
@@ -121,26 +121,26 @@ namespace EvviMex.OfficeTools.Excel
       {
         rangeCoordinates.TopRow = this.TopRow;
         if (coor.BottomRow < this.TopRow)
-          return (RangeCoordinates) null;
+          return null;
       }
       else
       {
         rangeCoordinates.TopRow = coor.TopRow;
         if (coor.TopRow > this.BottomRow)
-          return (RangeCoordinates) null;
+          return null;
       }
       rangeCoordinates.BottomRow = coor.BottomRow >= this.BottomRow ? this.BottomRow : coor.BottomRow;
       if (this.LeftCol < coor.LeftCol)
       {
         rangeCoordinates.LeftCol = coor.LeftCol;
         if (this.RightCol < coor.LeftCol)
-          return (RangeCoordinates) null;
+          return null;
       }
       else
       {
         rangeCoordinates.LeftCol = this.LeftCol;
         if (this.LeftCol > coor.RightCol)
-          return (RangeCoordinates) null;
+          return null;
       }
       rangeCoordinates.RightCol = coor.RightCol >= this.RightCol ? this.RightCol : coor.RightCol;
       return rangeCoordinates;
