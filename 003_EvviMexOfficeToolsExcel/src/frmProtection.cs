@@ -56,12 +56,12 @@ namespace EvviMex.OfficeTools.Excel
       bool anyUnprotected = false;
       for (int index = 1; index <= this._ewa.WB.Worksheets.Count; ++index)
       {
-        Worksheet worksheet = this._ewa.WB.Worksheets[(object) index] as Worksheet;
+        Worksheet worksheet = this._ewa.WB.Worksheets[index] as Worksheet;
         if (worksheet.Visible == XlSheetVisibility.xlSheetVisible)
         {
           // Each sheet starts checked if its contents are protected, so leaving the list as it is
           // keeps the current protection state.
-          this.lstWorksheetNames.Items.Add((object) worksheet.Name, worksheet.ProtectContents);
+          this.lstWorksheetNames.Items.Add(worksheet.Name, worksheet.ProtectContents);
           if (worksheet.ProtectContents)
             anyProtected = true;
           else
@@ -103,7 +103,7 @@ namespace EvviMex.OfficeTools.Excel
         else
         {
           bool anyChecked = false;
-          Worksheet worksheet = (Worksheet) null;
+          Worksheet worksheet = null;
           try
           {
             for (int index = 0; index < this.lstWorksheetNames.Items.Count; ++index)
@@ -114,11 +114,11 @@ namespace EvviMex.OfficeTools.Excel
                 anyChecked = true;
               // Sheets are looked up by name, so the list holds only names and none of the sheet
               // objects.
-              worksheet = this._ewa.WB.Worksheets[(object) text] as Worksheet;
+              worksheet = this._ewa.WB.Worksheets[text] as Worksheet;
               if (!itemChecked)
               {
                 if (worksheet.ProtectContents)
-                  worksheet.Unprotect((object) this.txtPassword.Text);
+                  worksheet.Unprotect(this.txtPassword.Text);
               }
               else if (!worksheet.ProtectContents)
                 this.DoProtect(worksheet);
@@ -126,7 +126,7 @@ namespace EvviMex.OfficeTools.Excel
               {
                 // An already protected sheet is unprotected and protected again so that the
                 // current password and permissions are applied.
-                worksheet.Unprotect((object) this.txtPassword.Text);
+                worksheet.Unprotect(this.txtPassword.Text);
                 this.DoProtect(worksheet);
               }
             }
@@ -141,7 +141,7 @@ namespace EvviMex.OfficeTools.Excel
           {
             // The message names the last sheet attempted. Sheets handled before the failure keep
             // their new state. Returning here leaves the dialog open.
-            MessageBox.Show(string.Format(Res.MsgErrorWhileProtectWS.Replace("<br>", "\r\n"), (object) worksheet.Name, (object) ex.Message), Res.Error, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(string.Format(Res.MsgErrorWhileProtectWS.Replace("<br>", "\r\n"), worksheet.Name, ex.Message), Res.Error, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return;
           }
           this.DialogResult = DialogResult.OK;
@@ -167,22 +167,22 @@ namespace EvviMex.OfficeTools.Excel
     {
       for (int index = 1; index <= this._ewa.WB.Worksheets.Count; ++index)
       {
-        Worksheet worksheet = this._ewa.WB.Worksheets[(object) index] as Worksheet;
+        Worksheet worksheet = this._ewa.WB.Worksheets[index] as Worksheet;
         if (worksheet.Visible == XlSheetVisibility.xlSheetVisible)
         {
-          this.lstOptions.Items.Add((object) Res.AllowFormattingCells, worksheet.Protection.AllowFormattingCells);
-          this.lstOptions.Items.Add((object) Res.AllowFormattingColumns, worksheet.Protection.AllowFormattingColumns);
-          this.lstOptions.Items.Add((object) Res.AllowFormattingRows, worksheet.Protection.AllowFormattingRows);
-          this.lstOptions.Items.Add((object) Res.AllowInsertingColumns, worksheet.Protection.AllowInsertingColumns);
-          this.lstOptions.Items.Add((object) Res.AllowInsertingRows, worksheet.Protection.AllowInsertingRows);
-          this.lstOptions.Items.Add((object) Res.AllowInsertingHyperlinks, worksheet.Protection.AllowInsertingHyperlinks);
-          this.lstOptions.Items.Add((object) Res.AllowDeletingColumns, worksheet.Protection.AllowDeletingColumns);
-          this.lstOptions.Items.Add((object) Res.AllowDeletingRows, worksheet.Protection.AllowDeletingRows);
-          this.lstOptions.Items.Add((object) Res.AllowSorting, worksheet.Protection.AllowSorting);
-          this.lstOptions.Items.Add((object) Res.AllowFiltering, worksheet.Protection.AllowFiltering);
-          this.lstOptions.Items.Add((object) Res.AllowUsingPivotTables, worksheet.Protection.AllowUsingPivotTables);
-          this.lstOptions.Items.Add((object) Res.ProtectDrawingObjects, worksheet.ProtectDrawingObjects);
-          this.lstOptions.Items.Add((object) Res.ProtectScenarios, worksheet.ProtectScenarios);
+          this.lstOptions.Items.Add(Res.AllowFormattingCells, worksheet.Protection.AllowFormattingCells);
+          this.lstOptions.Items.Add(Res.AllowFormattingColumns, worksheet.Protection.AllowFormattingColumns);
+          this.lstOptions.Items.Add(Res.AllowFormattingRows, worksheet.Protection.AllowFormattingRows);
+          this.lstOptions.Items.Add(Res.AllowInsertingColumns, worksheet.Protection.AllowInsertingColumns);
+          this.lstOptions.Items.Add(Res.AllowInsertingRows, worksheet.Protection.AllowInsertingRows);
+          this.lstOptions.Items.Add(Res.AllowInsertingHyperlinks, worksheet.Protection.AllowInsertingHyperlinks);
+          this.lstOptions.Items.Add(Res.AllowDeletingColumns, worksheet.Protection.AllowDeletingColumns);
+          this.lstOptions.Items.Add(Res.AllowDeletingRows, worksheet.Protection.AllowDeletingRows);
+          this.lstOptions.Items.Add(Res.AllowSorting, worksheet.Protection.AllowSorting);
+          this.lstOptions.Items.Add(Res.AllowFiltering, worksheet.Protection.AllowFiltering);
+          this.lstOptions.Items.Add(Res.AllowUsingPivotTables, worksheet.Protection.AllowUsingPivotTables);
+          this.lstOptions.Items.Add(Res.ProtectDrawingObjects, worksheet.ProtectDrawingObjects);
+          this.lstOptions.Items.Add(Res.ProtectScenarios, worksheet.ProtectScenarios);
           break;
         }
       }
@@ -192,7 +192,7 @@ namespace EvviMex.OfficeTools.Excel
     {
       // Arguments follow Worksheet.Protect: password, drawing objects (11), contents left missing,
       // scenarios (12), UserInterfaceOnly true, then the Allow flags at indices 0 to 10.
-      ws.Protect((object) this.txtPassword.Text, (object) this.lstOptions.GetItemChecked(11), this.mis, (object) this.lstOptions.GetItemChecked(12), (object) true, (object) this.lstOptions.GetItemChecked(0), (object) this.lstOptions.GetItemChecked(1), (object) this.lstOptions.GetItemChecked(2), (object) this.lstOptions.GetItemChecked(3), (object) this.lstOptions.GetItemChecked(4), (object) this.lstOptions.GetItemChecked(5), (object) this.lstOptions.GetItemChecked(6), (object) this.lstOptions.GetItemChecked(7), (object) this.lstOptions.GetItemChecked(8), (object) this.lstOptions.GetItemChecked(9), (object) this.lstOptions.GetItemChecked(10));
+      ws.Protect(this.txtPassword.Text, this.lstOptions.GetItemChecked(11), this.mis, this.lstOptions.GetItemChecked(12), true, this.lstOptions.GetItemChecked(0), this.lstOptions.GetItemChecked(1), this.lstOptions.GetItemChecked(2), this.lstOptions.GetItemChecked(3), this.lstOptions.GetItemChecked(4), this.lstOptions.GetItemChecked(5), this.lstOptions.GetItemChecked(6), this.lstOptions.GetItemChecked(7), this.lstOptions.GetItemChecked(8), this.lstOptions.GetItemChecked(9), this.lstOptions.GetItemChecked(10));
     }
 
     protected override void Dispose(bool disposing)
@@ -218,15 +218,15 @@ namespace EvviMex.OfficeTools.Excel
       this.cmdCancel = new Button();
       this.boxBlattSchutz.SuspendLayout();
       this.SuspendLayout();
-      this.boxBlattSchutz.Controls.Add((Control) this.lblInfoBlattschutzOptions);
-      this.boxBlattSchutz.Controls.Add((Control) this.lstOptions);
-      this.boxBlattSchutz.Controls.Add((Control) this.chkCheckAll);
-      this.boxBlattSchutz.Controls.Add((Control) this.txtVerifyPassword);
-      this.boxBlattSchutz.Controls.Add((Control) this.txtPassword);
-      this.boxBlattSchutz.Controls.Add((Control) this.lblVerifyPassword);
-      this.boxBlattSchutz.Controls.Add((Control) this.lblPassword);
-      this.boxBlattSchutz.Controls.Add((Control) this.lblInfoBlattschutz);
-      this.boxBlattSchutz.Controls.Add((Control) this.lstWorksheetNames);
+      this.boxBlattSchutz.Controls.Add(this.lblInfoBlattschutzOptions);
+      this.boxBlattSchutz.Controls.Add(this.lstOptions);
+      this.boxBlattSchutz.Controls.Add(this.chkCheckAll);
+      this.boxBlattSchutz.Controls.Add(this.txtVerifyPassword);
+      this.boxBlattSchutz.Controls.Add(this.txtPassword);
+      this.boxBlattSchutz.Controls.Add(this.lblVerifyPassword);
+      this.boxBlattSchutz.Controls.Add(this.lblPassword);
+      this.boxBlattSchutz.Controls.Add(this.lblInfoBlattschutz);
+      this.boxBlattSchutz.Controls.Add(this.lstWorksheetNames);
       this.boxBlattSchutz.Dock = DockStyle.Top;
       this.boxBlattSchutz.Location = new System.Drawing.Point(4, 4);
       this.boxBlattSchutz.Margin = new Padding(4);
@@ -326,14 +326,14 @@ namespace EvviMex.OfficeTools.Excel
       this.cmdCancel.Text = "Abbrechen";
       this.cmdCancel.UseVisualStyleBackColor = true;
       this.cmdCancel.Click += new EventHandler(this.cmdCancel_Click);
-      this.AcceptButton = (IButtonControl) this.cmdOk;
+      this.AcceptButton = this.cmdOk;
       this.AutoScaleDimensions = new SizeF(8f, 16f);
       this.AutoScaleMode = AutoScaleMode.Font;
-      this.CancelButton = (IButtonControl) this.cmdCancel;
+      this.CancelButton = this.cmdCancel;
       this.ClientSize = new Size(499, 554);
-      this.Controls.Add((Control) this.cmdCancel);
-      this.Controls.Add((Control) this.cmdOk);
-      this.Controls.Add((Control) this.boxBlattSchutz);
+      this.Controls.Add(this.cmdCancel);
+      this.Controls.Add(this.cmdOk);
+      this.Controls.Add(this.boxBlattSchutz);
       this.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
       this.Margin = new Padding(4);
       this.MaximizeBox = false;
