@@ -950,8 +950,7 @@ namespace EvviMex.OfficeTools.Excel
             {
                 Array tmpArr = Array.CreateInstance(typeof(string), new int[2] { 1, 1 }, new int[2] { 1, 1 });
                 tmpArr.SetValue(returnObject.ToString(), 1, 1);
-                object[,] returnArray = tmpArr as string[,];
-                return returnArray;
+                return tmpArr as string[,];
             }
             else
             {
