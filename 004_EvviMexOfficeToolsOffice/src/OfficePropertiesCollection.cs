@@ -1344,21 +1344,21 @@ namespace EvviMex.OfficeTools.Office
             {
                 int countProperties = this.CountProperties;
 
-                OfficeProperty operty;
+                OfficeProperty property;
                 for (int i = 1; i <= countProperties; i++)
                 {
-                    operty = this.GetOfficeProperty(i);
+                    property = this.GetOfficeProperty(i);
 
                     // Matching properties are reset by index, either to their own name, to their
                     // name without the prefix, or to an empty string.
-                    if (operty.Name.StartsWith(namePrefix, StringComparison.CurrentCultureIgnoreCase))
+                    if (property.Name.StartsWith(namePrefix, StringComparison.CurrentCultureIgnoreCase))
                     {
                         if (withPropertyName)
                         {
                             if (deletePrefix)
-                                this.SetProperty(i, operty.Name.Substring(prefixLenght));
+                                this.SetProperty(i, property.Name.Substring(prefixLenght));
                             else
-                                this.SetProperty(i, operty.Name);
+                                this.SetProperty(i, property.Name);
 
                         }
                         else
@@ -1367,7 +1367,7 @@ namespace EvviMex.OfficeTools.Office
                         // Counts matched properties, which the summary calls the free variables.
                         cc++;
 
-                        if (operty.Type != MsoDocProperties.msoPropertyTypeString)
+                        if (property.Type != MsoDocProperties.msoPropertyTypeString)
                         {
                             i--;
                             countProperties--;
