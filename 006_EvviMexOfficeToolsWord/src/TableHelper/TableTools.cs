@@ -80,14 +80,14 @@ namespace EvviMex.OfficeTools.Word.TableHelper
       // Writing Columns[i].Width throws on tables with merged cells, so those tables are left
       // unchanged.
       if (this.HasMergedCells(myTable)) return;
-      int _set_ = myTable.Columns.Count;
+      int columnsToSet = myTable.Columns.Count;
       // Only as many columns as both the table and the list provide are set. Extra list entries
       // are ignored.
-      if (columnWidths.Count < _set_) _set_ = columnWidths.Count;
+      if (columnWidths.Count < columnsToSet) columnsToSet = columnWidths.Count;
       // Set the width of the Columns in Word.
-      for (int _i_ = 1; _i_ <= _set_; _i_++)
+      for (int col = 1; col <= columnsToSet; col++)
       {
-        myTable.Columns[_i_].Width = columnWidths[_i_ - 1];
+        myTable.Columns[col].Width = columnWidths[col - 1];
       }
     }
 
@@ -103,17 +103,17 @@ namespace EvviMex.OfficeTools.Word.TableHelper
       double iCurrentWidth = 100;
       // Get the full width of the table
       double iFullWidth = 0;
-      for (int _icol_ = 1; _icol_ <= iColCount; _icol_++)
+      for (int col = 1; col <= iColCount; col++)
       {
-        iFullWidth += myTable.Columns[_icol_].Width;
+        iFullWidth += myTable.Columns[col].Width;
       }
 
       // Calculate the width of the remaining columns.
       int iNotSetCols = 0;
-      double iPointsCols = 0;
-      for (int _icol_ = 0; _icol_ < columnWidthCm.Length; _icol_++)
+      double setWidthsCm = 0;
+      for (int col = 0; col < columnWidthCm.Length; col++)
       {
-        double dCm = columnWidthCm[_icol_];
+        double dCm = columnWidthCm[col];
         // A value of zero or below means the column shares the remaining width instead of getting
         // its own.
         if (dCm <= 0)
@@ -122,7 +122,7 @@ namespace EvviMex.OfficeTools.Word.TableHelper
         }
         else
         {
-          iPointsCols = iPointsCols + dCm;
+          setWidthsCm = setWidthsCm + dCm;
         }
       }
       // Wenn für eine Colonne 0 angegebenw ird, wird diese nicht gesetzt.
@@ -134,27 +134,27 @@ namespace EvviMex.OfficeTools.Word.TableHelper
       iNotSetCols = iNotSetCols + iDiffN;
       if (iNotSetCols > 0)
       {
-        iCurrentWidth = (iFullWidth - myTable.Application.CentimetersToPoints(Convert.ToSingle(iPointsCols))) / iNotSetCols;
+        iCurrentWidth = (iFullWidth - myTable.Application.CentimetersToPoints(Convert.ToSingle(setWidthsCm))) / iNotSetCols;
       }
 
       // Setzt die Breite der Spalten in Word. Nur möglich falls keine verbundenen Zellen in den Zeilen existieren.
-      for (int _i_ = 1; _i_ <= iColCount; _i_++)
+      for (int col = 1; col <= iColCount; col++)
       {
         // The preferred width type is set to points so that Word keeps the fixed width instead of
         // a percentage or automatic width.
-        myTable.Columns[_i_].PreferredWidthType = WdPreferredWidthType.wdPreferredWidthPoints;
+        myTable.Columns[col].PreferredWidthType = WdPreferredWidthType.wdPreferredWidthPoints;
         float width = -1;
-        if (_i_ - 1 < columnWidthCm.Length)
+        if (col - 1 < columnWidthCm.Length)
         {
-          width = myTable.Application.CentimetersToPoints(Convert.ToSingle(columnWidthCm[_i_ - 1]));
+          width = myTable.Application.CentimetersToPoints(Convert.ToSingle(columnWidthCm[col - 1]));
         }
         if (width > 0)
         {
-          myTable.Columns[_i_].Width = width;
+          myTable.Columns[col].Width = width;
         }
         else
         {
-          myTable.Columns[_i_].Width = Convert.ToSingle(iCurrentWidth);
+          myTable.Columns[col].Width = Convert.ToSingle(iCurrentWidth);
         }
       }
     }
@@ -1731,9 +1731,9 @@ namespace EvviMex.OfficeTools.Word.TableHelper
         allMerges.Reverse();
         List<string> one2OneL = null;
 
-        for (int _entry = 0; _entry < allMerges.Count; _entry++)
+        for (int i = 0; i < allMerges.Count; i++)
         {
-          one2OneL = allMerges[_entry].StringToStringList(":",StringSplitOptions.None);
+          one2OneL = allMerges[i].StringToStringList(":",StringSplitOptions.None);
           if (one2OneL.Count == 2)
           {
             // Merge this cells
