@@ -477,22 +477,22 @@ namespace EvviMex.OfficeTools.Word
 
         public void ChangeFotoEx(ContentControl myCC, string filename, float defaultMaxWidth, float defaultMaxHeight)
         {
-            float withMax = defaultMaxWidth;
+            float widthMax = defaultMaxWidth;
             float heightMax = defaultMaxHeight;
 
             // Maximale Größen aus den Tags holen
             VariableCollection vc = GetInfosFromTagName(myCC.Tag);
             // Tag values MaxWidth/MaxHeight override the defaults. Missing keys keep the given
             // defaults. Both are in centimetres until converted below.
-            withMax = vc.GetVariable<float>(KeyMaxWidth, defaultMaxWidth);
+            widthMax = vc.GetVariable<float>(KeyMaxWidth, defaultMaxWidth);
             heightMax = vc.GetVariable<float>(KeyMaxHeight, defaultMaxHeight);
 
             // Werte sind in CM --> Umrechnen in Point
-            withMax = WordBase.CentimetersToPoints(withMax);
+            widthMax = WordBase.CentimetersToPoints(widthMax);
             heightMax = WordBase.CentimetersToPoints(heightMax);
 
             // Bild ändern
-            ChangeFoto(myCC, filename, withMax, heightMax, true);
+            ChangeFoto(myCC, filename, widthMax, heightMax, true);
         }
 
         public void ChangeFoto(ContentControl myCC, string filename, float maxWidth, float maxHeight, bool zoom)
@@ -527,12 +527,12 @@ namespace EvviMex.OfficeTools.Word
                     if (zoom)
                     {
                         // Auswählen welche Seite größer ist und den Faktor daran anpassen
-                        double sof = s.Width / s.Height;
-                        // sof is the picture's width-to-height ratio. If the box is relatively
+                        double pictureRatio = s.Width / s.Height;
+                        // pictureRatio is the picture's width-to-height ratio. If the box is relatively
                         // narrower than the picture, the width limits and the height follows. For
-                        // example, a 400x200 picture gives sof = 2, and a 300x300 box has a ratio
+                        // example, a 400x200 picture gives pictureRatio = 2, and a 300x300 box has a ratio
                         // of 1 < 2, so the result is 300x150. Otherwise the height limits.
-                        if ( maxWidth / maxHeight < sof )
+                        if ( maxWidth / maxHeight < pictureRatio )
                         {
                             SetCCPictureWidthAndHeight(myCC.Range.InlineShapes[1], maxWidth, -1);
                         }
