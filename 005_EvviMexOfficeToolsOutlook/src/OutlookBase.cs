@@ -1297,7 +1297,7 @@ namespace EvviMex.OfficeTools.Outlook {
                 ResolveMailaddressFromExchangeDistList(addrEntry, AdressList);
             }
             // Alle adressen werden nun geprueft, ob eine andere Domaene enthalten ist.
-            int homeofficeAdrPos;
+            int atSignPos;
             // The method returns true at the first address that fails the domain comparison. With
             // no recipients, or only skipped entries, it returns false.
             for (int i = 0; (i 
@@ -1309,11 +1309,11 @@ namespace EvviMex.OfficeTools.Outlook {
                     // An address without '@', or with '@' at position 0, is not judged external.
                     // Exchange-internal addresses that are not SMTP therefore fall through as
                     // internal.
-                    homeofficeAdrPos = AdressList[i].IndexOf('@');
+                    atSignPos = AdressList[i].IndexOf('@');
                     // has an @
-                    if (((homeofficeAdrPos > 0) 
-                                && (((StringTools.CutLR(AdressList[i], homeofficeAdrPos + 1, 0).ToLower() != "corp.example") 
-                                && (StringTools.CutLR(AdressList[i], homeofficeAdrPos + 1, 0).ToLower() != "partner.example"))))) {
+                    if (((atSignPos > 0) 
+                                && (((StringTools.CutLR(AdressList[i], atSignPos + 1, 0).ToLower() != "corp.example") 
+                                && (StringTools.CutLR(AdressList[i], atSignPos + 1, 0).ToLower() != "partner.example"))))) {
                         return true;
                     }
                 }
