@@ -4,7 +4,7 @@ namespace EvviMex.OfficeTools.Constants
 	{
 		public const string StartPosition  = "dvStartPos";
 		/// <summary>
-		/// These four range names differ only in the two letters after "torrirex".
+		/// These four range names differ only in the two letters after "dv".
 		/// </summary>
 		public const string DPMailTo       = "dvdpCusCPSEMail";
 		public const string BMMailTo       = "dvbmCusCPSEMail";

@@ -18,7 +18,7 @@ namespace EvviMex.OfficeTools.Constants
     public const string AuthorStyle = "dvAuthorStyle";
     public const string AuthorStylesCount = "dvAuthorStylesCount";
     /// <summary>
-    /// Unlike most names here, this and the Salesforce names carry no torrirex prefix.
+    /// Unlike most names here, this and the Salesforce names carry no "dv" prefix.
     /// </summary>
     public const string DocumentID = "DocumentID";
 

@@ -3,7 +3,7 @@ namespace EvviMex.OfficeTools.Constants
   public class VariableValues
   {
     /// <summary>
-    /// Stored value, not a variable name, so it has no torrirex prefix.
+    /// Stored value, not a variable name, so it has no "dv" prefix.
     /// </summary>
     public const string TemplateToolDocument = "TT";
   }
