@@ -249,7 +249,7 @@ namespace EvviMex.OfficeTools.Word
                 
                 this[lineNr].LineWidth = AnalyzeLineWidth(vc.GetVariable(prefix + "LineWidth" + borderName, string.Empty));
 
-                this[lineNr].Color = (int)StringTools.AnalyzeColorValue(vc.GetVariable(prefix + "LineColor" + borderName, string.Empty), (int)WdColor.wdColorAutomatic);
+                this[lineNr].Color = StringTools.AnalyzeColorValue(vc.GetVariable(prefix + "LineColor" + borderName, string.Empty), (int)WdColor.wdColorAutomatic);
             }
 
             if (!tableBorders)
