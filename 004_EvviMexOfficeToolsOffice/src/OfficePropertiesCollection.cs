@@ -998,7 +998,7 @@ namespace EvviMex.OfficeTools.Office
         public Object this[int index]
         {
             set { this.SetProperty(index, value); }
-            get { return this.GetProperty<object>(index, null as object); }
+            get { return this.GetProperty<object>(index, null); }
         }
         #endregion
 
@@ -1273,7 +1273,7 @@ namespace EvviMex.OfficeTools.Office
 
 
 
-                docProp = docPropsType.InvokeMember("Item", System.Reflection.BindingFlags.GetProperty, null, docProps, new object[] { index as object });
+                docProp = docPropsType.InvokeMember("Item", System.Reflection.BindingFlags.GetProperty, null, docProps, new object[] { index });
 
                 Type docPropType = docProp.GetType();
 
@@ -1505,7 +1505,7 @@ namespace EvviMex.OfficeTools.Office
             // Enumerates a clone, so callers can change the collection while iterating and
             // multi-part values arrive joined.
             IVariableCollection clone = this.Clone();
-            return ((IEnumerable)clone).GetEnumerator();
+            return clone.GetEnumerator();
         }
 
         #endregion

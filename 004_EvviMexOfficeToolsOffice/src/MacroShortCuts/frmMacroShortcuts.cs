@@ -62,7 +62,7 @@ namespace EvviMex.OfficeTools.Office.MacroShortCuts
             if ((key >= Keys.A && key <= Keys.Z) || (key >= Keys.F1 && key <= Keys.F12))
                 return key.ToString();
             if (key >= Keys.D0 && key <= Keys.D9)
-                return ((int)(key - Keys.D0)).ToString();
+                return (key - Keys.D0).ToString();
             switch (key)
             {
                 case Keys.Left: return "LEFT";

@@ -109,17 +109,17 @@ namespace EvviMex.OfficeTools.Word.Forms
                     // The label shows the code plus 4096, then the raw code in parentheses. The
                     // same format is built in cmdDefault_Click and ChooseBulletSign, and
                     // UpdateCheckbox compares these texts.
-                    lblBulletUnicode1.Text = ((int)(k + 4096)).ToString() + "  (" + k.ToString() + ")";
+                    lblBulletUnicode1.Text = (k + 4096).ToString() + "  (" + k.ToString() + ")";
                     lblBulletFont1.Text = level1.Font.Name;
                     UpdatelblChar(1,k);
 
                     k = char.ConvertToUtf32(level2.NumberFormat, 0);
-                    lblBulletUnicode2.Text = ((int)(k + 4096)).ToString() + "  (" + k.ToString() + ")";
+                    lblBulletUnicode2.Text = (k + 4096).ToString() + "  (" + k.ToString() + ")";
                     lblBulletFont2.Text = level2.Font.Name;
                     UpdatelblChar(2,k);
                     
                     k = char.ConvertToUtf32(level3.NumberFormat, 0);
-                    lblBulletUnicode3.Text = ((int)(k + 4096)).ToString() + "  (" + k.ToString() + ")";
+                    lblBulletUnicode3.Text = (k + 4096).ToString() + "  (" + k.ToString() + ")";
                     lblBulletFont3.Text = level3.Font.Name;
                     UpdatelblChar(3,k);
                 }
@@ -128,19 +128,19 @@ namespace EvviMex.OfficeTools.Word.Forms
                     lblBulletFont1.Text = _wda.Variables.GetVariable<string>("BulletFont1_"+ _styleName,"Wingdings");
 
                     i = _wda.Variables.GetVariable<int>("BulletUnicode1_"+ _styleName,-3929);
-                    lblBulletUnicode1.Text = ((int)(i + 4096)).ToString() + "  (" + i.ToString() + ")";
+                    lblBulletUnicode1.Text = (i + 4096).ToString() + "  (" + i.ToString() + ")";
                     UpdatelblChar(1,i);
 
                     lblBulletFont2.Text = _wda.Variables.GetVariable<string>("BulletFont2_" + _styleName,"Symbol");
 
                     i = _wda.Variables.GetVariable<int>("BulletUnicode2_" + _styleName, -4051);
-                    lblBulletUnicode2.Text = ((int)(i + 4096)).ToString() + "  (" + i.ToString() + ")";
+                    lblBulletUnicode2.Text = (i + 4096).ToString() + "  (" + i.ToString() + ")";
                     UpdatelblChar(2,i);
 
                     lblBulletFont3.Text =  _wda.Variables.GetVariable<string>("BulletFont3_" + _styleName,"Symbol");
 
                     i = _wda.Variables.GetVariable<int>("BulletUnicode3_" + _styleName, -4051);
-                    lblBulletUnicode3.Text = ((int)(i + 4096)).ToString() + "  (" + i.ToString() + ")";
+                    lblBulletUnicode3.Text = (i + 4096).ToString() + "  (" + i.ToString() + ")";
                     UpdatelblChar(3,i);
                 }
 
@@ -175,15 +175,15 @@ namespace EvviMex.OfficeTools.Word.Forms
 
                 // The 167 shown equals -3929 + 4096, which keeps the text equal to what Init
                 // builds for the same code.
-                lblBulletUnicode1.Text = ((int)167).ToString() + "  (" + ((int)(-3929)).ToString() + ")";
+                lblBulletUnicode1.Text = 167.ToString() + "  (" + (-3929).ToString() + ")";
                 UpdatelblChar(1,-3929);
 
                 lblBulletFont2.Text = "Symbol";
-                lblBulletUnicode2.Text = ((int)45).ToString() + "  (" + ((int)(-4051)).ToString() + ")";
+                lblBulletUnicode2.Text = 45.ToString() + "  (" + (-4051).ToString() + ")";
                 UpdatelblChar(2,-4051);
 
                 lblBulletFont3.Text = "Symbol";
-                lblBulletUnicode3.Text = ((int)45).ToString() + "  (" + ((int)(-4051)).ToString() + ")";
+                lblBulletUnicode3.Text = 45.ToString() + "  (" + (-4051).ToString() + ")";
                 UpdatelblChar(3,-4051);
 
                 UpdateCheckbox();
