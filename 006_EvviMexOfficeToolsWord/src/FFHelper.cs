@@ -15,8 +15,7 @@ public partial class FFHelper
         // fields.
         if (doc.FormFields.Count == 0) return null;
 
-        var ff = GetFirstFFAfterRange(aktRange);
-        return ff;
+        return GetFirstFFAfterRange(aktRange);
     }
 
     public Microsoft.Office.Interop.Word.FormField? GetPrevFormField(Microsoft.Office.Interop.Word.Range aktRange)
@@ -27,8 +26,7 @@ public partial class FFHelper
         // an exception.
         if (doc.FormFields.Count == 0) return null;
 
-        var ff = GetLastFFBeforeRange(aktRange);
-        return ff;
+        return GetLastFFBeforeRange(aktRange);
     }
 
     /// <summary>
