@@ -76,9 +76,9 @@ namespace EvviMex.OfficeTools.Word.Forms
       this.txtIndentLevel1.Text = "0";
       // float.ToString uses the current culture, so defaults show the user's decimal separator;
       // 0.65 appears as "0,65" under German settings.
-      this.txtIndentNumberToText.Text = 0.65f.ToString();
-      this.txtIndentLeft.Text = 0f.ToString();
-      this.txtIndentText.Text = 0.25f.ToString();
+      this.txtIndentNumberToText.Text = StyleConst.DefaultHeaderNumberToText.ToString();
+      this.txtIndentLeft.Text = StyleConst.DefaultHeaderIndentIncrementLeft.ToString();
+      this.txtIndentText.Text = StyleConst.DefaultHeaderIncrementText.ToString();
       this.chkLink.Checked = true;
     }
 

@@ -168,31 +168,31 @@ namespace EvviMex.OfficeTools.Word.Forms
         {
             if (_bBullet)
             {
-                txtIndentLevel1.Text = (1.0f).ToString();
-                txtIndentNumberToText.Text = (0.5f).ToString();
-                txtIndentNextLevel.Text = (0.5f).ToString();
-                lblBulletFont1.Text = "Wingdings";
+                txtIndentLevel1.Text = StyleConst.DefaultBulletLeftLevel1.ToString();
+                txtIndentNumberToText.Text = StyleConst.DefaultBulletIndent.ToString();
+                txtIndentNextLevel.Text = StyleConst.DefaultBulletLevelIncrement.ToString();
+                lblBulletFont1.Text = StyleConst.DefaultBullet1Fontname;
 
                 // The 167 shown equals -3929 + 4096, which keeps the text equal to what Init
                 // builds for the same code.
-                lblBulletUnicode1.Text = 167.ToString() + "  (" + (-3929).ToString() + ")";
-                UpdatelblChar(1,-3929);
+                lblBulletUnicode1.Text = 167.ToString() + "  (" + StyleConst.DefaultBullet1UniCode.ToString() + ")";
+                UpdatelblChar(1,StyleConst.DefaultBullet1UniCode);
 
-                lblBulletFont2.Text = "Symbol";
-                lblBulletUnicode2.Text = 45.ToString() + "  (" + (-4051).ToString() + ")";
-                UpdatelblChar(2,-4051);
+                lblBulletFont2.Text = StyleConst.DefaultBullet2Fontname;
+                lblBulletUnicode2.Text = 45.ToString() + "  (" + StyleConst.DefaultBullet2UniCode.ToString() + ")";
+                UpdatelblChar(2,StyleConst.DefaultBullet2UniCode);
 
-                lblBulletFont3.Text = "Symbol";
-                lblBulletUnicode3.Text = 45.ToString() + "  (" + (-4051).ToString() + ")";
-                UpdatelblChar(3,-4051);
+                lblBulletFont3.Text = StyleConst.DefaultBullet3Fontname;
+                lblBulletUnicode3.Text = 45.ToString() + "  (" + StyleConst.DefaultBullet3UniCode.ToString() + ")";
+                UpdatelblChar(3,StyleConst.DefaultBullet3UniCode);
 
                 UpdateCheckbox();
             }
             else
             {
-                txtIndentLevel1.Text = (0.0f).ToString();
-                txtIndentNumberToText.Text = (0.65f).ToString();
-                txtIndentNextLevel.Text = (0.65f).ToString();
+                txtIndentLevel1.Text = StyleConst.DefaultNumberLeftLevel1.ToString();
+                txtIndentNumberToText.Text = StyleConst.DefaultNumberIndent.ToString();
+                txtIndentNextLevel.Text = StyleConst.DefaultNumberLevelIncrement.ToString();
             }
         }
 
