@@ -92,7 +92,7 @@ public class FontInfo
         }
     }
 
-    public void WriteToVC(IVariableCollection vc, bool userfriendly = false, int conditionIndex = 9999999)
+    public void WriteToVC(IVariableCollection vc, bool userfriendly = false, int conditionIndex = undefined)
     {
         // Converts the Info parameters to variables and puts them to a VariableCollection vc
         string pref = StyleInfo.GetConditionStringPrefix(conditionIndex);
@@ -112,7 +112,7 @@ public class FontInfo
         if (TextColor != -1 && TextColor != autoColor) vc[pref + "FontTextColor"] = StyleInfo.GetColorValueUserFriendly(userfriendly, TextColor);
     }
 
-    public void ReadFromVC(IVariableCollection vc, bool userfriendly = false, int conditionIndex = 9999999)
+    public void ReadFromVC(IVariableCollection vc, bool userfriendly = false, int conditionIndex = undefined)
     {
         string pref = StyleInfo.GetConditionStringPrefix(conditionIndex);
 

@@ -1039,7 +1039,7 @@ namespace EvviMex.OfficeTools.Word
 			if (value == string.Empty)
 			{
 				// Same value as the undefined constant, so an empty field reads back as "not set".
-				return 9999999;
+				return undefined;
 			}
 
 			// Numeric text is returned as given, so "1" stays 1 and is not turned into -1.
@@ -1069,7 +1069,7 @@ namespace EvviMex.OfficeTools.Word
 
 			if (value == string.Empty)
 			{
-				return 9999999.0f;
+				return undefined;
 			}
 
 			// 1 cm is 28.34646 pt; for example "2,5 cm" gives about 70.87 pt when the current
