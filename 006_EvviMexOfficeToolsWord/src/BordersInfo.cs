@@ -122,7 +122,7 @@ namespace EvviMex.OfficeTools.Word
                 //i = -4: Right
                 //i = -5: Horizontal (Lines inside table) Only in Table Styles
                 //i = -6: Vertical (Lines inside table) Only in Table Styles
-                if ((int)borders[i].LineStyle != 9999999)
+                if ((int)borders[i].LineStyle != (int)WdConstants.wdUndefined)
                 {
                     styleBorders[(WdBorderType)i].LineStyle = borders[i].LineStyle;
 
@@ -141,16 +141,16 @@ namespace EvviMex.OfficeTools.Word
             if (!tableBorders)
             {
                 // A distance of 9999999 leaves the document's distance as it is.
-                if (DistanceFromLeft != 9999999)
+                if (DistanceFromLeft != (int)WdConstants.wdUndefined)
                     styleBorders.DistanceFromLeft = DistanceFromLeft;
 
-                if (DistanceFromRight != 9999999)
+                if (DistanceFromRight != (int)WdConstants.wdUndefined)
                     styleBorders.DistanceFromRight = DistanceFromRight;
 
-                if (DistanceFromTop != 9999999)
+                if (DistanceFromTop != (int)WdConstants.wdUndefined)
                     styleBorders.DistanceFromTop = DistanceFromTop;
 
-                if (DistancFromBottom != 9999999)
+                if (DistancFromBottom != (int)WdConstants.wdUndefined)
                     styleBorders.DistanceFromBottom = DistancFromBottom;
             }
         }
@@ -187,7 +187,7 @@ namespace EvviMex.OfficeTools.Word
         /// The condition index selects the key prefix, so several conditional sets can share one
         /// collection; userfriendly writes text such as "0.50 pt" instead of enum values.
         /// </summary>
-        public void WriteToVC(IVariableCollection vc, bool userfriendly = false, int conditionIndex = 9999999, bool tableBorders = false)
+        public void WriteToVC(IVariableCollection vc, bool userfriendly = false, int conditionIndex = (int)WdConstants.wdUndefined, bool tableBorders = false)
         {
             string borderName;
             string prefix = StyleInfo.GetConditionStringPrefix(conditionIndex);
@@ -230,7 +230,7 @@ namespace EvviMex.OfficeTools.Word
         /// Reads both raw enum values and readable text, so data written in either mode by
         /// WriteToVC can be read back.
         /// </summary>
-        public void ReadFromVC(IVariableCollection vc, bool userfriendly = false, int conditionIndex = 9999999, bool tableBorders = false)
+        public void ReadFromVC(IVariableCollection vc, bool userfriendly = false, int conditionIndex = (int)WdConstants.wdUndefined, bool tableBorders = false)
         {
             string borderName;
             string prefix = StyleInfo.GetConditionStringPrefix(conditionIndex);
@@ -298,7 +298,7 @@ namespace EvviMex.OfficeTools.Word
 
                 // In readable form a distance of 9999999 is written as an empty string, while the
                 // raw form returns it unchanged.
-                if (distance != 9999999)
+                if (distance != (int)WdConstants.wdUndefined)
                     return distance;
                 else 
                     return string.Empty;
@@ -370,7 +370,7 @@ namespace EvviMex.OfficeTools.Word
             if (userfriendly)
             {
                 // In readable form both None and 9999999 become an empty string.
-                if (lineStyle == WdLineStyle.wdLineStyleNone || (int)lineStyle == 9999999)
+                if (lineStyle == WdLineStyle.wdLineStyleNone || (int)lineStyle == (int)WdConstants.wdUndefined)
                     return string.Empty;
                 else
                     return lineStyle.ToString();
