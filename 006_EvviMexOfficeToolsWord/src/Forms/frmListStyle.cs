@@ -109,17 +109,17 @@ namespace EvviMex.OfficeTools.Word.Forms
                     // The label shows the code plus 4096, then the raw code in parentheses. The
                     // same format is built in cmdDefault_Click and ChooseBulletSign, and
                     // UpdateCheckbox compares these texts.
-                    lblBulletUnicode1.Text = ((int)(k + 4096)).ToString() + "  (" + k.ToString() + ")";
+                    lblBulletUnicode1.Text = (k + 4096).ToString() + "  (" + k.ToString() + ")";
                     lblBulletFont1.Text = level1.Font.Name;
                     UpdatelblChar(1,k);
 
                     k = char.ConvertToUtf32(level2.NumberFormat, 0);
-                    lblBulletUnicode2.Text = ((int)(k + 4096)).ToString() + "  (" + k.ToString() + ")";
+                    lblBulletUnicode2.Text = (k + 4096).ToString() + "  (" + k.ToString() + ")";
                     lblBulletFont2.Text = level2.Font.Name;
                     UpdatelblChar(2,k);
                     
                     k = char.ConvertToUtf32(level3.NumberFormat, 0);
-                    lblBulletUnicode3.Text = ((int)(k + 4096)).ToString() + "  (" + k.ToString() + ")";
+                    lblBulletUnicode3.Text = (k + 4096).ToString() + "  (" + k.ToString() + ")";
                     lblBulletFont3.Text = level3.Font.Name;
                     UpdatelblChar(3,k);
                 }
@@ -128,19 +128,19 @@ namespace EvviMex.OfficeTools.Word.Forms
                     lblBulletFont1.Text = _wda.Variables.GetVariable<string>("BulletFont1_"+ _styleName,"Wingdings");
 
                     i = _wda.Variables.GetVariable<int>("BulletUnicode1_"+ _styleName,-3929);
-                    lblBulletUnicode1.Text = ((int)(i + 4096)).ToString() + "  (" + i.ToString() + ")";
+                    lblBulletUnicode1.Text = (i + 4096).ToString() + "  (" + i.ToString() + ")";
                     UpdatelblChar(1,i);
 
                     lblBulletFont2.Text = _wda.Variables.GetVariable<string>("BulletFont2_" + _styleName,"Symbol");
 
                     i = _wda.Variables.GetVariable<int>("BulletUnicode2_" + _styleName, -4051);
-                    lblBulletUnicode2.Text = ((int)(i + 4096)).ToString() + "  (" + i.ToString() + ")";
+                    lblBulletUnicode2.Text = (i + 4096).ToString() + "  (" + i.ToString() + ")";
                     UpdatelblChar(2,i);
 
                     lblBulletFont3.Text =  _wda.Variables.GetVariable<string>("BulletFont3_" + _styleName,"Symbol");
 
                     i = _wda.Variables.GetVariable<int>("BulletUnicode3_" + _styleName, -4051);
-                    lblBulletUnicode3.Text = ((int)(i + 4096)).ToString() + "  (" + i.ToString() + ")";
+                    lblBulletUnicode3.Text = (i + 4096).ToString() + "  (" + i.ToString() + ")";
                     UpdatelblChar(3,i);
                 }
 
@@ -168,31 +168,31 @@ namespace EvviMex.OfficeTools.Word.Forms
         {
             if (_bBullet)
             {
-                txtIndentLevel1.Text = (1.0f).ToString();
-                txtIndentNumberToText.Text = (0.5f).ToString();
-                txtIndentNextLevel.Text = (0.5f).ToString();
-                lblBulletFont1.Text = "Wingdings";
+                txtIndentLevel1.Text = StyleConst.DefaultBulletLeftLevel1.ToString();
+                txtIndentNumberToText.Text = StyleConst.DefaultBulletIndent.ToString();
+                txtIndentNextLevel.Text = StyleConst.DefaultBulletLevelIncrement.ToString();
+                lblBulletFont1.Text = StyleConst.DefaultBullet1Fontname;
 
                 // The 167 shown equals -3929 + 4096, which keeps the text equal to what Init
                 // builds for the same code.
-                lblBulletUnicode1.Text = ((int)167).ToString() + "  (" + ((int)(-3929)).ToString() + ")";
-                UpdatelblChar(1,-3929);
+                lblBulletUnicode1.Text = 167.ToString() + "  (" + StyleConst.DefaultBullet1UniCode.ToString() + ")";
+                UpdatelblChar(1,StyleConst.DefaultBullet1UniCode);
 
-                lblBulletFont2.Text = "Symbol";
-                lblBulletUnicode2.Text = ((int)45).ToString() + "  (" + ((int)(-4051)).ToString() + ")";
-                UpdatelblChar(2,-4051);
+                lblBulletFont2.Text = StyleConst.DefaultBullet2Fontname;
+                lblBulletUnicode2.Text = 45.ToString() + "  (" + StyleConst.DefaultBullet2UniCode.ToString() + ")";
+                UpdatelblChar(2,StyleConst.DefaultBullet2UniCode);
 
-                lblBulletFont3.Text = "Symbol";
-                lblBulletUnicode3.Text = ((int)45).ToString() + "  (" + ((int)(-4051)).ToString() + ")";
-                UpdatelblChar(3,-4051);
+                lblBulletFont3.Text = StyleConst.DefaultBullet3Fontname;
+                lblBulletUnicode3.Text = 45.ToString() + "  (" + StyleConst.DefaultBullet3UniCode.ToString() + ")";
+                UpdatelblChar(3,StyleConst.DefaultBullet3UniCode);
 
                 UpdateCheckbox();
             }
             else
             {
-                txtIndentLevel1.Text = (0.0f).ToString();
-                txtIndentNumberToText.Text = (0.65f).ToString();
-                txtIndentNextLevel.Text = (0.65f).ToString();
+                txtIndentLevel1.Text = StyleConst.DefaultNumberLeftLevel1.ToString();
+                txtIndentNumberToText.Text = StyleConst.DefaultNumberIndent.ToString();
+                txtIndentNextLevel.Text = StyleConst.DefaultNumberLevelIncrement.ToString();
             }
         }
 
