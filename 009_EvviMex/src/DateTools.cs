@@ -111,7 +111,7 @@ namespace EvviMex
 			int numberDay = (int)myDate.DayOfWeek - 1;
 			if (numberDay < 0) // sonntag
 				numberDay = 6;
-			return myDate.AddDays((double)(-numberDay));
+			return myDate.AddDays(-numberDay);
 		}
 		
 		/// <summary>Liefert den Sonntag diese Woche
@@ -125,7 +125,7 @@ namespace EvviMex
 			numberDay = (numberDay * -1) + 7;	// Fallauwahl nach Excel Style
 			if (numberDay == 7)
 				numberDay = 0;
-			return myDate.AddDays((double)numberDay);
+			return myDate.AddDays(numberDay);
 		}
 		
 		/// <summary>Liefert die Anzahl Tage im aktuellen Monat.</summary>
@@ -308,7 +308,7 @@ namespace EvviMex
 			else
 			{
 				// Rückanzahlung zum letzten Sonntag im März
-				myDate = myDate.AddDays((double)(numberDay * -1));					
+				myDate = myDate.AddDays(numberDay * -1);					
 			}		
 			return myDate.AddHours(2);
 		}
@@ -330,7 +330,7 @@ namespace EvviMex
 			else
 			{
 				// Rückanzahlung zum letzten Sonntag im Oktober
-				myDate = myDate.AddDays((double)(numberDay * -1));					
+				myDate = myDate.AddDays(numberDay * -1);					
 			}
 			return myDate.AddHours(3);
 		}
@@ -676,7 +676,7 @@ namespace EvviMex
 
             // For 22.01.2008 to 22.02.2008 this is 0 + 30 + 0 = 30. Reversed dates give a negative
             // result.
-            return (int)(jahre * 12 * 30 + monate * 30 + tage);
+            return jahre * 12 * 30 + monate * 30 + tage;
         }
         #endregion
 

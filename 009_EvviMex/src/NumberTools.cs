@@ -88,7 +88,7 @@ namespace EvviMex
             }
 
             // Seconds are halved, so 0 to 59 maps to 0 to 29.
-            int intCalc = Convert.ToInt32(tmpDate.Second / 2);
+            int intCalc = tmpDate.Second / 2;
             strResult = strResult + strPattern.Substring(intCalc, 1);
 
             // Random
@@ -162,7 +162,7 @@ namespace EvviMex
                 strResult = strResult + strPattern.Substring(myDate.Minute - 30, 1);
 			}
 
-            int intCalc = Convert.ToInt32(myDate.Second / 2);
+            int intCalc = myDate.Second / 2;
 			strResult = strResult + strPattern.Substring(intCalc,1);
 			return strResult;
 		}

@@ -211,7 +211,7 @@ namespace EvviMexFormulas
             {
                 // An empty group returns 0 instead of a division error.
                 if (nGroupCount > 0)
-                    return (double)nMatchs / (double)nGroupCount;
+                    return (double)nMatchs / nGroupCount;
                 else
                     return 0;
             }
