@@ -128,8 +128,7 @@ namespace EvviMex
         public static string GetPrimaryUILanguage()
         {
             // Uses the UI culture of the calling thread, not the OS setting.
-            string myLanguage = GetPrimaryLanguageFromDialekt(Thread.CurrentThread.CurrentUICulture.Name);
-            return myLanguage;
+            return GetPrimaryLanguageFromDialekt(Thread.CurrentThread.CurrentUICulture.Name);
         }
 
         /// <summary>

@@ -228,8 +228,7 @@ namespace EvviMex
 		{
 			// The list is built with offset 1, so valid indices are 1 to 7. Index 0 returns the
 			// empty string, and any other value throws.
-			string weekdayName = DateTools.GetWeekdayList(1)[dayNr];
-			return weekdayName;
+			return DateTools.GetWeekdayList(1)[dayNr];
 		}
 
 		/// <summary>
@@ -241,8 +240,7 @@ namespace EvviMex
 		{
 			// This has the same index range as GetWeekdayName. The short name is cut to its first
 			// two characters.
-			string weekdayShortname = DateTools.GetWeekdayShortnameList(1)[dayNr];
-			return weekdayShortname;
+			return DateTools.GetWeekdayShortnameList(1)[dayNr];
 		}
 
         #region "  Wochentag-Listen "
@@ -594,8 +592,7 @@ namespace EvviMex
 			// negative span yields negative parts.
 			int tmpHours = ts.Hours + (ts.Days * 24);
 			
-			string s = String.Format("{0:D2}:{1:D2}:{2:D2}", tmpHours, ts.Minutes, ts.Seconds);
-			return s;
+			return String.Format("{0:D2}:{1:D2}:{2:D2}", tmpHours, ts.Minutes, ts.Seconds);
     	}
 		#endregion
 
