@@ -694,20 +694,20 @@ namespace EvviMex
                 myFirstWeekDay = 7;
             }
 
-            DateTime tmpMittwoch = myFirst.AddDays((iKW * 7) - myFirstWeekDay);
+            DateTime tmpMontag = myFirst.AddDays((iKW * 7) - myFirstWeekDay);
 
             // When 1 January falls on Friday to Sunday, week 1 starts in the following week.
             // Otherwise it starts in the week that contains 1 January.
             if (myFirstWeekDay > 4)
             {
-                tmpMittwoch = tmpMittwoch.AddDays(1);
+                tmpMontag = tmpMontag.AddDays(1);
             }
             else
             {
-                tmpMittwoch = tmpMittwoch.AddDays(-6);
+                tmpMontag = tmpMontag.AddDays(-6);
             }
 
-            return tmpMittwoch;
+            return tmpMontag;
         }
 
         /// <summary>Berechnet die Kalenderwoche (+Jahr) aus dem angegebenen Datum.
