@@ -243,7 +243,7 @@ namespace EvviMex
         /// <summary>
         /// deletes a value of a key (name matched without regard to case)
         /// </summary>
-        public static bool DeleteKey(string path, string name)
+        public static bool DeleteValue(string path, string name)
         {
             try
             {

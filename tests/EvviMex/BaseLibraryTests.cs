@@ -52,7 +52,7 @@ namespace Enterprise.Tests.EvviMex
             Assert.True(DVRegistry.WriteValue(path, "Open", "second"));
             Assert.Equal("second", DVRegistry.ReadStringValue(path, "open"));
             Assert.Single(DVRegistry.ReadKeyValues(path));
-            Assert.True(DVRegistry.DeleteKey(path, "open"));
+            Assert.True(DVRegistry.DeleteValue(path, "open"));
             Assert.Equal("none", DVRegistry.ReadStringValue(path, "OPEN", "none"));
             Assert.Equal(0, DVRegistry.ReadValue(@"HKCU\Software\EvviMex\Tests\Missing", "Count", 0));
         }

@@ -67,7 +67,7 @@ namespace Enterprise.Tests.EvviMex
         public void UpdateSchedulesTheCleanUpInRunOnce()
         {
             const string runOnce = @"HKCU\Software\Microsoft\Windows\CurrentVersion\RunOnce";
-            DVRegistry.DeleteKey(runOnce, "DalviTix.exe");
+            DVRegistry.DeleteValue(runOnce, "DalviTix.exe");
 
             var run = RunDalviTix("/u", "/i=EvviMexFormulas.xll", "/o=16.0");
 

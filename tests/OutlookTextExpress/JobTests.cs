@@ -60,7 +60,7 @@ namespace Enterprise.Tests.OutlookTextExpress
             var repo = new Repository();
             // The folder saved to last went with an earlier test's repository (mono's file dialog hangs on a
             // folder that is gone); so this is the first save, and the dialog opens in the private folder.
-            DVRegistry.DeleteKey(RegistryHelper.RegistryPath, "LastSavePath");
+            DVRegistry.DeleteValue(RegistryHelper.RegistryPath, "LastSavePath");
             using (var window = new MailWindow(repo))
             {
                 window.Host.Type("Dear Mrs Muster,\\nthanks for your order.");

@@ -129,12 +129,12 @@ namespace DalviTix
 
                     for (int k = 0; k < keyValues.Count; k++)
                     {
-                        // The key name is lowercased before it is passed to DeleteKey, so the
+                        // The key name is lowercased before it is passed to DeleteValue, so the
                         // delete relies on registry names being case-insensitive.
                         string keyValue = keyValues.GetKey(k).ToLower();
                         if (keyValue.Contains(filename))
                         {
-                            DVRegistry.DeleteKey(fullKeyName, keyValue);
+                            DVRegistry.DeleteValue(fullKeyName, keyValue);
                             cleanUpCount++;
                         }
                     }
@@ -198,11 +198,11 @@ namespace DalviTix
                         {
                             if (j == 0)
                             {
-                                DVRegistry.DeleteKey(fullKeyName, "Open");
+                                DVRegistry.DeleteValue(fullKeyName, "Open");
                             }
                             else
                             {
-                                DVRegistry.DeleteKey(fullKeyName, "Open" + j.ToString());
+                                DVRegistry.DeleteValue(fullKeyName, "Open" + j.ToString());
                             }
                         }
                     }

@@ -202,8 +202,8 @@ namespace OutlookTextExpress
         public void OnDeleteFavourite(IRibbonControl control)
         {
             int number = Number(control);
-            DVRegistry.DeleteKey(TextBlockRepositoryModel.FavouritesRegistryPath, "Favorit" + number);
-            DVRegistry.DeleteKey(TextBlockRepositoryModel.FavouritesRegistryPath, "FavoritName" + number);
+            DVRegistry.DeleteValue(TextBlockRepositoryModel.FavouritesRegistryPath, "Favorit" + number);
+            DVRegistry.DeleteValue(TextBlockRepositoryModel.FavouritesRegistryPath, "FavoritName" + number);
             _ribbonUI.Invalidate();
         }
 
