@@ -244,10 +244,10 @@ namespace EvviMexFormulas
             // criterion counts as a wildcard.
             if (sValue2 == "*") return true;
 
-            string searchDelimiter = StringTools.Left(sValue2, 1);
+            string sOperatorChar = StringTools.Left(sValue2, 1);
             // Anything not starting with "<" or ">" is an equality test, which includes semicolon
             // lists.
-            if (searchDelimiter != "<" && searchDelimiter != ">")
+            if (sOperatorChar != "<" && sOperatorChar != ">")
             {//EqualMatch
                 // The case-sensitive path compares the original values, which DVMatchEQ turns into
                 // strings itself.
@@ -259,7 +259,7 @@ namespace EvviMexFormulas
                     return DVMatchEQ(sValue1, sValue2);
             }
 
-            string sDeliMiter = StringTools.Left(sValue2, 2);
+            string sOperatorPair = StringTools.Left(sValue2, 2);
             // "<>" has to be tested before the single-character "<" branch, otherwise it would be
             // read as less-than.
             if (StringTools.Left(sValue2, 2) == "<>")
@@ -268,7 +268,7 @@ namespace EvviMexFormulas
             }
             else
             {
-                if (sDeliMiter == ">=" || sDeliMiter == "<=")
+                if (sOperatorPair == ">=" || sOperatorPair == "<=")
                 {
                     string value = StringTools.Mid(sValue2, 2, -1);
                     // If the operand parses as a number, the comparison is numeric. Otherwise it
@@ -276,14 +276,14 @@ namespace EvviMexFormulas
                     // case-sensitive.
                     if (IsNumeric(value))
                     {
-                        if (sDeliMiter == ">=")
+                        if (sOperatorPair == ">=")
                             return DVConvert.ToDouble(sValue1) >= DVConvert.ToDouble(value);
                         else
                             return DVConvert.ToDouble(sValue1) <= DVConvert.ToDouble(value);
                     }
                     else
                     {
-                        if (sDeliMiter == ">=")
+                        if (sOperatorPair == ">=")
                             return String.Compare(sValue1, value) >= 0;
                         else
                             return String.Compare(sValue1, value) <= 0;
@@ -294,14 +294,14 @@ namespace EvviMexFormulas
                     string value = StringTools.Mid(sValue2, 1, -1);
                     if (IsNumeric(value))
                     {
-                        if (searchDelimiter == ">")
+                        if (sOperatorChar == ">")
                             return DVConvert.ToDouble(sValue1) > DVConvert.ToDouble(value);
                         else
                             return DVConvert.ToDouble(sValue1) < DVConvert.ToDouble(value);
                     }
                     else
                     {
-                        if (searchDelimiter == ">")
+                        if (sOperatorChar == ">")
                             return String.Compare(sValue1, value) > 0;
                         else
                             return String.Compare(sValue1, value) < 0;
