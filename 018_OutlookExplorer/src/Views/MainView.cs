@@ -23,7 +23,7 @@ namespace OutlookExplorer.Views
         private SearchResultView _searchResultsView;
         private ToolTip _toolTip;
         private OutlookExplorer.Helpers.TextHelper _textHelper;
-        private Dictionary<string, string> _languagesHashTable;
+        private Dictionary<string, string> _languages;
         private bool _viewPropertiesToggle;
         private bool _viewResultsToggle;
 
@@ -147,9 +147,9 @@ namespace OutlookExplorer.Views
                 if (this._initializing == false)
                 {
                     // The combo box holds the translated display names, so the stored language
-                    // code is found by reverse lookup in _languagesHashTable. This requires the
+                    // code is found by reverse lookup in _languages. This requires the
                     // display names to be unique.
-                    string language_code = this._textHelper.GetKeyByValue(_languagesHashTable,
+                    string language_code = this._textHelper.GetKeyByValue(_languages,
                                                                          this.LanguageComboBox.SelectedItem.ToString());
                     // The stored filter code is written before the tree refresh, which points to
                     // the repository view taking its language filter from this stored value rather
@@ -216,7 +216,7 @@ namespace OutlookExplorer.Views
         private void Initializations()
         {
             this._initializing = true;
-            this._languagesHashTable = new Dictionary<string, string>();
+            this._languages = new Dictionary<string, string>();
             this._textHelper = new OutlookExplorer.Helpers.TextHelper();
             this._toolTip = new ToolTip();
             this._toolTip.ShowAlways = true;
@@ -301,25 +301,25 @@ namespace OutlookExplorer.Views
             // The resulting order is "All" first, then the translated codes, then "neutral". Index
             // 0 is therefore always "All", which is the fallback selection below. A duplicate
             // code, or a translated code equal to "All" or "neutral", makes Add throw.
-            this._languagesHashTable.Clear();
-            _languagesHashTable.Add("All", OutlookExplorer.Properties.Resources.txtAll);
+            this._languages.Clear();
+            _languages.Add("All", OutlookExplorer.Properties.Resources.txtAll);
             foreach (KeyValuePair<string, string> item in this._textHelper.TranslateLangCodes(langCodeArray))
             {
-                _languagesHashTable.Add(item.Key, item.Value);
+                _languages.Add(item.Key, item.Value);
             }
-            _languagesHashTable.Add("neutral",OutlookExplorer.Properties.Resources.txtNeutral);
+            _languages.Add("neutral",OutlookExplorer.Properties.Resources.txtNeutral);
             
             // The combo box items are only added to, never cleared, so calling this method a
             // second time would list every entry twice.
-            this.LanguageComboBox.Items.AddRange(this._languagesHashTable.Values.ToArray());
+            this.LanguageComboBox.Items.AddRange(this._languages.Values.ToArray());
             string languageFilter =
                 EvviMex.DVRegistry.ReadStringValue(
                     "HKCU\\Software\\EvviMex\\OutlookTextExpress", "TextBlockLanguageFilter", "");
             // A stored filter that is no longer among the supported languages falls back to the
             // first entry, "All".
-            if (_languagesHashTable.ContainsKey(languageFilter))
+            if (_languages.ContainsKey(languageFilter))
             {
-                this.LanguageComboBox.SelectedItem = _languagesHashTable[languageFilter];
+                this.LanguageComboBox.SelectedItem = _languages[languageFilter];
             }
             else
             {
