@@ -45,34 +45,34 @@ namespace EvviMex.OfficeTools.Ribbon
         /// <summary>
         /// Update the texts of the controls in the given Office menu.
         /// </summary>
-        public void UpdateOfficeMenu(RibbonOfficeMenu myGroup, ResourceManager rm, System.Globalization.CultureInfo ci = null)
+        public void UpdateOfficeMenu(RibbonOfficeMenu myOfficeMenu, ResourceManager rm, System.Globalization.CultureInfo ci = null)
         {
             // The Office menu itself gets no label; only its items are visited, with the same
             // prefix rules as a group's items.
-            for (int i = 0; i < myGroup.Items.Count; i++)
+            for (int i = 0; i < myOfficeMenu.Items.Count; i++)
             {
                 // Dispatch is on the first three characters of the name, so the prefix is case
                 // sensitive and a control named without a known prefix is skipped silently.
-                switch (StringTools.Left(myGroup.Items[i].Name, 3))
+                switch (StringTools.Left(myOfficeMenu.Items[i].Name, 3))
                 {
                     case "cmd":
                         // The "as" cast yields null when the prefix does not match the actual
                         // control type, and the update method then returns without doing anything.
-                        UpdateButtonControl(myGroup.Items[i] as RibbonButton, rm, ci);
+                        UpdateButtonControl(myOfficeMenu.Items[i] as RibbonButton, rm, ci);
                         break;
                     case "mnu":
-                        UpdateMenuControl(myGroup.Items[i] as RibbonMenu, rm, ci);
+                        UpdateMenuControl(myOfficeMenu.Items[i] as RibbonMenu, rm, ci);
                         break;
                     case "chk":
-                        UpdateCheckBoxControl(myGroup.Items[i] as RibbonCheckBox, rm, ci);
+                        UpdateCheckBoxControl(myOfficeMenu.Items[i] as RibbonCheckBox, rm, ci);
                         break;
                     // Both prefixes mean a split button.
                     case "sbn":
                     case "spb":
-                        UpdateSplitButtonControl(myGroup.Items[i] as RibbonSplitButton, rm, ci);
+                        UpdateSplitButtonControl(myOfficeMenu.Items[i] as RibbonSplitButton, rm, ci);
                         break;
                     case "box":
-                        UpdateBoxControl(myGroup.Items[i] as RibbonButtonGroup, rm, ci);
+                        UpdateBoxControl(myOfficeMenu.Items[i] as RibbonButtonGroup, rm, ci);
                         break;
                     default:
                         break;
