@@ -75,7 +75,7 @@ namespace OutlookExplorer.Model
         /// <summary>
         /// The licence's text block limit.
         /// </summary>
-        public int GetTotalTextBlockCount()
+        public int GetMaxTextBlockCount()
         {
             return LicenceHelper.MaxTBcount;
         }

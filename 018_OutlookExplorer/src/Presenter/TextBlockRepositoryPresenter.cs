@@ -71,12 +71,12 @@ namespace OutlookExplorer.Presenter
         }
 
         /// <summary>
-        /// Total and actual counts come from separate model calls; this presenter does not relate
+        /// Maximum and actual counts come from separate model calls; this presenter does not relate
         /// them.
         /// </summary>
-        public int GetTotalTextBlockCount()
+        public int GetMaxTextBlockCount()
         {
-            return (MyModel as TextBlockRepositoryModel).GetTotalTextBlockCount();
+            return (MyModel as TextBlockRepositoryModel).GetMaxTextBlockCount();
         }
 
         public int GetActualTextBlockCount()

@@ -27,7 +27,7 @@ namespace OutlookExplorer.Views
         private TextBlockRepositoryPresenter  _presenter;
 
         private ContextMenuStrip  _explorerMenu;
-        private int               _totalTextBlockCount;
+        private int               _maxTextBlockCount;
         private int               _actualTextBlockCount;
 
         #region Delegate-Definitionen für die TextBlock-Repository-View
@@ -533,7 +533,7 @@ namespace OutlookExplorer.Views
                 RepositoryTreeView.Nodes.Clear();
                 (Presenter as TextBlockRepositoryPresenter).RefreshRepositoryTree(ref RepositoryTreeView);
                 RepositoryTreeView.Sort();
-                _totalTextBlockCount  = (Presenter as TextBlockRepositoryPresenter).GetTotalTextBlockCount();
+                _maxTextBlockCount    = (Presenter as TextBlockRepositoryPresenter).GetMaxTextBlockCount();
                 _actualTextBlockCount = (Presenter as TextBlockRepositoryPresenter).GetActualTextBlockCount();
                 PublishStatusInfo();
             }
@@ -1070,7 +1070,7 @@ namespace OutlookExplorer.Views
 
         private void PublishStatusInfo()
         {
-            RaiseShowStatusInfoEvent(new ShowStatusInfoEventArgs(_totalTextBlockCount, _actualTextBlockCount));
+            RaiseShowStatusInfoEvent(new ShowStatusInfoEventArgs(_maxTextBlockCount, _actualTextBlockCount));
         }
 
         #endregion
