@@ -111,7 +111,7 @@ namespace EvviMex
 			int numberDay = (int)myDate.DayOfWeek - 1;
 			if (numberDay < 0) // sonntag
 				numberDay = 6;
-			return myDate.AddDays((double)(-numberDay));
+			return myDate.AddDays(-numberDay);
 		}
 		
 		/// <summary>Liefert den Sonntag diese Woche
@@ -125,7 +125,7 @@ namespace EvviMex
 			numberDay = (numberDay * -1) + 7;	// Fallauwahl nach Excel Style
 			if (numberDay == 7)
 				numberDay = 0;
-			return myDate.AddDays((double)numberDay);
+			return myDate.AddDays(numberDay);
 		}
 		
 		/// <summary>Liefert die Anzahl Tage im aktuellen Monat.</summary>
@@ -228,8 +228,7 @@ namespace EvviMex
 		{
 			// The list is built with offset 1, so valid indices are 1 to 7. Index 0 returns the
 			// empty string, and any other value throws.
-			string weekdayName = DateTools.GetWeekdayList(1)[dayNr];
-			return weekdayName;
+			return DateTools.GetWeekdayList(1)[dayNr];
 		}
 
 		/// <summary>
@@ -241,8 +240,7 @@ namespace EvviMex
 		{
 			// This has the same index range as GetWeekdayName. The short name is cut to its first
 			// two characters.
-			string weekdayShortname = DateTools.GetWeekdayShortnameList(1)[dayNr];
-			return weekdayShortname;
+			return DateTools.GetWeekdayShortnameList(1)[dayNr];
 		}
 
         #region "  Wochentag-Listen "
@@ -308,7 +306,7 @@ namespace EvviMex
 			else
 			{
 				// Rückanzahlung zum letzten Sonntag im März
-				myDate = myDate.AddDays((double)(numberDay * -1));					
+				myDate = myDate.AddDays(numberDay * -1);					
 			}		
 			return myDate.AddHours(2);
 		}
@@ -330,7 +328,7 @@ namespace EvviMex
 			else
 			{
 				// Rückanzahlung zum letzten Sonntag im Oktober
-				myDate = myDate.AddDays((double)(numberDay * -1));					
+				myDate = myDate.AddDays(numberDay * -1);					
 			}
 			return myDate.AddHours(3);
 		}
@@ -594,8 +592,7 @@ namespace EvviMex
 			// negative span yields negative parts.
 			int tmpHours = ts.Hours + (ts.Days * 24);
 			
-			string s = String.Format("{0:D2}:{1:D2}:{2:D2}", tmpHours, ts.Minutes, ts.Seconds);
-			return s;
+			return String.Format("{0:D2}:{1:D2}:{2:D2}", tmpHours, ts.Minutes, ts.Seconds);
     	}
 		#endregion
 
@@ -676,7 +673,7 @@ namespace EvviMex
 
             // For 22.01.2008 to 22.02.2008 this is 0 + 30 + 0 = 30. Reversed dates give a negative
             // result.
-            return (int)(jahre * 12 * 30 + monate * 30 + tage);
+            return jahre * 12 * 30 + monate * 30 + tage;
         }
         #endregion
 
@@ -697,20 +694,20 @@ namespace EvviMex
                 myFirstWeekDay = 7;
             }
 
-            DateTime tmpMittwoch = myFirst.AddDays((iKW * 7) - myFirstWeekDay);
+            DateTime tmpMontag = myFirst.AddDays((iKW * 7) - myFirstWeekDay);
 
             // When 1 January falls on Friday to Sunday, week 1 starts in the following week.
             // Otherwise it starts in the week that contains 1 January.
             if (myFirstWeekDay > 4)
             {
-                tmpMittwoch = tmpMittwoch.AddDays(1);
+                tmpMontag = tmpMontag.AddDays(1);
             }
             else
             {
-                tmpMittwoch = tmpMittwoch.AddDays(-6);
+                tmpMontag = tmpMontag.AddDays(-6);
             }
 
-            return tmpMittwoch;
+            return tmpMontag;
         }
 
         /// <summary>Berechnet die Kalenderwoche (+Jahr) aus dem angegebenen Datum.
