@@ -374,16 +374,16 @@ namespace LeavePlanner
 
                 int iTemplateType = (int)_mainHelper.MyTemplateType;
 
-                String sMonthHeadérStringylte;
+                String sMonthHeaderStyleName;
                 // Month headers show the year whenever the period does not start on 1 January,
                 // because the blocks can then cover two calendar years.
                 if (StartDate.Day == 1 && StartDate.Month == 1)
                 {
-                    sMonthHeadérStringylte = "DV365MonthHeader";
+                    sMonthHeaderStyleName = "DV365MonthHeader";
                 }
                 else
                 {
-                    sMonthHeadérStringylte = "DV365MonthHeaderWithYear";
+                    sMonthHeaderStyleName = "DV365MonthHeaderWithYear";
                 }
                 
 
@@ -407,7 +407,7 @@ namespace LeavePlanner
                     // day row, entry row and one spacer row. That gives 4 rows, or 5 with week
                     // numbers.
                     rPosCal = wsTarget.Cells[3 + (jj - 1) * iOffSetRow, 2] as Range;
-                    CreateMonthTable365(rPosCal, MonthEntry, sMonthHeadérStringylte, withKW);
+                    CreateMonthTable365(rPosCal, MonthEntry, sMonthHeaderStyleName, withKW);
 
 
                     // Eintragen:
@@ -490,14 +490,14 @@ namespace LeavePlanner
                     rPosCal = rPosCal.Offset[iOffSetRow+1, 0];
                 }
 
-                int iLastMonth = MakeStatistikCalendar365(rPosCal, userRow);
+                int lastRow = MakeStatistikCalendar365(rPosCal, userRow);
 
 
                 // Seite einrichten
                 int printRangeCol2 = 31 * iTemplateType + 2;
 
 
-                MakePageSetupCalendar365(wsTarget, iLastMonth, printRangeCol2);
+                MakePageSetupCalendar365(wsTarget, lastRow, printRangeCol2);
 
             }
             catch (Exception ex)
