@@ -2942,9 +2942,9 @@ namespace LeavePlanner
         /// </summary>
         public int GetLastDataRow()
         {
-            oexcel.Range rep2 = GetEmpDataRange(true);
-            int retVal = rep2.Row + rep2.Rows.Count - 1;
-            rep2 = null;
+            oexcel.Range empRange = GetEmpDataRange(true);
+            int retVal = empRange.Row + empRange.Rows.Count - 1;
+            empRange = null;
             return retVal;
         }
 
@@ -3137,9 +3137,9 @@ namespace LeavePlanner
         /// </summary>
         public string GetUserNameFromThisRow(int rowNr, bool lastname_firstname)
         {
-            int columnFietstname = this.EWSKalender.GetRangeByName("field_Firstname").Column;
+            int columnFirstname = this.EWSKalender.GetRangeByName("field_Firstname").Column;
             int columnLastname = this.EWSKalender.GetRangeByName("field_Lastname").Column;
-            string firstname = this.EWSKalender.GetCellValue<string>(rowNr, columnFietstname);
+            string firstname = this.EWSKalender.GetCellValue<string>(rowNr, columnFirstname);
             string lastname = this.EWSKalender.GetCellValue<string>(rowNr, columnLastname);
             string result = string.Empty;
             if (lastname_firstname)
@@ -3188,12 +3188,12 @@ namespace LeavePlanner
         /// </summary>
         public void DeleteAllUsers()
         {
-            oexcel.Range rep2 = GetEmpDataRange(false);
-            if (rep2 == null)
+            oexcel.Range empRange = GetEmpDataRange(false);
+            if (empRange == null)
             {
                 return;
             }
-            rep2.EntireRow.Delete(Type.Missing);
+            empRange.EntireRow.Delete(Type.Missing);
             // die headerzeile korrigieren
             int storeRowNr = GetHeaderRow();
             RepairHeaderRow(storeRowNr, true, false);
@@ -3233,10 +3233,10 @@ namespace LeavePlanner
 
             if (rowRange.Rows.Count == 1)
             {
-                int firstname = this._ewsKalender.GetRangeByName("field_Firstname").Column;
-                int lastname = this._ewsKalender.GetRangeByName("field_Lastname").Column;
-                string vorname = this._ewsKalender.GetCellValue<string>(rowRange.Row, firstname);
-                string nachname = this._ewsKalender.GetCellValue<string>(rowRange.Row, lastname);
+                int firstnameCol = this._ewsKalender.GetRangeByName("field_Firstname").Column;
+                int lastnameCol = this._ewsKalender.GetRangeByName("field_Lastname").Column;
+                string vorname = this._ewsKalender.GetCellValue<string>(rowRange.Row, firstnameCol);
+                string nachname = this._ewsKalender.GetCellValue<string>(rowRange.Row, lastnameCol);
                 if (MessageBox.Show(String.Format(LeavePlanner.Properties.Resources.msgDeleteEmployee, vorname, nachname), LeavePlanner.Properties.Resources.titDeleteEmployee, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) != DialogResult.Yes)
                 {
                     return;
@@ -3355,10 +3355,10 @@ namespace LeavePlanner
                 }
 
                 // Pensum setzen
-                int LKZCol = this._ewsKalender.GetRangeByName("field_Pensum").Column;
-                if (LKZCol > 0)
+                int pensumCol = this._ewsKalender.GetRangeByName("field_Pensum").Column;
+                if (pensumCol > 0)
                 {
-                    _ewsKalender.GetRange(firstLoginRow, LKZCol, lastLoginRow, LKZCol).Value2 = "100%";
+                    _ewsKalender.GetRange(firstLoginRow, pensumCol, lastLoginRow, pensumCol).Value2 = "100%";
                 }
 
                 int AdminCol = this._ewsKalender.GetRangeByName("field_Admin").Column;
@@ -4332,33 +4332,33 @@ namespace LeavePlanner
             string ws;
             ws = LeavePlanner.Properties.Resources.CalendarWeekShort;
 
-            List<NameDateItem> alArtistList = new List<NameDateItem>(53);
-            NameDateItem adArtistDetail;
+            List<NameDateItem> weekList = new List<NameDateItem>(53);
+            NameDateItem weekItem;
             for (int i = 1; i <= 52; i++)
             {
                 act = System.Convert.ToInt32(_ewsKalender.WS.Application.WorksheetFunction.WeekNum((object)startDate, (object)kwSystemNr));
                 if (act >= 52 && i == 1)
                 {
-                    adArtistDetail = new NameDateItem(ws + act.ToString() + " (" + (startDate.Year - 1).ToString() + ")", startDate);
+                    weekItem = new NameDateItem(ws + act.ToString() + " (" + (startDate.Year - 1).ToString() + ")", startDate);
                 }
                 else
                 {
-                    adArtistDetail = new NameDateItem(ws + act.ToString() + " (" + startDate.Year.ToString() + ")", startDate);
+                    weekItem = new NameDateItem(ws + act.ToString() + " (" + startDate.Year.ToString() + ")", startDate);
                 }
-                alArtistList.Add(adArtistDetail);
+                weekList.Add(weekItem);
                 startDate = startDate.AddDays(7);
             }
             act = System.Convert.ToInt32(_ewsKalender.WS.Application.WorksheetFunction.WeekNum((object)endDate, (object)kwSystemNr));
             if (act == 1)
             {
-                adArtistDetail = new NameDateItem(ws + act.ToString() + " (" + (endDate.Year + 1).ToString() + ")", endDate);
+                weekItem = new NameDateItem(ws + act.ToString() + " (" + (endDate.Year + 1).ToString() + ")", endDate);
             }
             else
             {
-                adArtistDetail = new NameDateItem(ws + act.ToString() + " (" + endDate.Year.ToString() + ")", endDate);
+                weekItem = new NameDateItem(ws + act.ToString() + " (" + endDate.Year.ToString() + ")", endDate);
             }
-            alArtistList.Add(adArtistDetail);
-            return alArtistList;
+            weekList.Add(weekItem);
+            return weekList;
         }
 
         /// <summary>
