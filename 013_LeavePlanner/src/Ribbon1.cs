@@ -570,12 +570,12 @@ namespace LeavePlanner {
                     case "grpDebug__btn":
                     case "cmdAboutSoftware":
                         // An empty string is passed for the extra about text.
-                        string myEisothek = string.Empty;
+                        string aboutExtraText = string.Empty;
                         bool origDebugValue = MyGlobals.Instance.DebugMode;
                         // The about dialog doubles as a debug switch. Yes turns debug mode on and
                         // every other result turns it off, which shows or hides the debug tools
                         // menu.
-                        if (EvviMex.WinTools.ShowAboutDlg(System.Reflection.Assembly.GetExecutingAssembly(), null, false, myEisothek) == System.Windows.Forms.DialogResult.Yes)                        {
+                        if (EvviMex.WinTools.ShowAboutDlg(System.Reflection.Assembly.GetExecutingAssembly(), null, false, aboutExtraText) == System.Windows.Forms.DialogResult.Yes)                        {
                             MyGlobals.Instance.DebugMode = true;
                         } else {
                             MyGlobals.Instance.DebugMode = false;
