@@ -858,8 +858,8 @@ namespace LeavePlanner
             Excel.Range aEndCell = null;
             Excel.Range aRowFeiertage = null;
             Excel.Range aRowKW = null;
-            Excel.Range aStyleList = null;
-            Excel.Range aDataStyleList = null;
+            Excel.Range aSetupHeaderRange = null;
+            Excel.Range aSetupDataRange = null;
             Excel.Range aFormatRange = null;
 
             // Performance
@@ -906,20 +906,20 @@ namespace LeavePlanner
             this._ews.WS.Names.Add("range_KW", aRowKW);
 
             // Range SetupData
-            aStyleList = this._ews.GetRange(row - 8, startcol, row - 8, startcol + 6);
-            this._ews.WS.Names.Add("range_SetupHeaderFormatConditions", aStyleList);
-            aStyleList.Style = ((Excel.Workbook)this._ewa.WB).Styles["DVSetupFields"];
+            aSetupHeaderRange = this._ews.GetRange(row - 8, startcol, row - 8, startcol + 6);
+            this._ews.WS.Names.Add("range_SetupHeaderFormatConditions", aSetupHeaderRange);
+            aSetupHeaderRange.Style = ((Excel.Workbook)this._ewa.WB).Styles["DVSetupFields"];
             // The setup ranges are seven cells wide and addressed relative to their first cell. F1
             // and G1 are the switches that AddConditionalFormatingWeekend tests for weekdays 6 and
             // 7, so both are on by default.
-            aStyleList.Range["F1"].Value = 1;
-            aStyleList.Range["G1"].Value = 1;
+            aSetupHeaderRange.Range["F1"].Value = 1;
+            aSetupHeaderRange.Range["G1"].Value = 1;
 
-            aDataStyleList = this._ews.GetRange(row - 7, startcol, row - 7, startcol + 6);
-            this._ews.WS.Names.Add("range_SetupDataFormatConditions", aDataStyleList);
-            aDataStyleList.Style = ((Excel.Workbook)this._ewa.WB).Styles["DVSetupFields"];
-            aDataStyleList.Range["F1"].Value = 1;
-            aDataStyleList.Range["G1"].Value = 1;
+            aSetupDataRange = this._ews.GetRange(row - 7, startcol, row - 7, startcol + 6);
+            this._ews.WS.Names.Add("range_SetupDataFormatConditions", aSetupDataRange);
+            aSetupDataRange.Style = ((Excel.Workbook)this._ewa.WB).Styles["DVSetupFields"];
+            aSetupDataRange.Range["F1"].Value = 1;
+            aSetupDataRange.Range["G1"].Value = 1;
 
             switch (this._templateType)
             {
@@ -978,7 +978,7 @@ namespace LeavePlanner
                         this.AddConditionalFormatingMonth(aRange);
                         // The weekend rule is added after the month rule and moved to first
                         // priority, so weekend colouring wins where both apply.
-                        this.AddConditionalFormatingWeekend(aRange, aStyleList, false);
+                        this.AddConditionalFormatingWeekend(aRange, aSetupHeaderRange, false);
 
                         // Ausblenden der 29.02.
                         this._ews.GetRange(row, endcol, row, endcol).EntireColumn.Hidden =
@@ -1061,7 +1061,7 @@ namespace LeavePlanner
 
                         // conditional formatting
                         this.AddConditionalFormatingMonth(aRange);
-                        this.AddConditionalFormatingWeekend(aRange, aStyleList, false);
+                        this.AddConditionalFormatingWeekend(aRange, aSetupHeaderRange, false);
 
                         // Ausblenden der 29.02.
                         this._ews.GetRange(row, endcol - 1, row, endcol).EntireColumn.Hidden =
@@ -1090,8 +1090,8 @@ namespace LeavePlanner
             aRange = null;
             aRowFeiertage = null;
             aRowKW = null;
-            aStyleList = null;
-            aDataStyleList = null;
+            aSetupHeaderRange = null;
+            aSetupDataRange = null;
             aFormatRange = null;
         }
 
@@ -1166,45 +1166,45 @@ namespace LeavePlanner
 
             // Absolute references to the setup switches, so every calendar cell tests the same
             // switch cells.
-            string clIXTEREN = mySetupRange.Range["A1"].Address[true, true];
-            string clSO = mySetupRange.Range["E1"].Address[true, true];
+            string clMo = mySetupRange.Range["A1"].Address[true, true];
+            string clFr = mySetupRange.Range["E1"].Address[true, true];
             string clSA = mySetupRange.Range["F1"].Address[true, true];
-            string clHeadCOF1 = mySetupRange.Range["G1"].Address[true, true];
+            string clSo = mySetupRange.Range["G1"].Address[true, true];
 
             // WEEKDAY with type 2 numbers Monday 1 to Sunday 7. Each term shades a weekday only
             // when its switch cell equals 1: A1 for day 1, E1 for 5, F1 for 6 and G1 for 7.
-            string cHFSo = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=1), (" + clIXTEREN + "=1))";
-            string cHFSa = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=5), (" + clSO + "=1))";
-            string cHFSu = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=6), (" + clSA + "=1))";
-            string cHFSu2 = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=7), (" + clHeadCOF1 + "=1))";
+            string cHFMo = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=1), (" + clMo + "=1))";
+            string cHFFr = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=5), (" + clFr + "=1))";
+            string cHFSa = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=6), (" + clSA + "=1))";
+            string cHFSo = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=7), (" + clSo + "=1))";
 
             // Einsetzen von BLSDAYFORMULA
-            string sArbeitstag = "OR(" + cHFSo + ", " + cHFSa + ", " + cHFSu + ", " + cHFSu2 + ")";
-            string sCalendarCODatum = string.Empty;
+            string sFreeWeekday = "OR(" + cHFMo + ", " + cHFFr + ", " + cHFSa + ", " + cHFSo + ")";
+            string sIsHoliday = string.Empty;
 
             // With bData true only a holiday cell holding exactly "F" counts. In the header any
             // non-empty holiday cell counts.
             if (bData)
             {
                 // 9+10 Kalender: whole line for column F..
-                sCalendarCODatum = "(" + myCalendarHolidayFormula + "=\"F\")";
+                sIsHoliday = "(" + myCalendarHolidayFormula + "=\"F\")";
             }
             else
             {
                 // at least one day in the 4+5 Headerlines
-                sCalendarCODatum = "(" + myCalendarHolidayFormula + "<>\"\")";
+                sIsHoliday = "(" + myCalendarHolidayFormula + "<>\"\")";
             }
 
             // Bedingung 2
-            string sIstFeiertag = "(ISBLANK(" + myRowCellFormula + "))";
+            string sCellIsEmpty = "(ISBLANK(" + myRowCellFormula + "))";
 
             // Bedingung 1 und 2 are connected with and
-            string myFormulaEN = "OR(" + sArbeitstag + ", " + sCalendarCODatum + ")";
+            string myFormulaEN = "OR(" + sFreeWeekday + ", " + sIsHoliday + ")";
             if (bData)
             {
                 // In the data area the shading also requires the cell itself to be empty, so
                 // entered leave codes are not covered.
-                myFormulaEN = "=AND(" + myFormulaEN + ", " + sIstFeiertag + ")";
+                myFormulaEN = "=AND(" + myFormulaEN + ", " + sCellIsEmpty + ")";
             }
             else
             {
@@ -1242,13 +1242,13 @@ namespace LeavePlanner
         /// </param>
         public void SetBorderForEachDayInHeader(bool bOn = true)
         {
-            int rowloopend = this._ews.GetRangeByName("range_Feiertage", false, false, false).Row;
+            int rowStart = this._ews.GetRangeByName("range_Feiertage", false, false, false).Row;
             // The bottom row is fixed at 10, the day-number row used by CreateDateHeader; moving
             // the header row requires changing it here too.
-            int rowloopend2 = 10;
+            int rowEnd = 10;
             int colloopstart = this._ews.GetRangeByName("field_FirstDay", false, false, false).Column;
             int colloopend = this._ews.GetRangeByName("field_LastDay", false, false, false).Column;
-            Excel.Range aRange = this._ews.GetRange(rowloopend, colloopstart, rowloopend2, colloopend);
+            Excel.Range aRange = this._ews.GetRange(rowStart, colloopstart, rowEnd, colloopend);
 
             // Performance
             ApplicationControl myAppControl = new ApplicationControl(this._ewa.WB.Application);
