@@ -364,7 +364,7 @@ namespace LeavePlanner
             }
             int minRowNr = startRowNr;
 
-            int calendarLastCol = mainHelper.GetFirstDateCol();
+            int firstDateCol = mainHelper.GetFirstDateCol();
 
 
             string answer = WinTools.ShowInputBox(Resources.msgAskLegendStartRow, Resources.titInsertLegend, startRowNr.ToString());
