@@ -39,7 +39,7 @@ namespace LeavePlanner
             s = ExcelBase.ColumnToChar(Col);
 
             int actColor = Convert.ToInt32(myRange.Range[s + "1"].Interior.Color);
-            int oldColor;
+            int nextColor;
 
             int ColorIndex = EvviMex.DVConvert.ToInt(myRange.Range[s + "1"].Interior.ColorIndex);
             // Each outer pass either handles one whole colour block or steps over one unfilled
@@ -52,10 +52,10 @@ namespace LeavePlanner
                 {
                     //1.farbe merken
                     actColor = EvviMex.DVConvert.ToInt(myRange.Range[s + "1"].Interior.Color);
-                    oldColor = actColor;
+                    nextColor = actColor;
 
                     //gleiche Farben suchen
-                    while (oldColor == actColor)
+                    while (nextColor == actColor)
                     {
                         // Stops at the first column whose colour differs from the block's colour,
                         // or one past LastCol. The block therefore always runs from s to Col - 1.
@@ -71,11 +71,11 @@ namespace LeavePlanner
                         // the block even though Excel still reports a colour for it.
                         if (EvviMex.DVConvert.ToInt(myRange.Range[sColEnd + "1"].Interior.ColorIndex) != empty)
                         {
-                            oldColor = Convert.ToInt32(myRange.Range[sColEnd + "1"].Interior.Color);
+                            nextColor = Convert.ToInt32(myRange.Range[sColEnd + "1"].Interior.Color);
                         }
                         else
                         {
-                            oldColor = empty;
+                            nextColor = empty;
                         }
                     }
 
@@ -144,7 +144,7 @@ namespace LeavePlanner
                     }
                     // The colour that ended this block becomes the start of the next one, so it is
                     // not read from the sheet again.
-                    actColor = oldColor;
+                    actColor = nextColor;
                     s = ExcelBase.ColumnToChar(Col);
 
                     if (actColor == empty)
