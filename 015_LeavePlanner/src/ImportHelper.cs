@@ -249,7 +249,7 @@ namespace LeavePlanner
             Range erstJahresurlaubSource = null;
             Range erstJahresurlaubTarget = null;
             Range erstJahresurlaubTarget1 = null;
-            Range erstJahresurlaubTarget2 = null;
+            Range erstJahresurlaubSource2 = null;
             bool result = true;
 
             this._mainHelper.EWA.WB.Application.StatusBar = Properties.Resources.Import_msgStatusImportEmployees;
@@ -321,9 +321,9 @@ namespace LeavePlanner
                     int iFE_ActYear = this.ewsImport.GetRangeByName("field_FE_ActYear").Column;
                     int iFE_PreYear = this.ewsImport.GetRangeByName("field_FE_PreYear").Column;
                     erstJahresurlaubSource = this.ewsImport.GetRange(iStartSource, iFE_ActYear, iEndSource, iFE_ActYear);
-                    erstJahresurlaubTarget2 = this.ewsImport.GetRange(iStartSource, iFE_PreYear, iEndSource, iFE_PreYear);
+                    erstJahresurlaubSource2 = this.ewsImport.GetRange(iStartSource, iFE_PreYear, iEndSource, iFE_PreYear);
                     erstJahresurlaubTarget.Value = erstJahresurlaubSource.Value;
-                    erstJahresurlaubTarget1.Value = erstJahresurlaubTarget2.Value;
+                    erstJahresurlaubTarget1.Value = erstJahresurlaubSource2.Value;
                 }
             }
             catch (Exception ex) {
@@ -338,7 +338,7 @@ namespace LeavePlanner
                 erstJahresurlaubSource = null;
                 erstJahresurlaubTarget = null;
                 erstJahresurlaubTarget1 = null;
-                erstJahresurlaubTarget2 = null;
+                erstJahresurlaubSource2 = null;
             }
 
             return result;
