@@ -604,7 +604,7 @@ namespace LeavePlanner.IXTEREN
             string ftpPath = _mainHelper.EWSAdmin.GetCellValue<string>("L11", string.Empty).Trim();
             string pwd = _mainHelper.EWSAdmin.GetCellValue<string>("L10", string.Empty);
             string privateKey = _mainHelper.EWSAdmin.GetCellValue<string>("L24", string.Empty);
-            string fingerPrint = _mainHelper.EWSAdmin.GetCellValue<string>("L25", string.Empty);
+            string passphrase = _mainHelper.EWSAdmin.GetCellValue<string>("L25", string.Empty);
 
             // A trailing slash is appended so the file name can be concatenated directly; an empty
             // path uploads into the login directory.
@@ -620,7 +620,7 @@ namespace LeavePlanner.IXTEREN
             // and the password is ignored.
             if (!string.IsNullOrEmpty(privateKey))
             {
-                sftpClient = new DVSFTPClient(host, port, user, privateKey, fingerPrint);
+                sftpClient = new DVSFTPClient(host, port, user, privateKey, passphrase);
             }
             else
             {
