@@ -594,7 +594,7 @@ namespace LeavePlanner
                         int iColorIndex = Convert.ToInt32(rowFromSource.Interior.ColorIndex);
                         // -4142 is xlColorIndexNone, so cells without a fill keep the target's
                         // formatting.
-                        if (iColorIndex != -4142) {
+                        if (iColorIndex != (int)Microsoft.Office.Interop.Excel.Constants.xlColorIndexNone) {
                             if (cpd)
                                 this._mainHelper.EWSKalender.GetRange(iRowTarget, iColTarget, iRowTarget, iColTarget + 1).Interior.Color = rowFromSource.Interior.Color;
                             else

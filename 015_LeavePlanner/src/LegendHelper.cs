@@ -836,7 +836,7 @@ namespace LeavePlanner
             int countOfColumns = myRange.Columns.Count;
             // -4142 is Excel's xlColorIndexNone, used for a cell with no fill. It also serves as
             // the colour value that marks an unfilled run.
-            int uncoloredCell = -4142;
+            int uncoloredCell = (int)Microsoft.Office.Interop.Excel.Constants.xlColorIndexNone;
             int colNr = 1;
             string range1;
             string range2 = "";

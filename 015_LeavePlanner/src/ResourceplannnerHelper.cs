@@ -31,7 +31,7 @@ namespace LeavePlanner
             // Excel's ColorIndex value for a cell with no fill. It also serves as the colour
             // marker for "no fill" inside the loop, so a filled cell is never grouped with an
             // empty one.
-            int empty = -4142;
+            int empty = (int)Microsoft.Office.Interop.Excel.Constants.xlColorIndexNone;
             int Col = 1;
             string s;
             string sColEnd = "";
