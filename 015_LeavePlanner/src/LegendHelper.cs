@@ -87,52 +87,52 @@ namespace LeavePlanner
         private List<int> GetDefaultBGColorList(int countLegend)
         {
             List<int> tmpColors = new List<int>(countLegend);
-            tmpColors.Add(0x008000);
-            tmpColors.Add(0x00FF00);
-            tmpColors.Add(0xFFFF00);
-            tmpColors.Add(0x008080);
-            tmpColors.Add(0x000080);
-            tmpColors.Add(0xCC99FF);
-            tmpColors.Add(0x0000FF);
-            tmpColors.Add(0x1E8EFF);
-            tmpColors.Add(0x00E8FF);
-            tmpColors.Add(0xCC4599);
-            tmpColors.Add(0xA46C3E);
-            tmpColors.Add(0xA5A5A5);
+            tmpColors.Add(LPConst.color_ActionBGColor1);
+            tmpColors.Add(LPConst.color_ActionBGColor2);
+            tmpColors.Add(LPConst.color_ActionBGColor3);
+            tmpColors.Add(LPConst.color_ActionBGColor4);
+            tmpColors.Add(LPConst.color_ActionBGColor5);
+            tmpColors.Add(LPConst.color_ActionBGColor6);
+            tmpColors.Add(LPConst.color_ActionBGColor7);
+            tmpColors.Add(LPConst.color_ActionBGColor8);
+            tmpColors.Add(LPConst.color_ActionBGColor9);
+            tmpColors.Add(LPConst.color_ActionBGColor10);
+            tmpColors.Add(LPConst.color_ActionBGColor11);
+            tmpColors.Add(LPConst.color_ActionBGColor12);
             // The blocks must stay in step with GetDefaultFGColorList, so that each background
             // keeps its matching text colour at the same index.
             if (countLegend <= 12)
             {
                 return (tmpColors);
             }
-            tmpColors.Add(0x5DCB94);
-            tmpColors.Add(0xD2FFE0);
-            tmpColors.Add(0xFFFFC0);
-            tmpColors.Add(0xF22E00);
-            tmpColors.Add(0x0080C0);
-            tmpColors.Add(0xEAD5FF);
-            tmpColors.Add(0xABABFF);
-            tmpColors.Add(0xA7DBFF);
-            tmpColors.Add(0xAEFFFF);
-            tmpColors.Add(0xE9ADD2);
-            tmpColors.Add(0xFFB99E);
-            tmpColors.Add(0xD9D9D9);
+            tmpColors.Add(LPConst.color_ActionBGColor13);
+            tmpColors.Add(LPConst.color_ActionBGColor14);
+            tmpColors.Add(LPConst.color_ActionBGColor15);
+            tmpColors.Add(LPConst.color_ActionBGColor16);
+            tmpColors.Add(LPConst.color_ActionBGColor17);
+            tmpColors.Add(LPConst.color_ActionBGColor18);
+            tmpColors.Add(LPConst.color_ActionBGColor19);
+            tmpColors.Add(LPConst.color_ActionBGColor20);
+            tmpColors.Add(LPConst.color_ActionBGColor21);
+            tmpColors.Add(LPConst.color_ActionBGColor22);
+            tmpColors.Add(LPConst.color_ActionBGColor23);
+            tmpColors.Add(LPConst.color_ActionBGColor24);
             if (countLegend <= 24)
             {
                 return (tmpColors);
             }
-            tmpColors.Add(0xABFCFE);
-            tmpColors.Add(0xFEFAE0);
-            tmpColors.Add(0xCEFFCE);
-            tmpColors.Add(0xE4E4E4);
-            tmpColors.Add(0x00D5D5);
-            tmpColors.Add(0x009B9B);
-            tmpColors.Add(0x8ADD00);
-            tmpColors.Add(0x5FA2FC);
-            tmpColors.Add(0x9F9F00);
-            tmpColors.Add(0xE37C15);
-            tmpColors.Add(0xD321CF);
-            tmpColors.Add(0x5D5D5D);
+            tmpColors.Add(LPConst.color_ActionBGColor25);
+            tmpColors.Add(LPConst.color_ActionBGColor26);
+            tmpColors.Add(LPConst.color_ActionBGColor27);
+            tmpColors.Add(LPConst.color_ActionBGColor28);
+            tmpColors.Add(LPConst.color_ActionBGColor29);
+            tmpColors.Add(LPConst.color_ActionBGColor30);
+            tmpColors.Add(LPConst.color_ActionBGColor31);
+            tmpColors.Add(LPConst.color_ActionBGColor32);
+            tmpColors.Add(LPConst.color_ActionBGColor33);
+            tmpColors.Add(LPConst.color_ActionBGColor34);
+            tmpColors.Add(LPConst.color_ActionBGColor35);
+            tmpColors.Add(LPConst.color_ActionBGColor36);
             return (tmpColors);
         }
 
@@ -143,18 +143,18 @@ namespace LeavePlanner
         private List<int> GetDefaultFGColorList(int countLegend)
         {
             List<int> tmpColors = new List<int>(countLegend);
-            tmpColors.Add(0xFFFFFF);
-            tmpColors.Add(0x000000);
-            tmpColors.Add(0x000000);
-            tmpColors.Add(0x000000);
-            tmpColors.Add(0xFFFFFF);
-            tmpColors.Add(0x000000);
-            tmpColors.Add(0x000000);
-            tmpColors.Add(0x000000);
-            tmpColors.Add(0x000000);
-            tmpColors.Add(0x000000);
-            tmpColors.Add(0xFFFFFF);
-            tmpColors.Add(0x000000);
+            tmpColors.Add(LPConst.color_ActionFGColor1);
+            tmpColors.Add(LPConst.color_ActionFGColor2);
+            tmpColors.Add(LPConst.color_ActionFGColor3);
+            tmpColors.Add(LPConst.color_ActionFGColor4);
+            tmpColors.Add(LPConst.color_ActionFGColor5);
+            tmpColors.Add(LPConst.color_ActionFGColor6);
+            tmpColors.Add(LPConst.color_ActionFGColor7);
+            tmpColors.Add(LPConst.color_ActionFGColor8);
+            tmpColors.Add(LPConst.color_ActionFGColor9);
+            tmpColors.Add(LPConst.color_ActionFGColor10);
+            tmpColors.Add(LPConst.color_ActionFGColor11);
+            tmpColors.Add(LPConst.color_ActionFGColor12);
             if (countLegend <= 12)
             {
                 return (tmpColors);
