@@ -634,7 +634,7 @@ namespace LeavePlanner
             s.NumberFormat = "MMMM";
             s.HorizontalAlignment = XlHAlign.xlHAlignLeft;
             if (withKW) { 
-                s.Interior.Color = 11711154;
+                s.Interior.Color = LPConst.color365_BGMonth;
             }
             else
             {
@@ -650,7 +650,7 @@ namespace LeavePlanner
             s.HorizontalAlignment = XlHAlign.xlHAlignLeft;
             if (withKW)
             {
-                s.Interior.Color = 11711154;
+                s.Interior.Color = LPConst.color365_BGMonth;
             }
             else
             {
@@ -662,7 +662,7 @@ namespace LeavePlanner
             s.Font.Name = "Arial";
             s.Font.Bold = false;
             s.NumberFormat = "D";
-            s.Interior.Color = 15658734;
+            s.Interior.Color = LPConst.color365_BGDay;
             s.HorizontalAlignment = XlHAlign.xlHAlignCenter;
             for (int jj = 1; jj <= 4; jj++)
             {
@@ -771,7 +771,7 @@ namespace LeavePlanner
                 r.Value = dbCurrDate;
                 if(_mainHelper.IsFreeDay(dbCurrDate, iColNrInCalendarTemplate))
                 {
-                    r.Interior.Color = 12182015;
+                    r.Interior.Color = LPConst.color_FormatConditionFeiertag;
                 }
                 else if(iTemplateType == 2)
                 {
@@ -779,7 +779,7 @@ namespace LeavePlanner
                     // calendar sheet.
                     if (_mainHelper.IsFreeDay(dbCurrDate, iColNrInCalendarTemplate+1))
                     {
-                        r.Interior.Color = 12182015;
+                        r.Interior.Color = LPConst.color_FormatConditionFeiertag;
                     }
                 }
                 iNextStartCol += iTemplateType;
@@ -839,11 +839,11 @@ namespace LeavePlanner
                     // apart.
                     if (iWeekNum % 2 == 0)
                     {
-                        rangeKW.Interior.Color = 13027014;
+                        rangeKW.Interior.Color = LPConst.color365_BGKW2;
                     }
                     else
                     {
-                        rangeKW.Interior.Color = 14606046;
+                        rangeKW.Interior.Color = LPConst.color365_BGKW1;
                     }
                     iNextStartCol = iSwapEndCol + 1;
                 }

@@ -3393,7 +3393,7 @@ namespace LeavePlanner
                 rModify.FormatConditions.Delete();
                 // A negative balance shows in red.
                 rModify.FormatConditions.Add(Microsoft.Office.Interop.Excel.XlFormatConditionType.xlCellValue, Microsoft.Office.Interop.Excel.XlFormatConditionOperator.xlLess, 0);
-                (rModify.FormatConditions[1] as oexcel.FormatCondition).Font.Color = 0xFF;
+                (rModify.FormatConditions[1] as oexcel.FormatCondition).Font.Color = LPConst.color_Red;
 
                 if (_templateType == TemplateType.Day)
                 {

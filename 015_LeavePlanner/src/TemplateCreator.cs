@@ -251,7 +251,7 @@ namespace LeavePlanner
             imyStyle.IncludeProtection = true;
             imyStyle.Font.Bold = true;
             // Interior colours are Excel BGR integers, not RGB.
-            imyStyle.Interior.Color = 12632256;
+            imyStyle.Interior.Color = LPConst.color_LabelBackground;
             this.SetHairLineStyle(imyStyle);
 
             // Style: DVLabelTotal90
@@ -490,7 +490,7 @@ namespace LeavePlanner
             // The setup cells are locked, unlike the other input styles, so their 1/0 switches can
             // only change while the sheet is unprotected.
             imyStyle.Locked = true;
-            imyStyle.Interior.Color = 15395562;
+            imyStyle.Interior.Color = LPConst.color_SetupBackground;
             imyStyle.NumberFormat = "General";
 
             // Style: DVAction
@@ -1123,7 +1123,7 @@ namespace LeavePlanner
 
                 Excel.FormatCondition formatCondition =
                     myHeaderRange.FormatConditions.Add(Excel.XlFormatConditionType.xlExpression, Formula1: myFormulaXL) as Excel.FormatCondition;
-                formatCondition.Interior.Color = 14737632;
+                formatCondition.Interior.Color = LPConst.color_FormatConditionMonth;
             }
             catch (Exception)
             {
@@ -1221,7 +1221,7 @@ namespace LeavePlanner
                     Excel.XlFormatConditionType.xlExpression, Formula1: myFormulaXL)
                   as Excel.FormatCondition;
                 // The BGR colour used for the weekend and holiday shading.
-                formatCondition.Interior.Color = 12182015;
+                formatCondition.Interior.Color = LPConst.color_FormatConditionFeiertag;
                 // First priority puts this rule above the month shading added earlier to the same
                 // range.
                 formatCondition.SetFirstPriority();
