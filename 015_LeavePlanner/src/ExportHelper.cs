@@ -620,7 +620,7 @@ namespace LeavePlanner
 
             // Calendar Styles
             Style s = GetOrCreateStyle(wb, "Normal");
-            s.Font.Size = 9;
+            s.Font.Size = LPConst.DefaultfontSize365;
             s.Font.Name = "Arial";
             s.Font.Bold = false;
             s.Borders.ColorIndex = XlColorIndex.xlColorIndexNone;
@@ -671,12 +671,12 @@ namespace LeavePlanner
             }
 
             s = GetOrCreateStyle(wb, "DV365Title");
-            s.Font.Size = 12;
+            s.Font.Size = LPConst.TitleFontSize365;
             s.Font.Name = "Arial";
             s.Font.Bold = true;
 
             s = GetOrCreateStyle(wb, "DV365Statistic");
-            s.Font.Size = 10;
+            s.Font.Size = LPConst.StatisticTitleFontSize365;
             s.Font.Name = "Arial";
             s.Font.Bold = true;
 

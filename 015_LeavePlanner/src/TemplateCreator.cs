@@ -210,7 +210,7 @@ namespace LeavePlanner
             // that do not include a font.
             Excel.Style imyStyle = wb.Styles["Normal"];
             imyStyle.Font.Name = "Arial";
-            imyStyle.Font.Size = 10;
+            imyStyle.Font.Size = LPConst.DefaultFontSize;
 
             // Style: DVUnprotected
             imyStyle = this.GetOrCreateStyle(wb, "DVUnprotected");
@@ -236,7 +236,7 @@ namespace LeavePlanner
             imyStyle.IncludePatterns = false;
             imyStyle.IncludeProtection = true;
             imyStyle.Font.Bold = true;
-            imyStyle.Font.Size = 12;
+            imyStyle.Font.Size = LPConst.TitleFontSize;
             imyStyle.HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
             imyStyle.VerticalAlignment = Excel.XlVAlign.xlVAlignBottom;
             imyStyle.Locked = false;
@@ -668,7 +668,7 @@ namespace LeavePlanner
             aRange = ((Excel.Worksheet)this._ews.WS).Range["A" + row];
             aRange.Value = myTitle;
             ((Excel.Worksheet)this._ews.WS).Names.Add("field_Title", aRange);
-            aRange.EntireRow.RowHeight = 21;
+            aRange.EntireRow.RowHeight = LPConst.TitleRowHeight;
             aRange = null;
         }
 
