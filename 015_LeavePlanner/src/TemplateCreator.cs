@@ -655,19 +655,19 @@ namespace LeavePlanner
             row = row - 3;
 
             // spread sheet version problems DisplayAlerts=false Satz eingefügt
-            ((Excel.Worksheet)this._ews.WS).Application.DisplayAlerts = false;
-            ((Excel.Worksheet)this._ews.WS).Range["A" + row + ":" + ExcelBase.ColumnToChar(col) + row].Merge();
-            ((Excel.Worksheet)this._ews.WS).Application.DisplayAlerts = true;
-            ((Excel.Worksheet)this._ews.WS).Range["A" + row + ":" + ExcelBase.ColumnToChar(col) + row].Style =
+            this._ews.WS.Application.DisplayAlerts = false;
+            this._ews.WS.Range["A" + row + ":" + ExcelBase.ColumnToChar(col) + row].Merge();
+            this._ews.WS.Application.DisplayAlerts = true;
+            this._ews.WS.Range["A" + row + ":" + ExcelBase.ColumnToChar(col) + row].Style =
                 this._ews.WB.Styles["DVTitle"];
             // The title resource must contain a {0} placeholder for the year taken from the start
             // date.
             string myTitle = string.Format(Resources.colLabel_Title, this._startDate.Year);
             // The title goes in row 7, three rows above the headers, merged across all staff
             // columns.
-            aRange = ((Excel.Worksheet)this._ews.WS).Range["A" + row];
+            aRange = this._ews.WS.Range["A" + row];
             aRange.Value = myTitle;
-            ((Excel.Worksheet)this._ews.WS).Names.Add("field_Title", aRange);
+            this._ews.WS.Names.Add("field_Title", aRange);
             aRange.EntireRow.RowHeight = LPConst.TitleRowHeight;
             aRange = null;
         }
@@ -899,7 +899,7 @@ namespace LeavePlanner
             // Range: Feiertage
             aRowFeiertage = this._ews.GetRange(row - 5, startcol, row - 5, endcol);
             this._ews.WS.Names.Add("range_Feiertage", aRowFeiertage);
-            aRowFeiertage.Style = ((Excel.Workbook)this._ewa.WB).Styles["DVHoliday"];
+            aRowFeiertage.Style = this._ewa.WB.Styles["DVHoliday"];
 
             // Range: KW
             aRowKW = this._ews.GetRange(row - 4, startcol, row - 4, endcol);
@@ -908,7 +908,7 @@ namespace LeavePlanner
             // Range SetupData
             aSetupHeaderRange = this._ews.GetRange(row - 8, startcol, row - 8, startcol + 6);
             this._ews.WS.Names.Add("range_SetupHeaderFormatConditions", aSetupHeaderRange);
-            aSetupHeaderRange.Style = ((Excel.Workbook)this._ewa.WB).Styles["DVSetupFields"];
+            aSetupHeaderRange.Style = this._ewa.WB.Styles["DVSetupFields"];
             // The setup ranges are seven cells wide and addressed relative to their first cell. F1
             // and G1 are the switches that AddConditionalFormatingWeekend tests for weekdays 6 and
             // 7, so both are on by default.
@@ -917,7 +917,7 @@ namespace LeavePlanner
 
             aSetupDataRange = this._ews.GetRange(row - 7, startcol, row - 7, startcol + 6);
             this._ews.WS.Names.Add("range_SetupDataFormatConditions", aSetupDataRange);
-            aSetupDataRange.Style = ((Excel.Workbook)this._ewa.WB).Styles["DVSetupFields"];
+            aSetupDataRange.Style = this._ewa.WB.Styles["DVSetupFields"];
             aSetupDataRange.Range["F1"].Value = 1;
             aSetupDataRange.Range["G1"].Value = 1;
 
@@ -1078,7 +1078,7 @@ namespace LeavePlanner
             // Range der Vorlage, welche als Arbeitsbereich freigegeben wird.
             aFormatRange = this._ews.GetRange(row + 3, startcol, row + 8, endcol);
             this._ews.WS.Names.Add("range_LFree", aFormatRange);
-            aFormatRange.Style = ((Excel.Workbook)this._ewa.WB).Styles["DVUnprotected"];
+            aFormatRange.Style = this._ewa.WB.Styles["DVUnprotected"];
 
             // Zeilen oberhalb der Feiertage ausblenden
             ((Excel.Range)this._ews.WS.Rows["1:" + (aRowFeiertage.Row - 1)]).Hidden = true;
