@@ -4336,7 +4336,7 @@ namespace LeavePlanner
             NameDateItem weekItem;
             for (int i = 1; i <= 52; i++)
             {
-                act = System.Convert.ToInt32(_ewsKalender.WS.Application.WorksheetFunction.WeekNum((object)startDate, (object)kwSystemNr));
+                act = System.Convert.ToInt32(_ewsKalender.WS.Application.WorksheetFunction.WeekNum(startDate, kwSystemNr));
                 if (act >= 52 && i == 1)
                 {
                     weekItem = new NameDateItem(ws + act.ToString() + " (" + (startDate.Year - 1).ToString() + ")", startDate);
@@ -4348,7 +4348,7 @@ namespace LeavePlanner
                 weekList.Add(weekItem);
                 startDate = startDate.AddDays(7);
             }
-            act = System.Convert.ToInt32(_ewsKalender.WS.Application.WorksheetFunction.WeekNum((object)endDate, (object)kwSystemNr));
+            act = System.Convert.ToInt32(_ewsKalender.WS.Application.WorksheetFunction.WeekNum(endDate, kwSystemNr));
             if (act == 1)
             {
                 weekItem = new NameDateItem(ws + act.ToString() + " (" + (endDate.Year + 1).ToString() + ")", endDate);
