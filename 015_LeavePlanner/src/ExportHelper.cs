@@ -374,16 +374,16 @@ namespace LeavePlanner
 
                 int iTemplateType = (int)_mainHelper.MyTemplateType;
 
-                String sMonthHeadérStringylte;
+                String sMonthHeaderStyleName;
                 // Month headers show the year whenever the period does not start on 1 January,
                 // because the blocks can then cover two calendar years.
                 if (StartDate.Day == 1 && StartDate.Month == 1)
                 {
-                    sMonthHeadérStringylte = "DV365MonthHeader";
+                    sMonthHeaderStyleName = "DV365MonthHeader";
                 }
                 else
                 {
-                    sMonthHeadérStringylte = "DV365MonthHeaderWithYear";
+                    sMonthHeaderStyleName = "DV365MonthHeaderWithYear";
                 }
                 
 
@@ -407,7 +407,7 @@ namespace LeavePlanner
                     // day row, entry row and one spacer row. That gives 4 rows, or 5 with week
                     // numbers.
                     rPosCal = wsTarget.Cells[3 + (jj - 1) * iOffSetRow, 2] as Range;
-                    CreateMonthTable365(rPosCal, MonthEntry, sMonthHeadérStringylte, withKW);
+                    CreateMonthTable365(rPosCal, MonthEntry, sMonthHeaderStyleName, withKW);
 
 
                     // Eintragen:
@@ -490,14 +490,14 @@ namespace LeavePlanner
                     rPosCal = rPosCal.Offset[iOffSetRow+1, 0];
                 }
 
-                int iLastMonth = MakeStatistikCalendar365(rPosCal, userRow);
+                int lastRow = MakeStatistikCalendar365(rPosCal, userRow);
 
 
                 // Seite einrichten
                 int printRangeCol2 = 31 * iTemplateType + 2;
 
 
-                MakePageSetupCalendar365(wsTarget, iLastMonth, printRangeCol2);
+                MakePageSetupCalendar365(wsTarget, lastRow, printRangeCol2);
 
             }
             catch (Exception ex)
@@ -620,7 +620,7 @@ namespace LeavePlanner
 
             // Calendar Styles
             Style s = GetOrCreateStyle(wb, "Normal");
-            s.Font.Size = 9;
+            s.Font.Size = LPConst.DefaultfontSize365;
             s.Font.Name = "Arial";
             s.Font.Bold = false;
             s.Borders.ColorIndex = XlColorIndex.xlColorIndexNone;
@@ -634,7 +634,7 @@ namespace LeavePlanner
             s.NumberFormat = "MMMM";
             s.HorizontalAlignment = XlHAlign.xlHAlignLeft;
             if (withKW) { 
-                s.Interior.Color = 11711154;
+                s.Interior.Color = LPConst.color365_BGMonth;
             }
             else
             {
@@ -650,7 +650,7 @@ namespace LeavePlanner
             s.HorizontalAlignment = XlHAlign.xlHAlignLeft;
             if (withKW)
             {
-                s.Interior.Color = 11711154;
+                s.Interior.Color = LPConst.color365_BGMonth;
             }
             else
             {
@@ -662,7 +662,7 @@ namespace LeavePlanner
             s.Font.Name = "Arial";
             s.Font.Bold = false;
             s.NumberFormat = "D";
-            s.Interior.Color = 15658734;
+            s.Interior.Color = LPConst.color365_BGDay;
             s.HorizontalAlignment = XlHAlign.xlHAlignCenter;
             for (int jj = 1; jj <= 4; jj++)
             {
@@ -671,12 +671,12 @@ namespace LeavePlanner
             }
 
             s = GetOrCreateStyle(wb, "DV365Title");
-            s.Font.Size = 12;
+            s.Font.Size = LPConst.TitleFontSize365;
             s.Font.Name = "Arial";
             s.Font.Bold = true;
 
             s = GetOrCreateStyle(wb, "DV365Statistic");
-            s.Font.Size = 10;
+            s.Font.Size = LPConst.StatisticTitleFontSize365;
             s.Font.Name = "Arial";
             s.Font.Bold = true;
 
@@ -771,7 +771,7 @@ namespace LeavePlanner
                 r.Value = dbCurrDate;
                 if(_mainHelper.IsFreeDay(dbCurrDate, iColNrInCalendarTemplate))
                 {
-                    r.Interior.Color = 12182015;
+                    r.Interior.Color = LPConst.color_FormatConditionFeiertag;
                 }
                 else if(iTemplateType == 2)
                 {
@@ -779,7 +779,7 @@ namespace LeavePlanner
                     // calendar sheet.
                     if (_mainHelper.IsFreeDay(dbCurrDate, iColNrInCalendarTemplate+1))
                     {
-                        r.Interior.Color = 12182015;
+                        r.Interior.Color = LPConst.color_FormatConditionFeiertag;
                     }
                 }
                 iNextStartCol += iTemplateType;
@@ -839,11 +839,11 @@ namespace LeavePlanner
                     // apart.
                     if (iWeekNum % 2 == 0)
                     {
-                        rangeKW.Interior.Color = 13027014;
+                        rangeKW.Interior.Color = LPConst.color365_BGKW2;
                     }
                     else
                     {
-                        rangeKW.Interior.Color = 14606046;
+                        rangeKW.Interior.Color = LPConst.color365_BGKW1;
                     }
                     iNextStartCol = iSwapEndCol + 1;
                 }

@@ -210,7 +210,7 @@ namespace LeavePlanner
             // that do not include a font.
             Excel.Style imyStyle = wb.Styles["Normal"];
             imyStyle.Font.Name = "Arial";
-            imyStyle.Font.Size = 10;
+            imyStyle.Font.Size = LPConst.DefaultFontSize;
 
             // Style: DVUnprotected
             imyStyle = this.GetOrCreateStyle(wb, "DVUnprotected");
@@ -236,7 +236,7 @@ namespace LeavePlanner
             imyStyle.IncludePatterns = false;
             imyStyle.IncludeProtection = true;
             imyStyle.Font.Bold = true;
-            imyStyle.Font.Size = 12;
+            imyStyle.Font.Size = LPConst.TitleFontSize;
             imyStyle.HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
             imyStyle.VerticalAlignment = Excel.XlVAlign.xlVAlignBottom;
             imyStyle.Locked = false;
@@ -251,7 +251,7 @@ namespace LeavePlanner
             imyStyle.IncludeProtection = true;
             imyStyle.Font.Bold = true;
             // Interior colours are Excel BGR integers, not RGB.
-            imyStyle.Interior.Color = 12632256;
+            imyStyle.Interior.Color = LPConst.color_LabelBackground;
             this.SetHairLineStyle(imyStyle);
 
             // Style: DVLabelTotal90
@@ -490,7 +490,7 @@ namespace LeavePlanner
             // The setup cells are locked, unlike the other input styles, so their 1/0 switches can
             // only change while the sheet is unprotected.
             imyStyle.Locked = true;
-            imyStyle.Interior.Color = 15395562;
+            imyStyle.Interior.Color = LPConst.color_SetupBackground;
             imyStyle.NumberFormat = "General";
 
             // Style: DVAction
@@ -655,20 +655,20 @@ namespace LeavePlanner
             row = row - 3;
 
             // spread sheet version problems DisplayAlerts=false Satz eingefügt
-            ((Excel.Worksheet)this._ews.WS).Application.DisplayAlerts = false;
-            ((Excel.Worksheet)this._ews.WS).Range["A" + row + ":" + ExcelBase.ColumnToChar(col) + row].Merge();
-            ((Excel.Worksheet)this._ews.WS).Application.DisplayAlerts = true;
-            ((Excel.Worksheet)this._ews.WS).Range["A" + row + ":" + ExcelBase.ColumnToChar(col) + row].Style =
+            this._ews.WS.Application.DisplayAlerts = false;
+            this._ews.WS.Range["A" + row + ":" + ExcelBase.ColumnToChar(col) + row].Merge();
+            this._ews.WS.Application.DisplayAlerts = true;
+            this._ews.WS.Range["A" + row + ":" + ExcelBase.ColumnToChar(col) + row].Style =
                 this._ews.WB.Styles["DVTitle"];
             // The title resource must contain a {0} placeholder for the year taken from the start
             // date.
             string myTitle = string.Format(Resources.colLabel_Title, this._startDate.Year);
             // The title goes in row 7, three rows above the headers, merged across all staff
             // columns.
-            aRange = ((Excel.Worksheet)this._ews.WS).Range["A" + row];
+            aRange = this._ews.WS.Range["A" + row];
             aRange.Value = myTitle;
-            ((Excel.Worksheet)this._ews.WS).Names.Add("field_Title", aRange);
-            aRange.EntireRow.RowHeight = 21;
+            this._ews.WS.Names.Add("field_Title", aRange);
+            aRange.EntireRow.RowHeight = LPConst.TitleRowHeight;
             aRange = null;
         }
 
@@ -858,8 +858,8 @@ namespace LeavePlanner
             Excel.Range aEndCell = null;
             Excel.Range aRowFeiertage = null;
             Excel.Range aRowKW = null;
-            Excel.Range aStyleList = null;
-            Excel.Range aDataStyleList = null;
+            Excel.Range aSetupHeaderRange = null;
+            Excel.Range aSetupDataRange = null;
             Excel.Range aFormatRange = null;
 
             // Performance
@@ -899,27 +899,27 @@ namespace LeavePlanner
             // Range: Feiertage
             aRowFeiertage = this._ews.GetRange(row - 5, startcol, row - 5, endcol);
             this._ews.WS.Names.Add("range_Feiertage", aRowFeiertage);
-            aRowFeiertage.Style = ((Excel.Workbook)this._ewa.WB).Styles["DVHoliday"];
+            aRowFeiertage.Style = this._ewa.WB.Styles["DVHoliday"];
 
             // Range: KW
             aRowKW = this._ews.GetRange(row - 4, startcol, row - 4, endcol);
             this._ews.WS.Names.Add("range_KW", aRowKW);
 
             // Range SetupData
-            aStyleList = this._ews.GetRange(row - 8, startcol, row - 8, startcol + 6);
-            this._ews.WS.Names.Add("range_SetupHeaderFormatConditions", aStyleList);
-            aStyleList.Style = ((Excel.Workbook)this._ewa.WB).Styles["DVSetupFields"];
+            aSetupHeaderRange = this._ews.GetRange(row - 8, startcol, row - 8, startcol + 6);
+            this._ews.WS.Names.Add("range_SetupHeaderFormatConditions", aSetupHeaderRange);
+            aSetupHeaderRange.Style = this._ewa.WB.Styles["DVSetupFields"];
             // The setup ranges are seven cells wide and addressed relative to their first cell. F1
             // and G1 are the switches that AddConditionalFormatingWeekend tests for weekdays 6 and
             // 7, so both are on by default.
-            aStyleList.Range["F1"].Value = 1;
-            aStyleList.Range["G1"].Value = 1;
+            aSetupHeaderRange.Range["F1"].Value = 1;
+            aSetupHeaderRange.Range["G1"].Value = 1;
 
-            aDataStyleList = this._ews.GetRange(row - 7, startcol, row - 7, startcol + 6);
-            this._ews.WS.Names.Add("range_SetupDataFormatConditions", aDataStyleList);
-            aDataStyleList.Style = ((Excel.Workbook)this._ewa.WB).Styles["DVSetupFields"];
-            aDataStyleList.Range["F1"].Value = 1;
-            aDataStyleList.Range["G1"].Value = 1;
+            aSetupDataRange = this._ews.GetRange(row - 7, startcol, row - 7, startcol + 6);
+            this._ews.WS.Names.Add("range_SetupDataFormatConditions", aSetupDataRange);
+            aSetupDataRange.Style = this._ewa.WB.Styles["DVSetupFields"];
+            aSetupDataRange.Range["F1"].Value = 1;
+            aSetupDataRange.Range["G1"].Value = 1;
 
             switch (this._templateType)
             {
@@ -978,7 +978,7 @@ namespace LeavePlanner
                         this.AddConditionalFormatingMonth(aRange);
                         // The weekend rule is added after the month rule and moved to first
                         // priority, so weekend colouring wins where both apply.
-                        this.AddConditionalFormatingWeekend(aRange, aStyleList, false);
+                        this.AddConditionalFormatingWeekend(aRange, aSetupHeaderRange, false);
 
                         // Ausblenden der 29.02.
                         this._ews.GetRange(row, endcol, row, endcol).EntireColumn.Hidden =
@@ -1061,7 +1061,7 @@ namespace LeavePlanner
 
                         // conditional formatting
                         this.AddConditionalFormatingMonth(aRange);
-                        this.AddConditionalFormatingWeekend(aRange, aStyleList, false);
+                        this.AddConditionalFormatingWeekend(aRange, aSetupHeaderRange, false);
 
                         // Ausblenden der 29.02.
                         this._ews.GetRange(row, endcol - 1, row, endcol).EntireColumn.Hidden =
@@ -1078,7 +1078,7 @@ namespace LeavePlanner
             // Range der Vorlage, welche als Arbeitsbereich freigegeben wird.
             aFormatRange = this._ews.GetRange(row + 3, startcol, row + 8, endcol);
             this._ews.WS.Names.Add("range_LFree", aFormatRange);
-            aFormatRange.Style = ((Excel.Workbook)this._ewa.WB).Styles["DVUnprotected"];
+            aFormatRange.Style = this._ewa.WB.Styles["DVUnprotected"];
 
             // Zeilen oberhalb der Feiertage ausblenden
             ((Excel.Range)this._ews.WS.Rows["1:" + (aRowFeiertage.Row - 1)]).Hidden = true;
@@ -1090,8 +1090,8 @@ namespace LeavePlanner
             aRange = null;
             aRowFeiertage = null;
             aRowKW = null;
-            aStyleList = null;
-            aDataStyleList = null;
+            aSetupHeaderRange = null;
+            aSetupDataRange = null;
             aFormatRange = null;
         }
 
@@ -1123,7 +1123,7 @@ namespace LeavePlanner
 
                 Excel.FormatCondition formatCondition =
                     myHeaderRange.FormatConditions.Add(Excel.XlFormatConditionType.xlExpression, Formula1: myFormulaXL) as Excel.FormatCondition;
-                formatCondition.Interior.Color = 14737632;
+                formatCondition.Interior.Color = LPConst.color_FormatConditionMonth;
             }
             catch (Exception)
             {
@@ -1166,45 +1166,45 @@ namespace LeavePlanner
 
             // Absolute references to the setup switches, so every calendar cell tests the same
             // switch cells.
-            string clIXTEREN = mySetupRange.Range["A1"].Address[true, true];
-            string clSO = mySetupRange.Range["E1"].Address[true, true];
+            string clMo = mySetupRange.Range["A1"].Address[true, true];
+            string clFr = mySetupRange.Range["E1"].Address[true, true];
             string clSA = mySetupRange.Range["F1"].Address[true, true];
-            string clHeadCOF1 = mySetupRange.Range["G1"].Address[true, true];
+            string clSo = mySetupRange.Range["G1"].Address[true, true];
 
             // WEEKDAY with type 2 numbers Monday 1 to Sunday 7. Each term shades a weekday only
             // when its switch cell equals 1: A1 for day 1, E1 for 5, F1 for 6 and G1 for 7.
-            string cHFSo = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=1), (" + clIXTEREN + "=1))";
-            string cHFSa = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=5), (" + clSO + "=1))";
-            string cHFSu = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=6), (" + clSA + "=1))";
-            string cHFSu2 = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=7), (" + clHeadCOF1 + "=1))";
+            string cHFMo = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=1), (" + clMo + "=1))";
+            string cHFFr = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=5), (" + clFr + "=1))";
+            string cHFSa = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=6), (" + clSA + "=1))";
+            string cHFSo = "AND((WEEKDAY(" + myCalendarFirstdayFormula + ",2)=7), (" + clSo + "=1))";
 
             // Einsetzen von BLSDAYFORMULA
-            string sArbeitstag = "OR(" + cHFSo + ", " + cHFSa + ", " + cHFSu + ", " + cHFSu2 + ")";
-            string sCalendarCODatum = string.Empty;
+            string sFreeWeekday = "OR(" + cHFMo + ", " + cHFFr + ", " + cHFSa + ", " + cHFSo + ")";
+            string sIsHoliday = string.Empty;
 
             // With bData true only a holiday cell holding exactly "F" counts. In the header any
             // non-empty holiday cell counts.
             if (bData)
             {
                 // 9+10 Kalender: whole line for column F..
-                sCalendarCODatum = "(" + myCalendarHolidayFormula + "=\"F\")";
+                sIsHoliday = "(" + myCalendarHolidayFormula + "=\"F\")";
             }
             else
             {
                 // at least one day in the 4+5 Headerlines
-                sCalendarCODatum = "(" + myCalendarHolidayFormula + "<>\"\")";
+                sIsHoliday = "(" + myCalendarHolidayFormula + "<>\"\")";
             }
 
             // Bedingung 2
-            string sIstFeiertag = "(ISBLANK(" + myRowCellFormula + "))";
+            string sCellIsEmpty = "(ISBLANK(" + myRowCellFormula + "))";
 
             // Bedingung 1 und 2 are connected with and
-            string myFormulaEN = "OR(" + sArbeitstag + ", " + sCalendarCODatum + ")";
+            string myFormulaEN = "OR(" + sFreeWeekday + ", " + sIsHoliday + ")";
             if (bData)
             {
                 // In the data area the shading also requires the cell itself to be empty, so
                 // entered leave codes are not covered.
-                myFormulaEN = "=AND(" + myFormulaEN + ", " + sIstFeiertag + ")";
+                myFormulaEN = "=AND(" + myFormulaEN + ", " + sCellIsEmpty + ")";
             }
             else
             {
@@ -1221,7 +1221,7 @@ namespace LeavePlanner
                     Excel.XlFormatConditionType.xlExpression, Formula1: myFormulaXL)
                   as Excel.FormatCondition;
                 // The BGR colour used for the weekend and holiday shading.
-                formatCondition.Interior.Color = 12182015;
+                formatCondition.Interior.Color = LPConst.color_FormatConditionFeiertag;
                 // First priority puts this rule above the month shading added earlier to the same
                 // range.
                 formatCondition.SetFirstPriority();
@@ -1242,13 +1242,13 @@ namespace LeavePlanner
         /// </param>
         public void SetBorderForEachDayInHeader(bool bOn = true)
         {
-            int rowloopend = this._ews.GetRangeByName("range_Feiertage", false, false, false).Row;
+            int rowStart = this._ews.GetRangeByName("range_Feiertage", false, false, false).Row;
             // The bottom row is fixed at 10, the day-number row used by CreateDateHeader; moving
             // the header row requires changing it here too.
-            int rowloopend2 = 10;
+            int rowEnd = 10;
             int colloopstart = this._ews.GetRangeByName("field_FirstDay", false, false, false).Column;
             int colloopend = this._ews.GetRangeByName("field_LastDay", false, false, false).Column;
-            Excel.Range aRange = this._ews.GetRange(rowloopend, colloopstart, rowloopend2, colloopend);
+            Excel.Range aRange = this._ews.GetRange(rowStart, colloopstart, rowEnd, colloopend);
 
             // Performance
             ApplicationControl myAppControl = new ApplicationControl(this._ewa.WB.Application);
