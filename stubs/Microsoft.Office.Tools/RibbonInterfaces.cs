@@ -1,5 +1,5 @@
 // Stand-in for the Office add-in runtime (Microsoft.Office.Tools.Ribbon): the members the project
-// uses beyond those the project's own sources (003, 011, 019) declare, and the ribbon types they do not declare.
+// uses beyond those the projects EvviMex.OfficeTools, EvviMex.OfficeTools.Excel and OutlookTextExpress declare, and the ribbon types they do not declare.
 using System;
 using System.ComponentModel;
 using System.Drawing;
