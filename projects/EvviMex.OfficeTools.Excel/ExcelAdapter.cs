@@ -290,7 +290,7 @@ namespace EvviMex.OfficeTools.Excel
                     // try with CodeName
                     WSName = worksheetName;
                     // The sheet found by its code name is used directly.
-                    Worksheet wsByCodeName = ExcelBase.GetWorksheetByCodeName(this.ActiveWorkbook, WSName) as Worksheet;
+                    Worksheet wsByCodeName = ExcelBase.GetWorksheetByCodeName(this.ActiveWorkbook, WSName);
                     if (wsByCodeName != null)
                         return new ExcelWorksheetAdapter(wsByCodeName);
 
