@@ -402,10 +402,7 @@ namespace LeavePlanner.IXTEREN
             {
                 // Dateinamen vorgeben ...
                 filename = "Planung_" + SAPBereich + "_" + DateTime.Today.ToString("yyyyMMdd") + ".csv";
-                string path = SAPExportPath;
-                if (string.IsNullOrEmpty(path)) path = EvviMex.DVFile.GetTempFolderName();
-                path = Environment.ExpandEnvironmentVariables(path);
-                filename = System.IO.Path.Combine(path, filename);
+                filename = System.IO.Path.Combine(SAPExportFolder(), filename);
             }
 
             // An old file of the same name is deleted first; if deletion fails, only a log entry
@@ -516,10 +513,7 @@ namespace LeavePlanner.IXTEREN
             {
                 // Dateinamen vorgeben ...
                 filename = "AP_" + bereich + "_" + DateTime.Today.ToString("yyyyMMdd") + ".csv";
-                string path = SAPExportPath;
-                if (string.IsNullOrEmpty(path)) path = EvviMex.DVFile.GetTempFolderName();
-                path = Environment.ExpandEnvironmentVariables(path);
-                filename = System.IO.Path.Combine(path, filename);
+                filename = System.IO.Path.Combine(SAPExportFolder(), filename);
             }
 
 
@@ -655,6 +649,16 @@ namespace LeavePlanner.IXTEREN
         }
 
 
+        /// <summary>
+        /// The folder of the export files: SAPExportPath, or the temp folder when none is set.
+        /// </summary>
+        private string SAPExportFolder()
+        {
+            string path = SAPExportPath;
+            if (string.IsNullOrEmpty(path)) path = EvviMex.DVFile.GetTempFolderName();
+            return Environment.ExpandEnvironmentVariables(path);
+        }
+
         public string SAPBLSShowExportFileInExplorer()
         {
             string filename;
@@ -662,10 +666,7 @@ namespace LeavePlanner.IXTEREN
             // This looks in SAPExportPath, or in the temp folder when none is set, and only for
             // today's file name.
             filename = "Planung_" + this.SAPBereich + "_" + DateTime.Today.ToString("yyyyMMdd") + ".csv";
-            string path = SAPExportPath;
-            if (string.IsNullOrEmpty(path)) path = EvviMex.DVFile.GetTempFolderName();
-            path = Environment.ExpandEnvironmentVariables(path);
-            filename = System.IO.Path.Combine(path, filename);
+            filename = System.IO.Path.Combine(SAPExportFolder(), filename);
 
             if (EvviMex.DVFile.FileExists(filename, false))
             {
@@ -682,10 +683,7 @@ namespace LeavePlanner.IXTEREN
             string filename;
 
             filename = "AP_" + this.SAPBereich + "_" + DateTime.Today.ToString("yyyyMMdd") + ".csv";
-            string path = SAPExportPath;
-            if (string.IsNullOrEmpty(path)) path = EvviMex.DVFile.GetTempFolderName();
-            path = Environment.ExpandEnvironmentVariables(path);
-            filename = System.IO.Path.Combine(path, filename);
+            filename = System.IO.Path.Combine(SAPExportFolder(), filename);
 
             if (EvviMex.DVFile.FileExists(filename, false))
             {
