@@ -1272,7 +1272,7 @@ namespace EvviMex
       string s = DVConvert.ConvertDezToAny(Convert.ToInt32(nr / 100000000), 36);
 
       int counter;
-      lock (oRandomCounter2Lock)
+      lock (oRandomCounterLock)
       {
         iRandomCounter++;
         if (iRandomCounter > 1200)
@@ -1289,7 +1289,7 @@ namespace EvviMex
     }
 
     static int iRandomCounter2 = 0;
-    private static readonly object oRandomCounter2Lock = new object();
+    private static readonly object oRandomCounterLock = new object();
     /// <summary>
     /// Erzeugt eine eindeutige Id unter fixer Länge von 10 Zeichen unter Verwendung der Ticks
     /// (maximal 1,6Mio Operationen pro Sekunde möglich!)
@@ -1316,7 +1316,7 @@ namespace EvviMex
       string s = DVConvert.ConvertDezToAny(Convert.ToInt32(nr / 10000000), 36).PadLeft(6, '0');
 
       int counter;
-      lock (oRandomCounter2Lock)
+      lock (oRandomCounterLock)
       {
         if (iRandomCounter2 == 0)
         {
