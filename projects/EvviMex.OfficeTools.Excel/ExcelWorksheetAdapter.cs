@@ -1858,6 +1858,10 @@ namespace EvviMex.OfficeTools.Excel
                 case 1:
                     valueArray = myRange.get_Value(mis) as object[,];
                     PropertyNameToColumnNrMapping = propertyColumnMapping;
+                    // Only header captions in the mapping make the conversion skip the header
+                    // row; with column numbers alone it is cut off here.
+                    if (propertyColumnMapping != null && !propertyColumnMapping.Values.Any(v => v is string))
+                        valueArray = myRange.get_Offset(1, 0).get_Resize(rowCount - 1, colCount).get_Value(mis) as object[,];
                     break;
                 default:
                     Helper.ColumnHelper chHeader = new Helper.ColumnHelper();

@@ -247,6 +247,8 @@ namespace Enterprise.Tests.Excel
             Assert.Equal(30, people[0].Alter);
             Assert.Equal(new DateTime(1994, 5, 1), people[0].Geboren);
             Assert.Equal(0, people[1].Alter);
+            // Column numbers alone: the header row is still no item.
+            Assert.Equal(new[] { "Anna", "Beat" }, ews.DataBlockToList<Person>(data, new Dictionary<string, object> { ["Name"] = 1 }).ConvertAll(p => p.Name));
 
             object[,] back = DVConvert.ConvertListToDataArray(people, new List<string> { "Alter", "", "Name" });
             Assert.Equal(30, back[0, 0]);
