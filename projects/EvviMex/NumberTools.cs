@@ -19,6 +19,11 @@ namespace EvviMex
         private static long lLastDBGUID = 0;
 
         /// <summary>
+        /// Ein gemeinsamer Zufallsgenerator für CreateGUID2; neue Generatoren im selben Zeittakt liefern dieselben Buchstaben
+        /// </summary>
+        private static readonly Random oGUID2Random = new Random();
+
+        /// <summary>
         /// Liefert einen long für Erzeugung einer DB-ID
         /// </summary>
         [CodeParser(FunctionName = "CreateDBAutoID", Description = "Liefert einen long für einen automatischen ID in einer Datenbank")]
@@ -92,11 +97,14 @@ namespace EvviMex
             strResult = strResult + strPattern.Substring(intCalc, 1);
 
             // Random
-            Random myRand = new Random();
+            Random myRand = oGUID2Random;
             // Random.Next has an exclusive upper bound, so the two prefix characters cover codes
             // 65 to 89.
-            strResult = StringTools.Chr(myRand.Next(65, 90)) + strResult;
-            strResult = StringTools.Chr(myRand.Next(65, 90)) + strResult;
+            lock (myRand)
+            {
+                strResult = StringTools.Chr(myRand.Next(65, 90)) + strResult;
+                strResult = StringTools.Chr(myRand.Next(65, 90)) + strResult;
+            }
             
             return strResult;
             }
