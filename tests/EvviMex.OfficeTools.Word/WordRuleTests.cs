@@ -8,6 +8,7 @@ using EvviMex.Collections;
 using EvviMex.OfficeTools.Office;
 using EvviMex.OfficeTools.Word;
 using EvviMex.OfficeTools.Word.Forms;
+using EvviMex.OfficeTools.Word.TableHelper;
 using Xunit;
 
 namespace Enterprise.Tests.Word
@@ -299,6 +300,17 @@ namespace Enterprise.Tests.Word
             Word.Style list = wda.WordDocument.Styles.Add("Liste", Word.WdStyleType.wdStyleTypeList);
             read.Apply(list.ListTemplate.ListLevels[1]);
             Assert.Equal("%1)", list.ListTemplate.ListLevels[1].NumberFormat);
+        }
+
+        [Fact]
+        public void ColumnSpacingSurvivesApplyingAndReadingBack()
+        {
+            WordDocumentAdapter wda = WordTest.NewDocument("\r");
+            Word.Table table = wda.WordDocument.Tables.Add(wda.WordDocument.Range(0, 0), 2, 3);
+            new TableSettings(2, 3) { ColumnSpacingCM = 1f }.ApplyColumnPadding(table, false);
+            var read = new TableSettings();
+            read.Fill(table);
+            Assert.Equal(1f, read.ColumnSpacingCM, 2);
         }
 
         [Fact]

@@ -145,10 +145,10 @@ namespace EvviMex.OfficeTools.Word.TableHelper
                     }
                 }
 
-                // The padding is converted from points to centimetres only when it is uniform, so
-                // the -1 default from Reset survives otherwise.
+                // The gap is twice one side's padding. It is converted from points to centimetres
+                // only when the padding is uniform, so the -1 default from Reset survives otherwise.
                 if (fCellSpacing != Undefined)
-                    this.ColumnSpacingCM = WordBase.PointsToCentimeters(fCellSpacing);
+                    this.ColumnSpacingCM = WordBase.PointsToCentimeters(2 * fCellSpacing);
             }
 
             this._ColumnBackColor = TableTools.Instance().GetColumnBackGroundColors(myTable);
