@@ -314,6 +314,16 @@ namespace Enterprise.Tests.Word
         }
 
         [Fact]
+        public void ColumnWidthsAreEmptyWhenEveryRowHasMergedCells()
+        {
+            WordDocumentAdapter wda = WordTest.NewDocument("\r");
+            Word.Table table = wda.WordDocument.Tables.Add(wda.WordDocument.Range(0, 0), 2, 3);
+            table.Cell(1, 1).Merge(table.Cell(1, 2));
+            table.Cell(2, 2).Merge(table.Cell(2, 3));
+            Assert.Empty(wda.MyTableTools.GetColumnWidths(table));
+        }
+
+        [Fact]
         public void CloseAllFilesCanBeCancelledAndTheStartPositionMustExist()
         {
             var word = new WordAdapter(new Word.ApplicationClass());

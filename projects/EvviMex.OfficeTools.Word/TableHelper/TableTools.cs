@@ -182,9 +182,9 @@ namespace EvviMex.OfficeTools.Word.TableHelper
         for (int _col = 2; _col <= colCnt; _col++)
         {
           myCell = myCell.Next;
-          // Any jump in the column index or change of row means the row has merged cells, so the
-          // next row is tried.
-          if (myCell.ColumnIndex != _col || myCell.RowIndex != searchedRow) break;
+          // The table's end (null), a jump in the column index or a change of row means the row has
+          // merged cells, so the next row is tried.
+          if (myCell == null || myCell.ColumnIndex != _col || myCell.RowIndex != searchedRow) break;
           if (myCell.ColumnIndex == colCnt)
           {
             allOK = true;
