@@ -829,14 +829,14 @@ namespace EvviMex.OfficeTools.Outlook {
             switch (ToCcBcc) {
                 case "to":
                     // A separator is inserted only when the field is non-empty and does not
-                    // already end with ';'. Otherwise the field is assigned the address alone,
-                    // which overwrites it.
+                    // already end with ';'. Otherwise the address is appended as it is, so an
+                    // empty field gets the address alone.
                     if (((tmpTo.Length > 0) 
                                 && (StringTools.Right(tmpTo, 1) != ";"))) {
                         myMail.To = (myMail.To + (";" + mailaddress));
                     }
                     else {
-                        myMail.To = mailaddress;
+                        myMail.To = (myMail.To + mailaddress);
                     }
                     break;
                 case "cc":
@@ -845,7 +845,7 @@ namespace EvviMex.OfficeTools.Outlook {
                         myMail.CC = (myMail.CC + (";" + mailaddress));
                     }
                     else {
-                        myMail.CC = mailaddress;
+                        myMail.CC = (myMail.CC + mailaddress);
                     }
                     break;
                 case "bcc":
@@ -854,7 +854,7 @@ namespace EvviMex.OfficeTools.Outlook {
                         myMail.BCC = (myMail.BCC + (";" + mailaddress));
                     }
                     else {
-                        myMail.BCC = mailaddress;
+                        myMail.BCC = (myMail.BCC + mailaddress);
                     }
                     break;
             }
