@@ -208,6 +208,8 @@ namespace Enterprise.Tests.OfficeTools
             save.Filters.Add("PDF", "*.pdf", Type.Missing);
             Assert.Equal(Path.Combine(dir, "Kalkulation.pdf"), OfficeBase.ShowOfficeFileSave(app, "*.pdf", "Als PDF speichern"));
             Assert.Equal(2, save.FilterIndex);
+            OfficeBase.ShowOfficeFileSave(app, "", "", workbook, "Bericht.pdf");
+            Assert.Equal(DVFile.PathAddBackslash(dir) + "Bericht.pdf", save.InitialFileName);
             Assert.Equal(".xls*", OfficeBase.GetOfficeDocumentFilter(OfficeBase.OfficeDocType.Excel, true));
             Assert.Equal("Vorlagen", OfficeBase.GetOfficeTemplateFilter(OfficeBase.OfficeDocType.Word, false, true));
         }

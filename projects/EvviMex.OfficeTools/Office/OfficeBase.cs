@@ -663,9 +663,9 @@ namespace EvviMex.OfficeTools.Office
 			if (!string.IsNullOrEmpty(initialFilename))
 			{
 				String filename = Path.GetFileName(initialFilename);
-				// A given file name replaces the folder set just before, since both write
+				// A given file name is appended to the folder set just before, since both write
 				// InitialFileName.
-				fd.InitialFileName = filename;
+				fd.InitialFileName = string.IsNullOrEmpty(initialPath) ? filename : fd.InitialFileName + filename;
 			}
 
 			if (!string.IsNullOrEmpty(fileExtension))
