@@ -663,8 +663,7 @@ namespace EvviMex.OfficeTools.Office
 			if (!string.IsNullOrEmpty(initialFilename))
 			{
 				String filename = Path.GetFileName(initialFilename);
-				// A given file name is appended to the folder set just before, since both write
-				// InitialFileName.
+				// A given file name is put after the folder set just before, if one was given.
 				fd.InitialFileName = string.IsNullOrEmpty(initialPath) ? filename : fd.InitialFileName + filename;
 			}
 
