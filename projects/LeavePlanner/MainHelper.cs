@@ -282,6 +282,7 @@ namespace LeavePlanner
             }
 
             _superUser = IsSuperUser();
+            Protect_CalendarSheet();
             if (_LZ_Valid == true)
             {
                 // A one-time upgrade only for version 7.7 Day workbooks. It rewrites the

@@ -91,6 +91,15 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
+        public void NonAdminStartLeavesTheCalendarProtectedWithoutFormattingRights()
+        {
+            Assert.True(Calendar.ProtectContents);
+            Assert.False(Calendar.Protection.AllowFormattingCells);
+            Assert.False(Calendar.Protection.AllowFormattingColumns);
+            Assert.False(Calendar.Protection.AllowFormattingRows);
+        }
+
+        [Fact]
         public void AddUserIsRefusedWithoutALicence()
         {
             Assert.Contains("gültige Lizenz", Message("select Kalender!A11", "click cmdAddUser"));
