@@ -1801,9 +1801,9 @@ namespace LeavePlanner
             {
                 // emtpy Statistic
                 int firstSummaryCol = this.EWSKalender.GetRangeByName("field_FE_Total").Column;
-                // The zeroed block runs to field_FE_Total plus the action count, one column past
-                // the last total.
-                int lastSummaryCol = MyActions.Count + firstSummaryCol;
+                // The zeroed block runs from field_FE_Total to the last total, one column per
+                // action.
+                int lastSummaryCol = MyActions.Count + firstSummaryCol - 1;
                 int firstRow = GetHeaderRow() + 1;
                 int lastRow = GetLastDataRow();
                 if (lastRow < firstRow)

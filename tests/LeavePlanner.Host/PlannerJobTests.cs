@@ -491,6 +491,17 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
+        public void StatisticUntilTodayBeforeTheCalendarKeepsTheColumnAfterTheTotals()
+        {
+            AddTestEmployees();
+            Calendar.Range["AD11"].Value2 = "x";
+            Run("click cmdUpdateStatisticStartToNow");
+
+            Assert.Equal(0.0, Convert.ToDouble((object)Calendar.Range["AC11"].Value2));
+            Assert.Equal("x", Calendar.Range["AD11"].Text);
+        }
+
+        [Fact]
         public void PrintPreparationNeedsALicence()
         {
             Assert.Contains("gültige Lizenz", Message("click cmdPrepareForPrint"));
