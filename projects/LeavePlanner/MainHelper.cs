@@ -47,7 +47,7 @@ namespace LeavePlanner
 
         /// <summary>
         /// The template type and sheet version come from document properties. Workbooks without
-        /// them are treated as Date template and version "0".
+        /// them are treated as Date template and version "0.0".
         /// </summary>
         public MainHelper(oexcel.Workbook wb)
         {
@@ -55,7 +55,7 @@ namespace LeavePlanner
             _ewsKalender = new ExcelWorksheetAdapter(_ewa.GetWorksheetByCodeName("Sheet_Calendar"));
             _ewsAdmin = new ExcelWorksheetAdapter(_ewa.GetWorksheetByCodeName("Sheet_Admin"));
             _templateType = _ewa.CustomDocProperties.GetProperty<TemplateType>("PRG_CellsPerDay", TemplateType.Date);
-            string sheetVersionNr = _ewa.CustomDocProperties.GetProperty<string>("Prg_SheetVersion", "0");
+            string sheetVersionNr = _ewa.CustomDocProperties.GetProperty<string>("Prg_SheetVersion", "0.0");
             _sheetVersion = new Version(sheetVersionNr);
             _adminSettings = new AdminSettings();
             _adminSettings.LoadSettings(_ewsAdmin);

@@ -77,6 +77,17 @@ namespace Enterprise.Tests.Planner
             }
         }
 
+        [Fact]
+        public void PlannerWithoutSheetVersionPropertyIsWorkedOn()
+        {
+            using (var planner = new PlannerWorkbook())
+            {
+                planner.WB.CustomDocumentProperties["Prg_SheetVersion"].Delete();
+
+                Assert.Equal(new DateTime(2024, 1, 1), new MainHelper(planner.WB).GetFirstCalendarDate());
+            }
+        }
+
         [Theory]
         [InlineData("PRG_Version", 5.5, 0)]
         [InlineData("PRG_Version", 6.5, 6)]
