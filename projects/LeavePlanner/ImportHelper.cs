@@ -112,67 +112,73 @@ namespace LeavePlanner
                     MessageBox.Show(Properties.Resources.frmImport_msgErrorToNewCalendarfile, Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
-            // A major version of 8 is accepted above but is not imported here. Because
-            // sourceVersion stays 8, the import is skipped but the success message still shows,
-            // since bSuccess remains true.
-            if (sourceVersion >= 6 && sourceVersion <= 7) {
-                //check if CellsPerDay are OK
-                cellsPerDaySource = this.ewaImport.CustomDocProperties.GetProperty("PRG_CellsPerDay", 1);
-                // A source with two cells per day cannot be packed into a one-cell-per-day
-                // template. The opposite case, one cell into two, is handled by doubling target
-                // columns during the import.
-                if (cellsPerDaySource == 2 && _mainHelper.MyTemplateType == TemplateType.OneCellPerDay) {
-                    MessageBox.Show(Properties.Resources.frmImport_msgErrorWrongCellsPerDay, Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    bSuccess = false;
-                }
-                else {
-                    if (this.sourceVersion == 6)
-                        oImportWS = this.ewaImport.GetWorksheetByCodeName("Q1");
-                    if (this.sourceVersion >= 7)
-                        oImportWS = this.ewaImport.GetWorksheetByCodeName("Sheet_Calendar");
-                    this.ewsImport = new ExcelWorksheetAdapter(oImportWS);
-
-                    // endDateSource is derived from the source's first day through the target's
-                    // calendar length, so both periods are taken to span the same number of days.
-                    this.startDateSource = Convert.ToDateTime(this.ewsImport.GetRange("field_FirstDay").Value);
-                    this.startDateTarget = _mainHelper.GetFirstCalendarDate();
-                    this.endDateSource = _mainHelper.GetLastCalendarDate(this.startDateSource);
-                    this.endDateTarget = _mainHelper.GetLastCalendarDate();
-
-                    // No overlap between the source and target periods means no calendar data can
-                    // be mapped. The user can then choose to import only employees and absence
-                    // types.
-                    this.bImportOnlyEmp = !CalculateStartStopColumns();
-                    if (this.bImportOnlyEmp) {
-                        if (MessageBox.Show(Properties.Resources.frmImport_msgWarningWrongYear, Properties.Resources.Warning, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) != DialogResult.Yes) {
-                            this.sourceVersion = 0;
-                        }
+            try {
+                // A major version of 8 is accepted above but is not imported here. Because
+                // sourceVersion stays 8, the import is skipped but the success message still shows,
+                // since bSuccess remains true.
+                if (sourceVersion >= 6 && sourceVersion <= 7) {
+                    //check if CellsPerDay are OK
+                    cellsPerDaySource = this.ewaImport.CustomDocProperties.GetProperty("PRG_CellsPerDay", 1);
+                    // A source with two cells per day cannot be packed into a one-cell-per-day
+                    // template. The opposite case, one cell into two, is handled by doubling target
+                    // columns during the import.
+                    if (cellsPerDaySource == 2 && _mainHelper.MyTemplateType == TemplateType.OneCellPerDay) {
+                        MessageBox.Show(Properties.Resources.frmImport_msgErrorWrongCellsPerDay, Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        bSuccess = false;
                     }
+                    else {
+                        if (this.sourceVersion == 6)
+                            oImportWS = this.ewaImport.GetWorksheetByCodeName("Q1");
+                        if (this.sourceVersion >= 7)
+                            oImportWS = this.ewaImport.GetWorksheetByCodeName("Sheet_Calendar");
+                        this.ewsImport = new ExcelWorksheetAdapter(oImportWS);
 
-                    //check if number of actions is OK
-                    if (this.sourceVersion > 0) {
-                        // The number of absence types in the source is inferred from optional
-                        // document properties. 12 is the base, and the presence of dvIcon24BGColor
-                        // or dvIcon36BGColor raises it to 24 or 36.
-                        this.MaxActionSource = 12;
-                        if (this.ewaImport.CustomDocProperties.GetProperty("dvIcon" + 24.ToString() + "BGColor", string.Empty) != string.Empty)
-                            this.MaxActionSource = 24;
-                        if (this.ewaImport.CustomDocProperties.GetProperty("dvIcon" + 36.ToString() + "BGColor", string.Empty) != string.Empty)
-                            this.MaxActionSource = 36;
-                        // More source types than the target can hold is fatal for a full import.
-                        // For an employee-only import the type list is skipped instead.
-                        if (this.MaxActionSource > _mainHelper.MyActions.Count) {
-                            if (!this.bImportOnlyEmp) {
-                                MessageBox.Show(Properties.Resources.frmImport_msgWrongActionsCount, Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        // endDateSource is derived from the source's first day through the target's
+                        // calendar length, so both periods are taken to span the same number of days.
+                        this.startDateSource = Convert.ToDateTime(this.ewsImport.GetRange("field_FirstDay").Value);
+                        this.startDateTarget = _mainHelper.GetFirstCalendarDate();
+                        this.endDateSource = _mainHelper.GetLastCalendarDate(this.startDateSource);
+                        this.endDateTarget = _mainHelper.GetLastCalendarDate();
+
+                        // No overlap between the source and target periods means no calendar data can
+                        // be mapped. The user can then choose to import only employees and absence
+                        // types.
+                        this.bImportOnlyEmp = !CalculateStartStopColumns();
+                        if (this.bImportOnlyEmp) {
+                            if (MessageBox.Show(Properties.Resources.frmImport_msgWarningWrongYear, Properties.Resources.Warning, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) != DialogResult.Yes) {
                                 this.sourceVersion = 0;
                             }
-                            else
-                                this.bImportActionSet = false;
                         }
-                        if (this.sourceVersion > 0)
-                            bSuccess = this.StartImport();
+
+                        //check if number of actions is OK
+                        if (this.sourceVersion > 0) {
+                            // The number of absence types in the source is inferred from optional
+                            // document properties. 12 is the base, and the presence of dvIcon24BGColor
+                            // or dvIcon36BGColor raises it to 24 or 36.
+                            this.MaxActionSource = 12;
+                            if (this.ewaImport.CustomDocProperties.GetProperty("dvIcon" + 24.ToString() + "BGColor", string.Empty) != string.Empty)
+                                this.MaxActionSource = 24;
+                            if (this.ewaImport.CustomDocProperties.GetProperty("dvIcon" + 36.ToString() + "BGColor", string.Empty) != string.Empty)
+                                this.MaxActionSource = 36;
+                            // More source types than the target can hold is fatal for a full import.
+                            // For an employee-only import the type list is skipped instead.
+                            if (this.MaxActionSource > _mainHelper.MyActions.Count) {
+                                if (!this.bImportOnlyEmp) {
+                                    MessageBox.Show(Properties.Resources.frmImport_msgWrongActionsCount, Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    this.sourceVersion = 0;
+                                }
+                                else
+                                    this.bImportActionSet = false;
+                            }
+                            if (this.sourceVersion > 0)
+                                bSuccess = this.StartImport();
+                        }
                     }
                 }
+            }
+            catch (Exception ex) {
+                EvviMex.WinTools.DisplayErrorMsg(ex);
+                bSuccess = false;
             }
 
             // The adapter is disposed and the workbook closed without saving on every path that

@@ -123,6 +123,29 @@ namespace Enterprise.Tests.Planner
         }
 
         [Fact]
+        public void ImportOfAVersion7FileWithoutCalendarSheetClosesItAndTurnsEventsBackOn()
+        {
+            using (var planner = new PlannerWorkbook())
+            {
+                Workbook source = planner.App.Workbooks.Add();
+                new ExcelWorkbookAdapter(source).CustomDocProperties.SetProperty("Prg_SheetVersion", "7.8");
+                string file = Path.Combine(planner.Folder, "OhneKalender.xlsx");
+                source.SaveAs(file);
+                source.Close(false);
+                planner.WB.Activate();
+
+                DVRegistry.WriteValue(LPConst.RegMainPath, LPConst.RegKey_DefaultImportPath, planner.Folder);
+                using (var answerer = new DialogAnswerer(file))
+                {
+                    new ImportHelper(new MainHelper(planner.WB)).ImportDataMain();
+                    Assert.DoesNotContain(answerer.Messages, m => m.Contains("Der Import ist abgeschlossen."));
+                }
+                Assert.True(planner.App.EnableEvents);
+                Assert.Equal(1, planner.App.Workbooks.Count);
+            }
+        }
+
+        [Fact]
         public void SAPExportWritesOneLinePerEmployeeAndDayAndTheQualifications()
         {
             using (var planner = new PlannerWorkbook())
