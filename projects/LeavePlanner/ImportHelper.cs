@@ -113,10 +113,9 @@ namespace LeavePlanner
             }
 
             try {
-                // A major version of 8 is accepted above but is not imported here. Because
-                // sourceVersion stays 8, the import is skipped but the success message still shows,
-                // since bSuccess remains true.
-                if (sourceVersion >= 6 && sourceVersion <= 7) {
+                // Every version accepted above, 6, 7 or 8, is imported here. A refused file left
+                // sourceVersion at 0 and skips the import.
+                if (sourceVersion >= 6 && sourceVersion <= 8) {
                     //check if CellsPerDay are OK
                     cellsPerDaySource = this.ewaImport.CustomDocProperties.GetProperty("PRG_CellsPerDay", 1);
                     // A source with two cells per day cannot be packed into a one-cell-per-day
@@ -635,7 +634,7 @@ namespace LeavePlanner
 
         /// <summary>
         /// Copies admin cells from the source sheet Admin_ns. Version 6 used a different layout, so
-        /// cells are mapped by address. Version 7 maps each cell to the same address. The L cells
+        /// cells are mapped by address. Versions 7 and 8 map each cell to the same address. The L cells
         /// are copied only for the IXTEREN template. A missing sheet returns false without a message.
         /// </summary>
         private bool ImportSettings()
@@ -677,7 +676,7 @@ namespace LeavePlanner
                     dicRanges.Add("L21", "H21");
                 }
             }
-            if (this.sourceVersion == 7) {
+            if (this.sourceVersion >= 7) {
                 // V7
                 dicRanges.Add("B4", "B4");
                 dicRanges.Add("B5", "B5");

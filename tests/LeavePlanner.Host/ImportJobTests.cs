@@ -13,14 +13,17 @@ namespace Enterprise.Tests.LeavePlannerHost
         {
         }
 
-        [Fact]
-        public void ImportOfASavedPlannerTakesItsSettingsButNoMoreEmployeesThanTheLicenceAllows()
+        [Theory]
+        [InlineData("7.8")]
+        [InlineData("8.0")]
+        public void ImportOfASavedPlannerTakesItsSettingsButNoMoreEmployeesThanTheLicenceAllows(string sheetVersion)
         {
             string old = Path.Combine(Fixture.ConfigFolder, "Alt-" + Guid.NewGuid().ToString("N") + ".xlsx");
             DebugMode(true);
             Run("click cmdAddTestEmployees", "type numCountUser 2", "type chkStartOnFirstDay true", "press cmdOk", "press OK");
             DebugMode(false);
             LoginAsAdmin();
+            Planner.CustomDocumentProperties["Prg_SheetVersion"].Value = sheetVersion;
             Run("click cmdOptions", "type chkMarkWithHolidayCheck true", "press cmdOk", "save " + old, "close");
             Run("click cmdCreateNewPlanner_A12", "press btnCancel", "press OK");
             var target = Host.App.ActiveWorkbook;
