@@ -47,7 +47,7 @@ namespace LeavePlanner
 
         /// <summary>
         /// The template type and sheet version come from document properties. Workbooks without
-        /// them are treated as Date template and version "0".
+        /// them are treated as Date template and version "0.0".
         /// </summary>
         public MainHelper(oexcel.Workbook wb)
         {
@@ -55,7 +55,7 @@ namespace LeavePlanner
             _ewsKalender = new ExcelWorksheetAdapter(_ewa.GetWorksheetByCodeName("Sheet_Calendar"));
             _ewsAdmin = new ExcelWorksheetAdapter(_ewa.GetWorksheetByCodeName("Sheet_Admin"));
             _templateType = _ewa.CustomDocProperties.GetProperty<TemplateType>("PRG_CellsPerDay", TemplateType.Date);
-            string sheetVersionNr = _ewa.CustomDocProperties.GetProperty<string>("Prg_SheetVersion", "0");
+            string sheetVersionNr = _ewa.CustomDocProperties.GetProperty<string>("Prg_SheetVersion", "0.0");
             _sheetVersion = new Version(sheetVersionNr);
             _adminSettings = new AdminSettings();
             _adminSettings.LoadSettings(_ewsAdmin);
@@ -282,6 +282,7 @@ namespace LeavePlanner
             }
 
             _superUser = IsSuperUser();
+            Protect_CalendarSheet();
             if (_LZ_Valid == true)
             {
                 // A one-time upgrade only for version 7.7 Day workbooks. It rewrites the
@@ -1800,9 +1801,9 @@ namespace LeavePlanner
             {
                 // emtpy Statistic
                 int firstSummaryCol = this.EWSKalender.GetRangeByName("field_FE_Total").Column;
-                // The zeroed block runs to field_FE_Total plus the action count, one column past
-                // the last total.
-                int lastSummaryCol = MyActions.Count + firstSummaryCol;
+                // The zeroed block runs from field_FE_Total to the last total, one column per
+                // action.
+                int lastSummaryCol = MyActions.Count + firstSummaryCol - 1;
                 int firstRow = GetHeaderRow() + 1;
                 int lastRow = GetLastDataRow();
                 if (lastRow < firstRow)

@@ -91,6 +91,15 @@ namespace Enterprise.Tests.LeavePlannerHost
         }
 
         [Fact]
+        public void NonAdminStartLeavesTheCalendarProtectedWithoutFormattingRights()
+        {
+            Assert.True(Calendar.ProtectContents);
+            Assert.False(Calendar.Protection.AllowFormattingCells);
+            Assert.False(Calendar.Protection.AllowFormattingColumns);
+            Assert.False(Calendar.Protection.AllowFormattingRows);
+        }
+
+        [Fact]
         public void AddUserIsRefusedWithoutALicence()
         {
             Assert.Contains("gültige Lizenz", Message("select Kalender!A11", "click cmdAddUser"));
@@ -479,6 +488,17 @@ namespace Enterprise.Tests.LeavePlannerHost
 
             Assert.True((bool)Calendar.Range["Q1"].EntireColumn.Hidden);
             Assert.False((bool)Calendar.Range["P1"].EntireColumn.Hidden);
+        }
+
+        [Fact]
+        public void StatisticUntilTodayBeforeTheCalendarKeepsTheColumnAfterTheTotals()
+        {
+            AddTestEmployees();
+            Calendar.Range["AD11"].Value2 = "x";
+            Run("click cmdUpdateStatisticStartToNow");
+
+            Assert.Equal(0.0, Convert.ToDouble((object)Calendar.Range["AC11"].Value2));
+            Assert.Equal("x", Calendar.Range["AD11"].Text);
         }
 
         [Fact]

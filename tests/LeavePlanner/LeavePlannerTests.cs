@@ -77,6 +77,17 @@ namespace Enterprise.Tests.Planner
             }
         }
 
+        [Fact]
+        public void PlannerWithoutSheetVersionPropertyIsWorkedOn()
+        {
+            using (var planner = new PlannerWorkbook())
+            {
+                planner.WB.CustomDocumentProperties["Prg_SheetVersion"].Delete();
+
+                Assert.Equal(new DateTime(2024, 1, 1), new MainHelper(planner.WB).GetFirstCalendarDate());
+            }
+        }
+
         [Theory]
         [InlineData("PRG_Version", 5.5, 0)]
         [InlineData("PRG_Version", 6.5, 6)]
@@ -108,6 +119,29 @@ namespace Enterprise.Tests.Planner
                 int sourceVersion = (int)typeof(ImportHelper).GetField("sourceVersion", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(import);
                 Assert.Equal(importedVersion, sourceVersion);
                 Assert.Equal("Muster", planner.Calendar.Range["B11"].Value2);
+            }
+        }
+
+        [Fact]
+        public void ImportOfAVersion7FileWithoutCalendarSheetClosesItAndTurnsEventsBackOn()
+        {
+            using (var planner = new PlannerWorkbook())
+            {
+                Workbook source = planner.App.Workbooks.Add();
+                new ExcelWorkbookAdapter(source).CustomDocProperties.SetProperty("Prg_SheetVersion", "7.8");
+                string file = Path.Combine(planner.Folder, "OhneKalender.xlsx");
+                source.SaveAs(file);
+                source.Close(false);
+                planner.WB.Activate();
+
+                DVRegistry.WriteValue(LPConst.RegMainPath, LPConst.RegKey_DefaultImportPath, planner.Folder);
+                using (var answerer = new DialogAnswerer(file))
+                {
+                    new ImportHelper(new MainHelper(planner.WB)).ImportDataMain();
+                    Assert.DoesNotContain(answerer.Messages, m => m.Contains("Der Import ist abgeschlossen."));
+                }
+                Assert.True(planner.App.EnableEvents);
+                Assert.Equal(1, planner.App.Workbooks.Count);
             }
         }
 
