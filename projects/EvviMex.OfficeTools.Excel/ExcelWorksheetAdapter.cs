@@ -1856,12 +1856,13 @@ namespace EvviMex.OfficeTools.Excel
                     PropertyNameToColumnNrMapping = propertyColumnMapping;
                     break;
                 case 1:
-                    valueArray = myRange.get_Value(mis) as object[,];
-                    PropertyNameToColumnNrMapping = propertyColumnMapping;
                     // Only header captions in the mapping make the conversion skip the header
-                    // row; with column numbers alone it is cut off here.
+                    // row; with column numbers alone it is left out of the read here.
                     if (propertyColumnMapping != null && !propertyColumnMapping.Values.Any(v => v is string))
                         valueArray = myRange.get_Offset(1, 0).get_Resize(rowCount - 1, colCount).get_Value(mis) as object[,];
+                    else
+                        valueArray = myRange.get_Value(mis) as object[,];
+                    PropertyNameToColumnNrMapping = propertyColumnMapping;
                     break;
                 default:
                     Helper.ColumnHelper chHeader = new Helper.ColumnHelper();
